@@ -1,0 +1,15 @@
+using ObleTix.Rysunek;
+using ObleTix.Helper;
+using System.Windows;
+
+namespace ObleTix.Konstrukcje.Pozostale
+{
+    /// <summary>
+    /// Bar ending; czySkrocPret says whether the bar is to be shortened.
+    /// </summary>
+    public interface IZakonczeniePreta
+    {
+        double Wysokosc { get; }
+        bool czySkrocPret { get; }
+    }
+}

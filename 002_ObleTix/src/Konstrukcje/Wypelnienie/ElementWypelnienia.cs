@@ -1,0 +1,17 @@
+using ObleTix.Konstrukcje.Poprzeczki;
+using ObleTix.Konstrukcje.SkladoweKonstrukcji.KonstrukcyjneSkladoweWypelnieniaKonstrukcji;
+namespace ObleTix.Konstrukcje.Wypelnienie
+{
+    /// <summary>
+    /// Common base type for infill elements; adds nothing to ElementKonstrukcji.
+    /// </summary>
+    public class ElementWypelnienia : ElementKonstrukcji
+    {
+
+        public ElementWypelnienia()
+        {
+  
+        }
+
+    }
+}

@@ -1,0 +1,32 @@
+using System;
+using System.Threading;
+
+namespace TelmeRo.SystemMethods
+{
+    public class NumberMethods
+    {
+        public static string GetNumberDecimalSeparator()
+        {
+            return Thread.CurrentThread.CurrentCulture.NumberFormat.NumberDecimalSeparator;
+        }
+        public static bool GetDouble(string input, out double d)
+        {
+            if (double.TryParse(input, out d))
+            {
+                return true;
+            }
+            else if (double.TryParse(input.Replace(",", ".").Replace(" ", "").Replace('\u00a0'.ToString(), string.Empty), out d))
+            {
+                return true;
+            }
+            else if (double.TryParse(input.Replace(".", ",").Replace(" ", "").Replace('\u00a0'.ToString(), string.Empty), out d))
+            {
+                return true;
+            }
+            else
+            {
+                return false;
+            }
+        }
+    }
+}
