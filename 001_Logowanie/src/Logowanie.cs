@@ -1,7 +1,6 @@
 using Npgsql;
 using System;
 using System.Data;
-using System.Data.SqlClient;
 using System.Security.Cryptography;
 using System.Text;
 
