@@ -179,9 +179,9 @@ namespace ObleTix
         public Double GetWysokoscDaszkaSlupa(DaszekDlaSlupa daszek, PrzekrojSlupa przekroj)
         {
 
-            // Without a cap the value differs by section: 22, 30, 35 for 60, 80, 100, then much
+            // The flat D0 cap differs by section: 22, 30, 35 for 60, 80, 100, then much
             // smaller 6.5 and 7 for 120 and 140.
-            if (daszek == DaszekDlaSlupa.D0BezDaszka)
+            if (daszek == DaszekDlaSlupa.D0Zaslepka)
             {
                 if (przekroj == PrzekrojSlupa.x60) return 22;
                 if (przekroj == PrzekrojSlupa.x80) return 30;

@@ -31,6 +31,7 @@ namespace TelmeRo
             waluta = RegistrySettingsService.GetWaluta();
             // The rate is always fixed at 1.6 and is not read from the registry.
             kursWalutowy = 1.6m;
+            dystrybutor.Odczytaj();
         }
     }
 }

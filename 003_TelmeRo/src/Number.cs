@@ -1,5 +1,6 @@
 namespace TelmeRo
 {
+	namespace WlasciwosciClasses {
 	/// <summary>
 	/// Property values. Only the first member has an explicit number, and every later member counts
 	/// on from it.
@@ -62,6 +63,7 @@ namespace TelmeRo
 		/// </summary>
 		_60x60x2, _630, _80x80, _80x80x2, _80x80x3, _80x80x4, _830, GladkaAntracyt, WibroprasowanaAntracyt, Pelna,  _200x2500x40GA, _250x2500x40GA, _200x2500x40WA, _250x2500x40WA, 
         _200x2500x60PE, _300x2500x60PE, ZlotyDab, Sosna, SrebrnyDab, CzarnaWisnia, OdPosesji, OdUlicy, ZPortalux, Klasyczne, PrzesuniecieLiniiOgrodzenia, Centerbox, PaxBox, INOX
+	}
 	}
 
     /// <summary>

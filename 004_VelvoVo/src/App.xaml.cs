@@ -23,7 +23,7 @@ namespace VelvoVo
         /// </summary>
         private bool CheckCennikVersion(string appDataCennikFile)
         {
-            string md5ZCennika = "4d41e0e9b04267d8ac6041bcae15f2bb";
+            string md5ZCennika = "c9ca1fe9de0e81b5a087c9f838210e81";
 
             string thisCennikMD5 = TelmeRo.Walidacje.MD5Crypto.CalculateMD5(appDataCennikFile);
 
@@ -36,7 +36,7 @@ namespace VelvoVo
 
         private bool CheckDaneAppVersion(string appDataDaneAppFile)
         {
-            string md5ZDaneAppS3db = "b9a0cb3161a3a904fbbe26d34afecdd3";
+            string md5ZDaneAppS3db = "3c5408cbfd6daccbaefcc99da522a1ef";
 
             string thisDaneAppMD5 = TelmeRo.Walidacje.MD5Crypto.CalculateMD5(appDataDaneAppFile);
 

@@ -149,7 +149,7 @@ namespace ObleTix.Rysunek
 
             if (CzyOkrag)
             {
-                PG = PathGeometry.CreateFromGeometry((Geometry)new EllipseGeometry(new Point(_Xstart, _Ystart), _r, _r));
+                PG = PathGeometry.CreateFromGeometry((Geometry)new EllipseGeometry(new Point(_Xsr, _Ysr), _r, _r));
             }
             else
             {

@@ -65,7 +65,7 @@ namespace ObleTix.Rysunek
                 // The on-screen size is scaled by 1.8, e.g. 25 gives 45.
                 int wielkoscFktRys = Convert.ToInt32(CzcionkaSize * wspolczynnikCzcionki);
                 wstawNapisuLinia1 = new Point(X, Y - 7 * wielkoscFktRys / 16 - CzcionkaSize / 2);
-                Napis napis = new Napis(wstawNapisuLinia1, wiersze[0], wielkoscFktRys, CzcionkaName, RotacjaTekstu: 1, TekstAlternatywnyDXF);
+                Napis napis = new Napis(wstawNapisuLinia1, wiersze[0], wielkoscFktRys, CzcionkaName, WidthFactor: 1, TekstAlternatywnyDXF);
                 lstKszt.Add(napis.RysujWPF());
             }
             else if (wiersze.Count == 2)
@@ -76,13 +76,13 @@ namespace ObleTix.Rysunek
                 wstawNapisuLinia1 = new Point(X + 80, Y - 7 * wielkoscFktRys / 16 - wielkoscFktRys / 2 - 4);
                 wstawNapisuLinia2 = new Point(X + 80, wstawNapisuLinia1.Y + CzcionkaSize + 8);
 
-                Napis napis = new Napis(wstawNapisuLinia1, wiersze[0], wielkoscFktRys, CzcionkaName, RotacjaTekstu: 1, TekstAlternatywnyDXF);
+                Napis napis = new Napis(wstawNapisuLinia1, wiersze[0], wielkoscFktRys, CzcionkaName, WidthFactor: 1, TekstAlternatywnyDXF);
                 Size size = napis.MeasureString();
                 // Each line is centred within DlugoscMax using its measured width.
                 napis.TranslacjaOWektor((DlugoscMax - size.Width) / 2, 0);
                 lstKszt.Add(napis.RysujWPF());
 
-                Napis napis2 = new Napis(wstawNapisuLinia2, wiersze[1], wielkoscFktRys, CzcionkaName, RotacjaTekstu: 1, TekstAlternatywnyDXF);
+                Napis napis2 = new Napis(wstawNapisuLinia2, wiersze[1], wielkoscFktRys, CzcionkaName, WidthFactor: 1, TekstAlternatywnyDXF);
                 Size size2 = napis2.MeasureString();
                 napis2.TranslacjaOWektor((DlugoscMax - size2.Width) / 2, 0);
                 lstKszt.Add(napis2.RysujWPF());
@@ -102,7 +102,7 @@ namespace ObleTix.Rysunek
 
             if (wiersze.Count == 1)
             {
-                Napis napis = new Napis(new Point(X, Y + CzcionkaSize / 2), wiersze[0], Convert.ToInt32(CzcionkaSize), CzcionkaName, RotacjaTekstu: 1, TekstAlternatywnyDXF);
+                Napis napis = new Napis(new Point(X, Y + CzcionkaSize / 2), wiersze[0], Convert.ToInt32(CzcionkaSize), CzcionkaName, WidthFactor: 1, TekstAlternatywnyDXF);
                 lstDrawingObjsDXF.AddRange(napis.RysujDXF(DxfDoc));
             }
             else if (wiersze.Count == 2)
@@ -112,13 +112,13 @@ namespace ObleTix.Rysunek
                 wstawNapisuLinia2 = new Point(X + 71, Y + CzcionkaSize + 2);
                 wstawNapisuLinia1 = new Point(X + 71, Y - 6);
 
-                Napis napis = new Napis(wstawNapisuLinia2, wiersze[0], Convert.ToInt32(CzcionkaSize), CzcionkaName, RotacjaTekstu: 1, TekstAlternatywnyDXF);
+                Napis napis = new Napis(wstawNapisuLinia2, wiersze[0], Convert.ToInt32(CzcionkaSize), CzcionkaName, WidthFactor: 1, TekstAlternatywnyDXF);
                 Size size = napis.MeasureString();
                 // Dividing by 1.185 instead of 2 shifts DXF text further right than true centring.
                 napis.TranslacjaOWektor((DlugoscMax - size.Width) / 1.185, 0);
                 lstDrawingObjsDXF.AddRange(napis.RysujDXF(DxfDoc));
 
-                Napis napisLinia2 = new Napis(wstawNapisuLinia1, wiersze[1], Convert.ToInt32(CzcionkaSize), CzcionkaName, RotacjaTekstu: 1, TekstAlternatywnyDXF);
+                Napis napisLinia2 = new Napis(wstawNapisuLinia1, wiersze[1], Convert.ToInt32(CzcionkaSize), CzcionkaName, WidthFactor: 1, TekstAlternatywnyDXF);
                 Size size2 = napisLinia2.MeasureString();
                 napisLinia2.TranslacjaOWektor((DlugoscMax - size2.Width) / 1.185, 0);
                 lstDrawingObjsDXF.AddRange(napisLinia2.RysujDXF(DxfDoc));

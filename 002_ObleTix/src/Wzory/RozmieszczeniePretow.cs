@@ -4,16 +4,16 @@ namespace ObleTix.Wzory
 {
     /// <summary>
     /// Computes bar layout for one panel; set the public inputs, then call Policz or PoliczOnyks
-    /// and read the get_ properties only when wynikPoprawny is true.
+    /// and read the result properties only when wynikPoprawny is true.
     /// </summary>
     public class RozmieszczeniePretow
     {
-        public double get_odlegloscDoOsiPierszegoPreta { get; private set; }
-        public double get_odlegloscDoOsiOstatniegoPreta { get; private set; }
-        public double get_rozstaw { get; private set; }
-        public int get_iloscPretow { get; private set; }
-        public double get_dodatkoweRozsuniecieNaSrodkowymPrecie { get; private set; }
-        public float get_ileSkrajnychPretowOnyks { get; set; }
+        public double odlegloscDoOsiPierszegoPreta { get; private set; }
+        public double odlegloscDoOsiOstatniegoPreta { get; private set; }
+        public double rozstaw { get; private set; }
+        public int iloscPretow { get; private set; }
+        public double dodatkoweRozsuniecieNaSrodkowymPrecie { get; private set; }
+        public float ileSkrajnychPretowOnyks { get; set; }
         public bool wynikPoprawny { get; private set; }
 
         public double o1_ZakresMin { get; set; }
@@ -193,7 +193,7 @@ namespace ObleTix.Wzory
                     {
                         // Repeating the count chosen on the first pass drops narrowed margins, so
                         // the second pass falls back to normal margins for that count.
-                        if(iloscPretowC == get_iloscPretow)
+                        if(iloscPretowC == iloscPretow)
                         {
                             ZwezamyMarginesy = false;
                         }
@@ -204,7 +204,7 @@ namespace ObleTix.Wzory
                             wynikRozstawDZIALA = wynikRozstawC;
                             wynikRozstawDZIALA_O1 = przedzialC_KoniecOpozniony;
                             wynikRozstawDZIALA_O2 = przedzialC_Koniec;
-                            get_iloscPretow = iloscPretowC;
+                            iloscPretow = iloscPretowC;
                             wynikPoprawny = true;
                         }
                     }
@@ -215,7 +215,7 @@ namespace ObleTix.Wzory
                         // already chosen.
                         if(!wynikPoprawny || wynikPoprawny && ZwezamyMarginesy == false)
                         {
-                            if(iloscPretowB == get_iloscPretow)
+                            if(iloscPretowB == iloscPretow)
                             {
                                 ZwezamyMarginesy = false;
                             }
@@ -226,7 +226,7 @@ namespace ObleTix.Wzory
                                 wynikRozstawDZIALA = wynikRozstawB;
                                 wynikRozstawDZIALA_O1 = przedzialB_KoniecOpozniony;
                                 wynikRozstawDZIALA_O2 = przedzialB_Koniec;
-                                get_iloscPretow = iloscPretowB;
+                                iloscPretow = iloscPretowB;
                                 wynikPoprawny = true;
                             }
                         }
@@ -236,7 +236,7 @@ namespace ObleTix.Wzory
                     {
                         if(!wynikPoprawny || wynikPoprawny && ZwezamyMarginesy == false)
                         {
-                            if(iloscPretowA == get_iloscPretow)
+                            if(iloscPretowA == iloscPretow)
                             {
                                 ZwezamyMarginesy = false;
                             }
@@ -247,7 +247,7 @@ namespace ObleTix.Wzory
                                 wynikRozstawDZIALA = wynikRozstawA;
                                 wynikRozstawDZIALA_O1 = przedzialA_KoniecOpozniony;
                                 wynikRozstawDZIALA_O2 = przedzialA_Koniec;
-                                get_iloscPretow = iloscPretowA;
+                                iloscPretow = iloscPretowA;
                                 wynikPoprawny = true;
                             }
                         }
@@ -258,11 +258,11 @@ namespace ObleTix.Wzory
                 {
                     wynikRozstawDZIALA_O1 = przedzialB_KoniecOpozniony;
                     wynikRozstawDZIALA_O2 = przedzialB_Koniec;
-                    if(iloscPretowB == get_iloscPretow)
+                    if(iloscPretowB == iloscPretow)
                     {
                         ZwezamyMarginesy = false;
                     }
-                    get_iloscPretow = iloscPretowB;
+                    iloscPretow = iloscPretowB;
 
                     wynikPoprawny = true;
                 }
@@ -280,15 +280,15 @@ namespace ObleTix.Wzory
                             
                             if(wynikC == "+")
                             {
-                                get_iloscPretow = iloscPretowC;
+                                iloscPretow = iloscPretowC;
                             }
                             else if(wynikB == "+")
                             {
-                                get_iloscPretow = iloscPretowB;
+                                iloscPretow = iloscPretowB;
                             }
                             else if(wynikA == "+")
                             {
-                                get_iloscPretow = iloscPretowA;
+                                iloscPretow = iloscPretowA;
                             }
 
                             o1  = (double)(ilePol -1) * (szerokoscPretaWzmocnieniowego - szerokoscPreta);
@@ -319,7 +319,7 @@ namespace ObleTix.Wzory
 
                     if(wynikC == "+")
                     {
-                        if(iloscPretowC == get_iloscPretow)
+                        if(iloscPretowC == iloscPretow)
                         {
                             ZwezamyMarginesy = false;
                         }
@@ -330,7 +330,7 @@ namespace ObleTix.Wzory
                             wynikRozstawDZIALA = wynikRozstawC;
                             wynikRozstawDZIALA_O1 = przedzialC_KoniecOpozniony;
                             wynikRozstawDZIALA_O2 = przedzialC_Koniec;
-                            get_iloscPretow = iloscPretowC;
+                            iloscPretow = iloscPretowC;
                             wynikPoprawny = true;
                         }
                     }
@@ -339,7 +339,7 @@ namespace ObleTix.Wzory
                     {
                         if(!wynikPoprawny || wynikPoprawny && ZwezamyMarginesy == false)
                         {
-                            if(iloscPretowB == get_iloscPretow)
+                            if(iloscPretowB == iloscPretow)
                             {
                                 ZwezamyMarginesy = false;
                             }
@@ -350,7 +350,7 @@ namespace ObleTix.Wzory
                                 wynikRozstawDZIALA = wynikRozstawB;
                                 wynikRozstawDZIALA_O1 = przedzialB_KoniecOpozniony;
                                 wynikRozstawDZIALA_O2 = przedzialB_Koniec;
-                                get_iloscPretow = iloscPretowB;
+                                iloscPretow = iloscPretowB;
                                 wynikPoprawny = true;
                             }
                         }
@@ -360,7 +360,7 @@ namespace ObleTix.Wzory
                     {
                         if(!wynikPoprawny || wynikPoprawny && ZwezamyMarginesy == false)
                         {
-                            if(iloscPretowA == get_iloscPretow)
+                            if(iloscPretowA == iloscPretow)
                             {
                                 ZwezamyMarginesy = false;
                             }
@@ -371,7 +371,7 @@ namespace ObleTix.Wzory
                                 wynikRozstawDZIALA = wynikRozstawA;
                                 wynikRozstawDZIALA_O1 = przedzialA_KoniecOpozniony;
                                 wynikRozstawDZIALA_O2 = przedzialA_Koniec;
-                                get_iloscPretow = iloscPretowA;
+                                iloscPretow = iloscPretowA;
                                 wynikPoprawny = true;
                             }
                         }
@@ -387,48 +387,48 @@ namespace ObleTix.Wzory
             {
                 // Odd count is forced by adding one bar at the minimum spacing and centring, so
                 // both margins are equal and may fall below the allowed range.
-                if (get_iloscPretow % 2 == 0 &&  wymuszonaLiczbaPretow  == WymuszonaLiczbaPretow.nieparzystaDopuszczoneZwezoneMarginesy)
+                if (iloscPretow % 2 == 0 &&  wymuszonaLiczbaPretow  == WymuszonaLiczbaPretow.nieparzystaDopuszczoneZwezoneMarginesy)
                 {
-                    get_iloscPretow++;
-                    get_rozstaw = rozstawKsiazkowyMin;
-                    get_odlegloscDoOsiPierszegoPreta = o1_ZakresMin;
-                    get_odlegloscDoOsiOstatniegoPreta = o2_ZakresMin;
+                    iloscPretow++;
+                    rozstaw = rozstawKsiazkowyMin;
+                    odlegloscDoOsiPierszegoPreta = o1_ZakresMin;
+                    odlegloscDoOsiOstatniegoPreta = o2_ZakresMin;
 
-                    get_odlegloscDoOsiOstatniegoPreta = (So - ileElementowOzdobnych * ileSzywnoRazyRozstawKsiazkowy * rozstawKsiazkowy - (get_iloscPretow - 1 - ileElementowOzdobnych * ileSzywnoRazyRozstawKsiazkowy) * get_rozstaw) / 2;
-                    get_odlegloscDoOsiPierszegoPreta = get_odlegloscDoOsiOstatniegoPreta;
+                    odlegloscDoOsiOstatniegoPreta = (So - ileElementowOzdobnych * ileSzywnoRazyRozstawKsiazkowy * rozstawKsiazkowy - (iloscPretow - 1 - ileElementowOzdobnych * ileSzywnoRazyRozstawKsiazkowy) * rozstaw) / 2;
+                    odlegloscDoOsiPierszegoPreta = odlegloscDoOsiOstatniegoPreta;
 
 
                     wynik = string.Format("So: {0}, Il. pretów: {1}, rozstaw: {2}, do 1 preta: {3:f2}, do ostatniego preta: {4:f2}, dodatkowe rozsuniecie: {5:f2}",
-                        So, get_iloscPretow, get_rozstaw, get_odlegloscDoOsiPierszegoPreta, get_odlegloscDoOsiOstatniegoPreta, get_dodatkoweRozsuniecieNaSrodkowymPrecie);
+                        So, iloscPretow, rozstaw, odlegloscDoOsiPierszegoPreta, odlegloscDoOsiOstatniegoPreta, dodatkoweRozsuniecieNaSrodkowymPrecie);
                     return wynik;
                 }
 
                 // Normal margins: the spacing closest to the standard; narrowed margins: the
                 // largest spacing that fits.
-                get_rozstaw = ZnajdzNajblizszyWlasciowyRozstaw(wynikRozstawDZIALA_O1, wynikRozstawDZIALA_O2, ZwezamyMarginesy);
+                rozstaw = ZnajdzNajblizszyWlasciowyRozstaw(wynikRozstawDZIALA_O1, wynikRozstawDZIALA_O2, ZwezamyMarginesy);
                 if (ZwezamyMarginesy == false)
                 {
                     // Centres the bars; if the last margin is below its minimum it is clamped and
                     // the remainder goes to the first margin, so the two no longer match.
-                    get_odlegloscDoOsiOstatniegoPreta = (So - ileElementowOzdobnych * ileSzywnoRazyRozstawKsiazkowy * rozstawKsiazkowy - ((get_iloscPretow - 1) - ileElementowOzdobnych * ileSzywnoRazyRozstawKsiazkowy) * get_rozstaw) / 2;
-                    if (get_odlegloscDoOsiOstatniegoPreta < o2_ZakresMin)
+                    odlegloscDoOsiOstatniegoPreta = (So - ileElementowOzdobnych * ileSzywnoRazyRozstawKsiazkowy * rozstawKsiazkowy - ((iloscPretow - 1) - ileElementowOzdobnych * ileSzywnoRazyRozstawKsiazkowy) * rozstaw) / 2;
+                    if (odlegloscDoOsiOstatniegoPreta < o2_ZakresMin)
                     {
-                        get_odlegloscDoOsiOstatniegoPreta = o2_ZakresMin;
+                        odlegloscDoOsiOstatniegoPreta = o2_ZakresMin;
                     }
-                    get_odlegloscDoOsiPierszegoPreta = So - get_odlegloscDoOsiOstatniegoPreta - ileElementowOzdobnych * ileSzywnoRazyRozstawKsiazkowy * rozstawKsiazkowy - (get_iloscPretow - 1 - ileElementowOzdobnych * ileSzywnoRazyRozstawKsiazkowy) * get_rozstaw;
+                    odlegloscDoOsiPierszegoPreta = So - odlegloscDoOsiOstatniegoPreta - ileElementowOzdobnych * ileSzywnoRazyRozstawKsiazkowy * rozstawKsiazkowy - (iloscPretow - 1 - ileElementowOzdobnych * ileSzywnoRazyRozstawKsiazkowy) * rozstaw;
                 }
                 else
                 {
-                    get_odlegloscDoOsiOstatniegoPreta = o2_ZakresMax;
-                    get_odlegloscDoOsiPierszegoPreta = o1_ZakresMax;
+                    odlegloscDoOsiOstatniegoPreta = o2_ZakresMax;
+                    odlegloscDoOsiPierszegoPreta = o1_ZakresMax;
                     // With margins fixed at their maxima, the leftover is split over both sides of
                     // every middle bar; e.g. leftover 60 with 3 fields gives 15 per side. ilePol
                     // of 1 divides by zero.
-                    get_dodatkoweRozsuniecieNaSrodkowymPrecie = (So - get_odlegloscDoOsiPierszegoPreta - get_odlegloscDoOsiOstatniegoPreta - ileElementowOzdobnych * ileSzywnoRazyRozstawKsiazkowy * rozstawKsiazkowy - (get_iloscPretow - 1 - ileElementowOzdobnych * ileSzywnoRazyRozstawKsiazkowy) * get_rozstaw) / ((ilePol - 1) * 2);
+                    dodatkoweRozsuniecieNaSrodkowymPrecie = (So - odlegloscDoOsiPierszegoPreta - odlegloscDoOsiOstatniegoPreta - ileElementowOzdobnych * ileSzywnoRazyRozstawKsiazkowy * rozstawKsiazkowy - (iloscPretow - 1 - ileElementowOzdobnych * ileSzywnoRazyRozstawKsiazkowy) * rozstaw) / ((ilePol - 1) * 2);
                 }
 
                 wynik = string.Format("So: {0}, Il. pretów: {1}, rozstaw: {2}, do 1 preta: {3:f2}, do ostatniego preta: {4:f2}, dodatkowe rozsuniecie: {5:f2}",
-                   So, get_iloscPretow, get_rozstaw,get_odlegloscDoOsiPierszegoPreta, get_odlegloscDoOsiOstatniegoPreta, get_dodatkoweRozsuniecieNaSrodkowymPrecie);
+                   So, iloscPretow, rozstaw,odlegloscDoOsiPierszegoPreta, odlegloscDoOsiOstatniegoPreta, dodatkoweRozsuniecieNaSrodkowymPrecie);
                 
             }
             return wynik;
@@ -603,7 +603,7 @@ namespace ObleTix.Wzory
                     if (dodatkowyZasadniczyOgranicznik == 1)
                     {
                         dodatkowyDrugiOgranicznik = 6;
-                        get_ileSkrajnychPretowOnyks = 3;
+                        ileSkrajnychPretowOnyks = 3;
                         // Count from whole pairs fitting after the outer bars, times two, plus the
                         // outer bars; e.g. span 1000, standard 100, pair 200 gives (600/300)*2+6 =
                         // 10.
@@ -612,7 +612,7 @@ namespace ObleTix.Wzory
                     else
                     {
                         dodatkowyDrugiOgranicznik = 4;
-                        get_ileSkrajnychPretowOnyks = 2;
+                        ileSkrajnychPretowOnyks = 2;
                         iloscPretowC = ((int)((przedzialDostepnyC - 2 * rozstawKsiazkowy) / (rozstawKsiazkowy + rozstawKsiazkowy2))) * 2 + dodatkowyDrugiOgranicznik;
                     }
 
@@ -643,13 +643,13 @@ namespace ObleTix.Wzory
                     if (dodatkowyZasadniczyOgranicznik == 1)
                     {
                         dodatkowyDrugiOgranicznik = 4;
-                        get_ileSkrajnychPretowOnyks = 2;
+                        ileSkrajnychPretowOnyks = 2;
                         iloscPretowC = ((int)((przedzialDostepnyC - 2 * rozstawKsiazkowy) / (rozstawKsiazkowy + rozstawKsiazkowy2))) * 2 + dodatkowyDrugiOgranicznik;
                     }
                     else
                     {
                         dodatkowyDrugiOgranicznik = 5;
-                        get_ileSkrajnychPretowOnyks = 2.5f;
+                        ileSkrajnychPretowOnyks = 2.5f;
                         iloscPretowC = ((int)((przedzialDostepnyC - 3 * rozstawKsiazkowy) / (rozstawKsiazkowy + rozstawKsiazkowy2))) * 2 + dodatkowyDrugiOgranicznik;
                     }
                 }
@@ -659,13 +659,13 @@ namespace ObleTix.Wzory
                     if(dodatkowyZasadniczyOgranicznik == 1)
                     {
                         dodatkowyDrugiOgranicznik = 4;
-                        get_ileSkrajnychPretowOnyks = 2;
+                        ileSkrajnychPretowOnyks = 2;
                         iloscPretowC = ((int)((przedzialDostepnyC - 2 * rozstawKsiazkowy) / (rozstawKsiazkowy + rozstawKsiazkowy2))) * 2 + dodatkowyDrugiOgranicznik;
                     }
                     else
                     {
                         dodatkowyDrugiOgranicznik = 5;
-                        get_ileSkrajnychPretowOnyks = 2.5f;
+                        ileSkrajnychPretowOnyks = 2.5f;
                         iloscPretowC = ((int)((przedzialDostepnyC - 3 * rozstawKsiazkowy) / (rozstawKsiazkowy + rozstawKsiazkowy2))) * 2 + dodatkowyDrugiOgranicznik;
                     }
                 }
@@ -674,13 +674,13 @@ namespace ObleTix.Wzory
                     if (dodatkowyZasadniczyOgranicznik == 1)
                     {
                         dodatkowyDrugiOgranicznik = 4;
-                        get_ileSkrajnychPretowOnyks = 2;
+                        ileSkrajnychPretowOnyks = 2;
                         iloscPretowC = ((int)((przedzialDostepnyC - 2 * rozstawKsiazkowy) / (rozstawKsiazkowy + rozstawKsiazkowy2))) * 2 + dodatkowyDrugiOgranicznik;
                     }
                     else if(dodatkowyZasadniczyOgranicznik == 2)
                     {
                         dodatkowyDrugiOgranicznik = 6;
-                        get_ileSkrajnychPretowOnyks = 3;
+                        ileSkrajnychPretowOnyks = 3;
                         iloscPretowC = ((int)((przedzialDostepnyC - 4 * rozstawKsiazkowy) / (rozstawKsiazkowy + rozstawKsiazkowy2))) * 2 + dodatkowyDrugiOgranicznik;
                     }
                 }
@@ -732,29 +732,29 @@ namespace ObleTix.Wzory
 
                 if (wynikC == "+")
                 {
-                    // get_rozstaw is overwritten only when C fits; otherwise it keeps its value
+                    // rozstaw is overwritten only when C fits; otherwise it keeps its value
                     // from the previous pass or call and B and A are compared against it.
-                    get_rozstaw = ZnajdzNajblizszyWlasciowyRozstaw(przedzialC_KoniecOpozniony, przedzialC_Koniec, ZwezamyMarginesy);
-                    get_iloscPretow = iloscPretowD;
+                    rozstaw = ZnajdzNajblizszyWlasciowyRozstaw(przedzialC_KoniecOpozniony, przedzialC_Koniec, ZwezamyMarginesy);
+                    iloscPretow = iloscPretowD;
                     wynikPoprawny = true;
                 }
                 if (wynikB == "+")
                 {
                     double wynikRozstaw = ZnajdzNajblizszyWlasciowyRozstaw(przedzialB_KoniecOpozniony, przedzialB_Koniec, ZwezamyMarginesy);
-                    if (Math.Abs(wynikRozstaw - rozstawKsiazkowy) < Math.Abs(get_rozstaw - rozstawKsiazkowy))
+                    if (Math.Abs(wynikRozstaw - rozstawKsiazkowy) < Math.Abs(rozstaw - rozstawKsiazkowy))
                     {
-                        get_rozstaw = wynikRozstaw;
-                        get_iloscPretow = iloscPretowB;
+                        rozstaw = wynikRozstaw;
+                        iloscPretow = iloscPretowB;
                         wynikPoprawny = true;
                     }
                 }
                 if (wynikA == "+")
                 {
                     double wynikRozstaw = ZnajdzNajblizszyWlasciowyRozstaw(przedzialA_KoniecOpozniony, przedzialA_Koniec, ZwezamyMarginesy);
-                    if (Math.Abs(wynikRozstaw - rozstawKsiazkowy) < Math.Abs(get_rozstaw - rozstawKsiazkowy))
+                    if (Math.Abs(wynikRozstaw - rozstawKsiazkowy) < Math.Abs(rozstaw - rozstawKsiazkowy))
                     {
-                        get_rozstaw = wynikRozstaw;
-                        get_iloscPretow = iloscPretowC;
+                        rozstaw = wynikRozstaw;
+                        iloscPretow = iloscPretowC;
                         wynikPoprawny = true;
                     }
                 }
@@ -779,26 +779,26 @@ namespace ObleTix.Wzory
             {
                 double temporaryFix = (rozstawKsiazkowy2 - rozstawKsiazkowy);
 
-                double iloscPrzestrzeniCalkowita = (ilePol - 1) * (get_rozstaw + rozstawKsiazkowy2 - rozstawKsiazkowy + szerokoscPretaWzmocnieniowego - szerokoscPreta);
-                get_odlegloscDoOsiOstatniegoPreta = (So - ((get_iloscPretow - 1) * get_rozstaw) 
-                    - (ZwrocIleGrupDwupretowych(get_iloscPretow, dodatkowyDrugiOgranicznik) + 1) * temporaryFix 
+                double iloscPrzestrzeniCalkowita = (ilePol - 1) * (rozstaw + rozstawKsiazkowy2 - rozstawKsiazkowy + szerokoscPretaWzmocnieniowego - szerokoscPreta);
+                odlegloscDoOsiOstatniegoPreta = (So - ((iloscPretow - 1) * rozstaw) 
+                    - (ZwrocIleGrupDwupretowych(iloscPretow, dodatkowyDrugiOgranicznik) + 1) * temporaryFix 
                     - iloscPrzestrzeniCalkowita) 
                     / 2;
 
                 // Clamped last margin pushes the difference onto the first margin.
-                if (get_odlegloscDoOsiOstatniegoPreta < o2_ZakresMin) // ograniczenie na wszelki wypadek jeśli odległość do osi pręta nie odpowiada minimalnej wzgledem wzoru.
+                if (odlegloscDoOsiOstatniegoPreta < o2_ZakresMin) // ograniczenie na wszelki wypadek jeśli odległość do osi pręta nie odpowiada minimalnej wzgledem wzoru.
                 {
-                    get_odlegloscDoOsiOstatniegoPreta = o2_ZakresMin;
+                    odlegloscDoOsiOstatniegoPreta = o2_ZakresMin;
                 }
 
-                    get_odlegloscDoOsiPierszegoPreta = So
-                    - (get_iloscPretow - 1) * get_rozstaw
-                    - (ZwrocIleGrupDwupretowych(get_iloscPretow, dodatkowyDrugiOgranicznik) + 1) * temporaryFix 
+                    odlegloscDoOsiPierszegoPreta = So
+                    - (iloscPretow - 1) * rozstaw
+                    - (ZwrocIleGrupDwupretowych(iloscPretow, dodatkowyDrugiOgranicznik) + 1) * temporaryFix 
                     - iloscPrzestrzeniCalkowita
-                    - get_odlegloscDoOsiOstatniegoPreta;
+                    - odlegloscDoOsiOstatniegoPreta;
 
                 wynik = string.Format("So: {0}, Il. pretów: {1}, rozstaw: {2}, do 1 preta: {3:f2}, do ostatniego preta: {4:f2}, dodatkowe rozsuniecie: {5:f2}",
-                    So, get_iloscPretow, get_rozstaw, get_odlegloscDoOsiPierszegoPreta, get_odlegloscDoOsiOstatniegoPreta, get_dodatkoweRozsuniecieNaSrodkowymPrecie);
+                    So, iloscPretow, rozstaw, odlegloscDoOsiPierszegoPreta, odlegloscDoOsiOstatniegoPreta, dodatkoweRozsuniecieNaSrodkowymPrecie);
 
             }
 

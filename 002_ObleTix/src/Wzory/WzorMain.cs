@@ -1,7 +1,7 @@
 using ObleTix.Konstrukcje;
 using ObleTix.Konstrukcje.Pozostale;
 using ObleTix.Konstrukcje.Poprzeczki;
-using ObleTix.Konstrukcje.PozostaleKonstrukcja.Zawias;
+using static ObleTix.Konstrukcje.PozostaleKonstrukcja.Zawias;
 using ObleTix.Konstrukcje.Rama;
 using ObleTix.Konstrukcje.Wypelnienie;
 using ObleTix.Properties;
@@ -1975,7 +1975,7 @@ namespace ObleTix.Wzory
         public int WyznaczDlugoscPrzeciwwagi(
             int szerokoscWSwietleBramy,
             string Wzor,
-            bool aluminium,
+            bool aluminium = false,
             string rodzajOgrodzenia = "")
         {
 
@@ -2189,7 +2189,7 @@ namespace ObleTix.Wzory
         /// <param name="aluminium"></param>
         /// <param name="rodzajOrodzenia"></param>
         /// <returns></returns>
-        public int PoliczCalkowitaDlugoscBramyPrzesuwnej(bool aluminium, string rodzajOrodzenia = "")
+        public int PoliczCalkowitaDlugoscBramyPrzesuwnej(bool aluminium = false, string rodzajOrodzenia = "")
         {
             // An empty argument falls back to the field. A null field is not string.Empty, so it
             // also takes this branch and passes null on.
@@ -2364,7 +2364,7 @@ namespace ObleTix.Wzory
                     xWstawienia = XStartowe + szerokoscWypelnienia / 2;
                 }
 
-                if (rodzajWzoru == RodzajWzoru.Pionowy)
+                if (rodzajWzoru == RodzajWzoru.pionowy)
                 {
                     if (PolozenieSkrzynki == PolozenieSkrzynkiNaListy.lewo)
                     {
@@ -2403,7 +2403,7 @@ namespace ObleTix.Wzory
                     xWstawienia = XStartowe + przesuniecie * (szerokoscWypelnienia / 2);
                 }
 
-                if (rodzajWzoru == RodzajWzoru.Pionowy)
+                if (rodzajWzoru == RodzajWzoru.pionowy)
                 {
                     if (PolozenieSkrzynki == PolozenieSkrzynkiNaListy.lewoSL || PolozenieSkrzynki == PolozenieSkrzynkiNaListy.prawoSP)
                     {
@@ -2443,7 +2443,7 @@ namespace ObleTix.Wzory
                     xWstawienia = XStartowe + przesuniecie * (szerokoscWypelnienia / 2);
                 }
 
-                if (rodzajWzoru == RodzajWzoru.Pionowy)
+                if (rodzajWzoru == RodzajWzoru.pionowy)
                 {
                     if (PolozenieSkrzynki == PolozenieSkrzynkiNaListy.odCzola)
                     {

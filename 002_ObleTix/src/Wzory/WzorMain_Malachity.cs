@@ -6,9 +6,7 @@ using System.Linq;
 using System.Windows.Controls;
 using System.Windows;
 using System.Windows.Media;
-using WPFDodatki;
 using netDxf.Tables;
-using ObleTix.Models.Markety;
 
 namespace ObleTix.Wzory
 {

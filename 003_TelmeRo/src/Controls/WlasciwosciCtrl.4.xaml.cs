@@ -136,7 +136,7 @@ namespace TelmeRo.Controls
             // a front-of-post run-in back to a side run-in. The universal system keeps whatever
             // value the user chose.
             if (lancuchValueChanged && wl.NazwaAplikacyjna == NazwaWlasciwosciEnum.SposobOtwierania &&
-                prefixElementu == BramaPrzesuwna.GetPrefixStatic())
+                prefixElementu == BramaPrzesuwna.GetPrefixStatic(true))
             {
                 Wlasciwosc sposobOtwierania = GetWlasciwosc(NazwaWlasciwosciEnum.SposobOtwierania);
                 Wlasciwosc najazd = GetWlasciwosc(NazwaWlasciwosciEnum.Najazd);
@@ -168,8 +168,8 @@ namespace TelmeRo.Controls
 
             if (lancuchValueChanged && wl.NazwaAplikacyjna == NazwaWlasciwosciEnum.SposobOtwierania)
             {
-                if (prefixElementu == BramaPrzesuwna.GetPrefixStatic() ||
-                    prefixElementu == BramaDwuskrzydlowa.GetPrefixStatic())
+                if (prefixElementu == BramaPrzesuwna.GetPrefixStatic(true) ||
+                    prefixElementu == BramaDwuskrzydlowa.GetPrefixStatic(true))
                 {
                     GetWlasciwosc(NazwaWlasciwosciEnum.SposobOtwierania);
                 }
@@ -182,7 +182,7 @@ namespace TelmeRo.Controls
             // other value leaves the count unchanged.
             if (lancuchValueChanged && wl.NazwaAplikacyjna == NazwaWlasciwosciEnum.IstnienieDodatkowychOtworow)
             {
-                if (prefixElementu == SlupStalowy.GetPrefixStatic())
+                if (prefixElementu == SlupStalowy.GetPrefixStatic(true))
                 {
                     Wlasciwosc istnienieDodatkowychOtworow =
                         GetWlasciwosc(NazwaWlasciwosciEnum.IstnienieDodatkowychOtworow);
@@ -515,7 +515,7 @@ namespace TelmeRo.Controls
                         {
                             tempElement.ListaWlasciwosci = listaWlasciwosci;
                             SlupStalowy obiektSlupa =
-                                ((BramaPrzesuwna)(tempElement)).GetObiektDodatkowegoSlupaNajazdowego().slupStalowy;
+                                ((BramaPrzesuwna)(tempElement)).GetObiektDodatkowegoSlupaNajazdowego().dodatkowySlupNajazdowy;
                             if (obiektSlupa != null)
                             {
                                 if (wl.NazwaAplikacyjna == NazwaWlasciwosciEnum.SlupNajazdowyMontaz)
@@ -531,12 +531,12 @@ namespace TelmeRo.Controls
                                     // resets it to that minimum. Left and right opening pass the
                                     // gate in different argument positions of MinDlugoscSlupa.
                                     if (wlSlupNajazdowyWysokosc.WartoscWybranaDouble <
-                                        SlupStalowy.MinDlugoscSlupa((BramaPrzesuwna)tempElement, obiektSlupa) ||
+                                        SlupStalowy.MinDlugoscSlupa((BramaPrzesuwna)tempElement, obiektSlupa, null) ||
                                         wl.NazwaAplikacyjna == NazwaWlasciwosciEnum.SlupNajazdowyMontaz ||
                                         wl.NazwaAplikacyjna == NazwaWlasciwosciEnum.Wysokosc)
                                     {
                                         wlSlupNajazdowyWysokosc.WartoscWybranaDouble =
-                                            SlupStalowy.MinDlugoscSlupa((BramaPrzesuwna)tempElement, obiektSlupa);
+                                            SlupStalowy.MinDlugoscSlupa((BramaPrzesuwna)tempElement, obiektSlupa, null);
                                     }
                                 }
                                 else
@@ -1062,10 +1062,10 @@ namespace TelmeRo.Controls
                                         temp.GetWlasciwosc(NazwaWlasciwosciEnum.IloscCeownikow)
                                             .WartoscWybranaDouble)
                                     {
-                                        if (temp.GetZmiennyElement(ZmienneElementy.ILOSC_CEOWNIKOW_C) is int)
+                                        if (temp.GetZmiennyElement(ZmienneElementy.IloscCeownikow1) is int)
                                             temp.GetWlasciwosc(NazwaWlasciwosciEnum.IloscCeownikow).listaWartosci
                                                 .ElementAtOrDefault(0).ZakresDo =
-                                                (int)temp.GetZmiennyElement(ZmienneElementy.ILOSC_CEOWNIKOW_C);
+                                                (int)temp.GetZmiennyElement(ZmienneElementy.IloscCeownikow1);
                                     }
                                 }
                             }
@@ -1137,18 +1137,18 @@ namespace TelmeRo.Controls
 
                             el.ZmienneElementy = temp.ZmienneElementy;
 
-                            if (el.GetZmiennyElement(ZmienneElementy.ILOSC_CEOWNIKOW_C) is int) //ilosc ceowników
+                            if (el.GetZmiennyElement(ZmienneElementy.IloscCeownikow1) is int) //ilosc ceowników
                             {
                                 // The maximum count is the sum of C and D channels, and the
                                 // selected value is clamped to it.
                                 wlKColorCeownikow.listaWartosci
                                     .ElementAtOrDefault(0).ZakresDo =
-                                    (int)el.GetZmiennyElement(ZmienneElementy.ILOSC_CEOWNIKOW_C);
+                                    (int)el.GetZmiennyElement(ZmienneElementy.IloscCeownikow1);
 
-                                if (el.GetZmiennyElement(ZmienneElementy.ILOSC_CEOWNIKOW_D) is int)
+                                if (el.GetZmiennyElement(ZmienneElementy.IloscCeownikow2) is int)
                                     wlKColorCeownikow.listaWartosci.ElementAtOrDefault(0)
                                         .ZakresDo +=
-                                        (int)el.GetZmiennyElement(ZmienneElementy.ILOSC_CEOWNIKOW_D);
+                                        (int)el.GetZmiennyElement(ZmienneElementy.IloscCeownikow2);
 
                                 if (wlKColorCeownikow.WartoscWybranaDouble >
                                     wlKColorCeownikow.listaWartosci.ElementAtOrDefault(0).ZakresDo)

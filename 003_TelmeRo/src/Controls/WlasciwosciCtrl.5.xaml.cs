@@ -1,13 +1,13 @@
 using ObleTix;
 using System;
 using System.Collections.Generic;
-using TelmeRo.Settings;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using TelmeRo.ProjectClasses.Elementy;
 using TelmeRo.WlasciwosciClasses;
 using Wlasciw = TelmeRo.WlasciwosciClasses;
+using PrzekrojSlupa = TelmeRo.WlasciwosciClasses.PrzekrojSlupa;
 using System.Windows.Documents;
 using TelmeRo.ProjectClasses;
 

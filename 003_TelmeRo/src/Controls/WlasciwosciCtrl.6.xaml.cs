@@ -573,8 +573,8 @@ namespace TelmeRo.Controls
             Wlasciwosc wlasc;
             if ((wlasc = GetWlasciwosc(NazwaWlasciwosciEnum.SlupBramowyFurtkowy)) != null)
             {
-                // Reflects the SlupBramowyFurtkowy flag as TakUwagaNaDuzyCiezar or Nie.
-                wlasc.WartoscWybrana = SlupBramowyFurtkowy ? WartosciWlasciwosciEnum.TakUwagaNaDuzyCiezar : WartosciWlasciwosciEnum.Nie;
+                // Reflects the SlupBramowyFurtkowy flag as Tak or Nie.
+                wlasc.WartoscWybrana = SlupBramowyFurtkowy ? WartosciWlasciwosciEnum.Tak : WartosciWlasciwosciEnum.Nie;
             }
 
             if ((wlasc = GetWlasciwosc(NazwaWlasciwosciEnum.TypMontazu)) != null)

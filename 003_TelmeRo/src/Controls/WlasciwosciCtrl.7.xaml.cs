@@ -5,8 +5,6 @@ using TelmeRo.DBService;
 using TelmeRo.ProjectClasses;
 using TelmeRo.ProjectClasses.Elementy;
 using TelmeRo.ProjectClasses.Podstawowe;
-using TelmeRo.Settings;
-using TelmeRo.UserControls;
 using TelmeRo.WlasciwosciClasses;
 using System;
 using System.Linq;

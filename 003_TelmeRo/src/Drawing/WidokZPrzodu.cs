@@ -153,7 +153,7 @@ namespace TelmeRo.Drawing
             // PortaLux gets no outline rectangle. Others get a black outline only when the pattern
             // produced nothing.
             if (!(el is ProjectClasses.Elementy.PortaLux))
-                listElement.Add(canvasDrawing.GetRectangle(pozycjaX, liniaGornaElementu + el.PolozenieY * ratioForDrawing, elementSzerokosc, elementWysokosc, listaEtykietFunalmentu.Count > 0 ? Brushes.Transparent : Brushes.Black, Brushes.Transparent, prefix + licznik++));
+                listElement.Add(canvasDrawing.GetRectangle(pozycjaX, liniaGornaElementu + el.PolozenieY * ratioForDrawing, elementSzerokosc, elementWysokosc, listaEtykietFunalmentu.Count > 0 ? Brushes.Transparent : Brushes.Black, Brushes.Transparent, prefix + licznik++, przerywana: false));
             // dodawanie etykiet nazwy
             if (!(el is ProjectClasses.Elementy.PortaLux))
             {

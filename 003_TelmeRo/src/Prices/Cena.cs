@@ -151,7 +151,7 @@ namespace TelmeRo.Prices
                         }
                     }
                 }
-                else if (sc.typDoplaty == TypDoplaty.standard)
+                else if (sc.typDoplaty == TypDoplaty.brak)
                 {
                     // A standard mounting bracket is still priced per piece from its quantity
                     // entry.

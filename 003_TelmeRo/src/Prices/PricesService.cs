@@ -1,13 +1,4 @@
-using TelmeRo.BasePM;
 using TelmeRo.DBService;
-using TelmeRo.EmailService;
-using TelmeRo.HtmlService;
-using TelmeRo.IdoSystem;
-using TelmeRo.OrdersService;
-using TelmeRo.ProjectClasses.ClassesHelper;
-using TelmeRo.SourceFormService;
-using TelmeRo.ZapisDoCsv;
-using TelmeRo.Zdjecia;
 using System;
 using System.Collections.Generic;
 using System.Data;

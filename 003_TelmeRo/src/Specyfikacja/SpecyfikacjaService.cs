@@ -4,19 +4,15 @@ using NPOI.XSSF.UserModel;
 using ObleTix;
 using ObleTix.Konstrukcje;
 using ObleTix.Konstrukcje.Rama;
-using ObleTix.Rozmiary;
-using TelmeRo.Akcesoria;
 using TelmeRo.Extensions.String;
 using TelmeRo.Prices;
 using TelmeRo.ProjectClasses;
 using TelmeRo.ProjectClasses.Elementy;
 using TelmeRo.ProjectClasses.ElementyInne;
-using TelmeRo.ProjectClasses.ElementyInne.Akcesoria;
 using TelmeRo.ProjectClasses.Inne;
-using TelmeRo.ProjectClasses.Transport;
 using TelmeRo.Properties;
-using TelmeRo.Utils;
 using TelmeRo.WlasciwosciClasses;
+using TelmeRo.Zamowienie;
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -292,11 +288,7 @@ namespace TelmeRo.Specyfikacja
                     {
                         akcesorium.NazwaExcel = GetOpisAkcesorium(akcesorium.Nazwa);
 
-                        // The condition parses as NazwaExcel ?? ("" != null), so the ternary
-                        // always picks NazwaExcel, which is empty rather than null for names
-                        // GetOpisAkcesorium does not know; NazwaWarstwaJezykowa is never used
-                        // here.
-                        var name = akcesorium.NazwaExcel ?? "" != null ? akcesorium.NazwaExcel : akcesorium.NazwaWarstwaJezykowa;
+                        var name = (akcesorium.NazwaExcel ?? "") != "" ? akcesorium.NazwaExcel : akcesorium.NazwaWarstwaJezykowa;
                         var ilosc = akcesorium.Ilosc;
                         // Colour comes from the default properties of outline segment "A", not
                         // from the accessory itself.
@@ -314,7 +306,7 @@ namespace TelmeRo.Specyfikacja
                     if (akcesorium.Nazwa == NazwaAkcesoriumEnum.AdapterUNI_Fundamentu)
                     {
                         akcesorium.NazwaExcel = GetOpisAkcesorium(akcesorium.Nazwa);
-                        var name = akcesorium.NazwaExcel ?? "" != null ? akcesorium.NazwaExcel : akcesorium.NazwaWarstwaJezykowa;
+                        var name = (akcesorium.NazwaExcel ?? "") != "" ? akcesorium.NazwaExcel : akcesorium.NazwaWarstwaJezykowa;
                         var ilosc = akcesorium.Ilosc;
                         var ral = " 9005 Mat";
                         AkcesoriaDodatkowe element = new AkcesoriaDodatkowe
@@ -329,7 +321,7 @@ namespace TelmeRo.Specyfikacja
                     else if (akcesorium.Nazwa == NazwaAkcesoriumEnum.UchwytU8)
                     {
                         akcesorium.NazwaExcel = GetOpisAkcesorium(akcesorium.Nazwa);
-                        var name = akcesorium.NazwaExcel ?? "" != null ? akcesorium.NazwaExcel : akcesorium.NazwaWarstwaJezykowa;
+                        var name = (akcesorium.NazwaExcel ?? "") != "" ? akcesorium.NazwaExcel : akcesorium.NazwaWarstwaJezykowa;
                         var ilosc = akcesorium.Ilosc;
                         var ral = " 7016 Połysk";
                         AkcesoriaDodatkowe element = new AkcesoriaDodatkowe
@@ -430,7 +422,7 @@ namespace TelmeRo.Specyfikacja
                         }
                         akcesorium.NazwaExcel = GetOpisAkcesorium(akcesorium.Nazwa);
 
-                        var name = akcesorium.NazwaExcel ?? "" != null ? akcesorium.NazwaExcel : akcesorium.NazwaWarstwaJezykowa;
+                        var name = (akcesorium.NazwaExcel ?? "") != "" ? akcesorium.NazwaExcel : akcesorium.NazwaWarstwaJezykowa;
 
                         var dlugosc = "";
                         var ilosc = akcesorium.Ilosc;

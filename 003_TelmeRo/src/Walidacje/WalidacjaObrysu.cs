@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using TelmeRo.ProjectClasses;
 using TelmeRo.ProjectClasses.Podstawowe;
-using TelmeRo.ProjectClasses.Service.GusService;
 
 namespace TelmeRo.Walidacje
 {

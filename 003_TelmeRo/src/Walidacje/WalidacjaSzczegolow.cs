@@ -1,4 +1,3 @@
-using ObleTix.GeometriaBramy;
 using System;
 using System.Collections.Generic;
 using System.Linq;

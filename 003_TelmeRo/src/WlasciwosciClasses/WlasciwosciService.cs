@@ -1,7 +1,6 @@
 using TelmeRo.DBService;
 using TelmeRo.ProjectClasses;
 using TelmeRo.ProjectClasses.Elementy;
-using TelmeRo.StanyClasses;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -609,7 +608,7 @@ namespace TelmeRo.WlasciwosciClasses
         /// </summary>
         public static WartosciWlasciwosciEnum GetUchwytStandardowy(WartosciWlasciwosciEnum wartoscNOF, WartosciWlasciwosciEnum wartoscWariant)
         {
-            if(ProjektService.projekt.SystemOgrodzen == SystemOgrodzen.Stalowe)
+            if(ProjektService.projekt.SystemOgrodzen == SystemOgrodzen.Stal)
             {
                 if(wartoscNOF == WartosciWlasciwosciEnum.NOFpionowe && (wartoscWariant == WartosciWlasciwosciEnum._50x30_20x20 || wartoscWariant == WartosciWlasciwosciEnum._50x30_25x25))
                 {

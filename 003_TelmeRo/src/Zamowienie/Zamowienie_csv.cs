@@ -2,7 +2,6 @@ using System;
 using System.Text;
 using TelmeRo;
 using System.Windows;
-using TelmeRo.PMClasses;
 
 namespace TelmeRo.Zamowienie
 {

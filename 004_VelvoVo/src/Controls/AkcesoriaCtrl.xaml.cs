@@ -8,11 +8,8 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Documents;
 using System.Windows.Input;
-using TelmeRo.ProjectClasses.Clipboards;
 using TelmeRo.ProjectClasses.ElementyInne;
-using TelmeRo.ProjectClasses.ProjektClasses;
 using System.ComponentModel;
-using TelmeRo.Collections;
 using TelmeRo.Controls.NumericUpDownCtrl;
 using VelvoVo.Classes;
 using TelmeRo.WlasciwosciClasses;
@@ -250,9 +247,9 @@ namespace VelvoVo.Controls
             // of 4.5, an entered 10 becomes 45 before VAT is removed.
             if (e.Column.DisplayIndex == 1 && Double.TryParse(((TextBox)e.EditingElement).Text, out doub))
             {
-                if (ApplicationSettings.waluta == WalutaAplikacji.Euro)
+                if (ApplicationSettings.waluta == WalutaAplikacji.EUR)
                 {
-                    doub = doub * ApplicationSettings.kursWalutowy;
+                    doub = doub * (double)ApplicationSettings.kursWalutowy;
                 }
 
                 if (CzyCenyJakoBrutto)

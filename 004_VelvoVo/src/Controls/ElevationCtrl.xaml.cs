@@ -1,5 +1,4 @@
 using TelmeRo;
-using TelmeRo.Common;
 using TelmeRo.ProjectClasses;
 using TelmeRo.ProjectClasses.Elementy;
 using TelmeRo.ProjectClasses.Podstawowe;

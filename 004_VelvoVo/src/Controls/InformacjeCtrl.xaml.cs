@@ -175,7 +175,7 @@ namespace VelvoVo.Controls
 
             this.txbNazwa.Text = this.NazwaProjektu;
             this.txbUwagii.Text = this.UwagiiProjektu;
-            if ((ProjektService.projekt.SystemOgrodzen) == SystemOgrodzen.undefined)
+            if ((ProjektService.projekt.SystemOgrodzen) == SystemOgrodzen.WybierzSystem)
             {
                 cbSystemOgrodzenia.SelectedValue = null;
             }
@@ -525,7 +525,7 @@ namespace VelvoVo.Controls
         {         
             // The system is read from the project, not from the combo. Each segment on a different
             // system is switched and its defaults are rebuilt, which discards what was set on it.
-            if(ProjektService.projekt.SystemOgrodzen != SystemOgrodzen.undefined)
+            if(ProjektService.projekt.SystemOgrodzen != SystemOgrodzen.WybierzSystem)
             {
                 foreach(Odcinek od in ProjektService.projekt.obrys.odcinki)
                 {

@@ -163,7 +163,7 @@ namespace VelvoVo.Controls
         public void OpenProject(ref String blad, String fileNameToOpen)
         {
             // odczytuje plik, dodaje do ostatnich, otwiera w OpenedSheets
-            if (!String.IsNullOrEmpty(fileNameToOpen) && ProjektService.Read(fileNameToOpen, out blad))
+            if (!String.IsNullOrEmpty(fileNameToOpen) && ProjektService.Read(fileNameToOpen, ref blad))
             {
                 // The path is stored before AddRecentFile, which takes the file info as an
                 // argument.

@@ -1,4 +1,3 @@
-using ObleTix.Class;
 using System;
 using System.IO;
 using System.Windows;

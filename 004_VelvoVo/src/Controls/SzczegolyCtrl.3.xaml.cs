@@ -1,14 +1,10 @@
-using Logowanie.Classes;
 using Microsoft.Win32;
 using ObleTix;
-using ObleTix.Models;
-using ObleTix.ViewModels;
 using TelmeRo;
 using TelmeRo.Extensions.Double;
 using TelmeRo.ProjectClasses;
 using TelmeRo.ProjectClasses.Elementy;
 using TelmeRo.ProjectClasses.Podstawowe;
-using TelmeRo.ProjectClasses.PodstawoweProsteKlasy;
 using TelmeRo.Walidacje;
 using TelmeRo.WlasciwosciClasses;
 using VelvoVo.Classes;

@@ -371,10 +371,9 @@ namespace VelvoVo.Controls
                 var stopySlupowNiezgodneZPrzekrojem = walidacjaSzczegolow.SprawdzStopySlupow(odcinekAktywny.Symbol);
                 if (stopySlupowNiezgodneZPrzekrojem.Count > 0)
                 {
-                    foreach (var itm in resultSprawdzPrzekrojeSlupow)
+                    foreach (var itm in stopySlupowNiezgodneZPrzekrojem)
                     {
-                        var slup = itm.Item1;
-                        Element el = slup;
+                        Element el = odcinekAktywny.GetElementUID(itm[1].ToString());
                         // The first mounting-foot width that is currently allowed becomes the
                         // design-office value. A post with no allowed width is left as it is.
                         var listaSrokoscStop = el.GetWlasciwosc(WlasciwosciClasses.NazwaWlasciwosciEnum.SzerokoscStopyMontazowej).listaWartosci.Where(r => r.WarunekSpelniony);

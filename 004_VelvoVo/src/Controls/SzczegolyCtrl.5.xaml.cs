@@ -17,7 +17,6 @@ using TelmeRo.WlasciwosciClasses;
 using VelvoVo;
 using VelvoVo.Classes;
 using TelmeRo.Controls;
-using TelmeRo.RysujClasses;
 using MessageBox = System.Windows.MessageBox;
 using Colors = System.Windows.Media.Colors;
 

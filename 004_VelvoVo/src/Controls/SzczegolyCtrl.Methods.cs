@@ -5,19 +5,14 @@ using ObleTix;
 using System.Windows.Controls;
 using System.Linq;
 using TelmeRo;
-using System.Data.SqlClient;
 using VelvoVo.Classes;
 using VelvoVo.Windows;
 using System.Windows.Input;
 using TelmeRo.ProjectClasses;
 using TelmeRo.ProjectClasses.Elementy;
 using TelmeRo.ProjectClasses.Podstawowe;
-using TelmeRo.Windows;
-using TelmeRo.Classes;
-using TelmeRo.ProjectClasses.Surowce;
 using ICSharpCode.SharpZipLib.Zip;
 using TelmeRo.WlasciwosciClasses;
-using VelvoVo.Windows.Edytory.Ustawienia;
 using System.Windows.Controls.Primitives;
 
 namespace VelvoVo.Controls
@@ -186,7 +181,7 @@ namespace VelvoVo.Controls
                             // only if it stays within the bay's allowed upper bound.
                             if ((wlbramaRozp.WartoscWybrana != WartosciWlasciwosciEnum.Dana))
                             {
-                                if (wldlugoscprzesla.listaWartosci.Find(r => r.WarunekSpelniony = true).ZakresDo >= newPodzial.szerokoscPrzesla)
+                                if (wldlugoscprzesla.listaWartosci.Find(r => r.WarunekSpelniony).ZakresDo >= newPodzial.szerokoscPrzesla)
                                 {
                                     wldlugoscprzesla.WartoscWybranaDouble = newPodzial.szerokoscPrzesla;
                                 }
@@ -404,7 +399,7 @@ namespace VelvoVo.Controls
                 {
                     SlupStalowy slup = new SlupStalowy(odcinek.WersjaPosesja);
                     ProjektService.projekt.obrys.FillWithDefaults(slup);
-                    slup.miejsceWstawienia = MiejsceWstawienia.Lewo;
+                    slup.miejsceWstawienia = MiejsceWstawienia.MiejscePoLewej;
                     // The check runs on a copy of the elements, so a refused insertion leaves the
                     // segment unchanged.
                     var dozajetosic1 = odcinek.GetElementsCopy();
@@ -430,7 +425,7 @@ namespace VelvoVo.Controls
                 {
                     SlupStalowy slup = new SlupStalowy(odcinek.WersjaPosesja);
                     ProjektService.projekt.obrys.FillWithDefaults(slup);
-                    slup.miejsceWstawienia = MiejsceWstawienia.Prawo;
+                    slup.miejsceWstawienia = MiejsceWstawienia.MiejscePoPrawej;
                     var dozajetosic2 = odcinek.GetElementsCopy();
                     if (odcinek.CzyMoznaWstawicElement(ref dozajetosic2, ref messKey, ref parametry, slup, el.UID))
                     {

@@ -7,7 +7,6 @@ using System.Windows.Media;
 using TelmeRo.ProjectClasses.Elementy;
 using TelmeRo.WlasciwosciClasses;
 using TelmeRo.Controls;
-using TelmeRo.Budowanie;
 using TelmeRo.Drawing;
 using System;
 using System.ComponentModel;
@@ -17,7 +16,6 @@ using TelmeRo.ProjectClasses;
 using System.Windows.Input;
 using WinForms = System.Windows.Forms;
 using ICSharpCode.SharpZipLib.Zip;
-using TelmeRo.ProjectClasses.Ceowniki;
 
 namespace VelvoVo.Controls
 {

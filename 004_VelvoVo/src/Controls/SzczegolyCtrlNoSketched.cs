@@ -10,10 +10,7 @@ using TelmeRo.WlasciwosciClasses;
 using VelvoVo.Classes;
 using TelmeRo.ProjectClasses;
 using TelmeRo.ProjectClasses.Podstawowe;
-using TelmeRo.ProjectClasses.Prefiksy;
-using TelmeRo.ProjectClasses.Wyceny;
 using TelmeRo.Controls;
-using TelmeRo.WlasciwosciClasses.SkrzydloBramyPrzesuwnej;
 using TelmeRo.ProjectClasses.Inne;
 using System.Runtime.CompilerServices;
 using TelmeRo.Drawing;
@@ -400,7 +397,7 @@ namespace VelvoVo.Controls
         // The element's properties pass through a new property control that is never shown and are
         // read back, so the inserted element carries the list as that control produces it.
         WlasciwosciCtrl wlasciwosciNoweElementu = new WlasciwosciCtrl();
-        wlasciwosciNoweElementu.SetListaWlasciwosci(okno.el.ListaWlasciwosci, true, previewClickForProfiles: false, poInicjalizacji: false, prefiks: okno.el.GetPrefix(), sampleElement: null);
+        wlasciwosciNoweElementu.SetListaWlasciwosci(okno.el.ListaWlasciwosci, true, false, false, okno.el.GetPrefix(), null);
         okno.el.ListaWlasciwosci = wlasciwosciNoweElementu.GetListaWlasciwosci();
 
         String[] _pola = null;
@@ -415,7 +412,7 @@ namespace VelvoVo.Controls
         //Pole Rzedna nie powinno ulec zmianie
         if (odcinekAktywny.elementy.Count == 1 && element.Rzedna1 == 0)
         {
-          element.miejsceWstawienia = MiejsceWstawienia.Bezwzgledne;
+          element.miejsceWstawienia = MiejsceWstawienia.RzednaPoPrawej;
         }
 
         WyjatekPoprzeczkaDodatkowaWFurtce();
@@ -468,7 +465,7 @@ namespace VelvoVo.Controls
 
         // ustawianie domyślnej właściwości, gdy obok furtki jest słup murowany
         if (element is Furtka
-          && ProjektService.projekt.SystemOgrodzen == TelmeRo.SystemOgrodzen.Bramenex
+          && ProjektService.projekt.SystemOgrodzen == TelmeRo.SystemOgrodzen.Stal
           && element.GetWlasciwosc(NazwaWlasciwosciEnum.BramaPrzesuwnaSMDomyslne) is var bramaPrzesuwnaSMDomyslne)
         {
           if (elementPoprzedni is SlupMurowany
@@ -507,7 +504,7 @@ namespace VelvoVo.Controls
         // then the wicket direction is set. Prices and the drawing come after this, so they use
         // the corrected lengths.
         ObslugaWrocDoLinii_WszystkieSlupy(odcinekAktywny.elementy, odcinekAktywny.WsuniecieOgrodzeniaPrzedzialy());
-        UstawDlugosciSlupow(false, doDowolnejWysokosci: false, bezPodnoszenia: true);
+        UstawDlugosciSlupow(false, false, true);
         UstawKierunekFurtkiSystemUniwersalny(false);
 
         FillCenyElementu(okno.el);

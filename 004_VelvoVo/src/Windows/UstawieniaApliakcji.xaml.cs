@@ -73,7 +73,7 @@ namespace VelvoVo.Windows
 
             // Rounded to the control's DecimalPlaces (4 in the XAML), so 4.31256 is shown as
             // 4.3126.
-            nmKursWalutowy.Value = Math.Round((double)ApplicationSettings.kursWalutowy, nmKursWalutowy.DecimalPlaces);
+            nmKursWalutowy.Value = Math.Round((double)ApplicationSettings.kursWalutowy, (int)nmKursWalutowy.DecimalPlaces);
 
         }
 

@@ -208,11 +208,11 @@ namespace VelvoVo.Windows
             {
                 if (rbMiejscePoLewej.IsChecked == true)
                 {
-                    el.miejsceWstawienia = MiejsceWstawienia.LewaKrawedz;
+                    el.miejsceWstawienia = MiejsceWstawienia.MiejscePoLewej;
                 }
                 else if (rbMiejscePoPrawej.IsChecked == true)
                 {
-                    el.miejsceWstawienia = MiejsceWstawienia.PrawaKrawedz;
+                    el.miejsceWstawienia = MiejsceWstawienia.MiejscePoPrawej;
                 }
             }
             // The ordinate is stored only in this mode. Otherwise rzedna and el.rzednaWstawienia
@@ -224,7 +224,7 @@ namespace VelvoVo.Windows
                 else if (rbRzednaPoPrawej.IsChecked == true)
                     el.miejsceWstawienia = MiejsceWstawienia.RzednaPoPrawej;
                 else if (rbRzednaOs.IsChecked == true)
-                    el.miejsceWstawienia = MiejsceWstawienia.RzednaInnaOs;
+                    el.miejsceWstawienia = MiejsceWstawienia.RzednaOs;
 
                 rzedna = nmRzedna.Value;
                 el.rzednaWstawienia = rzedna;

@@ -89,7 +89,7 @@ namespace VelvoVo.Windows
             // rbRzednaOs is checked by default in the XAML. If no radio is checked,
             // miejsceWstawienia keeps its earlier value.
             if (rbRzednaOs.IsChecked == true)
-                miejsceWstawienia = MiejsceWstawienia.RzednaInnaOs;
+                miejsceWstawienia = MiejsceWstawienia.RzednaOs;
             else if (rbMiejscePoLewej.IsChecked == true)
                 miejsceWstawienia = MiejsceWstawienia.RzednaPoPrawej;
             else if (rbMiejscePoPrawej.IsChecked == true)

@@ -1,6 +1,5 @@
 using System.Windows;
 using ObleTix.Konstrukcje.Rama;
-using ObleTix.Konstrukcje.Drzwi;
 using ObleTix.Konstrukcje.Wypelnienie;
 using ObleTix.Rysunek;
 
@@ -51,7 +50,7 @@ namespace ObleTix.Konstrukcje.Modulowe
 			szerokosc = this.szerokoscModul;
 			// In a fixed element the module is 8 wider on each side: the width grows by 16 and the
 			// start moves left by 8.
-			if (typElementuWKtorymMontowanyJestModul == TypElementu.Stala)
+			if (typElementuWKtorymMontowanyJestModul == TypElementu.Przeslo)
 			{
 				szerokosc += 16;
 				xWstaw -= 8;

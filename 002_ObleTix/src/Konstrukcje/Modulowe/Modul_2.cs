@@ -47,7 +47,7 @@ namespace ObleTix.Konstrukcje.Modulowe
             // module width instead.
             if ((szerokosc - 2 * szerProfilPionowyModul) - szerDomyslnaOzdobny <= 0)
 				szer = this.szerokoscModul;
-            if (typElementuWKtorymMontowanyJestModul == TypElementu.Stala)
+            if (typElementuWKtorymMontowanyJestModul == TypElementu.Przeslo)
             {
                 szerokosc = szerokosc + 16;
                 xWstaw = xWstaw - 8;

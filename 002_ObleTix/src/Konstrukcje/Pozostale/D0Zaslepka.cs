@@ -1,4 +1,3 @@
-using ObleTix.Narzedzia;
 using ObleTix.Rysunek;
 using System;
 using System.Windows;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Windows;
-using ObleTix.Narzedzia;
 using ObleTix.Rysunek;
 
 namespace ObleTix.Konstrukcje.Pozostale

@@ -1,4 +1,3 @@
-using netDxf.Header;
 using ObleTix.Rysunek;
 using System.Collections.Generic;
 using System.Windows;

@@ -1,5 +1,4 @@
 using ObleTix.Rysunek;
-using ObleTix.Helper;
 using System.Windows;
 
 namespace ObleTix.Konstrukcje.Pozostale

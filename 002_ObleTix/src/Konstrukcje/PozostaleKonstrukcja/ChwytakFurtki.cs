@@ -154,17 +154,17 @@ namespace ObleTix.Konstrukcje.PozostaleKonstrukcja
                 new Linia(new Point(-45.0000000000291, -27.4999999999964), new Point(-2.91038304567337E-11, -27.4999999999964)),
                 new Linia(new Point(-2.91038304567337E-11, -27.4999999999964), new Point(-2.91038304567337E-11, 272.5)),
                 new Linia(new Point(-2.91038304567337E-11, 272.5), new Point(-45.0000000000291, 272.500000000004)),
-                new Luk(((new Point(-45.0000000000291, 262.500000000004))), new Point(-45.0000000000291, 272.500000000004), new Point(-55.0000000000291, 262.500000000004), 10, DodatkoweFunkcje.StopnieNaRadiany(90), DodatkoweFunkcje.StopnieNaRadiany(180), DodatkoweFunkcje.StopnieNaRadiany(90)),
+                new Luk(((new Point(-45.0000000000291, 262.500000000004))), new Point(-45.0000000000291, 272.500000000004), new Point(-55.0000000000291, 262.500000000004), 10, MathUtils.StopnieNaRadiany(90), MathUtils.StopnieNaRadiany(180), MathUtils.StopnieNaRadiany(90)),
                 new Linia(((new Point(-55.0000000000291, 262.500000000004))), new Point(-55.0000000000291, 247.500000000004)),
-                new Luk(((new Point(-45.0000000000291, 247.500000000004))), new Point(-55.0000000000291, 247.500000000004), new Point(-45.0000000000291, 237.500000000004), 10, DodatkoweFunkcje.StopnieNaRadiany(180), DodatkoweFunkcje.StopnieNaRadiany(270), DodatkoweFunkcje.StopnieNaRadiany(90)),
+                new Luk(((new Point(-45.0000000000291, 247.500000000004))), new Point(-55.0000000000291, 247.500000000004), new Point(-45.0000000000291, 237.500000000004), 10, MathUtils.StopnieNaRadiany(180), MathUtils.StopnieNaRadiany(270), MathUtils.StopnieNaRadiany(90)),
                 new Linia(((new Point(-45.0000000000291, 237.500000000004))), new Point(-40.0000000000291, 237.500000000004)),
-                new Luk(((new Point(-40.0000000000291, 227.500000000004))), new Point(-30.0000000000291, 227.500000000004), new Point(-40.0000000000291, 237.500000000004), 10, DodatkoweFunkcje.StopnieNaRadiany(0), DodatkoweFunkcje.StopnieNaRadiany(90), DodatkoweFunkcje.StopnieNaRadiany(90)),
+                new Luk(((new Point(-40.0000000000291, 227.500000000004))), new Point(-30.0000000000291, 227.500000000004), new Point(-40.0000000000291, 237.500000000004), 10, MathUtils.StopnieNaRadiany(0), MathUtils.StopnieNaRadiany(90), MathUtils.StopnieNaRadiany(90)),
                 new Linia(((new Point(-30.0000000000291, 227.500000000004))), new Point(-30.0000000000291, 17.5000000000036)),
-                new Luk(((new Point(-40.0000000000291, 17.5000000000036))), new Point(-40.0000000000291, 7.50000000000364), new Point(-30.0000000000291, 17.5000000000036), 10, DodatkoweFunkcje.StopnieNaRadiany(270), DodatkoweFunkcje.StopnieNaRadiany(0), DodatkoweFunkcje.StopnieNaRadiany(90)),
+                new Luk(((new Point(-40.0000000000291, 17.5000000000036))), new Point(-40.0000000000291, 7.50000000000364), new Point(-30.0000000000291, 17.5000000000036), 10, MathUtils.StopnieNaRadiany(270), MathUtils.StopnieNaRadiany(0), MathUtils.StopnieNaRadiany(90)),
                 new Linia(((new Point(-40.0000000000291, 7.50000000000364))), new Point(-45.0000000000291, 7.50000000000364)),
-                new Luk(((new Point(-45.0000000000291, -2.49999999999636))), new Point(-45.0000000000291, 7.50000000000364), new Point(-55.0000000000291, -2.49999999999636), 10, DodatkoweFunkcje.StopnieNaRadiany(90), DodatkoweFunkcje.StopnieNaRadiany(180), DodatkoweFunkcje.StopnieNaRadiany(90)),
+                new Luk(((new Point(-45.0000000000291, -2.49999999999636))), new Point(-45.0000000000291, 7.50000000000364), new Point(-55.0000000000291, -2.49999999999636), 10, MathUtils.StopnieNaRadiany(90), MathUtils.StopnieNaRadiany(180), MathUtils.StopnieNaRadiany(90)),
                 new Linia(((new Point(-55.0000000000291, -2.49999999999636))), new Point(-55.0000000000291, -17.4999999999964)),
-                new Luk(((new Point(-45.0000000000291, -17.4999999999964))), new Point(-55.0000000000291, -17.4999999999964), new Point(-45.0000000000291, -27.4999999999964), 10, DodatkoweFunkcje.StopnieNaRadiany(180), DodatkoweFunkcje.StopnieNaRadiany(270), DodatkoweFunkcje.StopnieNaRadiany(90))
+                new Luk(((new Point(-45.0000000000291, -17.4999999999964))), new Point(-55.0000000000291, -17.4999999999964), new Point(-45.0000000000291, -27.4999999999964), 10, MathUtils.StopnieNaRadiany(180), MathUtils.StopnieNaRadiany(270), MathUtils.StopnieNaRadiany(90))
 
             };
 
@@ -252,10 +252,10 @@ namespace ObleTix.Konstrukcje.PozostaleKonstrukcja
                 new Linia(new Point(-32, -56.5), new Point(-32, 269)),
                 new Linia(new Point(0, -56.5), new Point(0, 273.5)),
 
-                new Luk(((new Point(-62, -42))), new Point(-72, -42), new Point(-62, -52), 10, DodatkoweFunkcje.StopnieNaRadiany(180), DodatkoweFunkcje.StopnieNaRadiany(270), DodatkoweFunkcje.StopnieNaRadiany(90)),
+                new Luk(((new Point(-62, -42))), new Point(-72, -42), new Point(-62, -52), 10, MathUtils.StopnieNaRadiany(180), MathUtils.StopnieNaRadiany(270), MathUtils.StopnieNaRadiany(90)),
                 new Linia(new Point(-72, 244), new Point(-72, 259)),
-                new Luk(((new Point(-62, 244))), new Point(-72, 244), new Point(-62, 234), 10, DodatkoweFunkcje.StopnieNaRadiany(180), DodatkoweFunkcje.StopnieNaRadiany(270), DodatkoweFunkcje.StopnieNaRadiany(90)),
-                new Luk(((new Point(-62, 259))), new Point(-62, 269), new Point(-72, 259), 10, DodatkoweFunkcje.StopnieNaRadiany(90), DodatkoweFunkcje.StopnieNaRadiany(180), DodatkoweFunkcje.StopnieNaRadiany(90)),
+                new Luk(((new Point(-62, 244))), new Point(-72, 244), new Point(-62, 234), 10, MathUtils.StopnieNaRadiany(180), MathUtils.StopnieNaRadiany(270), MathUtils.StopnieNaRadiany(90)),
+                new Luk(((new Point(-62, 259))), new Point(-62, 269), new Point(-72, 259), 10, MathUtils.StopnieNaRadiany(90), MathUtils.StopnieNaRadiany(180), MathUtils.StopnieNaRadiany(90)),
 
                 new Linia(new Point(-47, -16.9999999999709), new Point(-47, 234)),
 
@@ -263,7 +263,7 @@ namespace ObleTix.Konstrukcje.PozostaleKonstrukcja
                 new Linia(new Point(-32, -56.5), new Point(0, -56.5)),
                 new Linia(new Point(-62, 269), new Point(-32, 269)),
                 new Linia(new Point(-72, -42), new Point(-72, -27)),
-                new Luk(((new Point(-62, -27))), new Point(-62,-17), new Point(-72, -27), 10, DodatkoweFunkcje.StopnieNaRadiany(90), DodatkoweFunkcje.StopnieNaRadiany(180), DodatkoweFunkcje.StopnieNaRadiany(90)),
+                new Luk(((new Point(-62, -27))), new Point(-62,-17), new Point(-72, -27), 10, MathUtils.StopnieNaRadiany(90), MathUtils.StopnieNaRadiany(180), MathUtils.StopnieNaRadiany(90)),
 
                 new Linia(new Point(-32, 273.5), new Point(0, 273.5)),
                 new Linia(new Point(-32, 269), new Point(-32, 273.5)),
@@ -309,8 +309,8 @@ namespace ObleTix.Konstrukcje.PozostaleKonstrukcja
                 new Linia(new Point(0, 295), new Point(0, -15)),
                 new Linia(new Point(-32, 295), new Point(-32, -15)),
                 new Linia(new Point(-57, 285.000000000015), new Point(-57, -5)),
-                new Luk(((new Point(-52, -5))), new Point(-57, -5), new Point(-52, -10), 5, DodatkoweFunkcje.StopnieNaRadiany(180), DodatkoweFunkcje.StopnieNaRadiany(270), DodatkoweFunkcje.StopnieNaRadiany(90)),
-                new Luk(((new Point(-52, 285.000000000015))), new Point(-52, 290.000000000015), new Point(-57, 285.000000000015), 5, DodatkoweFunkcje.StopnieNaRadiany(90), DodatkoweFunkcje.StopnieNaRadiany(180), DodatkoweFunkcje.StopnieNaRadiany(90)),
+                new Luk(((new Point(-52, -5))), new Point(-57, -5), new Point(-52, -10), 5, MathUtils.StopnieNaRadiany(180), MathUtils.StopnieNaRadiany(270), MathUtils.StopnieNaRadiany(90)),
+                new Luk(((new Point(-52, 285.000000000015))), new Point(-52, 290.000000000015), new Point(-57, 285.000000000015), 5, MathUtils.StopnieNaRadiany(90), MathUtils.StopnieNaRadiany(180), MathUtils.StopnieNaRadiany(90)),
                 new Linia(new Point(-52, 290), new Point(-32, 290)),
 
                 new Luk(new Point(-42.5, 0), 4.5, true),
@@ -375,9 +375,9 @@ namespace ObleTix.Konstrukcje.PozostaleKonstrukcja
             // 0. Between them the straight parts run at X 20 from about -90.2 to -10.2.
             listaZdarzak.Add(new Luk(new Point(5.25921077118274, -100.322105849122), new Point(3.99999999995213, -95.2147372322475), new Point(5.83018078259556E-11, -100.214737232187), 5.26030664077806, 1.81252328136472, 3.12118014138183, 1.30865686001711));
             listaZdarzak.Add(new Linia(new Point(3.99999999994198, -95.2147372322333), new Point(15.0000000000584, -95.2147372322078)));
-            listaZdarzak.Add(new Luk(((new Point(15.0000000000584, -90.2147372322078))), new Point(15.0000000000584, -95.2147372322078), new Point(20.0000000000584, -90.2147372322078), 5, DodatkoweFunkcje.StopnieNaRadiany(270), DodatkoweFunkcje.StopnieNaRadiany(0), DodatkoweFunkcje.StopnieNaRadiany(90)));
+            listaZdarzak.Add(new Luk(((new Point(15.0000000000584, -90.2147372322078))), new Point(15.0000000000584, -95.2147372322078), new Point(20.0000000000584, -90.2147372322078), 5, MathUtils.StopnieNaRadiany(270), MathUtils.StopnieNaRadiany(0), MathUtils.StopnieNaRadiany(90)));
             listaZdarzak.Add(new Linia(((new Point(20.0000000000584, -90.2147372322078))), new Point(20.0000000000584, -10.2147372322078)));
-            listaZdarzak.Add(new Luk(((new Point(15.0000000000584, -10.2147372322078))), new Point(20.0000000000584, -10.2147372322078), new Point(15.0000000000584, -5.2147372322078), 5, DodatkoweFunkcje.StopnieNaRadiany(0), DodatkoweFunkcje.StopnieNaRadiany(90), DodatkoweFunkcje.StopnieNaRadiany(90)));
+            listaZdarzak.Add(new Luk(((new Point(15.0000000000584, -10.2147372322078))), new Point(20.0000000000584, -10.2147372322078), new Point(15.0000000000584, -5.2147372322078), 5, MathUtils.StopnieNaRadiany(0), MathUtils.StopnieNaRadiany(90), MathUtils.StopnieNaRadiany(90)));
             listaZdarzak.Add(new Linia(((new Point(15.0000000000584, -5.2147372322078))), new Point(4.00000000005841, -5.2147372322078)));
             listaZdarzak.Add(new Luk(new Point(5.25921077124096, -0.10736861523938), new Point(3.71658259723517E-11, -0.214737232209213), new Point(3.99999999999564, -5.21473723219232), 5.26030664085812, 3.16200516580412, 4.47066202581574, 1.30865686001162));
 

@@ -81,7 +81,7 @@ namespace ObleTix.Konstrukcje.PozostaleKonstrukcja
                 wykonczenian.AddRange(RysujPochwytUNI());
                 return wykonczenian;
             }
-            else if ((rodzajZamka == RodzajZamka.GNS) && rodzajKlamki == RodzajKlamki.Brak)
+            else if ((rodzajZamka == RodzajZamka.GNS) && rodzajKlamki == RodzajKlamki.brak)
             {
                 return RysujGNS_BezKlamkiUNI();
             }

@@ -10,7 +10,7 @@ namespace ObleTix.Konstrukcje.PozostaleKonstrukcja
     /// call builds a new list, so callers can change what they get back without affecting later
     /// calls.
     /// </summary>
-    public class Zawias : ElementyKonstrukcjiInny
+    public partial class Zawias : ElementyKonstrukcjiInny
     {
         /// <summary>
         /// Outline of the M20 180 variant. Everything lies at or left of x = 0: the 8 mm wide

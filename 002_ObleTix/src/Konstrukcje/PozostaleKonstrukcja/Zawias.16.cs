@@ -1,6 +1,4 @@
 using ObleTix.Rysunek;
-using ObleTix.StanowiskoProdukcji;
-using ObleTix.Szablony;
 using System.Collections.Generic;
 using System.Windows;
 

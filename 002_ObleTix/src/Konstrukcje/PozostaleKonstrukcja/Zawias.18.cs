@@ -4,7 +4,6 @@ using System.Windows;
 using System.Windows.Documents;
 using System.Windows.Controls;
 using ObleTix.Rysunek;
-using ObleTix.Wyroby;
 
 namespace ObleTix.Konstrukcje.PozostaleKonstrukcja
 {

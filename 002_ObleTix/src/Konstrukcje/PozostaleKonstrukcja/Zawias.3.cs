@@ -6,11 +6,6 @@ using netDxf.Entities;
 using ObleTix.Rysunek;
 using System.Windows.Markup;
 using netDxf;
-using ObleTix.WindowsShare;
-using ObleTix.Narzedzia;
-using ObleTix.Konstrukcje.SlupIDzwigar;
-using ObleTix.Szkicownik;
-using ObleTix.Rysunek.RyGorneDolne;
 
 
 namespace ObleTix.Konstrukcje.PozostaleKonstrukcja

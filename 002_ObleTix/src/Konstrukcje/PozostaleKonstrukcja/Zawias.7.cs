@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Windows;
-using ObleTix.Model.RAL;
-using ObleTix.Model.Szczegoly;
 using ObleTix.Rysunek;
 
 namespace ObleTix.Konstrukcje.PozostaleKonstrukcja

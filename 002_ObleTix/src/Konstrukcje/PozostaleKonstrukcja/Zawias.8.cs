@@ -4,10 +4,8 @@ using System.Windows;
 using ObleTix.Rysunek;
 using netDxf;
 using netDxf.Collections;
-using netDxf.Header;
 using netDxf.Tables;
 using netDxf.Blocks;
-using netDxf.Objects;
 
 namespace ObleTix.Konstrukcje.PozostaleKonstrukcja
 {
@@ -15,7 +13,7 @@ namespace ObleTix.Konstrukcje.PozostaleKonstrukcja
     /// Hinge element whose geometry is a hard-coded outline rather than one computed from
     /// dimensions.
     /// </summary>
-    public class Zawias : ElementyKonstrukcjiInny
+    public partial class Zawias : ElementyKonstrukcjiInny
     {
         /// <summary>
         /// Returns the fixed outline of this variant in millimetre coordinates, as straight lines

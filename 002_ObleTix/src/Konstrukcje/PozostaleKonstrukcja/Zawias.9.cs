@@ -1,8 +1,5 @@
 using System.Collections.Generic;
-using ObleTix.Kalkulacja;
 using ObleTix.Konstrukcje;
-using ObleTix.Dokumenty;
-using ObleTix.KalkulacjaDanychZamowieniowych;
 using ObleTix.Rysunek;
 using System.Windows;
 

@@ -1,4 +1,3 @@
-using ObleTix.OknoInne;
 using ObleTix.Rysunek;
 using System;
 using System.Collections.Generic;
@@ -12,7 +11,7 @@ namespace ObleTix.Konstrukcje.PozostaleKonstrukcja
     /// outline depends on the hinge model, and only the M20, 90 degree, 65 mm foot model has
     /// geometry here.
     /// </summary>
-    public class Zawias : ElementyKonstrukcjiInny
+    public partial class Zawias : ElementyKonstrukcjiInny
     {
         /// <summary>
         /// Metoda zwraca obiekty graficzne dla danego elementu konstrukcji

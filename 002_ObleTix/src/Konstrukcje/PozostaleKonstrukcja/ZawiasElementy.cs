@@ -1,11 +1,9 @@
 using System.Collections.Generic;
 using System.Windows;
 
-using IColor = netDxf.AciColor;
 using TextAlignment = System.Windows.TextAlignment;
 
 
-using ObleTix.DodatkoweFunkcje;
 
 namespace ObleTix.Konstrukcje.PozostaleKonstrukcja
 {

@@ -81,7 +81,7 @@ namespace ObleTix.Konstrukcje.Rama
 				// 100 gives 140.
 				LDol = new Point(XWstaw + CiecieLewoWartosc, YDolnejKrawedzi);
 			}
-			else if (CiecieLewo == SposobCieciaProfiliPoziomych.Gorem && CiecieLewoWartosc != 0)
+			else if (CiecieLewo == SposobCieciaProfiliPoziomych.Gora && CiecieLewoWartosc != 0)
 			{
 				LGora = new Point(XWstaw + CiecieLewoWartosc, YDolnejKrawedzi - SzerokoscProfil);
 			}
@@ -89,7 +89,7 @@ namespace ObleTix.Konstrukcje.Rama
 			{
 				PDol = new Point(PGora.X - CieciePrawoWartosc, LDol.Y);
 			}
-			else if (CieciePrawo == SposobCieciaProfiliPoziomych.Gorem && CieciePrawoWartosc != 0)
+			else if (CieciePrawo == SposobCieciaProfiliPoziomych.Gora && CieciePrawoWartosc != 0)
 			{
 				// Top right cut pulls the corner back from the full length, e.g. length 1000 and
 				// cut 40 ends at XWstaw plus 960.

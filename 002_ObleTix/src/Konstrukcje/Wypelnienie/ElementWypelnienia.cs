@@ -1,5 +1,4 @@
 using ObleTix.Konstrukcje.Poprzeczki;
-using ObleTix.Konstrukcje.SkladoweKonstrukcji.KonstrukcyjneSkladoweWypelnieniaKonstrukcji;
 namespace ObleTix.Konstrukcje.Wypelnienie
 {
     /// <summary>

@@ -5,8 +5,6 @@ using System.Windows;
 using System.Windows.Documents;
 using ObleTix.Konstrukcje.Poprzeczki;
 using ObleTix.Rysunek;
-using ObleTix.Rysunek.RysunekRozbicieNaKsztalty;
-using ObleTix.Rysunek.ZarzadzanieRysunkami;
 using Point = System.Windows.Point;
 
 namespace ObleTix.Konstrukcje.Wypelnienie
@@ -58,7 +56,7 @@ namespace ObleTix.Konstrukcje.Wypelnienie
 			// assume the list runs from the lowest crossbar. The fields set here are read by every
 			// Rysuj* method below.
 			PoprzeczkiUporzadkowane = UporzadkujPoprzeczkiOdNajnizszej();
-			PrzestrzenMiedzyPoprzeczkami = PoliczPrzestrzenDostepnaMiedzyPoprzeczkamiWewnetrznymi(PoprzeczkiUporzadkowane, out JestDodatkowaPoprzeczkaGorna, out JestDodatkowaPoprzeczkaDolna);
+			PrzestrzenMiedzyPoprzeczkami = PoliczPrzestrzenDostepnaMiedzyPoprzeczkamiWewnetrznymi(PoprzeczkiUporzadkowane, ref JestDodatkowaPoprzeczkaGorna, ref JestDodatkowaPoprzeczkaDolna);
 			PolozeniePoprzeczki = PolozeniePoprzeczkiDolnejDoRysowaniaElOzdobny(PoprzeczkiUporzadkowane);
 
 			// Zero means no position was given, so the ornament is centred in the free space

@@ -54,7 +54,7 @@ namespace ObleTix.Konstrukcje.Wypelnienie
             
             if (typElementu == TypElementu.Furtka ||
                 typElementu == TypElementu.BramaDwuskrzydlowa ||
-                typElementu == TypElementu.BramaRozwierana
+                typElementu == TypElementu.BramaDwuskrzydlowa
                 )
             {
                 wysSegmentZaluzji = 110;
@@ -126,7 +126,7 @@ namespace ObleTix.Konstrukcje.Wypelnienie
 
                 }
             }
-            else if (typElementu == TypElementu.BramaRozwierana)
+            else if (typElementu == TypElementu.BramaDwuskrzydlowa)
             {
                 // Swing gates, wicket gates and double gates share one formula. For example, a
                 // height of 810 gives (300/100)+4 = 7.

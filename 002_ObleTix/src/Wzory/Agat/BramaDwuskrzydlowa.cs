@@ -5,10 +5,6 @@ using ObleTix.Konstrukcje.PozostaleKonstrukcja;
 using ObleTix.Konstrukcje.Poprzeczki;
 using ObleTix.Konstrukcje.Rama;
 using ObleTix.Konstrukcje.Wypelnienie;
-using ObleTix.OknoWzor;
-using ObleTix.TabAkcesoria.Wzor;
-using ObleTix.TabHandelSprzedaz.Rabaty;
-using ObleTix.TabOfertowanie.Ofertowanie;
 using System;
 using System.Collections.Generic;
 using System.Windows;
@@ -37,7 +33,7 @@ namespace ObleTix.Wzory.Agat
             // to 5000 for taller ones; anything larger always gets 50x50 whatever the variant.
             if ((H <= 1700 && L <= 5500) || (H > 1700 && L <= 5000))
             {
-                if (WariantAgat == WariantWykonaniaWzory.Standard)
+                if (WariantAgat == WariantWypelnieniaAgat.v15_15)
                 {
                     DRamy = 40;
                     PrzekrojKonstrukcji = "40x40x2.0";
@@ -71,7 +67,7 @@ namespace ObleTix.Wzory.Agat
                 H1 = H;
             wysPG = 150;
             wysPD = 100 + DRamy;
-            wysPG2 = (WariantAgat == WariantWykonaniaWzory.Standard) ? 235 : 250;
+            wysPG2 = (WariantAgat == WariantWypelnieniaAgat.v15_15) ? 235 : 250;
             // With closed ends the crossbars move close to the frame edges, and the extra crossbar
             // offset also depends on the variant and profile, so all three offsets are overwritten
             // here.
@@ -79,7 +75,7 @@ namespace ObleTix.Wzory.Agat
             {
                 wysPG = 5;
                 wysPD = 5 + DRamy;
-                if (WariantAgat == WariantWykonaniaWzory.Standard)
+                if (WariantAgat == WariantWypelnieniaAgat.v15_15)
                     wysPG2 = DRamy == 40 ? 230 + DRamy : 220 + DRamy;
                 else
                     wysPG2 = DRamy == 30 ? 245 + DRamy : 225 + DRamy;
@@ -96,9 +92,9 @@ namespace ObleTix.Wzory.Agat
                 Hk = 1030 - (1290 - H1);
             else
                 Hk = 1030 - 0;
-            // A drive, or a drive-ready gate with a KZ lock, uses the narrow 30x30 closing angle;
+            // A drive, or a drive-ready gate with no lock, uses the narrow 30x30 closing angle;
             // every other case gets the 60x41 one.
-            if (NapedBramy == RodzajNapeduBramy.Naped || (NapedBramy == RodzajNapeduBramy.PodNaped && zamek == RodzajZamka.KZ))
+            if (NapedBramy == RodzajNapeduBramy.Naped || (NapedBramy == RodzajNapeduBramy.PodNaped && zamek == RodzajZamka.brak))
             {
                 LKatownikDomyk = 30;
                 ProfilKatownikDomyk = "30x30";
@@ -194,7 +190,7 @@ namespace ObleTix.Wzory.Agat
             elemBD = new ElementKonstrukcji();
             // Records the drive crossbar position before the validity check, so it is set even
             // when the gate ends up drawn as a custom-design marker.
-            if (NapedBramy != RodzajNapeduBramy.Brak)
+            if (NapedBramy != RodzajNapeduBramy.Reczna)
                 DodajWartoscDoSlownikaZmienneElementy(elemBD, ZmienneElementy.PolozeniePoprzeczkiNapedowej, wysPD + 100 + DRamy);
             // The validity check runs before any geometry, so out-of-range sizes produce only the
             // marker and return early.
@@ -264,7 +260,7 @@ namespace ObleTix.Wzory.Agat
                 elemBD.AddToList(poprDodL);
                 poprzeczkiZaksztaltowankiPoziome.Add(poprDodL);
             }
-            if (NapedBramy != RodzajNapeduBramy.Brak)
+            if (NapedBramy != RodzajNapeduBramy.Reczna)
             {
                 Poprzeczka poprDodL = new PoprzeczkaDodatkowa() { Dp = SoL, Gp = DRamy, X = XrPL + DRamy, wysokoscMontazu = PktWstaw.Y + H - wysPD - 100 - DRamy, RysowacWypelnienie = true, PrzekrojProfilPoprzeczki = PrzekrojKonstrukcji };
                 // With closed ends the drive crossbar sits a further 100 higher, to keep clear of
@@ -383,7 +379,7 @@ namespace ObleTix.Wzory.Agat
                 elemBD.AddToList(poprDodP);
                 poprzeczkiZaksztaltowankiPoziomePP.Add(poprDodP);
             }
-            if (NapedBramy != RodzajNapeduBramy.Brak)
+            if (NapedBramy != RodzajNapeduBramy.Reczna)
             {
                 Poprzeczka poprDodP = new PoprzeczkaDodatkowa() { Dp = SoP, Gp = DRamy, X = XrPR - SoP, wysokoscMontazu = PktWstaw.Y + H - wysPD - 100 - DRamy, RysowacWypelnienie = true, PrzekrojProfilPoprzeczki = PrzekrojKonstrukcji };
                 if (CzyZakonczenieZamkniete == true)
@@ -446,7 +442,7 @@ namespace ObleTix.Wzory.Agat
             Point pskl = new Point(0, 0);
             // The closing angle is fixed to the active leaf's side of the centre gap; with the
             // left leaf active it is shifted left by its own width.
-            if (AktywneSkrzydloBD == AktywneSkrzydloBramaDwuskrzydlowa.lewe)
+            if (AktywneSkrzydloBD == SkrzydloAktywne.L)
                 pskl = new Point(PktWstaw.X + L / 2 + SMiedzySkrzydl / 2 - LKatownikDomyk, PktWstaw.Y + H);
             else
                 pskl = new Point(PktWstaw.X + L / 2 - SMiedzySkrzydl / 2, PktWstaw.Y + H);
@@ -515,7 +511,7 @@ namespace ObleTix.Wzory.Agat
                 bool zamekPoP = false;
                 // The lock sits on the frame profile beside the centre gap of the active leaf;
                 // zamekPoP says which way it faces.
-                if (AktywneSkrzydloBD == AktywneSkrzydloBramaDwuskrzydlowa.lewe)
+                if (AktywneSkrzydloBD == SkrzydloAktywne.L)
                 {
                     pZL = new Point(PktWstaw.X + L / 2 - SMiedzySkrzydl / 2 - DRamy, PktWstaw.Y + H - Hk);
                     zamekPoP = true;
@@ -544,7 +540,7 @@ namespace ObleTix.Wzory.Agat
                 MaskownicaZawiasow mk2 = new MaskownicaZawiasow() { XWstaw = XrPR + DRamy + DZawias - 80, YDolnejKrawedzi = PktWstaw.Y + H, DlugoscCeownik = H1, PrzekrojCeownik = "80x30x2.0", SzerokoscCeownik = 80, RysowacWypelnienie = true };
                 elemBD.AddToList(mk2);
             }
-            if (SkrzynkaPocztowa != RodzajSkrzynki.Brak)
+            if (SkrzynkaPocztowa != SkrzynkaListy.brak)
             {
                 SkrzynkaNaListy sNL = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
                 double XSkrz = 0;

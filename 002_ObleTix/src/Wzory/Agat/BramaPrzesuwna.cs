@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Windows;
-using ObleTix.ObslugaXML;
 using ObleTix.Konstrukcje;
 using ObleTix.Konstrukcje.Rama;
 using ObleTix.Konstrukcje.Poprzeczki;
@@ -286,8 +285,8 @@ namespace ObleTix.Wzory.Agat
             }
             // Rysowanie ,wsadzanie do Listy rysujacej elementu konstrukcji
 
-            if (NajazdBP == NajazdBramyPrzesuwanej.Brak
-                && zamek != RodzajZamka.BezZamka)
+            if (NajazdBP == Najazd.OdCzola
+                && zamek != RodzajZamka.brak)
             {
                 Konstrukcje.PozostaleKonstrukcja.ChwytakBramyPS chw = new Konstrukcje.PozostaleKonstrukcja.ChwytakBramyPS()
                 {
@@ -532,7 +531,7 @@ namespace ObleTix.Wzory.Agat
                 elemBP.AddToList(zam);
             }
             // Skrzynka pocztowa
-            if (SkrzynkaPocztowa != TypSkrzynkiPocztowej.Brak)
+            if (SkrzynkaPocztowa != SkrzynkaListy.brak)
             {
                 SkrzynkaNaListy skrzynka = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
 

@@ -6,6 +6,7 @@ using ObleTix.Konstrukcje.Rama;
 using ObleTix.Konstrukcje.Wypelnienie;
 using System.Windows;
 using ObleTix.Konstrukcje.PozostaleKonstrukcja;
+using Pozostale = ObleTix.Konstrukcje.Pozostale;
 
 namespace ObleTix.Wzory.Agat
 {
@@ -123,7 +124,7 @@ namespace ObleTix.Wzory.Agat
             UstawProfilWypelnienia();
             switch (WariantAgat)
             {
-                case WariantWypelnieniaAgat.v40:
+                case WariantWypelnieniaAgat.v15_15:
                     DRamy = 40;
                     ProfilPoprzeczki = @"40x40x2.0";
                     PrzekrojKonstrukcji = @"40x40x2.0";
@@ -144,7 +145,7 @@ namespace ObleTix.Wzory.Agat
             // Starting spacing. PoliczRozstaw may change it and keeps it between 108.2 and 114.2.
             rozstaw = 112.2;
             wysPG = 150;
-            wysPG2 = WariantAgat == WariantWypelnieniaAgat.v40 ? 235 : 250;
+            wysPG2 = WariantAgat == WariantWypelnieniaAgat.v15_15 ? 235 : 250;
             // The bottom crossbar position is measured up from the bottom edge and includes the
             // frame depth.
             wysPD = 100 + DRamy;
@@ -171,7 +172,7 @@ namespace ObleTix.Wzory.Agat
                 wysPD = 5 + DRamy;
 
                 wysPG2 = 230 + DRamy;
-                if (WariantAgat != WariantWypelnieniaAgat.v40)
+                if (WariantAgat != WariantWypelnieniaAgat.v15_15)
                 {
                     wysPG2 = 245 + DRamy;
                 }
@@ -542,7 +543,7 @@ namespace ObleTix.Wzory.Agat
 
             // By default the mailbox sits just below the top crossbar. With a closed ending its
             // height depends on H, and at H of 1500 or less the default is kept.
-            if (SkrzynkaPocztowa != TypSkrzynkiNaListy.brak)
+            if (SkrzynkaPocztowa != SkrzynkaListy.brak)
             {                
                 Pozostale.SkrzynkaNaListy sl = new Pozostale.SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);                
                 double ySkrzynki = PktWstaw.Y + wysPG + DRamy;

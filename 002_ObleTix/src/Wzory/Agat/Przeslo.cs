@@ -18,7 +18,7 @@ namespace ObleTix.Wzory.Agat
         }
 
         /// <summary>
-        /// Frame depth and crossbar profile per variant. For v40 the crossbar wall is thicker when
+        /// Frame depth and crossbar profile per variant. For v15_15 the crossbar wall is thicker when
         /// L is over 1000.
         /// </summary>
         private void LiczParametry()
@@ -27,7 +27,7 @@ namespace ObleTix.Wzory.Agat
 
             switch (WariantAgat)
             {
-                case WariantWypelnieniaAgat.v40:
+                case WariantWypelnieniaAgat.v15_15:
                     DRamy = 25;
                     ProfilPoprzeczki = L <= 1000 ? "25x25x1,2" : "25x25x1,5";
                     break;
@@ -73,7 +73,7 @@ namespace ObleTix.Wzory.Agat
         /// </summary>
         public void PoliczRozstaw()
         {
-            VerticalSpacing vs = new VerticalSpacing(o1_ZakresMin, o1_ZakresMax, rozstaw, barWidth: 2);
+            VerticalSpacing vs = new VerticalSpacing(o1_ZakresMin, o1_ZakresMax, rozstaw, 2);
             vs.SetWidth(szerWypelnienia);
             ilPret = vs.BarCount;
             rozstaw = vs.BarSpacing;
@@ -191,7 +191,7 @@ namespace ObleTix.Wzory.Agat
             };
             elemPrzeslo.AddToList(sw);
 
-            if (SkrzynkaPocztowa != TypSkrzynkiNaListy.brak)
+            if (SkrzynkaPocztowa != SkrzynkaListy.brak)
             {
                 SkrzynkaNaListy sl = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
                 // At H up to 1700, the mailbox is placed where the straight part begins, below any

@@ -1,4 +1,3 @@
-using ObleTix.Dekodowarka;
 
 namespace ObleTix.Wzory.Ametyst
 {

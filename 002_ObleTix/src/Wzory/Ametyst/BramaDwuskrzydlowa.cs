@@ -8,7 +8,6 @@ using ObleTix.Konstrukcje.PozostaleKonstrukcja;
 using ObleTix.Konstrukcje.Poprzeczki;
 using ObleTix.Konstrukcje.Rama;
 using ObleTix.Konstrukcje.Wypelnienie;
-using ObleTix.PomocniczeObiekty;
 
 namespace ObleTix.Wzory.Ametyst
 {
@@ -106,7 +105,7 @@ namespace ObleTix.Wzory.Ametyst
 
             // A 30x30 closing angle is used with a drive, or with a prepared drive and a ZE lock.
             // Every other case gets a 60x41 angle.
-            if (NapedBramy == RodzajNapeduBramy.Naped || (NapedBramy == RodzajNapeduBramy.PodNaped && zamek == RodzajZamkaWWzorachPionowych.ZE))
+            if (NapedBramy == RodzajNapeduBramy.Naped || (NapedBramy == RodzajNapeduBramy.PodNaped && zamek == RodzajZamka.brak))
             {
                 LKatownikDomyk = 30;
                 ProfilKatownikDomyk = "30x30";
@@ -151,7 +150,7 @@ namespace ObleTix.Wzory.Ametyst
             elemBD = new ElementKonstrukcji();
 
             //dodanie wartości do zmienne elementy - reszta w implementacji odpowiedniej kontrolki - tylko do opisu!
-            if (NapedBramy != RodzajNapeduBramy.BrakNapedu)
+            if (NapedBramy != RodzajNapeduBramy.Reczna)
             {
                 // The drive crossbar position is only recorded for the description and is never
                 // drawn here. With DRamy = 40, wysPD = 140 and the recorded value is 140 + 100 +
@@ -565,7 +564,7 @@ namespace ObleTix.Wzory.Ametyst
             // The closing angle goes on the edge of the passive leaf at the gap. With the left
             // leaf active, it sits on the right leaf. It is shifted left by its own width so that
             // it ends at the right side of the gap.
-            if (AktywneSkrzydloBD == SkrzydloBD.lewe)
+            if (AktywneSkrzydloBD == SkrzydloAktywne.L)
             {
                 katownikDomyk = new Point(PktWstaw.X + L / 2 + SMiedzySkrzydl / 2 - LKatownikDomyk, PktWstaw.Y + H); // prawy słupek
             }
@@ -688,7 +687,7 @@ namespace ObleTix.Wzory.Ametyst
                     RysowacWypelnienie = true,
                     SzerokoscKszt = szerProfilWyp,
                     XWstaw = ost + DRamy + o1 + i * rozstaw,
-                    YDolnejKrawediziKszt = PktWstaw.Y + H,
+                    YDolnejKrawedziKszt = PktWstaw.Y + H,
                     Przekroj = ProfilWypelnienia
                 };
                 elemBD.AddToList(profilLp);
@@ -729,7 +728,7 @@ namespace ObleTix.Wzory.Ametyst
                     RysowacWypelnienie = true,
                     SzerokoscKszt = szerProfilWyp,
                     XWstaw = ost3 - (o1 + i * rozstaw),
-                    YDolnejKrawediziKszt = PktWstaw.Y + H,
+                    YDolnejKrawedziKszt = PktWstaw.Y + H,
                     Przekroj = ProfilWypelnienia
                 };
                 elemBD.AddToList(profilLpr);
@@ -745,7 +744,7 @@ namespace ObleTix.Wzory.Ametyst
                 Point wspZamek = new Point(0, 0);
                 bool zapoPraw = false;
 
-                if (AktywneSkrzydloBD == SkrzydloBD.lewe)
+                if (AktywneSkrzydloBD == SkrzydloAktywne.L)
                 {
                     // The lock sits on the active leaf's inner post at the gap, at Hk from the
                     // bottom. zamekPoPrawej is true when the lock is on the left leaf.
@@ -799,7 +798,7 @@ namespace ObleTix.Wzory.Ametyst
 
             //// --- rysowanie skrzynki
 
-            if (SkrzynkaPocztowa != RodzajSkrzynkiNaListy.brakSkrzynki)
+            if (SkrzynkaPocztowa != SkrzynkaListy.brak)
             {
                 SkrzynkaNaListy skrzynka = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
 

@@ -323,7 +323,7 @@ namespace ObleTix.Wzory.Ametyst
             {
                 #region Wstawianie elementow
                 //zamek
-                if (NajazdBP == NajazdBramaPrzesuwna.Brak && this.zamek != ZamekTyp.brak)
+                if (NajazdBP == Najazd.OdCzola && this.zamek != RodzajZamka.brak)
                 {
                     ChwytakBramyPS chwytak = new ChwytakBramyPS()
                     {

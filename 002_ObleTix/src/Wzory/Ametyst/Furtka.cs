@@ -37,11 +37,11 @@ namespace ObleTix.Wzory.Ametyst
 			this.DlugoscPretowKrotkichBezGrota = !this.CzyLuk ? ((double)this.H / 2.0) : (((double)this.H - this.wysLuku) / 2.0);
 			if (this.CzyLuk)
 			{
-				this.H1 = (double)this.H - this.wysLuku;
+				this.H1 = this.H - this.wysLuku;
 			}
 			else
 			{
-				this.H1 = (double)this.H;
+				this.H1 = this.H;
 			}
 			this.ProfilWypelnienia = ((this.ZakonczeniePretow != Grot.P0) ? "15x15.1.2" : "15x15x1.0");
 			this.ProfilPoprzeczki = "40x40x2.0";
@@ -163,7 +163,7 @@ namespace ObleTix.Wzory.Ametyst
 			double num = this.PktWstaw.X;
 			// The left post is shifted by the clearance on whichever side the hinges or the lock
 			// stop sit. The C-channel adds its 20 on the lock side only here.
-			if (this.kierunekOtwierania == KierunekOtwieraniaFurtka.L_PR || this.kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL)
+			if (this.kierunekOtwierania == KierunekOtwieraniaFurtka.P_PO || this.kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL)
 			{
 				num = this.PktWstaw.X + this.DZawias;
 			}
@@ -244,7 +244,7 @@ namespace ObleTix.Wzory.Ametyst
 				CeownikMontazowyZawias ceownikMontazowyZawias = new CeownikMontazowyZawias();
 				ceownikMontazowyZawias.XWstaw = this.PktWstaw.X;
 				ceownikMontazowyZawias.DlugoscCeownik = this.H1;
-				ceownikMontazowyZawias.SzerokoscCeownik = 20.0;
+				ceownikMontazowyZawias.SzerokoscCeownik = 20;
 				ceownikMontazowyZawias.YDolnejKrawedzi = this.PktWstaw.Y + (double)this.H;
 				ceownikMontazowyZawias.PrzekrojCeownik = "60x20";
 				ceownikMontazowyZawias.RysowacWypelnienie = true;
@@ -254,7 +254,7 @@ namespace ObleTix.Wzory.Ametyst
 				// The second channel is placed flush with the right end of the total width L.
 				ceownikMontazowyZawias2.XWstaw = this.PktWstaw.X + (double)this.L - 20.0;
 				ceownikMontazowyZawias2.DlugoscCeownik = this.H1;
-				ceownikMontazowyZawias2.SzerokoscCeownik = 20.0;
+				ceownikMontazowyZawias2.SzerokoscCeownik = 20;
 				ceownikMontazowyZawias2.YDolnejKrawedzi = this.PktWstaw.Y + (double)this.H;
 				ceownikMontazowyZawias2.PrzekrojCeownik = "60x20";
 				ceownikMontazowyZawias2.RysowacWypelnienie = true;
@@ -264,7 +264,7 @@ namespace ObleTix.Wzory.Ametyst
 			Point pktWstawienia2 = new Point(0.0, 0.0);
 			bool zawiasyPrawe = false;
 			double num2 = this.PktWstaw.X;
-			if (this.kierunekOtwierania == KierunekOtwieraniaFurtka.L_PR || this.kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL)
+			if (this.kierunekOtwierania == KierunekOtwieraniaFurtka.P_PO || this.kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL)
 			{
 				if (this.typMontazuFurtkaBrama == TypMontazuFurtkaBrama.listwyCeownikowe)
 				{
@@ -332,8 +332,8 @@ namespace ObleTix.Wzory.Ametyst
 			int num5 = 1;
 			num3 = this.o1bis;
 			// Bars are laid out from the side opposite the hinges. num5 gives the direction, so
-			// with L_PR or L_UL the bars run leftwards from the right post.
-			if (this.kierunekOtwierania == KierunekOtwieraniaFurtka.L_PR || this.kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL)
+			// with P_PO or L_UL the bars run leftwards from the right post.
+			if (this.kierunekOtwierania == KierunekOtwieraniaFurtka.P_PO || this.kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL)
 			{
 				num4 = num + (double)this.DRamy + this.So;
 				num5 = -1;
@@ -405,7 +405,7 @@ namespace ObleTix.Wzory.Ametyst
 			Point pktWstawienia4 = new Point(0.0, 0.0);
 			bool zamekPoPrawej = false;
 			double przestrzenNaZderzakFurtka = this.GetPrzestrzenNaZderzakFurtka();
-			if (this.kierunekOtwierania == KierunekOtwieraniaFurtka.L_PR || this.kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL)
+			if (this.kierunekOtwierania == KierunekOtwieraniaFurtka.P_PO || this.kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL)
 			{
 				zamekPoPrawej = true;
 				pktWstawienia3 = new Point(num + (double)this.DRamy + this.So, this.PktWstaw.Y + (double)this.H - this.Hk);

@@ -51,11 +51,11 @@ namespace ObleTix.Wzory.Ametyst
 			this.wysPD = 100 + this.DRamy;
 			if (this.CzyLuk)
 			{
-				this.H1 = (double)this.H - this.wysLuku;
+				this.H1 = this.H - this.wysLuku;
 			}
 			else
 			{
-				this.H1 = (double)this.H;
+				this.H1 = this.H;
 			}
 		}
 

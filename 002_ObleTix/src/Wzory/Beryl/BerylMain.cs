@@ -54,25 +54,25 @@ namespace ObleTix.Wzory.Beryl
         {
             if (WymusBladRysowania)
             {
-                elKonst.BladWzoru = Enums.BladRysowaniaWzoru.WymuszoneZAplikacji;
+                elKonst.BladWzoru = BladRysowaniaWzoru.WymuszoneZAplikacji;
                 return false;
             }
 
             if (!CzyPoprawneWymiary())
             {
-                elKonst.BladWzoru = Enums.BladRysowaniaWzoru.NieprawidloweParametryWejsciowe;
+                elKonst.BladWzoru = BladRysowaniaWzoru.NieprawidloweParametryWejsciowe;
                 return false;
             }
 
             if (!CzyBramaDwuskrzydlowaSymetryczna())
             {
-                elKonst.BladWzoru = Enums.BladRysowaniaWzoru.BramaAsymertycznaLubJednoskrzydlowa;
+                elKonst.BladWzoru = BladRysowaniaWzoru.BramaAsymertycznaLubJednoskrzydlowa;
                 return false;
             }
 
             if (BladWstawieniaWycieciaPodSkrzynkeInstalacyjna())
             {
-                elKonst.BladWzoru = Enums.BladRysowaniaWzoru.NieprawidloweWycieciePodSkrzynke;
+                elKonst.BladWzoru = BladRysowaniaWzoru.NieprawidloweWycieciePodSkrzynke;
                 return false;
             }
 

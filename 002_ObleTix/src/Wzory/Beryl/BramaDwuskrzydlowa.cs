@@ -4,7 +4,6 @@ using ObleTix.Konstrukcje.PozostaleKonstrukcja;
 using ObleTix.Konstrukcje.Poprzeczki;
 using ObleTix.Konstrukcje.Rama;
 using ObleTix.Konstrukcje.Wypelnienie;
-using ObleTix.MinomexMCad.Obiekty.Odblaski;
 using System;
 using System.Linq;
 using System.Windows;
@@ -37,7 +36,7 @@ namespace ObleTix.Wzory.Beryl
 
             WyznaczRodzajZawiasowBDWzoryPoziome();
 
-            if (NapedBramy == RodzajNapeduBramy.brak)
+            if (NapedBramy == RodzajNapeduBramy.Reczna)
             {
                 if (H <= 1630 && L <= 5500 || H > 1630 && L <= 5000)
                 {
@@ -140,7 +139,7 @@ namespace ObleTix.Wzory.Beryl
             // The Y axis grows downward here: PktWstaw.Y is the top and PktWstaw.Y+H is the bottom
             // edge, so subtracting from Y+H moves up.
             double wysMontazuPoprzeczki = PktWstaw.Y + H - 335;
-            if (NapedBramy != RodzajNapeduBramy.brak)
+            if (NapedBramy != RodzajNapeduBramy.Reczna)
             {
                 // With a drive the crossbar sits at the middle of the second louvre profile above
                 // the bottom frame. o1 is inherited and is added to the bottom rail, one gap and
@@ -252,7 +251,7 @@ namespace ObleTix.Wzory.Beryl
                     elemBD.AddToList(ppppl);
                 }
                 //poprzeczka tylko przy nedzie
-                if (NapedBramy != RodzajNapeduBramy.brak)
+                if (NapedBramy != RodzajNapeduBramy.Reczna)
                 {
                     Poprzeczka poppl = new PoprzeczkaDodatkowa
                     {
@@ -439,7 +438,7 @@ namespace ObleTix.Wzory.Beryl
                 }
 
                 //poprzeczka tylko przy nedzie
-                if (NapedBramy != RodzajNapeduBramy.brak)
+                if (NapedBramy != RodzajNapeduBramy.Reczna)
                 {
                     Poprzeczka poppp = new PoprzeczkaDodatkowa
                     {
@@ -546,7 +545,7 @@ namespace ObleTix.Wzory.Beryl
             }
 
             //katowniki domykające skrzydła
-            if (NapedBramy == RodzajNapeduBramy.brak || (NapedBramy == RodzajNapeduBramy.PodNaped && zamek != RodzajZamka.brak))
+            if (NapedBramy == RodzajNapeduBramy.Reczna || (NapedBramy == RodzajNapeduBramy.PodNaped && zamek != RodzajZamka.brak))
             {
                 KatownikDomykajacyWyciety kdl = new KatownikDomykajacyWyciety
                 {
@@ -593,7 +592,7 @@ namespace ObleTix.Wzory.Beryl
             }
 
             //maskownice i antabka
-            if (NapedBramy == RodzajNapeduBramy.brak || (NapedBramy == RodzajNapeduBramy.PodNaped && zamek != RodzajZamka.brak))
+            if (NapedBramy == RodzajNapeduBramy.Reczna || (NapedBramy == RodzajNapeduBramy.PodNaped && zamek != RodzajZamka.brak))
             {
                 Point ptWstZm = new Point();
                 bool czyZamekPodPrawej = false;
@@ -660,7 +659,7 @@ namespace ObleTix.Wzory.Beryl
                 elemBD.AddToList(mzp);
             }
 
-            if (SkrzynkaPocztowa != RodzajSkrzynkaPocztowa.brak)
+            if (SkrzynkaPocztowa != SkrzynkaListy.brak)
             {
                 SkrzynkaNaListy snl = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
                 // The mailbox is lined up to the right leaf's louvre segments even when it goes on

@@ -529,9 +529,9 @@ namespace ObleTix.Wzory.Beryl
                 elemBP.AddToList(r10);
             }
 
-            // The catcher is drawn for a left run-on unless the lock type has no handle; with no
+            // The catcher is drawn for a front run-on when there is a lock; with no
             // handle it reads the Y left at zero.
-            if (NajazdBP == BramaPrzesuwna.RodzajNajazdu.Lewy && zamek != TypZamka.BezKlamki)
+            if (NajazdBP == Najazd.OdCzola && zamek != RodzajZamka.brak)
             {
                 PozostaleKonstrukcja.ChwytakBramyPS r11 = new ChwytakBramyPS()
                 {
@@ -542,7 +542,7 @@ namespace ObleTix.Wzory.Beryl
                 elemBP.AddToList(r11);
             }
 
-            if (SkrzynkaPocztowa != SkrzynkaPocztowa.Brak)
+            if (SkrzynkaPocztowa != SkrzynkaListy.brak)
             {
                 SkrzynkaNaListy skrzNal = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
                 // zaluzja holds the last louvre drawn; a valance counts one segment fewer when

@@ -381,7 +381,7 @@ namespace ObleTix.Wzory.Beryl
             }
             //            Skrzynka pocztowa
 
-            if (SkrzynkaPocztowa != SkrzynkaPocztowa.brak)
+            if (SkrzynkaPocztowa != SkrzynkaListy.brak)
             {
                 var skrzynkaPocztowa = new Konstrukcje.Pozostale.SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
                 // The box top sits 10 segments above the end of the louvre, less the box height,

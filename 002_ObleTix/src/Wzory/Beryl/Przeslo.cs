@@ -143,7 +143,7 @@ namespace ObleTix.Wzory.Beryl
             };
             elemPrzeslo.AddToList(skrzynkaWyciecieZAluzja);
 
-            if (SkrzynkaPocztowa != SkrzynkaPocztowa.brak)
+            if (SkrzynkaPocztowa != SkrzynkaListy.brak)
             {
                 var skrzynkaPocztowa = new Konstrukcje.Pozostale.SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
                 // The same box placement as the wicket: 10 segments from the louvre end, clamped

@@ -1,6 +1,5 @@
 using ObleTix.Konstrukcje;
 using ObleTix.Wzory.BerylAL;
-using static ObleTix.WzorMain_Malachity;
 
 namespace ObleTix.Wzory.BerylAL
 {

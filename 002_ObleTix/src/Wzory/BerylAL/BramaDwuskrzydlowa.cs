@@ -1,10 +1,7 @@
-using ObleTix.Wzory.Maria;
 using System;
 using System.Linq;
 using System.Xml.Linq;
-using static ObleTix.MetodyUniwersalne.MetodyUniwersalne;
 using static ObleTix.Konstrukcje.PozostaleKonstrukcja.Zawias;
-using static ObleTix.Konstrukcje.ElementKonstrukcjiWymiar;
 using static ObleTix.Konstrukcje.Rama.ProfilRamy;
 using static ObleTix.Konstrukcje.Wypelnienie.KsztaltownikPoziomy;
 using static ObleTix.Konstrukcje.Pozostale.ZakonczeniePreta;
@@ -102,7 +99,7 @@ namespace ObleTix.Wzory.BerylAL
 
             // With a drive, or prepared for a drive without a lock, the leaves close on a narrower
             // 30 closing angle. Otherwise a 50 angle is used so it can take the lock and handle.
-            if (this.NapedBramy == RodzajNapeduBramy.Naped || (this.NapedBramy == RodzajNapeduBramy.PodNaped && this.zamek == RodzajZamka.BezZamka))
+            if (this.NapedBramy == RodzajNapeduBramy.Naped || (this.NapedBramy == RodzajNapeduBramy.PodNaped && this.zamek == RodzajZamka.brak))
             {
                 this.LKatownikDomyk = 30;
                 this.ProfilKatownikDomyk = "30x30x3.0";
@@ -499,7 +496,7 @@ namespace ObleTix.Wzory.BerylAL
 
             // This condition must match the handle block below: the cut-out closing angle is used
             // exactly when a lock and handle are fitted.
-            if (this.NapedBramy == RodzajNapeduBramy.BezNapedu || (this.NapedBramy == RodzajNapeduBramy.PodNaped && this.zamek != RodzajZamka.BezZamka))
+            if (this.NapedBramy == RodzajNapeduBramy.Reczna || (this.NapedBramy == RodzajNapeduBramy.PodNaped && this.zamek != RodzajZamka.brak))
             {
                 // The closing angle goes on the middle post of the active leaf. For the left
                 // active leaf that post is on the right leaf.
@@ -522,7 +519,7 @@ namespace ObleTix.Wzory.BerylAL
                 ObleTix.Konstrukcje.Rama.ProfilRamy domykacz = new ObleTix.Konstrukcje.Rama.KatownikDomykajacy() { XWstaw =pktWstawKatownikDomyk.X, DlugoscProfil = H, PrzekrojProfil = this.ProfilKatownikDomyk, RysowacWypelnienie = true, SzerokoscProfil = LKatownikDomyk, YDolnejKrawedzi = pktWstawKatownikDomyk.Y };
                 elemBD.AddToList(domykacz);
             }
-            if (this.NapedBramy == RodzajNapeduBramy.BezNapedu || (this.NapedBramy == RodzajNapeduBramy.PodNaped && this.zamek != RodzajZamka.BezZamka))
+            if (this.NapedBramy == RodzajNapeduBramy.Reczna || (this.NapedBramy == RodzajNapeduBramy.PodNaped && this.zamek != RodzajZamka.brak))
             {
                 System.Windows.Point punktWstawieniaKlamkiAntaby = new System.Windows.Point(0, 0);
                 bool zamekPrawym = false;
@@ -556,7 +553,7 @@ namespace ObleTix.Wzory.BerylAL
                 var ceow4 = new ObleTix.Konstrukcje.PozostaleKonstrukcja.MaskownicaZawiasow() { XWstaw = xWPrawy + DRamy + DZawias - 80, YDolnejKrawedzi = y + H, DlugoscCeownik = H, PrzekrojCeownik = "80x30x2.0", SzerokoscCeownik = 80, RysowacWypelnienie = true };
                 elemBD.AddToList(ceow4);
             }
-            if (this.SkrzynkaPocztowa != RodzajSkrzynkaPocztowa.Brak)
+            if (this.SkrzynkaPocztowa != SkrzynkaListy.brak)
             {
                 ObleTix.Konstrukcje.Pozostale.SkrzynkaNaListy skrzynka = new ObleTix.Konstrukcje.Pozostale.SkrzynkaNaListy(this.SkrzynkaPocztowa, this.SkrzynkaPocztowaInnaWymiary);
                 double yDolSkrzynki;

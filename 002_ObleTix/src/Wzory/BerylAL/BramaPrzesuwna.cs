@@ -57,7 +57,7 @@ namespace ObleTix.Wzory.BerylAL {
 			CzyFalbana = false;
 
 
-			if (zamek != ZamekBP.bez)
+			if (zamek != RodzajZamka.brak)
 			{
 				if (H <= 1210)
 				{
@@ -333,7 +333,7 @@ namespace ObleTix.Wzory.BerylAL {
 			double i = (double) szerProfilWyp - wysokoscScietejCzesciProfila;
 
 			// 1. profil wypelnienia
-			KsztaltownikPionowy ceownikPion = new CeownikWypelnieniaPionowy {
+			CeownikWypelnieniaPionowy ceownikPion = new CeownikWypelnieniaPionowy {
 				XWstaw = XPier,
 				YDolnejKrawedzi = (CzyFalbana) ? PktStartBrama.Y + H - Hn - HDolZFalbana : PktStartBrama.Y + H - Hn - Hd,
 				Przekroj = "Ceownik 35x35 + Ceownik 25x20",
@@ -485,7 +485,7 @@ namespace ObleTix.Wzory.BerylAL {
 			}
 
 			//Skrzynka na listy
-			if (SkrzynkaPocztowa != TypSkrzynki.NieDotyczy) {
+			if (SkrzynkaPocztowa != SkrzynkaListy.brak) {
 				SkrzynkaNaListy skrzynka = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
 
 				//Wyznaczanie miejsca wstawienia skrzynki

@@ -7,9 +7,6 @@ using System;
 using System.Windows;
 using System.Windows.Media;
 using System.Xml.Linq;
-using static ObleTix.WzorMain_Malachity;
-using static ObleTix.Wzory.Malachit.Malachit_100AL;
-using static ObleTix.Messages.Messages;
 using static System.Convert;
 
 namespace ObleTix.Wzory.BerylAL
@@ -214,10 +211,10 @@ namespace ObleTix.Wzory.BerylAL
 			if (slupekMurkowy)
 				l = slupekMurkowySzer;
 
-			// P_DS and L_UL put the hinge post (180) on the left, while L_PO and P_UL mirror it;
+			// P_PO and L_UL put the hinge post (180) on the left, while L_PO and P_UL mirror it;
 			// any other direction leaves c and k at zero.
 			double wstawRamyX = PktWstaw.X;     //Wstaw ramki bez elementów konstrukcyjnych
-			if (kierunekOtwierania == KierunekOtwieraniaFurtka.P_DS || kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL)
+			if (kierunekOtwierania == KierunekOtwieraniaFurtka.P_PO || kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL)
 			{
 				wstawRamyX = PktWstaw.X + DZawias;
 				c = DRamy;
@@ -278,7 +275,7 @@ namespace ObleTix.Wzory.BerylAL
 			double odsunieciePoprzecznePolZawiasowX = PktWstaw.X;
 
 			// Wyznaczenie odsunięcia poprzecznego
-			if (kierunekOtwierania == KierunekOtwieraniaFurtka.P_DS || kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL)
+			if (kierunekOtwierania == KierunekOtwieraniaFurtka.P_PO || kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL)
 			{
 				if (slupekMurkowy)
 					odsunieciePoprzecznePolZawiasowX += 40;
@@ -538,7 +535,7 @@ namespace ObleTix.Wzory.BerylAL
 			GetPrzestrzenNaZderzakFurtka();
 
             //Określenie wierzchołka pomocniczego dla wstawienia zderzaka zamka kotwi (regulowanego) - To będzie wspólny punkt dla zamka (do podstawienia do metody rysuj)
-            if (kierunekOtwierania == KierunekOtwieraniaFurtka.P_DS || kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL)
+            if (kierunekOtwierania == KierunekOtwieraniaFurtka.P_PO || kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL)
 			{
 				 // The lock point adds widths without PktWstaw.X, unlike the mirrored case below.
 				 pktStart_PktWstawRegulowanyZderzakLewy = new Point((DZawias + k + c + So - przesuniecieZamkaX), (PktWstaw.Y + H - this.Hk));
@@ -554,7 +551,7 @@ namespace ObleTix.Wzory.BerylAL
 				czyElektrozaczep = this.CzyElektrozaczep,
 				rodzajKlamki = this.klamka,
 				rodzajZamka = this.zamek,
-				zamekPoPrawej = (kierunekOtwierania == KierunekOtwieraniaFurtka.P_DS || kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL),
+				zamekPoPrawej = (kierunekOtwierania == KierunekOtwieraniaFurtka.P_PO || kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL),
 				pktWstawienia = pktStart_PktWstawRegulowanyZderzakLewy,
 				aluminium = true
 			};
@@ -581,7 +578,7 @@ namespace ObleTix.Wzory.BerylAL
 				}
 
 				// wstawienie wzdłużne antaby
-				if (kierunekOtwierania == KierunekOtwieraniaFurtka.P_DS || kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL)
+				if (kierunekOtwierania == KierunekOtwieraniaFurtka.P_PO || kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL)
 				{
 					// This reuses the lock-point variable, so the lock, which was already added,
 					// is unaffected.
@@ -595,7 +592,7 @@ namespace ObleTix.Wzory.BerylAL
 				Antaba a1 = new Antaba
 				{
 					pktWstawienia = pktStart_PktWstawRegulowanyZderzakLewy,
-					antabaPoPrawej = (kierunekOtwierania == KierunekOtwieraniaFurtka.P_DS || kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL),
+					antabaPoPrawej = (kierunekOtwierania == KierunekOtwieraniaFurtka.P_PO || kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL),
 					antaba = ZwrocRodzajAntabyAL(this.klamka),
 					kolorAntaby = this.kolorAntaby,
 					rysuOdZeraPoY = true
@@ -613,7 +610,7 @@ namespace ObleTix.Wzory.BerylAL
 			chf1 = new ChwytakFurtki();
 			chf1.czyElektrozaczep = this.CzyElektrozaczep;
 			chf1.rodzajZamka = this.zamek;
-			chf1.zamekPoPrawej = (kierunekOtwierania == KierunekOtwieraniaFurtka.P_DS || kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL);
+			chf1.zamekPoPrawej = (kierunekOtwierania == KierunekOtwieraniaFurtka.P_PO || kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL);
 			chf1.pktWstawienia = pktStart_PktWstawRegulowanyZderzakPrawy;
 			#endregion
 

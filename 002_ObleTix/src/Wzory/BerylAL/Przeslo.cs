@@ -2,9 +2,7 @@ using System.Windows;
 
 using ObleTix.Konstrukcje;
 using ObleTix.Konstrukcje.Wypelnienie;
-using ObleTix.Konstrukcje.Prety;
 using ObleTix.Konstrukcje.Pozostale;
-using ObleTix.MyMessageBox;
 
 namespace ObleTix.Wzory.BerylAL
 {
@@ -213,7 +211,7 @@ namespace ObleTix.Wzory.BerylAL
             // The letterbox cut-out is added whether or not a letterbox is chosen.
             elemPrzeslo.AddToList(wycieciePodSkrzynke);
 
-            if (SkrzynkaPocztowa != FormatSkrzynki.BrakSkrzynki)
+            if (SkrzynkaPocztowa != SkrzynkaListy.brak)
             {
                 SkrzynkaNaListy skrzynka = new SkrzynkaNaListy
                 (

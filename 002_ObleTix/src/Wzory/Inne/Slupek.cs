@@ -173,9 +173,9 @@ namespace ObleTix.Wzory.Inne
                 YDolnejKrawedzi = PktWstaw.Y + 60,
                 PrzekrojProfil = "80x60",
                 DlugoscProfil = this.SlupZSasiedniejStrony ? 100 : 340,
-                CieciePrawo = Konstrukcje.SposobCieciaProfiliPoziomych.Dolem,
+                CieciePrawo = SposobCieciaProfiliPoziomych.Dolem,
                 CieciePrawoWartosc = 10,
-                CiecieLewo = Konstrukcje.SposobCieciaProfiliPoziomych.Dolem,
+                CiecieLewo = SposobCieciaProfiliPoziomych.Dolem,
                 CiecieLewoWartosc = 10,
                 RysowacWypelnienie = true
             };
@@ -310,7 +310,7 @@ namespace ObleTix.Wzory.Inne
                     KsztaltownikPionowy kp = new Konstrukcje.Wypelnienie.KsztaltownikPionowy()
                     {
                         XWstaw = PktWstaw.X + 60 + 40 + j * 50,
-                        YDolnejKrawediziKszt = PktWstaw.Y + 380 + dlugoscTaghijahProfilu,
+                        YDolnejKrawedziKszt = PktWstaw.Y + 380 + dlugoscTaghijahProfilu,
                         DlugoscKszt = dlugoscTaghijahProfilu,
                         DlugoscRzeczywista = dlugoscTaghijahProfilu,
                         Przekroj = "20x20",

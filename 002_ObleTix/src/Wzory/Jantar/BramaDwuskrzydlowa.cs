@@ -109,9 +109,9 @@ namespace ObleTix.Wzory.Jantar
                 Hk = 1030;
             }
 
-            // A driven gate, or a drive-ready gate with a NEMIROVSKI lock, takes the narrow 30 mm
+            // A driven gate, or a drive-ready gate with no lock, takes the narrow 30 mm
             // angle. Every other case takes the 60 mm cover.
-            if (NapedBramy == RodzajNapeduBramy.Naped || (NapedBramy == RodzajNapeduBramy.PodNaped && zamek == RodzajZamka.NEMIROVSKI))
+            if (NapedBramy == RodzajNapeduBramy.Naped || (NapedBramy == RodzajNapeduBramy.PodNaped && zamek == RodzajZamka.brak))
             {
                 LKatownikDomyk = 30;
                 ProfilKatownikDomyk = "30x30";
@@ -244,7 +244,7 @@ namespace ObleTix.Wzory.Jantar
         {
             elemBD = new ElementKonstrukcji();
 
-            if (NapedBramy != RodzajNapeduBramy.BEZ_NAPEDU)
+            if (NapedBramy != RodzajNapeduBramy.Reczna)
             {
                 // The recorded position, wysPD + 100 + DRamy, is the same distance from the bottom
                 // as the extra drive rail drawn below.
@@ -340,7 +340,7 @@ namespace ObleTix.Wzory.Jantar
             elemBD.AddToList(poprzeczkaDL);
             poprzeczkiLewe.Add(poprzeczkaDL);
 
-            if (NapedBramy != RodzajNapeduBramy.BEZ_NAPEDU)
+            if (NapedBramy != RodzajNapeduBramy.Reczna)
             {
                 Poprzeczka poprzeczkaDoNapDolnego = new PoprzeczkaDodatkowa()
                 {
@@ -535,7 +535,7 @@ namespace ObleTix.Wzory.Jantar
             elemBD.AddToList(poprzeczkaDP);
             poprzeczkiPrawe.Add(poprzeczkaDP);
 
-            if (NapedBramy != RodzajNapeduBramy.BEZ_NAPEDU)
+            if (NapedBramy != RodzajNapeduBramy.Reczna)
             {
                 Poprzeczka poprzeczkaDoNapDolnego = new PoprzeczkaDodatkowa()
                 {
@@ -674,9 +674,9 @@ namespace ObleTix.Wzory.Jantar
 
             #region Rysowanie katownika górnego
             Point pktKatownikDomyk = new Point(0, 0);
-            // The closing angle lies on the active leaf's side of the gap. For the right leaf it
-            // ends at the gap's right edge, so it reaches LKatownikDomyk into the gap.
-            if (AktywneSkrzydloBD == AktywneSkrzydoBramDwuskrzydlowych.PRAWE)
+            // The closing angle lies on the passive leaf's side of the gap. With the left leaf
+            // active it ends at the gap's right edge, so it reaches LKatownikDomyk into the gap.
+            if (AktywneSkrzydloBD == SkrzydloAktywne.L)
             {
                 pktKatownikDomyk = new Point(PktWstaw.X + (L / 2) + (SMiedzySkrzydl / 2d) - LKatownikDomyk, PktWstaw.Y + H);
             }
@@ -848,10 +848,10 @@ namespace ObleTix.Wzory.Jantar
                 Point ptZamek = new Point(0, 0);
                 bool zamekPoPrawej = false;
 
-                if (AktywneSkrzydloBD == AktywneSkrzydoBramDwuskrzydlowych.PRAWE)
+                if (AktywneSkrzydloBD == SkrzydloAktywne.L)
                 {
-                    // The lock goes on the stile beside the gap on the side opposite the active
-                    // leaf, offset one frame depth and Hk below the top.
+                    // The lock goes on the active leaf's stile beside the gap, offset one frame
+                    // depth and Hk below the top.
                     ptZamek = new Point(PktWstaw.X + (L / 2) - (SMiedzySkrzydl / 2d) - DRamy, PktWstaw.Y + H - Hk);
                     zamekPoPrawej = true;
                 }
@@ -905,7 +905,7 @@ namespace ObleTix.Wzory.Jantar
             #endregion
 
             #region rysowanie skrzynki pocztowej
-            if (SkrzynkaPocztowa != RodzajSkrzynkiPocztowej.Brak)
+            if (SkrzynkaPocztowa != SkrzynkaListy.brak)
             {
                 SkrzynkaNaListy skrzynka = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
 

@@ -6,8 +6,6 @@ using ObleTix.Konstrukcje.PozostaleKonstrukcja;
 using ObleTix.Konstrukcje.Poprzeczki;
 using ObleTix.Konstrukcje.Rama;
 using ObleTix.Konstrukcje.Wypelnienie;
-using ObleTix.Model;
-using ObleTix.Wyceny.Plan;
 using System;
 using System.Collections.Generic;
 using System.Windows;
@@ -125,7 +123,7 @@ namespace ObleTix.Wzory.Jantar
             // Angle of the counterweight tension brace: rise P over the tail length Lprzeciwwaga.
             // A zero tail length gives Atan of infinity, which is pi/2.
             KatNaciagRadiany = Math.Atan(P / Lprzeciwwaga);
-            KatNaciagStopnie = Utils.MathUtils.RadianyNaStopnie(KatNaciagRadiany);
+            KatNaciagStopnie = MathUtils.RadianyNaStopnie(KatNaciagRadiany);
         }
 
         #region metody do wyznaczenia prętów
@@ -311,9 +309,9 @@ namespace ObleTix.Wzory.Jantar
             }
 
 
-            // Catch for the lock is drawn only when the run-on side is P and there is a lock; the
+            // Catch for the lock is drawn only for a front run-on when there is a lock; the
             // X offset depends on the opening direction.
-            if (NajazdBP == NajazdBramyPrzesuwnej.P && zamek != RodzajZamka.Brak)
+            if (NajazdBP == Najazd.OdCzola && zamek != RodzajZamka.brak)
             {
                 var chwytak = new ChwytakBramyPS()
                 {
@@ -626,7 +624,7 @@ namespace ObleTix.Wzory.Jantar
                 };
                 elemBP.AddToList(z);
             }
-            if (SkrzynkaPocztowa != TypSkrzynkiNaListy.nieskonfigurowane)
+            if (SkrzynkaPocztowa != SkrzynkaListy.brak)
             {
                 var sl = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
                 var skrY = PktWstaw.Y + wysPG + DRamy;

@@ -449,11 +449,11 @@ namespace ObleTix.Wzory.Jantar
             LukWzoru lukWzoru;
             if (this.CzyLuk)
             {
-                lukWzoru = new ObleTix.Konstrukcje.LukWzoru(150, powRysH, this.H);
+                lukWzoru = new LukWzoru(150, powRysH, this.H);
             }
             else
             {
-                lukWzoru = new ObleTix.Konstrukcje.LukWzoru(0, powRysH, this.H); // punkt srodkowy nie jest istotny dla brak luku wystarczy tylko promien
+                lukWzoru = new LukWzoru(0, powRysH, this.H); // punkt srodkowy nie jest istotny dla brak luku wystarczy tylko promien
             }
 
             double o1Rysowanie = 0;
@@ -616,13 +616,13 @@ namespace ObleTix.Wzory.Jantar
             this.elemFurtka.AddToList(chwytakFurtki);
 
             // -Skrzynka na listy
-            if (this.SkrzynkaPocztowa != TypSkrzynka.brak)
+            if (this.SkrzynkaPocztowa != SkrzynkaListy.brak)
             {
                 SkrzynkaNaListy skrzynka_na_listy = new ObleTix.Konstrukcje.Pozostale.SkrzynkaNaListy(this.SkrzynkaPocztowa, this.SkrzynkaPocztowaInnaWymiary);
                 // The letter box sits just below the top rail. Unlike the rails, this height is
                 // not raised by wysLuku when there is an arch.
                 double Y_do_ustawienia_SkrzynkaNaListy = this.PktWstaw.Y + this.wysPG + this.DRamy;
-                double X_do_ustawienia_SkrzynkaNaListy = this.WyznaczXPolozeniaSkrzynka(XPocWstaw + this.DRamy, skrzynka_na_listy.GetSzerokoscSkrzynki, this.So, Gabaryty.RodzajWzoru.pionowy, o1Rysowanie);
+                double X_do_ustawienia_SkrzynkaNaListy = this.WyznaczXPolozeniaSkrzynka(XPocWstaw + this.DRamy, skrzynka_na_listy.GetSzerokoscSkrzynki, this.So, RodzajWzoru.pionowy, o1Rysowanie);
                 skrzynka_na_listy.pktWstawienia = new Point(X_do_ustawienia_SkrzynkaNaListy, Y_do_ustawienia_SkrzynkaNaListy);
                 skrzynka_na_listy.TekstWarstwaJezykowa = this.StringSkrzynkaPocztowa;
                 this.elemFurtka.AddToList(skrzynka_na_listy);

@@ -1,5 +1,3 @@
-using Konfigurator.T2N.Propertie;
-using ObleTix.Gabaryty;
 using ObleTix.Konstrukcje;
 using ObleTix.Konstrukcje.Wypelnienie;
 using System.Windows;

@@ -250,10 +250,11 @@ namespace ObleTix.Wzory.Jantar
             elemPrzeslo.AddToList(sw);
 
 
-            if (SkrzynkaPocztowa != Enumy.SkrzynkaPocztowa.Brak)
+            if (SkrzynkaPocztowa != SkrzynkaListy.brak)
             {
                 SkrzynkaNaListy sl = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
-                double yWstaw, szerSkrzyniPocztowej;
+                double yWstaw;
+                int szerSkrzyniPocztowej;
                 szerSkrzyniPocztowej = sl.GetSzerokoscSkrzynki;
 
 
@@ -268,7 +269,7 @@ namespace ObleTix.Wzory.Jantar
                     yWstaw = PktWstaw.Y + wysPG + DRamy;
                 }
 
-                double xWstaw = WyznaczXPolozeniaSkrzynka(PktWstaw.X, szerSkrzyniPocztowej, L, Enums.RodzajWzoru.pionowy);
+                double xWstaw = WyznaczXPolozeniaSkrzynka(PktWstaw.X, szerSkrzyniPocztowej, L, RodzajWzoru.pionowy);
 
                 sl.pktWstawienia = new Point(xWstaw, yWstaw);
                 sl.TekstWarstwaJezykowa = StringSkrzynkaPocztowa;

@@ -186,7 +186,7 @@ namespace ObleTix.Wzory.Jaspis
 
             // A gate with a drive, or prepared for a drive with no lock, gets the narrow 40
             // closing angle. Every other case gets the 60x51x3.0 one.
-            if ((NapedBramy == RodzajNapeduBramy.Naped) || ((NapedBramy == RodzajNapeduBramy.PodNaped) && (zamek == RodzajZamka.BRAK)))
+            if ((NapedBramy == RodzajNapeduBramy.Naped) || ((NapedBramy == RodzajNapeduBramy.PodNaped) && (zamek == RodzajZamka.brak)))
             {
                 LKatownikDomyk = 40;
                 ProfilKatownikDomyk = DRamy == 30 ? "40x20" : "40x40";
@@ -211,7 +211,7 @@ namespace ObleTix.Wzory.Jaspis
             // Records the drive crossbar position, measured from the bottom, so other parts of the
             // program can place the drive. This happens before validation, so it is recorded even
             // for an invalid gate.
-            if (NapedBramy != RodzajNapeduBramy.BRAK)
+            if (NapedBramy != RodzajNapeduBramy.Reczna)
                 DodajWartoscDoSlownikaZmienneElementy(elemBD, ZmienneElementy.PolozeniePoprzeczkiNapedowej, odsunYDol + 2 * DRamy + 200);
 
             // An invalid configuration yields only the individual-design placeholder and no
@@ -286,7 +286,7 @@ namespace ObleTix.Wzory.Jaspis
             // Crossbars collected per leaf are handed to that leaf's bars as collision profiles,
             // so they must be added before the bars are built.
             poprzKolizyjneGODSL.Add(PoprzeczkaGornaSL);
-            if (NapedBramy != RodzajNapeduBramy.BRAK)
+            if (NapedBramy != RodzajNapeduBramy.Reczna)
             {
                 Poprzeczka PoprzeczkaDodatSL = new PoprzeczkaDodatkowa
                 {
@@ -454,7 +454,7 @@ namespace ObleTix.Wzory.Jaspis
             };
             elemBD.AddToList(PoprzeczkaGornaSP);
             poprzKolizyjneGODSP.Add(PoprzeczkaGornaSP);
-            if (NapedBramy != RodzajNapeduBramy.BRAK)
+            if (NapedBramy != RodzajNapeduBramy.Reczna)
             {
 
                 Poprzeczka PoprzeczkaDodatSP = new PoprzeczkaDodatkowa
@@ -767,7 +767,7 @@ namespace ObleTix.Wzory.Jaspis
                 elemBD.AddToList(MaskownicaZawiasow1);
             }
 
-            if (SkrzynkaPocztowa != RodzajSkrzynkiNaListy.BRAK)
+            if (SkrzynkaPocztowa != SkrzynkaListy.brak)
             {
                 SkrzynkaNaListy skrzynkaNaListy = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
 

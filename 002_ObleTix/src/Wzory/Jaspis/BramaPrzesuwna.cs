@@ -7,7 +7,6 @@ using ObleTix.Konstrukcje.Rama;
 using ObleTix.Konstrukcje.Poprzeczki;
 using ObleTix.Wzory.Jaspis;
 using ObleTix.Konstrukcje.Pozostale;
-using ObleTix.Konstrukcje.Napisy;
 using ObleTix.Konstrukcje.Wypelnienie;
 
 namespace ObleTix.Wzory.Jaspis
@@ -308,11 +307,11 @@ namespace ObleTix.Wzory.Jaspis
 
             r.Policz();
 
-            ilPret = r.get_iloscPretow;
-            rozstaw = r.get_rozstaw;
-            dodatkowy_odstep_do_srodkowego_preta = r.get_dodatkoweRozsuniecieNaSrodkowymPrecie;
-            o1 = r.get_odlegloscDoOsiPierszegoPreta;
-            o1bis = r.get_odlegloscDoOsiOstatniegoPreta;
+            ilPret = r.iloscPretow;
+            rozstaw = r.rozstaw;
+            dodatkowy_odstep_do_srodkowego_preta = r.dodatkoweRozsuniecieNaSrodkowymPrecie;
+            o1 = r.odlegloscDoOsiPierszegoPreta;
+            o1bis = r.odlegloscDoOsiOstatniegoPreta;
         }
 
         /// <summary>
@@ -341,9 +340,9 @@ namespace ObleTix.Wzory.Jaspis
 
             
 
-            // The catcher is drawn only when there is a lock and no run-on. Its x offset differs
+            // The catcher is drawn only for a front run-on with a lock. Its x offset differs
             // with the opening direction.
-            if(NajazdBP == NajazdBP.Nie && zamek != RodzajZamka.BrakZamka)
+            if(NajazdBP == Najazd.OdCzola && zamek != RodzajZamka.brak)
             {
                 ChwytakBramyPS chwytkaBP = new ChwytakBramyPS();
                 chwytkaBP.pktWstawienia = new Point(kierunekOtwieraniaBP == KierunekOtwieraniaBP.P ? PktStartBrama.X - 20 : PktStartBrama.X - 5, PktStartBrama.Y + H - Hk);
@@ -409,7 +408,7 @@ namespace ObleTix.Wzory.Jaspis
 
 
             //Profil naciągający
-            ProfilRamy pNaciag = new ProfilNaciag();
+            ProfilNaciag pNaciag = new ProfilNaciag();
             pNaciag.XWstaw = PktStartBrama.X + Ln*wspKier;
             pNaciag.PrzekrojProfil = PrzekrojKonstrukcji;
             pNaciag.RysowacWypelnienie = true;
@@ -575,7 +574,7 @@ namespace ObleTix.Wzory.Jaspis
             }
 
             //Skrzynka na listy
-            if (SkrzynkaPocztowa != SkrzynkaPocztowa.Brak)
+            if (SkrzynkaPocztowa != SkrzynkaListy.brak)
             {
                 SkrzynkaNaListy skrzyn = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
                 double wys = PktWstaw.Y + DRamy;

@@ -189,9 +189,9 @@ namespace ObleTix.Wzory.Jaspis
                 return elemFurtka;
             }
             double pocztekKonstrukcji = PktWstaw.X;
-            // brak is drawn like L_UL, with hinges on the left. Any other direction value leaves
+            // P_PO is drawn like L_UL, with hinges on the left. Any other direction value leaves
             // pocztekKonstrukcji at PktWstaw.X with no offset.
-            if (kierunekOtwierania == KierunekOtwieraniaFurtka.brak || kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL)
+            if (kierunekOtwierania == KierunekOtwieraniaFurtka.P_PO || kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL)
             {
                 //zawiasy wstawione 
 
@@ -286,7 +286,7 @@ namespace ObleTix.Wzory.Jaspis
             // right frame and step leftward (zmianaX = -1). o1bis therefore holds the enlarged
             // handle-clearance margin.
             double xPocztek = 0;
-            if (kierunekOtwierania == KierunekOtwieraniaFurtka.brak || kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL)
+            if (kierunekOtwierania == KierunekOtwieraniaFurtka.P_PO || kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL)
             {
                 zmianaX = -1;
                 xPocztek = PktWstaw.X + L - DZamek - DRamy;
@@ -400,7 +400,7 @@ namespace ObleTix.Wzory.Jaspis
 
             //trzeba pamiêtaæ, ¿e jakby furak by³a otwierana lewa to musimy wstawiæ jakby po jej lewej stronie zawiasy dlatego xWstaw jest tak dziwnie liczone
             double xWstawZawId = PktWstaw.X;
-            if (kierunekOtwierania == KierunekOtwieraniaFurtka.brak || kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL)
+            if (kierunekOtwierania == KierunekOtwieraniaFurtka.P_PO || kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL)
             {
                 if (typMontazuFurtkaBrama == TypMontazuFurtkaBrama.listwyCeownikowe)
                     xWstawZawId = xWstawZawId + 20;
@@ -474,7 +474,7 @@ namespace ObleTix.Wzory.Jaspis
             double dzZamek = GetPrzestrzenNaZderzakFurtka();
             // The lock sits on the inner face of the lock-side frame at height Hk from the bottom.
             // The catch sits beyond the frame and stop space, on the gatepost side.
-            if (kierunekOtwierania == KierunekOtwieraniaFurtka.brak || kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL)
+            if (kierunekOtwierania == KierunekOtwieraniaFurtka.P_PO || kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL)
             {
                 zamekPrawy = true;
                 zamekPkt = new Point(pocztekKonstrukcji + DRamy + So, PktWstaw.Y + H - Hk);
@@ -505,7 +505,7 @@ namespace ObleTix.Wzory.Jaspis
             };
             elemFurtka.AddToList(chwytak);
 
-            if (SkrzynkaPocztowa != Konstrukcje.Pozostale.SkrzynkaNaListy.RodzajSkrzynki.brak)
+            if (SkrzynkaPocztowa != SkrzynkaListy.brak)
             {
                 Konstrukcje.Pozostale.SkrzynkaNaListy skrzynka1 = new Konstrukcje.Pozostale.SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
                 // The mailbox is placed just under the top frame profile, with its X chosen within

@@ -199,7 +199,7 @@ namespace ObleTix.Wzory.Jaspis
             };
             elemPrzeslo.AddToList(skrzynka);
 
-            if (SkrzynkaPocztowa != Konstrukcje.Pozostale.SkrzynkaNaListy.RodzajSkrzynki.brak)
+            if (SkrzynkaPocztowa != SkrzynkaListy.brak)
             {
                 Konstrukcje.Pozostale.SkrzynkaNaListy skrzynka1 = new Konstrukcje.Pozostale.SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
 

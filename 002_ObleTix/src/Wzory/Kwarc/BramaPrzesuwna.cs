@@ -227,9 +227,9 @@ namespace ObleTix.Wzory.Kwarc
                 elemBP.AddToListaPrymitywow(RysujDoIndywidualnegoOpracowania());
                 return elemBP;
             }
-            // The catcher is drawn only for a station-type run-on with a lock. Its X offset
+            // The catcher is drawn only for a front run-on with a lock. Its X offset
             // differs by direction so it meets the front profile on either side.
-            if (NajazdBP == Najazd.Stacja && zamek != ZamekBramyPrzesuwnej.brak)
+            if (NajazdBP == Najazd.OdCzola && zamek != RodzajZamka.brak)
             {
                 ChwytakBramyPS chwytak = new ChwytakBramyPS();
 
@@ -314,7 +314,7 @@ namespace ObleTix.Wzory.Kwarc
             pionTyl.YDolnejKrawedzi = !CzyFalbana ? PktStartBrama.Y + H - Hn - Hd : PktStartBrama.Y + H - Hn - HDolZFalbana;
             elemBP.AddToList(pionTyl);
 
-            ProfilRamy pNaciag = new ProfilNaciag();
+            ProfilNaciag pNaciag = new ProfilNaciag();
             pNaciag.XWstaw = PktStartBrama.X + Ln * wspKier;
             pNaciag.PrzekrojProfil = PrzekrojKonstrukcji;
             pNaciag.RysowacWypelnienie = true;
@@ -782,7 +782,7 @@ namespace ObleTix.Wzory.Kwarc
                 zamPN.ZamekBramyPrzesuwnej = true;
                 elemBP.AddToList(zamPN);
             }
-            if (SkrzynkaPocztowa != Model.Pomocnicze.Enumeratory.SkrzynkaPocztowa.brak)
+            if (SkrzynkaPocztowa != SkrzynkaListy.brak)
             {
                 SkrzynkaNaListy skr = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
                 double y, ye2;

@@ -632,7 +632,7 @@ namespace ObleTix.Wzory.Kwarc
 
             //skrzynka pocztowa
 
-            if (SkrzynkaPocztowa != RodzajSkrzynkiPocztowej.brak)
+            if (SkrzynkaPocztowa != SkrzynkaListy.brak)
             {
                 var sp = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
                 double skrzyY;

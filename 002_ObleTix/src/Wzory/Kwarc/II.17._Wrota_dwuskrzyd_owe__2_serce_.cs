@@ -304,7 +304,7 @@ namespace ObleTix.Wzory.Kwarc
 
         // The total bar count covers both leaves and every field of each leaf.
         DodajWartoscDoSlownikaZmienneElementy(elemBD, ZmienneElementy.IlePretow, ilPret * 2 * ilePol);
-        if (NapedBramy != RodzajNapeduBramy.Brak)
+        if (NapedBramy != RodzajNapeduBramy.Reczna)
         {
             // Height of the drive rail reported to the caller: bottom rail height plus 100 plus
             // the frame width.
@@ -482,7 +482,7 @@ namespace ObleTix.Wzory.Kwarc
             listaPoprzeczki.Add(poprzeczkaDodatkowaDolna_P);
         }
 
-        if (NapedBramy != RodzajNapeduBramy.Brak)
+        if (NapedBramy != RodzajNapeduBramy.Reczna)
         {
             double ddd = 0;
 			int poz = 3;
@@ -827,7 +827,7 @@ namespace ObleTix.Wzory.Kwarc
 
         Poprzeczka poprzeczkaDodatkowaPS = null;
 
-        if (NapedBramy != RodzajNapeduBramy.Brak)
+        if (NapedBramy != RodzajNapeduBramy.Reczna)
         {
             double ddd = 0;
 			int poz = 3;
@@ -1044,7 +1044,7 @@ namespace ObleTix.Wzory.Kwarc
 
         // Without a drive, or with drive preparation and a lock, the cut stop angle with the
         // handle cut-out is used; otherwise a plain stop angle is used.
-        if (this.NapedBramy == RodzajNapeduBramy.Brak || (this.NapedBramy == RodzajNapeduBramy.PodNaped && this.zamek != RodzajZamka.brak))
+        if (this.NapedBramy == RodzajNapeduBramy.Reczna || (this.NapedBramy == RodzajNapeduBramy.PodNaped && this.zamek != RodzajZamka.brak))
         {
             KatownikDomykajacyWyciety katowL = new KatownikDomykajacyWyciety()
             {
@@ -1382,7 +1382,7 @@ namespace ObleTix.Wzory.Kwarc
 
         #region skrzynka pocztowa
 
-        if (SkrzynkaPocztowa != RodzajSkrzynki.Brak)
+        if (SkrzynkaPocztowa != SkrzynkaListy.brak)
         {
             SkrzynkaNaListy skrzynkaNaL = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
 

@@ -1,6 +1,3 @@
-using ObleTix.Automatyka;
-using ObleTix.MyControls.Wzory;
-using ObleTix.Wzory.Klasyczny;
 using System.Windows;
 
 namespace ObleTix.Wzory.Kwarc
@@ -52,7 +49,7 @@ namespace ObleTix.Wzory.Kwarc
         {
             // Starting spacing 125 within a first-gap range of 41 to 141; the solver returns bar
             // count, actual spacing and the gap to the first bar for the fill width.
-            Calculations.VerticalSpacing verticalSpacingCalculation = new Calculations.VerticalSpacing(o1_ZakresMin, o1_ZakresMax, rozstaw, 2);
+            VerticalSpacing verticalSpacingCalculation = new VerticalSpacing(o1_ZakresMin, o1_ZakresMax, rozstaw, 2);
             verticalSpacingCalculation.SetWidth(szerWypelnienia);
             ilPret = (int)verticalSpacingCalculation.BarCount;
             rozstaw = verticalSpacingCalculation.BarSpacing;
@@ -250,7 +247,7 @@ namespace ObleTix.Wzory.Kwarc
                 WyciecieWysokosc = WysWycieciaPodSkrzynke
             };
             elemPrzeslo.AddToList(element6);
-            if (SkrzynkaPocztowa != SkrzynkaPocztowaEnum.Brak)
+            if (SkrzynkaPocztowa != SkrzynkaListy.brak)
             {
                 Konstrukcje.Pozostale.SkrzynkaNaListy skrzynkaNaListy = new Konstrukcje.Pozostale.SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
                 double sY;

@@ -72,7 +72,7 @@ namespace ObleTix.Wzory.MOF1F
             // with the notched one that carries the lock. Its second dimension follows the frame
             // depth, 43 for a 40 frame and 53 for a 50 frame. Keep this condition in step with the
             // two lock checks in GetElementKonstrukcji.
-            if (NapedBramy == RodzajNapeduBramy.Naped || (NapedBramy == RodzajNapeduBramy.PodNaped && zamek == RodzajZamka.bez_zamka))
+            if (NapedBramy == RodzajNapeduBramy.Naped || (NapedBramy == RodzajNapeduBramy.PodNaped && zamek == RodzajZamka.brak))
             {
                 LKatownikDomyk = 30;
                 ProfilKatownikDomyk = "30x30x3.0";
@@ -375,7 +375,7 @@ namespace ObleTix.Wzory.MOF1F
             }
 
             //katownik domykający
-            if (NapedBramy == RodzajNapeduBramy.BezNapedu || (NapedBramy == RodzajNapeduBramy.PodNaped && zamek != RodzajZamka.bez_zamka))
+            if (NapedBramy == RodzajNapeduBramy.Reczna || (NapedBramy == RodzajNapeduBramy.PodNaped && zamek != RodzajZamka.brak))
             {
                 ProfilRamy katownik = new KatownikDomykajacyWyciety
                 {
@@ -403,7 +403,7 @@ namespace ObleTix.Wzory.MOF1F
             }
 
             //zamek i antaba
-            if (NapedBramy == RodzajNapeduBramy.BezNapedu || (NapedBramy == RodzajNapeduBramy.PodNaped && zamek != RodzajZamka.bez_zamka))
+            if (NapedBramy == RodzajNapeduBramy.Reczna || (NapedBramy == RodzajNapeduBramy.PodNaped && zamek != RodzajZamka.brak))
             {
                 Point zamP = new Point(0, 0);
                 bool zzamekPoPrawej = false;
@@ -444,7 +444,7 @@ namespace ObleTix.Wzory.MOF1F
             }
 
             //skrzynka pocztowa
-            if (SkrzynkaPocztowa != RodzajSkrzynki.brak)
+            if (SkrzynkaPocztowa != SkrzynkaListy.brak)
             {
                 SkrzynkaNaListy skrzynka = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
                 double ypos = PktWstaw.Y + odsunYGora + DRamy;

@@ -46,7 +46,7 @@ namespace ObleTix.Wzory.MOF1F
 			// Lock profile index and lock height are picked by gate height band. Only bands up to
 			// 1550 shift yWstawieniaZamka; above that the lock sits relative to the lower fill
 			// module instead.
-			if (zamek != eZamki.brak)
+			if (zamek != RodzajZamka.brak)
 			{
 				if (H <= 1300)
 				{
@@ -134,7 +134,7 @@ namespace ObleTix.Wzory.MOF1F
 			// counterweight length. With H=1560, DRamy=60 and Lprzeciwwaga=1500, atan(1500/1500)
 			// gives 45 degrees.
 			KatNaciagRadiany = System.Math.Atan(h / Lprzeciwwaga);
-			KatNaciagStopnie = Utils.MathUtils.RadianyNaStopnie(KatNaciagRadiany);
+			KatNaciagStopnie = MathUtils.RadianyNaStopnie(KatNaciagRadiany);
 
 			ilePol = 1;
 			szerPola = (int)So;
@@ -286,10 +286,10 @@ namespace ObleTix.Wzory.MOF1F
 					SzerokoscProfil = DRamy,
 					YDolnejKrawedzi = PktStartBrama.Y + H - Hn,
 
-					CiecieGora = wspKier == 1 ? SposobCiecieProfiliPionowych.Dol : SposobCiecieProfiliPionowych.SIPGora,
+					CiecieGora = wspKier == 1 ? SposobCiecieProfiliPionowych.Lewo : SposobCiecieProfiliPionowych.Prawo,
 					CiecieGoraWartosc = wspKier == 1 ? DRamy : -DRamy,
 
-					CiecieDol = wspKier == 1 ? SposobCiecieProfiliPionowych.Dol : SposobCiecieProfiliPionowych.SIPGora,
+					CiecieDol = wspKier == 1 ? SposobCiecieProfiliPionowych.Lewo : SposobCiecieProfiliPionowych.Prawo,
 					CiecieDolWartosc = DRamy,
 				};
 				elemBP.AddToList(pDS);
@@ -569,9 +569,9 @@ namespace ObleTix.Wzory.MOF1F
 						SzerokoscProfil = 20,
 						PrzekrojProfil = "60x40x2.0",
 						RysowacWypelnienie = true,
-						CiecieGora = wspKier == 1 ? SposobCiecieProfiliPionowych.Dol : SposobCiecieProfiliPionowych.SIPGora,
+						CiecieGora = wspKier == 1 ? SposobCiecieProfiliPionowych.Lewo : SposobCiecieProfiliPionowych.Prawo,
 						CiecieGoraWartosc = wspKier == 1 ? 20 : -20,
-						CiecieDol = wspKier == 1 ? SposobCiecieProfiliPionowych.Dol : SposobCiecieProfiliPionowych.SIPGora,
+						CiecieDol = wspKier == 1 ? SposobCiecieProfiliPionowych.Lewo : SposobCiecieProfiliPionowych.Prawo,
 						CiecieDolWartosc = 20,
 					};
 					elemBP.AddToList(pPZS);
@@ -596,7 +596,7 @@ namespace ObleTix.Wzory.MOF1F
 				elemBP.AddToList(o);
 			}
 
-			if (NajazdBP == ePrzesuwneNajazdy.poprzeczka && zamek != eZamki.brak)
+			if (NajazdBP == Najazd.OdCzola && zamek != RodzajZamka.brak)
 			{
 				ChwytakBramyPS cb = new ChwytakBramyPS
 				{
@@ -611,7 +611,7 @@ namespace ObleTix.Wzory.MOF1F
 			}
 
 
-			if (SkrzynkaPocztowa != TypSkrzynki.brak)
+			if (SkrzynkaPocztowa != SkrzynkaListy.brak)
 			{
 				SkrzynkaNaListy s = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
 				double yWstaw;

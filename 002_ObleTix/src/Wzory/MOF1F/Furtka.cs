@@ -86,7 +86,7 @@ namespace ObleTix.Wzory.MOF1F
             // xRamy is the left outer edge of the frame; the hinge or striker space is left on the
             // side where that part sits.
             xRamy = PktWstaw.X;
-            if (kierunekOtwierania == KierunekOtwieraniaFurtka.L_PR ||
+            if (kierunekOtwierania == KierunekOtwieraniaFurtka.P_PO ||
                 kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL)
             {
                 xRamy = PktWstaw.X + DZawias;
@@ -250,7 +250,7 @@ namespace ObleTix.Wzory.MOF1F
             // Hinge x is the outer gate edge, moved inward by the channel strip (20) or, for
             // 180-degree hinges, by the hinge allowance.
             double x = PktWstaw.X;
-            if (kierunekOtwierania == KierunekOtwieraniaFurtka.L_PR ||
+            if (kierunekOtwierania == KierunekOtwieraniaFurtka.P_PO ||
                 kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL)
             {
                 if (typMontazuFurtkaBrama == TypMontazuFurtkaBrama.listwyCeownikowe)
@@ -331,7 +331,7 @@ namespace ObleTix.Wzory.MOF1F
             bool pozZamkaLeweLubPrawe = false;
             double zderzak = GetPrzestrzenNaZderzakFurtka();
 
-            if (kierunekOtwierania == KierunekOtwieraniaFurtka.L_PR ||
+            if (kierunekOtwierania == KierunekOtwieraniaFurtka.P_PO ||
                 kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL)
             {
                 // zamek po prawej strony
@@ -366,7 +366,7 @@ namespace ObleTix.Wzory.MOF1F
             if (klamka == RodzajKlamki.Antaba)
             {
                 //antaba
-                if (kierunekOtwierania == KierunekOtwieraniaFurtka.L_PR || kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL)
+                if (kierunekOtwierania == KierunekOtwieraniaFurtka.P_PO || kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL)
                 {
                     zP = new Point(xRamy + DRamy + DRamy + So - 20, PktWstaw.Y + H - Hk);
                 }
@@ -399,7 +399,7 @@ namespace ObleTix.Wzory.MOF1F
             {
                 MaskownicaZawiasow mas = new MaskownicaZawiasow
                 {
-                    XWstaw = (kierunekOtwierania == KierunekOtwieraniaFurtka.L_PR) ? xRamy - DZawias : xRamy + (2 * DRamy) + So + DZawias - 70,
+                    XWstaw = (kierunekOtwierania == KierunekOtwieraniaFurtka.P_PO) ? xRamy - DZawias : xRamy + (2 * DRamy) + So + DZawias - 70,
                     YDolnejKrawedzi = PktWstaw.Y + H,
                     DlugoscCeownik = H,
                     PrzekrojCeownik = "70x30x2.0",
@@ -409,7 +409,7 @@ namespace ObleTix.Wzory.MOF1F
                 elemFurtka.AddToList(mas);
             }
 
-            if (SkrzynkaPocztowa != SkrzynkaNaListyTyp.BRAK)
+            if (SkrzynkaPocztowa != SkrzynkaListy.brak)
             {
                 Pozostale.SkrzynkaNaListy skrzynka = new Pozostale.SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
 

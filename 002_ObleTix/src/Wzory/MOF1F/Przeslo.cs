@@ -179,7 +179,7 @@ namespace ObleTix.Wzory.MOF1F
                 }
             }
 
-            if (SkrzynkaPocztowa != SkrzynkaNaListyTyp.BRAK)
+            if (SkrzynkaPocztowa != SkrzynkaListy.brak)
             {
                 Pozostale.SkrzynkaNaListy skrzynka = new Pozostale.SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
 

@@ -78,7 +78,7 @@ namespace ObleTix.Wzory.MOF1G
             // Must match the conditions that place the closing angle and the lock further down. A
             // drive, or drive preparation without a lock, gets the plain 30 mm angle; otherwise a
             // 50 mm cut angle sized to the frame depth is used.
-            if (NapedBramy == RodzajNapeduBramy.Naped || (NapedBramy == RodzajNapeduBramy.PodNaped && zamek == RodzajZamka.Bez))
+            if (NapedBramy == RodzajNapeduBramy.Naped || (NapedBramy == RodzajNapeduBramy.PodNaped && zamek == RodzajZamka.brak))
             {
                 LKatownikDomyk = 30;
                 ProfilKatownikDomyk = "30x30x3.0";
@@ -562,7 +562,7 @@ namespace ObleTix.Wzory.MOF1G
                 elemBD.AddToList(ce2);
             }
 
-            if (!(NapedBramy == RodzajNapeduBramy.Naped || (NapedBramy == RodzajNapeduBramy.PodNaped && zamek == RodzajZamka.Bez)))
+            if (!(NapedBramy == RodzajNapeduBramy.Naped || (NapedBramy == RodzajNapeduBramy.PodNaped && zamek == RodzajZamka.brak)))
             {
                 var kd = new KatownikDomykajacyWyciety()
                 {
@@ -606,7 +606,7 @@ namespace ObleTix.Wzory.MOF1G
                 elemBD.AddToList(kd);
             }
 
-            if (NapedBramy == RodzajNapeduBramy.Naped || (NapedBramy == RodzajNapeduBramy.PodNaped && zamek == RodzajZamka.Bez))
+            if (NapedBramy == RodzajNapeduBramy.Naped || (NapedBramy == RodzajNapeduBramy.PodNaped && zamek == RodzajZamka.brak))
             {
 
             }
@@ -683,7 +683,7 @@ namespace ObleTix.Wzory.MOF1G
             }
 
             //Skrzynki pocztowe
-            if (SkrzynkaPocztowa != RodzajSkrzynkaPocztowa.Brak)
+            if (SkrzynkaPocztowa != SkrzynkaListy.brak)
             {
                 var sk = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
                 // The default height is right under the top rail. Taller gates push the letterbox

@@ -40,7 +40,7 @@ namespace ObleTix.Wzory.MOF1G
             // count used to place the lock, so yWstawieniaZamka moves only for H up to 1550, where
             // the lock sits in the Modul_1 band. Above 1550 the lock is placed from the Modul_G
             // frame instead.
-            if (zamek != TypZamkaWzor.brak)
+            if (zamek != RodzajZamka.brak)
             {
                 if (H <= 1300)
                 {
@@ -284,7 +284,7 @@ namespace ObleTix.Wzory.MOF1G
             };
             elemBP.AddToList(profPoz);
 
-            ProfilRamyPoziomy profNac = new ProfilNaciag
+            ProfilNaciag profNac = new ProfilNaciag
             {
                 XWstaw = PktStartBrama.X + Ln * wspKier,
                 PrzekrojProfil = "60x60x3.0",
@@ -498,9 +498,9 @@ namespace ObleTix.Wzory.MOF1G
                 elemBP.AddToList(zam);
             }
 
-            // A catcher is drawn only for this entry type and only when a lock is ordered; its Y
+            // A catcher is drawn only for a front run-on and only when a lock is ordered; its Y
             // follows the same rule as the lock.
-            if (NajazdBP == RodzajWjazduBP.Praska && zamek != TypZamkaWzor.brak)
+            if (NajazdBP == Najazd.OdCzola && zamek != RodzajZamka.brak)
             {
                 ChwytakBramyPS chwytak = new ChwytakBramyPS
                 {
@@ -511,7 +511,7 @@ namespace ObleTix.Wzory.MOF1G
                 elemBP.AddToList(chwytak);
             }
 
-            if (SkrzynkaPocztowa != SkrzynkaPocztowaModel.brak)
+            if (SkrzynkaPocztowa != SkrzynkaListy.brak)
             {
                 SkrzynkaNaListy skrzynka = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
 

@@ -4,8 +4,6 @@ using ObleTix.Konstrukcje.PozostaleKonstrukcja;
 using ObleTix.Konstrukcje.Rama;
 using System;
 using System.Windows;
-using static ObleTix.Konstrukcje.Pozostale.ZakonczenieKsztaltownikow;
-using static ObleTix.Konstrukcje.Pozostale.ZakonczenieKsztaltownikowNOF;
 
 namespace ObleTix.Wzory.MOF1G
 {
@@ -79,7 +77,7 @@ namespace ObleTix.Wzory.MOF1G
             // other direction keeps the insertion X.
             xRamy = PktWstaw.X;
 
-            if (kierunekOtwierania == KierunekOtwieraniaFurtka.L_PR || kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL)
+            if (kierunekOtwierania == KierunekOtwieraniaFurtka.P_PO || kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL)
             {
                 xRamy = PktWstaw.X + DZawias;
             }
@@ -256,7 +254,7 @@ namespace ObleTix.Wzory.MOF1G
             // 180° hinge space, depending on the mounting type.
             double xZaw = PktWstaw.X;
 
-            if (kierunekOtwierania == KierunekOtwieraniaFurtka.L_PR || kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL)
+            if (kierunekOtwierania == KierunekOtwieraniaFurtka.P_PO || kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL)
             {
                 if (typMontazuFurtkaBrama == TypMontazuFurtkaBrama.listwyCeownikowe)
                     xZaw += 20;
@@ -337,7 +335,7 @@ namespace ObleTix.Wzory.MOF1G
             // Re-reads the stop space instead of using DZamek. Both come from the same call.
             DZamekTmp = GetPrzestrzenNaZderzakFurtka();
 
-            if (kierunekOtwierania == KierunekOtwieraniaFurtka.L_PR || kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL)
+            if (kierunekOtwierania == KierunekOtwieraniaFurtka.P_PO || kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL)
             {
                 zamekPopPrawej = true;
                 // The lock is set 23 mm inside the closing-side stile, at height Hk above the
@@ -365,7 +363,7 @@ namespace ObleTix.Wzory.MOF1G
             {
                 // The handle point is 20 mm from the closing stile instead of the lock's 23, at
                 // the same height.
-                if (kierunekOtwierania == KierunekOtwieraniaFurtka.L_PR || kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL)
+                if (kierunekOtwierania == KierunekOtwieraniaFurtka.P_PO || kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL)
                     pktWstawieniaZamek = new Point(xRamy + 2 * DRamy + So - 20, PktWstaw.Y + H - Hk);
                 else if (kierunekOtwierania == KierunekOtwieraniaFurtka.L_PO || kierunekOtwierania == KierunekOtwieraniaFurtka.P_UL)
                     pktWstawieniaZamek = new Point(xRamy + 20, PktWstaw.Y + H - Hk);
@@ -394,7 +392,7 @@ namespace ObleTix.Wzory.MOF1G
             {
                 Konstrukcje.PozostaleKonstrukcja.MaskownicaZawiasow maskownicaZawias = new Konstrukcje.PozostaleKonstrukcja.MaskownicaZawiasow
                 {
-                    XWstaw = kierunekOtwierania == KierunekOtwieraniaFurtka.L_PR ? xRamy - DZawias : xRamy + 2 * DRamy + So + DZawias - 70,
+                    XWstaw = kierunekOtwierania == KierunekOtwieraniaFurtka.P_PO ? xRamy - DZawias : xRamy + 2 * DRamy + So + DZawias - 70,
                     YDolnejKrawedzi = PktWstaw.Y + H,
                     DlugoscCeownik = H,
                     PrzekrojCeownik = "70x30x2.0",
@@ -406,7 +404,7 @@ namespace ObleTix.Wzory.MOF1G
             #endregion
 
             #region SkrzynkaPocztowa
-            if (SkrzynkaPocztowa != Konstrukcje.Pozostale.SkrzynkaNaListy.TypSkrzynki.brak)
+            if (SkrzynkaPocztowa != SkrzynkaListy.brak)
             {
                 Konstrukcje.Pozostale.SkrzynkaNaListy skrzynka = new Konstrukcje.Pozostale.SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
 

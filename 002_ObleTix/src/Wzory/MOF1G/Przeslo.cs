@@ -188,7 +188,7 @@ namespace ObleTix.Wzory.MOF1G
             }
 
             #region SkrzynkaPocztowa
-            if (SkrzynkaPocztowa != Konstrukcje.Pozostale.SkrzynkaNaListy.TypSkrzynki.brak)
+            if (SkrzynkaPocztowa != SkrzynkaListy.brak)
             {
                 Konstrukcje.Pozostale.SkrzynkaNaListy skrzynka = new Konstrukcje.Pozostale.SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
 

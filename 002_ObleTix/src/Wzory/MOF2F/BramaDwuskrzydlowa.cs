@@ -74,7 +74,7 @@ namespace ObleTix.Wzory.MOF2F
 
             // This reads as driven gates, or gates prepared for a drive that have no lock. Those
             // get the 30 mm angle, and all others get the 50 mm one, sized to the frame depth.
-            if (NapedBramy == RodzajNapeduBramy.Naped || NapedBramy == RodzajNapeduBramy.PodNaped && zamek == RodzajZamka.Brak)
+            if (NapedBramy == RodzajNapeduBramy.Naped || NapedBramy == RodzajNapeduBramy.PodNaped && zamek == RodzajZamka.brak)
             {
                 LKatownikDomyk = 30;
                 ProfilKatownikDomyk = "30x30x3.0";
@@ -502,7 +502,7 @@ namespace ObleTix.Wzory.MOF2F
             // This condition is the opposite case to the one that chose the angle size in
             // LiczParametry, so the two must change together. Here the cut angle carrying the
             // handle is used; otherwise a plain closing angle is used.
-            if (NapedBramy == RodzajNapeduBramy.Brak || NapedBramy == RodzajNapeduBramy.PodNaped && zamek != RodzajZamka.Brak)
+            if (NapedBramy == RodzajNapeduBramy.Reczna || NapedBramy == RodzajNapeduBramy.PodNaped && zamek != RodzajZamka.brak)
             {
                 elemBD.AddToList(new KatownikDomykajacyWyciety
                 {
@@ -544,7 +544,7 @@ namespace ObleTix.Wzory.MOF2F
             }
 
             // The lock and handle are drawn under the same condition as the cut closing angle.
-            if (NapedBramy == RodzajNapeduBramy.Brak || NapedBramy == RodzajNapeduBramy.PodNaped && zamek != RodzajZamka.Brak)
+            if (NapedBramy == RodzajNapeduBramy.Reczna || NapedBramy == RodzajNapeduBramy.PodNaped && zamek != RodzajZamka.brak)
             {
                 Point pkt = new Point(0, 0);
                 bool Level = false;
@@ -603,7 +603,7 @@ namespace ObleTix.Wzory.MOF2F
                 });
             }
 
-            if (SkrzynkaPocztowa != RodzajSkrzynki.brak)
+            if (SkrzynkaPocztowa != SkrzynkaListy.brak)
             {
                 SkrzynkaNaListy skrzynki = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
                 // By default the mailbox hangs just below the top rail.

@@ -6,7 +6,6 @@ using ObleTix.Konstrukcje.PozostaleKonstrukcja;
 using ObleTix.Konstrukcje.Rama;
 using ObleTix.Konstrukcje.Wypelnienie;
 using ObleTix.Konstrukcje.Pozostale;
-using ObleTix.Konstrukcje.Parametry;
 using System.Windows;
 
 namespace ObleTix.Wzory.MOF2F
@@ -48,7 +47,7 @@ namespace ObleTix.Wzory.MOF2F
             yWstawieniaZamka = PktWstaw.Y;
             szerProfilWyp = 15;
             rozstaw = 112.2;
-            if(zamek != RodzajZamka.BrakZamka)
+            if(zamek != RodzajZamka.brak)
             {
                 // The gate height picks the lock band. Up to 1550 the lock sits in the lower
                 // Modul_2 zone, so a fixed Y offset is added. Above 1550 the lock position is
@@ -246,9 +245,9 @@ namespace ObleTix.Wzory.MOF2F
                     RysowacWypelnienie = true,
                     SzerokoscProfil = DRamy,
                     YDolnejKrawedzi = PktStartBrama.Y + H - Hn,
-                    CiecieGora = wspKier == 1 ? SposobCiecieProfiliPionowych.Prawa : SposobCiecieProfiliPionowych.Lewa, 
+                    CiecieGora = wspKier == 1 ? SposobCiecieProfiliPionowych.Prawo : SposobCiecieProfiliPionowych.Lewo, 
                     CiecieGoraWartosc = wspKier == 1 ? DRamy : -DRamy,
-                    CiecieDol = wspKier == 1 ? SposobCiecieProfiliPionowych.Prawa : SposobCiecieProfiliPionowych.Lewa,
+                    CiecieDol = wspKier == 1 ? SposobCiecieProfiliPionowych.Prawo : SposobCiecieProfiliPionowych.Lewo,
                     CiecieDolWartosc = DRamy
                 };
                 elemBP.AddToList(prDol60_60);
@@ -507,9 +506,9 @@ namespace ObleTix.Wzory.MOF2F
                         SzerokoscProfil = 20,
                         PrzekrojProfil = @"60x40x2.0",
                         RysowacWypelnienie = true,
-                        CiecieGora = wspKier == 1 ? SposobCiecieProfiliPionowych.Prawa : SposobCiecieProfiliPionowych.Lewa,
+                        CiecieGora = wspKier == 1 ? SposobCiecieProfiliPionowych.Prawo : SposobCiecieProfiliPionowych.Lewo,
                         CiecieGoraWartosc = wspKier * 20,
-                        CiecieDol = wspKier == 1 ? SposobCiecieProfiliPionowych.Prawa : SposobCiecieProfiliPionowych.Lewa,
+                        CiecieDol = wspKier == 1 ? SposobCiecieProfiliPionowych.Prawo : SposobCiecieProfiliPionowych.Lewo,
                         CiecieDolWartosc = 20
                     };
                     elemBP.AddToList(profil40_3);
@@ -530,9 +529,9 @@ namespace ObleTix.Wzory.MOF2F
                 elemBP.AddToList(zamekKlamka);
             }
             
-            // The catcher is drawn only when no approach is drawn and a lock exists. For a
+            // The catcher is drawn only for a front run-on when a lock exists. For a
             // right-opening gate it is shifted by its own width, 20, to sit before the front edge.
-            if (NajazdBP == RodzajNajazduBP.NieRysowac && this.zamek != RodzajZamka.BrakZamka)
+            if (NajazdBP == Najazd.OdCzola && this.zamek != RodzajZamka.brak)
             {
                 ChwytakBramyPS chwytak = new ChwytakBramyPS
                 {
@@ -543,7 +542,7 @@ namespace ObleTix.Wzory.MOF2F
                 elemBP.AddToList(chwytak);
             }
 
-            if (SkrzynkaPocztowa != SKSkrzynkaPocztowa.NieRysowac)
+            if (SkrzynkaPocztowa != SkrzynkaListy.brak)
             {
                 SkrzynkaNaListy skrzynkaPocztowa = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
 

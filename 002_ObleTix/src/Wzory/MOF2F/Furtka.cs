@@ -83,7 +83,7 @@ namespace ObleTix.Wzory.MOF2F
             xRamy = PktWstaw.X;
             // The frame starts after the hinge gap when the hinges are on the left, and after the
             // keeper gap, plus any mounting strip, when the lock is on the left.
-            if (kierunekOtwierania == KierunekOtwieraniaFurtka.P_OL || kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL)
+            if (kierunekOtwierania == KierunekOtwieraniaFurtka.P_PO || kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL)
             {
                 xRamy = PktWstaw.X + DZawias;
             }
@@ -235,7 +235,7 @@ namespace ObleTix.Wzory.MOF2F
             Point zawiasBottom = new Point(0, 0);
             bool strona = false;
             double xZawias = PktWstaw.X;
-            if (kierunekOtwierania == KierunekOtwieraniaFurtka.P_OL || kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL)
+            if (kierunekOtwierania == KierunekOtwieraniaFurtka.P_PO || kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL)
             {
                 if (typMontazuFurtkaBrama == TypMontazuFurtkaBrama.listwyCeownikowe)
                 {
@@ -311,7 +311,7 @@ namespace ObleTix.Wzory.MOF2F
             // Same keeper gap as DZamek. The keeper sits outside the frame by this gap, on the
             // side opposite the hinges.
             double da = GetPrzestrzenNaZderzakFurtka();
-            if (kierunekOtwierania == KierunekOtwieraniaFurtka.P_OL || kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL)
+            if (kierunekOtwierania == KierunekOtwieraniaFurtka.P_PO || kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL)
             {
                 zamekPrawy = true;
                 // The lock is set 23 inward from the outer edge of the lock-side profile, at
@@ -335,7 +335,7 @@ namespace ObleTix.Wzory.MOF2F
             elemFurtka.AddToList(zamek_fap);
             if (klamka == RodzajKlamki.Antaba)
             {
-                if (kierunekOtwierania == KierunekOtwieraniaFurtka.P_OL || kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL)
+                if (kierunekOtwierania == KierunekOtwieraniaFurtka.P_PO || kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL)
                 {
                     // The pull handle reuses the lock height but is inset 20 rather than 23.
                     zamekPoloTL = new Point(((xRamy + (2 * DRamy)) + So) - 20, (PktWstaw.Y + H) - Hk);
@@ -365,7 +365,7 @@ namespace ObleTix.Wzory.MOF2F
             {
                 MaskownicaZawiasow maskZaw = new MaskownicaZawiasow
                 {
-                    XWstaw = (kierunekOtwierania == KierunekOtwieraniaFurtka.P_OL) ? (xRamy - DZawias) : ((xRamy + 2 * DRamy) + So + DZawias - 70),
+                    XWstaw = (kierunekOtwierania == KierunekOtwieraniaFurtka.P_PO) ? (xRamy - DZawias) : ((xRamy + 2 * DRamy) + So + DZawias - 70),
                     YDolnejKrawedzi = PktWstaw.Y + H,
                     DlugoscCeownik = H,
                     PrzekrojCeownik = "70x30x2.0",
@@ -375,7 +375,7 @@ namespace ObleTix.Wzory.MOF2F
                 elemFurtka.AddToList(maskZaw);
             }
 
-            if (SkrzynkaPocztowa != RodzajSkrzynki.Brak)
+            if (SkrzynkaPocztowa != SkrzynkaListy.brak)
             {
                 SkrzynkaNaListy skrzynka = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
                 double yPolozeniaSkrzynki = PktWstaw.Y + odsunYGora + DRamy;

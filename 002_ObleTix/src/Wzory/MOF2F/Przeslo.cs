@@ -168,7 +168,7 @@ namespace ObleTix.Wzory.MOF2F
                     elemPrzeslo.AddToList(profL_3);
                 }
             }
-            if (SkrzynkaPocztowa != RodzajSkrzynki.Brak)
+            if (SkrzynkaPocztowa != SkrzynkaListy.brak)
             {
                 SkrzynkaNaListy skrzynka = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
                 // The same height bands as the gate, but using the 25 rail of the panel and

@@ -59,7 +59,7 @@ namespace ObleTix.Wzory.MOF2G
 
             // The narrow 30x30 closing angle is used with a drive, or when prepared for a drive
             // with a gate lock; otherwise the 50 mm angle matches the frame depth.
-            if (NapedBramy == RodzajNapeduBramy.Naped || (NapedBramy == RodzajNapeduBramy.PodNaped && zamek == RodzajZamka.bramowy))
+            if (NapedBramy == RodzajNapeduBramy.Naped || (NapedBramy == RodzajNapeduBramy.PodNaped && zamek == RodzajZamka.brak))
             { LKatownikDomyk = 30; ProfilKatownikDomyk = "30x30x3.0"; }
             else { LKatownikDomyk = 50; ProfilKatownikDomyk = DRamy == 40 ? "50x43x3.0" : "50x53x3.0"; }
 
@@ -293,7 +293,7 @@ namespace ObleTix.Wzory.MOF2G
 
             // The cut closing angle with a handle is used without a drive, or when prepared for a
             // drive without a gate lock; the same condition decides whether the lock is drawn.
-            if (NapedBramy == RodzajNapeduBramy.BrakNapedu || (NapedBramy == RodzajNapeduBramy.PodNaped && zamek != RodzajZamka.bramowy))
+            if (NapedBramy == RodzajNapeduBramy.Reczna || (NapedBramy == RodzajNapeduBramy.PodNaped && zamek != RodzajZamka.brak))
             {
                 KatownikDomykajacyWyciety kat = new KatownikDomykajacyWyciety()
                 {
@@ -319,7 +319,7 @@ namespace ObleTix.Wzory.MOF2G
                 elemBD.AddToList(kp);
             }
 
-            if (NapedBramy == RodzajNapeduBramy.BrakNapedu || (NapedBramy == RodzajNapeduBramy.PodNaped && zamek != RodzajZamka.bramowy))
+            if (NapedBramy == RodzajNapeduBramy.Reczna || (NapedBramy == RodzajNapeduBramy.PodNaped && zamek != RodzajZamka.brak))
             {
                 Point zPkt = new Point();
                 bool zPrawy = false;
@@ -376,7 +376,7 @@ namespace ObleTix.Wzory.MOF2G
                 elemBD.AddToList(MZaw2);
             }
 
-            if (SkrzynkaPocztowa != RodzajSkrzynki.brakSkrzynki)
+            if (SkrzynkaPocztowa != SkrzynkaListy.brak)
             {
                 SkrzynkaNaListy sp = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
 

@@ -1,10 +1,8 @@
-using ObleTix.Klasy.ObslugaPliku.XML;
 using ObleTix.Konstrukcje;
 using ObleTix.Konstrukcje.Modulowe;
 using ObleTix.Konstrukcje.PozostaleKonstrukcja;
 using ObleTix.Konstrukcje.Rama;
 using ObleTix.Konstrukcje.Wypelnienie;
-using ObleTix.Utils.MathHelper;
 using System;
 using System.Windows;
 
@@ -45,7 +43,7 @@ namespace ObleTix.Wzory.MOF2G {
             // profiles and a lift of 240 + 118 = 358. Above 1550 the point is not moved, because
             // the lock is then placed from the G module instead. With no lock, ProfilZamek stays
             // 0.
-            if (zamek != Zamek.brak)
+            if (zamek != RodzajZamka.brak)
                 if (H <= 1300) {
                     ProfilZamek = 2;
                     yWstawieniaZamka = yWstawieniaZamka + 240;
@@ -344,13 +342,13 @@ namespace ObleTix.Wzory.MOF2G {
                 // to H = 1550, and above that in the G module. The module built just after the
                 // list add is not added to the list.
                 if (m == 0 && H <= 1550) {
-                    modul2 = new Modul_2(new Point(XMod, PktWstaw.Y + odlegloscPoYDoWstawieniaModulu), szerPola, TypElementu.BramaPrzesuwna, zamekmalepole, 135d, wspKier);
+                    modul2 = new Modul_2(new Point(XMod, PktWstaw.Y + odlegloscPoYDoWstawieniaModulu), szerPola, TypElementu.BramaPrzesuwna, zamekmalepole, 135, wspKier);
                 } else {
                     modul2 = new Modul_2(new Point(XMod, PktWstaw.Y + odlegloscPoYDoWstawieniaModulu), szerPola, TypElementu.BramaPrzesuwna, 0, 0, 0);
                 }
                 elemBP.AddToList(modul2);
 
-                modul2 = new Modul_2(new Point(XMod, PktWstaw.Y + odlegloscPoYDoWstawieniaModulu), szerPola, TypElementu.BramaPrzesuwna, zamekmalepole, 135d, wspKier);
+                modul2 = new Modul_2(new Point(XMod, PktWstaw.Y + odlegloscPoYDoWstawieniaModulu), szerPola, TypElementu.BramaPrzesuwna, zamekmalepole, 135, wspKier);
 
                 // This horizontal profile closes the fixed 510 mm band under the top profile. The
                 // letterbox below is positioned against the last one built.
@@ -459,7 +457,7 @@ namespace ObleTix.Wzory.MOF2G {
             #region chwytak US (blacha na słupik)
             // The catch plate on the post is drawn only for US runs with a lock. On side P it is
             // moved 20 mm outwards, which is the plate width.
-            if (NajazdBP==NajazdBramyPrzesuwnej.US && zamek!=Zamek.brak) {
+            if (NajazdBP==Najazd.OdCzola && zamek!=RodzajZamka.brak) {
                 ChwytakBramyPS ch = new ChwytakBramyPS {
                     pktWstawienia = new Point(kierunekOtwieraniaBP == KierunekOtwieraniaBP.P ? PktStartBrama.X - 20 : PktStartBrama.X, H <= 1550 ? yWstawieniaZamka : wysokoscRozpoczeciaRysowaniaModulG - modulG.wysWstawieniaRamki - 240 + 105),
                     SzerChwytak=20,
@@ -470,7 +468,7 @@ namespace ObleTix.Wzory.MOF2G {
             #endregion
 
 
-            if (SkrzynkaPocztowa != SkrzynkaPocztowa.brak) {
+            if (SkrzynkaPocztowa != SkrzynkaListy.brak) {
                 Konstrukcje.Pozostale.SkrzynkaNaListy sk = new Konstrukcje.Pozostale.SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
 
                 double ys2Skrz = PktWstaw.Y + odsunYGora + DRamy;

@@ -444,7 +444,7 @@ namespace ObleTix.Wzory.MOF2G
             }
 
 
-            if (SkrzynkaPocztowa != RodzajSkrzynkiPocztowej.BRAK)
+            if (SkrzynkaPocztowa != SkrzynkaListy.brak)
             {
                 SkrzynkaNaListy skrzynka = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
 
@@ -460,7 +460,7 @@ namespace ObleTix.Wzory.MOF2G
                 {
                     Y = Math.Max(Y, goryMiejsceSkrzynki.YDolnejKrawedzi);
                 }
-                double x_skrzynka = WyznaczXPolozeniaSkrzynka(xRamy + DRamy,skrzynka.GetSzerokoscSkrzynki,So);
+                double x_skrzynka = WyznaczXPolozeniaSkrzynka(xRamy + DRamy,skrzynka.GetSzerokoscSkrzynki,So, RodzajWzoru.poziomy);
                 skrzynka.pktWstawienia = new System.Windows.Point(x_skrzynka, Y);
                 skrzynka.TekstWarstwaJezykowa = StringSkrzynkaPocztowa;
 

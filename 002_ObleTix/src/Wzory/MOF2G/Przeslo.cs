@@ -184,7 +184,7 @@ namespace ObleTix.Wzory.MOF2G
                 }
             }
 
-            if (SkrzynkaPocztowa != RodzajSkrzynkiPocztowej.BRAK)
+            if (SkrzynkaPocztowa != SkrzynkaListy.brak)
             {
                 SkrzynkaNaListy skrzynka = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
 
@@ -199,7 +199,7 @@ namespace ObleTix.Wzory.MOF2G
                 {
                     Y = Math.Max(Y, prawaRama.YDolnejKrawedzi);
                 }
-                double x_skrzynka = WyznaczXPolozeniaSkrzynka(PktWstaw.X, skrzynka.GetSzerokoscSkrzynki, L);
+                double x_skrzynka = WyznaczXPolozeniaSkrzynka(PktWstaw.X, skrzynka.GetSzerokoscSkrzynki, L, RodzajWzoru.poziomy);
                 skrzynka.pktWstawienia = new System.Windows.Point(x_skrzynka, Y);
                 skrzynka.TekstWarstwaJezykowa = StringSkrzynkaPocztowa;
                 elemPrzeslo.AddToList(skrzynka);

@@ -2,14 +2,12 @@ using System;
 using System.Linq;
 using System.Windows;
 using ObleTix.Konstrukcje;
-using ObleTix.Konstrukcje.Ogrodzenie.Malachit_100;
 using ObleTix.Konstrukcje.Poprzeczki;
 using ObleTix.Konstrukcje.Pozostale;
 using ObleTix.Konstrukcje.PozostaleKonstrukcja;
 using ObleTix.Konstrukcje.Rama;
 using ObleTix.Konstrukcje.Wypelnienie;
 using static ObleTix.Konstrukcje.ElementKonstrukcji;
-using ObleTix.Konstrukcje.Ogrodzenie;
 
 namespace ObleTix.Wzory.Malachit100
 {
@@ -93,7 +91,7 @@ namespace ObleTix.Wzory.Malachit100
             else Hk = 1110;
 
             //katownik domykajacy bramy
-            if (NapedBramy == RodzajNapeduBramy.Naped || (NapedBramy == RodzajNapeduBramy.PodNaped && zamek == RodzajZamka.Brak))
+            if (NapedBramy == RodzajNapeduBramy.Naped || (NapedBramy == RodzajNapeduBramy.PodNaped && zamek == RodzajZamka.brak))
             {
                 LKatownikDomyk = 30;
                 ProfilKatownikDomyk = "30x30x3.0";
@@ -842,7 +840,7 @@ namespace ObleTix.Wzory.Malachit100
 
             // The cut angle carries the handle at height Hk. It sits on the inner edge of the leaf
             // opposite the active one.
-            if (NapedBramy == RodzajNapeduBramy.Naped || (NapedBramy == RodzajNapeduBramy.PodNaped && zamek != RodzajZamka.Brak))
+            if (NapedBramy == RodzajNapeduBramy.Reczna || (NapedBramy == RodzajNapeduBramy.PodNaped && zamek != RodzajZamka.brak))
             {
                 KatownikDomykajacyWyciety profilDomyk = new KatownikDomykajacyWyciety
                 {
@@ -885,7 +883,7 @@ namespace ObleTix.Wzory.Malachit100
                 elemBD.AddToList(profilDomyk);
             }
 
-            if (NapedBramy == RodzajNapeduBramy.Naped || (NapedBramy == RodzajNapeduBramy.PodNaped && zamek != RodzajZamka.Brak))
+            if (NapedBramy == RodzajNapeduBramy.Reczna || (NapedBramy == RodzajNapeduBramy.PodNaped && zamek != RodzajZamka.brak))
             {
                 Point zPoint = new Point(0, 0);
                 bool zZamekPoPrawej = false;
@@ -955,7 +953,7 @@ namespace ObleTix.Wzory.Malachit100
             }
 
             //skrzynka pocztowa
-            if (SkrzynkaPocztowa != Dostawka.SkrzynkaPocztowa.Brak)
+            if (SkrzynkaPocztowa != SkrzynkaListy.brak)
             {
                 SkrzynkaNaListy skrzynkaNaListy = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
 

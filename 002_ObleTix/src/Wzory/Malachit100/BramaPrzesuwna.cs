@@ -1,17 +1,11 @@
 using ObleTix.Konstrukcje;
 using ObleTix.Konstrukcje.Wypelnienie;
-using ObleTix.Utils;
 using System;
-using ObleTix.Konstrukcje.PryzmatyBazowe;
-using ObleTix.Konstrukcje.PryzmatyBazoweNaStale;
 using netDxf;
 using System.Windows;
-using ObleTix.Konstrukcje.Ogrodzenie;
 using ObleTix.Konstrukcje.Rama;
 using System.Windows.Media;
-using ObleTix.Konstrukcje.Slupek;
 using ObleTix.Konstrukcje.PozostaleKonstrukcja;
-using ObleTix.Konstrukcje.Bariera;
 using ObleTix.Konstrukcje.Pozostale;
 
 namespace ObleTix.Wzory.Malachit100
@@ -55,7 +49,7 @@ namespace ObleTix.Wzory.Malachit100
             // The lock profile index steps by one for each 120 mm of height (profile 100 plus gap
             // 20) past 850 mm. It is used below as the index j of the filling profile next to
             // which the handle box sits.
-            if (zamek != Zamek.BrakZamka)
+            if (zamek != RodzajZamka.brak)
             {
                 if (H <= 850)
                 {
@@ -695,7 +689,7 @@ namespace ObleTix.Wzory.Malachit100
 
             // The catcher is placed at the lock height, so it depends on yKlamka. yKlamka keeps
             // its 0 start value when no handle box is drawn.
-            if (NajazdBP == RodzajNajazduBramyPrzesuwnej.Na_rolki && zamek != Zamek.BrakZamka)
+            if (NajazdBP == Najazd.OdCzola && zamek != RodzajZamka.brak)
             {
                 ChwytakBramyPS chwytak = new ChwytakBramyPS
                 {
@@ -707,7 +701,7 @@ namespace ObleTix.Wzory.Malachit100
                 elemBP.AddToList(chwytak);
             }
 
-            if (SkrzynkaPocztowa != SkrzynkaPocztowa.Brak)
+            if (SkrzynkaPocztowa != SkrzynkaListy.brak)
             {
                 var skrzynkaNaListy = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
                 var HDoProfiliPionowych = CzyFalbana ? PktStartBrama.Y + H - Hn - HDolZFalbana : PktStartBrama.Y + H - Hn - Hd;

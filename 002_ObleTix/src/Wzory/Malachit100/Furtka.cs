@@ -1,6 +1,4 @@
-using ObleTix.GeneratorGenerycznegoRysunkuSP;
 using ObleTix.Konstrukcje;
-using ObleTix.Konstrukcje.Marki;
 using ObleTix.Konstrukcje.Pozostale;
 using ObleTix.Konstrukcje.PozostaleKonstrukcja;
 using ObleTix.Konstrukcje.Rama;
@@ -122,7 +120,7 @@ namespace ObleTix.Wzory.Malachit100
 
             // Hinges on the left shift the frame right by the hinge space; otherwise the shift is
             // the lock space. Other opening directions keep x_dost at PktWstaw.X.
-            if (kierunekOtwierania == KierunekOtwieraniaFurtka.L_OL || kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL)
+            if (kierunekOtwierania == KierunekOtwieraniaFurtka.P_PO || kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL)
             {
                 x_dost = PktWstaw.X + DZawias;
             }
@@ -318,7 +316,7 @@ namespace ObleTix.Wzory.Malachit100
             bool czyZawiasyPoPrawej = false;
 
             double offsetX = PktWstaw.X;
-            if (kierunekOtwierania == KierunekOtwieraniaFurtka.L_OL || kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL)
+            if (kierunekOtwierania == KierunekOtwieraniaFurtka.P_PO || kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL)
             {
                 if (typMontazuFurtkaBrama == TypMontazuFurtkaBrama.listwyCeownikowe)
                 {
@@ -398,7 +396,7 @@ namespace ObleTix.Wzory.Malachit100
             // The keeper sits outside the frame on the lock side, offset by the lock space.
             double offsetZamek = GetPrzestrzenNaZderzakFurtka();
 
-            if (kierunekOtwierania == KierunekOtwieraniaFurtka.L_OL || kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL)
+            if (kierunekOtwierania == KierunekOtwieraniaFurtka.P_PO || kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL)
             {
                 zamekPoPrawej = true;
                 // The lock body is 23 in from the outer edge of the closing post; the pull handle
@@ -424,7 +422,7 @@ namespace ObleTix.Wzory.Malachit100
 
             if (klamka == RodzajKlamki.Antaba)
             {
-                if (kierunekOtwierania == KierunekOtwieraniaFurtka.L_OL || kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL)
+                if (kierunekOtwierania == KierunekOtwieraniaFurtka.P_PO || kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL)
                 {
                     // pozycjaZamka is reused for the pull handle after the lock has been added, so
                     // the lock keeps its own point.
@@ -457,7 +455,7 @@ namespace ObleTix.Wzory.Malachit100
             {
                 MaskownicaZawiasow maskownica = new MaskownicaZawiasow
                 {
-                    XWstaw = kierunekOtwierania == KierunekOtwieraniaFurtka.L_OL ? x_dost - DZawias : x_dost + 2 * DRamy + So + DZawias - 70,
+                    XWstaw = kierunekOtwierania == KierunekOtwieraniaFurtka.P_PO ? x_dost - DZawias : x_dost + 2 * DRamy + So + DZawias - 70,
                     YDolnejKrawedzi = PktWstaw.Y + H,
                     DlugoscCeownik = H,
                     PrzekrojCeownik = "70x30x2.0",
@@ -467,9 +465,9 @@ namespace ObleTix.Wzory.Malachit100
                 elemFurtka.AddToList(maskownica);
             }
 
-            if (SkrzynkaPocztowa != TypSkrzynka.brak)
+            if (SkrzynkaPocztowa != SkrzynkaListy.brak)
             {
-                SkrzynkaNaListy skrzynkaNaListy = new Konstrukcje.Pozostale.SkrzynkaNaListy(skrzynkaTyp: SkrzynkaPocztowa, skrzynkaTypDowolny: SkrzynkaPocztowaInnaWymiary);
+                SkrzynkaNaListy skrzynkaNaListy = new Konstrukcje.Pozostale.SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
 
                 double yPunktWstawienia;
                 double xPunktWstawienia;

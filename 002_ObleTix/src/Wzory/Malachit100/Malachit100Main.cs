@@ -1,5 +1,4 @@
 using ObleTix.Konstrukcje;
-using ObleTix.Konstrukcje.Marki;
 using ObleTix.Konstrukcje.PozostaleKonstrukcja;
 
 namespace ObleTix.Wzory.Malachit100

@@ -1,9 +1,6 @@
-using ObleTix.GeneratorGenerycznegoRysunkuSP;
 using ObleTix.Konstrukcje;
-using ObleTix.Konstrukcje.Marki;
 using ObleTix.Konstrukcje.Pozostale;
 using ObleTix.Konstrukcje.PozostaleKonstrukcja;
-using ObleTix.Konstrukcje.Podbudowa;
 using ObleTix.Konstrukcje.Rama;
 using ObleTix.Konstrukcje.Wypelnienie;
 using System.Windows;
@@ -207,9 +204,9 @@ namespace ObleTix.Wzory.Malachit100
             };
             elemPrzeslo.AddToList(skrzynkaWyciecia);
 
-            if (SkrzynkaPocztowa != TypSkrzynka.brak)
+            if (SkrzynkaPocztowa != SkrzynkaListy.brak)
             {
-                Konstrukcje.Pozostale.SkrzynkaNaListy skrzynkaNaListy = new Konstrukcje.Pozostale.SkrzynkaNaListy(skrzynkaTyp: SkrzynkaPocztowa, skrzynkaTypDowolny: SkrzynkaPocztowaInnaWymiary);
+                Konstrukcje.Pozostale.SkrzynkaNaListy skrzynkaNaListy = new Konstrukcje.Pozostale.SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
 
                 double yPunktWstawienia;
                 double xPunktWstawienia;

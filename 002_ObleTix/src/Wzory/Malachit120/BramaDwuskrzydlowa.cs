@@ -7,7 +7,6 @@ using ObleTix.Konstrukcje.Pozostale;
 using System;
 using System.Linq;
 using System.Windows;
-using static ObleTix.Rysunek.RysujParametry;
 
 
 namespace ObleTix.Wzory.Malachit120
@@ -168,7 +167,7 @@ namespace ObleTix.Wzory.Malachit120
             }
             // With a drive, one bar slot is given up to the drive crossbar, so one bar fewer is
             // counted and drawn.
-            if (NapedBramy != RodzajNapeduBramy.Brak)
+            if (NapedBramy != RodzajNapeduBramy.Reczna)
             {
                 ilPretCalk -= 1;
             }
@@ -187,7 +186,7 @@ namespace ObleTix.Wzory.Malachit120
             double YWstawPopPoz = PktWstaw.Y + H - 405;
             double YWstaw = 0;
 
-            if (NapedBramy != RodzajNapeduBramy.Brak)
+            if (NapedBramy != RodzajNapeduBramy.Reczna)
             {
                 // The drive crossbar sits where the third bar from the bottom would be. Starting
                 // from the ground line, it subtracts the bottom offset, the rail, o1 and two bar
@@ -267,7 +266,7 @@ namespace ObleTix.Wzory.Malachit120
             {
                 //wstawienie profili poziomych
                 
-                if (NapedBramy != RodzajNapeduBramy.Brak)
+                if (NapedBramy != RodzajNapeduBramy.Reczna)
                 {
                     Poprzeczka poprzeczka = new PoprzeczkaDodatkowa() 
                     {
@@ -282,7 +281,7 @@ namespace ObleTix.Wzory.Malachit120
                 }
 
                 //ceowniki wypełnienia obrys
-                if (NapedBramy == RodzajNapeduBramy.Brak)
+                if (NapedBramy == RodzajNapeduBramy.Reczna)
                 {
                     CeownikWypelnieniaPionowy ceownikWypelnienia = RysujCeownikWypelnienia(Xwew, PktWstaw.Y + H - odsunYDol - DRamyDol, Hprofile, szerCeownik, "Ceownik 35x35 + Ceownik 25x20");
                     elemBD.AddToList(ceownikWypelnienia);
@@ -295,7 +294,7 @@ namespace ObleTix.Wzory.Malachit120
                     elemBD.AddToList(ceownikWypelnienia2);
                 }
 
-                if (NapedBramy == RodzajNapeduBramy.Brak)
+                if (NapedBramy == RodzajNapeduBramy.Reczna)
                 {
                     CeownikWypelnieniaPionowy ceownikWypelnienia = RysujCeownikWypelnienia(Xwew + szerPola - szerCeownik, PktWstaw.Y + H - odsunYDol - DRamyDol, Hprofile, szerCeownik, "Ceownik 35x35 + Ceownik 25x20");
                     elemBD.AddToList(ceownikWypelnienia);
@@ -323,7 +322,7 @@ namespace ObleTix.Wzory.Malachit120
                         // With a drive, slot index 2 is skipped and left to the crossbar. Every
                         // later bar moves up by one extra pitch, which is why one bar was
                         // subtracted from ilPretCalk.
-                        if (NapedBramy != RodzajNapeduBramy.Brak && i == 2)
+                        if (NapedBramy != RodzajNapeduBramy.Reczna && i == 2)
                         {
                             YWstaw -= rozstaw + szerProfilWyp;
                         }
@@ -546,7 +545,7 @@ namespace ObleTix.Wzory.Malachit120
             double Xwewz = Xstawz;
             for (int j = 0; j < ilePol; j++)
             {
-                if (NapedBramy != RodzajNapeduBramy.Brak)
+                if (NapedBramy != RodzajNapeduBramy.Reczna)
                 {
                     Poprzeczka poprzeczka = new PoprzeczkaDodatkowa()
                     {
@@ -562,7 +561,7 @@ namespace ObleTix.Wzory.Malachit120
 
 
                 //ceowniki wypełnienia obrys
-                if (NapedBramy == RodzajNapeduBramy.Brak)
+                if (NapedBramy == RodzajNapeduBramy.Reczna)
                 {
                     CeownikWypelnieniaPionowy ceownikWypelnienia = RysujCeownikWypelnienia(Xwewz - szerCeownik, PktWstaw.Y + H - odsunYDol - DRamyDol, Hprofile, szerCeownik, "Ceownik 35x35 + Ceownik 25x20");
                     elemBD.AddToList(ceownikWypelnienia);
@@ -575,7 +574,7 @@ namespace ObleTix.Wzory.Malachit120
                     elemBD.AddToList(ceownikWypelnienia2);
                 }
 
-                if (NapedBramy == RodzajNapeduBramy.Brak)
+                if (NapedBramy == RodzajNapeduBramy.Reczna)
                 {
                     CeownikWypelnieniaPionowy ceownikWypelnienia = RysujCeownikWypelnienia(Xwewz - szerPola, PktWstaw.Y + H - odsunYDol - DRamyDol, Hprofile, szerCeownik, "Ceownik 35x35 + Ceownik 25x20");
                     elemBD.AddToList(ceownikWypelnienia);
@@ -598,7 +597,7 @@ namespace ObleTix.Wzory.Malachit120
                         else
                             YWstaw -= rozstaw + szerProfilWyp;
 
-                        if (NapedBramy != RodzajNapeduBramy.Brak && i == 2)
+                        if (NapedBramy != RodzajNapeduBramy.Reczna && i == 2)
                         {
                             YWstaw -= rozstaw + szerProfilWyp;
                         }
@@ -779,7 +778,7 @@ namespace ObleTix.Wzory.Malachit120
             // The cut-out angle and the lock are drawn only without a drive, or for a gate
             // prepared for a drive that has a lock. These conditions match the 50 mm angle branch
             // in LiczParametry apart from the drive case.
-            if (NapedBramy == RodzajNapeduBramy.Brak || (NapedBramy == RodzajNapeduBramy.PodNaped && zamek != RodzajZamka.brak))
+            if (NapedBramy == RodzajNapeduBramy.Reczna || (NapedBramy == RodzajNapeduBramy.PodNaped && zamek != RodzajZamka.brak))
             {
                 KatownikDomykajacyWyciety katownikDomykajacyWyciety = new KatownikDomykajacyWyciety()
                 {
@@ -822,7 +821,7 @@ namespace ObleTix.Wzory.Malachit120
 
             // The lock is set just beside the central gap on the active leaf, at Hk above the
             // ground line. zamekPoPrawej tells the lock which side it faces.
-            if (NapedBramy == RodzajNapeduBramy.Brak || (NapedBramy == RodzajNapeduBramy.PodNaped && zamek != RodzajZamka.brak))
+            if (NapedBramy == RodzajNapeduBramy.Reczna || (NapedBramy == RodzajNapeduBramy.PodNaped && zamek != RodzajZamka.brak))
             {
                 Point ptZamek = new Point(0, 0);
                 bool zamekPoPrawej = false;
@@ -887,7 +886,7 @@ namespace ObleTix.Wzory.Malachit120
             }
 
 
-            if (SkrzynkaPocztowa != RodzajSkrzynkiPocztowej.Brak)
+            if (SkrzynkaPocztowa != SkrzynkaListy.brak)
             {
                 //rysowanie skrzynki pocztowej
 

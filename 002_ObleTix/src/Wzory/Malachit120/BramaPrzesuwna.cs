@@ -33,7 +33,7 @@ namespace ObleTix.Wzory.Malachit120
             So = L;
             CzyFalbana = false;
 
-            if (zamek != RodzajZamka.Brak)
+            if (zamek != RodzajZamka.brak)
             {
                 // Chooses how many profile slots from the top the lock and handle frame sits
                 // below, stepping by 140 mm of height (one profile plus one gap). Example: H 900
@@ -272,9 +272,9 @@ namespace ObleTix.Wzory.Malachit120
                     RysowacWypelnienie = true,
                     SzerokoscProfil = DRamy,
                     YDolnejKrawedzi = PktStartBrama.Y + H - Hn,
-                    CiecieGora = wspKier == 1 ? SposobCiecieProfiliPionowych.LewyGorny : SposobCiecieProfiliPionowych.PrawyGorny,
+                    CiecieGora = wspKier == 1 ? SposobCiecieProfiliPionowych.Lewo : SposobCiecieProfiliPionowych.Prawo,
                     CiecieGoraWartosc = wspKier == 1 ? DRamy : -DRamy,
-                    CiecieDol = wspKier == 1 ? SposobCiecieProfiliPionowych.LewyGorny : SposobCiecieProfiliPionowych.PrawyGorny,
+                    CiecieDol = wspKier == 1 ? SposobCiecieProfiliPionowych.Lewo : SposobCiecieProfiliPionowych.Prawo,
                     CiecieDolWartosc = DRamy,
                 };
                 elemBP.AddToList(pBokFalbany);
@@ -437,9 +437,9 @@ namespace ObleTix.Wzory.Malachit120
                     SzerokoscProfil = 40,
                     PrzekrojProfil = "60x40x2.0",
                     RysowacWypelnienie = true,
-                    CiecieGora = wspKier == 1 ? SposobCiecieProfiliPionowych.LewyGorny : SposobCiecieProfiliPionowych.PrawyGorny,
+                    CiecieGora = wspKier == 1 ? SposobCiecieProfiliPionowych.Lewo : SposobCiecieProfiliPionowych.Prawo,
                     CiecieGoraWartosc = wspKier * 40,
-                    CiecieDol = wspKier == 1 ? SposobCiecieProfiliPionowych.LewyGorny : SposobCiecieProfiliPionowych.PrawyGorny,
+                    CiecieDol = wspKier == 1 ? SposobCiecieProfiliPionowych.Lewo : SposobCiecieProfiliPionowych.Prawo,
                     CiecieDolWartosc = 40,
                 };
                 elemBP.AddToList(SlupekPionowy);
@@ -636,7 +636,7 @@ namespace ObleTix.Wzory.Malachit120
 
             // The catcher uses yKlamki, which is only set when BramaZKlamka is true; otherwise it
             // stays 0.
-            if (NajazdBP == NajazdBramyPrzesuwnej.PodMuremRG && zamek != RodzajZamka.Brak)
+            if (NajazdBP == Najazd.OdCzola && zamek != RodzajZamka.brak)
             {
                 ChwytakBramyPS ChwytakBPS = new ChwytakBramyPS
                 {
@@ -651,7 +651,7 @@ namespace ObleTix.Wzory.Malachit120
             #endregion
 
             #region Skrzynka Pocztowa
-            if (SkrzynkaPocztowa != RodzajSkrzynkiPocztowej.Brak)
+            if (SkrzynkaPocztowa != SkrzynkaListy.brak)
             {
                 var skrzynka = new Konstrukcje.Pozostale.SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
 

@@ -1,6 +1,5 @@
 using netDxf.Entities;
 using ObleTix.Konstrukcje;
-using ObleTix.Wzory.RB58.Maluch;
 using System.Windows;
 
 namespace ObleTix.Wzory.Malachit120

@@ -67,7 +67,7 @@ namespace ObleTix.Wzory.Malachit60
 
             // A narrow angle is used when the gate is motor driven, or prepared for a drive but
             // has no lock. Otherwise a wider angle is chosen to match the frame depth.
-            if (NapedBramy == RodzajNapeduBramy.Naped || (NapedBramy == RodzajNapeduBramy.PodNaped && zamek == RodzajZamka.Brak))
+            if (NapedBramy == RodzajNapeduBramy.Naped || (NapedBramy == RodzajNapeduBramy.PodNaped && zamek == RodzajZamka.brak))
             {
                 LKatownikDomyk = 30;
                 ProfilKatownikDomyk = "30x30x3.0";
@@ -121,7 +121,7 @@ namespace ObleTix.Wzory.Malachit60
             // bar loops below then draw nothing.
             if (ilPret == 0 && ilPretNiestandardowych != 0) iPretDoPrzygotowania = ilPretNiestandardowych;
             // With any drive option, the drive crossbar takes the place of one bar.
-            if (NapedBramy != RodzajNapeduBramy.Brak) iPretDoPrzygotowania--;
+            if (NapedBramy != RodzajNapeduBramy.Reczna) iPretDoPrzygotowania--;
             DodajWartoscDoSlownikaZmienneElementy(elemBD, ZmienneElementy.IlePretow, iPretDoPrzygotowania);
             // A gate that fails the check is drawn only as a placeholder for individual
             // development, and no parts are added.
@@ -135,7 +135,7 @@ namespace ObleTix.Wzory.Malachit60
             // drive, it becomes the crossbar's middle, two bar pitches above the first bar.
             double wysokoscNapedu = PktWstaw.Y + H - 405; //nowe "0" do innych wysokości poprzeczek
             double Yopr = 0;
-            if (NapedBramy != RodzajNapeduBramy.Brak)
+            if (NapedBramy != RodzajNapeduBramy.Reczna)
             {
                 wysokoscNapedu = PktWstaw.Y + H - odsunYDol - DRamy - o1 - 2 * (rozstaw + szerProfilWyp) - szerProfilWyp / 2 - DPoprzeczkiPodNaped / 2;
             }
@@ -166,7 +166,7 @@ namespace ObleTix.Wzory.Malachit60
             double Xpol = X + DRamy;
             for (int i = 0; i < ilePol; i++)
             {
-                if (NapedBramy != RodzajNapeduBramy.Brak)
+                if (NapedBramy != RodzajNapeduBramy.Reczna)
                 {
                     Poprzeczka poprzeczka = new PoprzeczkaDodatkowa()
                     { Dp = szerPola, Gp = DPoprzeczkiPodNaped, X = Xpol, wysokoscMontazu = wysokoscNapedu, RysowacWypelnienie = true, PrzekrojProfilPoprzeczki = PrzekrojKonstrukcji };
@@ -186,7 +186,7 @@ namespace ObleTix.Wzory.Malachit60
                         else Yopr -= rozstaw + szerProfilWyp;
                         // With a drive, the third bar and every bar after it move up one extra
                         // pitch. This leaves room for the drive crossbar.
-                        if (NapedBramy != RodzajNapeduBramy.Brak && j == 2) Yopr -= rozstaw + szerProfilWyp;
+                        if (NapedBramy != RodzajNapeduBramy.Reczna && j == 2) Yopr -= rozstaw + szerProfilWyp;
 
                         KsztaltownikPoziomy pret = new KsztaltownikPoziomy()
                         { XWstaw = Xpol + szerCeownik, YDolnejKrawedzi = Yopr, DlugoscKszt = szerPola - 2 * szerCeownik, DlugoscRzeczywista = szerPola - 2 * szerCeownik + 2 * wsuniecieProfliWyp, Przekroj = "100x20x1.2", RysowacWypelnienie = true, SzerokoscKszt = szerProfilWyp };
@@ -238,7 +238,7 @@ namespace ObleTix.Wzory.Malachit60
             double XpolPrawe = XPrawe;
             for (int i = 0; i < ilePol; i++)
             {
-                if (NapedBramy != RodzajNapeduBramy.Brak)
+                if (NapedBramy != RodzajNapeduBramy.Reczna)
                 {
                     Poprzeczka poprzeczka = new PoprzeczkaDodatkowa()
                     { Dp = -szerPola, Gp = DPoprzeczkiPodNaped, X = XpolPrawe, wysokoscMontazu = wysokoscNapedu, RysowacWypelnienie = true, PrzekrojProfilPoprzeczki = PrzekrojKonstrukcji };
@@ -256,7 +256,7 @@ namespace ObleTix.Wzory.Malachit60
                     {
                         if (j == 0) Yopr = PktWstaw.Y + H - odsunYDol - DRamyDol - o1;
                         else Yopr -= rozstaw + szerProfilWyp;
-                        if (NapedBramy != RodzajNapeduBramy.Brak && j == 2) Yopr -= rozstaw + szerProfilWyp;
+                        if (NapedBramy != RodzajNapeduBramy.Reczna && j == 2) Yopr -= rozstaw + szerProfilWyp;
 
                         KsztaltownikPoziomy pret = new KsztaltownikPoziomy()
                         { XWstaw = XpolPrawe - szerCeownik, YDolnejKrawedzi = Yopr, DlugoscKszt = -(szerPola - 2 * szerCeownik), DlugoscRzeczywista = szerPola - 2 * szerCeownik + 2 * wsuniecieProfliWyp, Przekroj = "100x20x1.2", RysowacWypelnienie = true, SzerokoscKszt = szerProfilWyp };
@@ -290,7 +290,7 @@ namespace ObleTix.Wzory.Malachit60
             }
 
             //KĄTOWNIK DOMYKAJĄCY
-            if (NapedBramy == RodzajNapeduBramy.Brak || (NapedBramy == RodzajNapeduBramy.PodNaped && zamek != RodzajZamka.Brak))
+            if (NapedBramy == RodzajNapeduBramy.Reczna || (NapedBramy == RodzajNapeduBramy.PodNaped && zamek != RodzajZamka.brak))
             {
                 KatownikDomykajacyWyciety katownik = new KatownikDomykajacyWyciety()
                 { XWstaw = AktywneSkrzydloBD == SkrzydloAktywne.L ? XPrawe + 40 - SsP : X + SsL, YDolnejKrawedzi = PktWstaw.Y + H, HKlamki = Hk, DlugoscProfil = H, RysowacWypelnienie = true, SzerokoscProfil = LKatownikDomyk, klamkaNaSkrzydleLewym = AktywneSkrzydloBD == SkrzydloAktywne.L, PrzekrojProfil = ProfilKatownikDomyk };
@@ -309,7 +309,7 @@ namespace ObleTix.Wzory.Malachit60
             }
 
             //ZAMEK
-            if (NapedBramy == RodzajNapeduBramy.Brak || (NapedBramy == RodzajNapeduBramy.PodNaped && zamek != RodzajZamka.Brak))
+            if (NapedBramy == RodzajNapeduBramy.Reczna || (NapedBramy == RodzajNapeduBramy.PodNaped && zamek != RodzajZamka.brak))
             {
                 Point pktZamka;
                 bool zamekPoPrawej;
@@ -348,7 +348,7 @@ namespace ObleTix.Wzory.Malachit60
             }
 
             //SKRZYNKA POCZTOWA
-            if (SkrzynkaPocztowa != RodzajSkrzynkiPocztowej.Brak)
+            if (SkrzynkaPocztowa != SkrzynkaListy.brak)
             {
                 SkrzynkaNaListy skrzynka = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
                 double Yskrzynki;
@@ -394,7 +394,7 @@ namespace ObleTix.Wzory.Malachit60
         {
             // The channels stand on the bottom rail.
             double yDolnejKrawedzi = PktWstaw.Y + H - odsunYDol - DRamyDol;
-            if (NapedBramy == RodzajNapeduBramy.Brak)
+            if (NapedBramy == RodzajNapeduBramy.Reczna)
             {
                 elemBD.AddToList(RysujCeownikWypelnienia(xCeownika, yDolnejKrawedzi, Hprofile, szerCeownik, "Ceownik 35x35 + Ceownik 25x20"));
             }

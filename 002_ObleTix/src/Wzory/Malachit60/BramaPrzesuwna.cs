@@ -63,7 +63,7 @@ namespace ObleTix.Wzory.Malachit60
 
             // Chooses the bar level for the lock from the gate height in 120-unit steps, e.g. H =
             // 1000 gives ProfilZamek = 4 and H = 1300 gives 6.
-            if(zamek != ModelZamkaSiedmio.nie)
+            if(zamek != RodzajZamka.brak)
             {
                 if (H <= 850)
                     ProfilZamek = 2;
@@ -695,9 +695,9 @@ namespace ObleTix.Wzory.Malachit60
 
             }
 
-            // The catcher needs both catcher-type approach and a lock, since it is placed at the
+            // The catcher needs both a front run-on and a lock, since it is placed at the
             // lock height WspYKlamka - 145.
-            if(NajazdBP == RodzajNajazduBP.chwytak && zamek != ModelZamkaSiedmio.nie)
+            if(NajazdBP == Najazd.OdCzola && zamek != RodzajZamka.brak)
             {
                 ChwytakBramyPS chwytak = new ChwytakBramyPS()
                 {
@@ -710,7 +710,7 @@ namespace ObleTix.Wzory.Malachit60
                 elemBP.AddToList(chwytak);
             }
 
-            if ((SkrzynkaPocztowa != RodzajSkrzynkiNaListy.brak))
+            if ((SkrzynkaPocztowa != SkrzynkaListy.brak))
             {
                 var skrzynka = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
 

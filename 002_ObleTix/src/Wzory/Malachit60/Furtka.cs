@@ -489,7 +489,7 @@ namespace ObleTix.Wzory.Malachit60
 
             #region rysowanie skrzynki pocztowej
 
-            if (SkrzynkaPocztowa != SkrzynkaNaListyTypy.brak)
+            if (SkrzynkaPocztowa != SkrzynkaListy.brak)
             {
                 Konstrukcje.Pozostale.SkrzynkaNaListy skrzynka = new Konstrukcje.Pozostale.SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
 
@@ -502,7 +502,7 @@ namespace ObleTix.Wzory.Malachit60
                 else
                     yPolozenia = PktWstaw.Y + H - odsunYDol - DRamy - o1 - 8 * rozstaw - 9 * szerProfilWyp - skrzynka.GetWysokoscSkrzynki;
 
-                var xPol = this.WyznaczXPolozeniaSkrzynka(xStart + DRamy, skrzynka.GetSzerokoscSkrzynki, So, wzor: RodzajWzoru.poziomy, ile: 0);
+                var xPol = this.WyznaczXPolozeniaSkrzynka(xStart + DRamy, skrzynka.GetSzerokoscSkrzynki, So, RodzajWzoru.poziomy, 0);
                 skrzynka.pktWstawienia = new Point(xPol, yPolozenia);
                 skrzynka.TekstWarstwaJezykowa = StringSkrzynkaPocztowa;
 

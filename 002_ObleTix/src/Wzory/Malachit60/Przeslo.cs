@@ -206,7 +206,7 @@ namespace ObleTix.Wzory.Malachit60
         WyciecieWysokosc = WysWycieciaPodSkrzynke
       };
       elemPrzeslo.AddToList(skwskrz);
-      if (SkrzynkaPocztowa != Pisanie.brak)
+      if (SkrzynkaPocztowa != SkrzynkaListy.brak)
       {
         var skrzskrz = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
         double xWstawieniaSkrzynki;

@@ -1,4 +1,3 @@
-using ObleTix.Classes.Zawiasy;
 using ObleTix.Konstrukcje;
 using ObleTix.Konstrukcje.Wypelnienie;
 using System;
@@ -57,7 +56,7 @@ namespace ObleTix.Wzory.Malachit80
 			// A plain 30 angle is used with a drive, and with drive preparation when there is no
 			// lock. Otherwise a 50 angle is used, and its cut follows the frame size so that it
 			// fits over the post.
-			if (NapedBramy == RodzajNapeduBramy.Naped || (NapedBramy == RodzajNapeduBramy.PodNaped && zamek == Zamki.Brak)) { LKatownikDomyk = 30; ProfilKatownikDomyk = "30x30x3.0"; }
+			if (NapedBramy == RodzajNapeduBramy.Naped || (NapedBramy == RodzajNapeduBramy.PodNaped && zamek == RodzajZamka.brak)) { LKatownikDomyk = 30; ProfilKatownikDomyk = "30x30x3.0"; }
 			else { LKatownikDomyk = 50; ProfilKatownikDomyk = DRamy == 40 ? "50x43x3.0" : "50x53x3.0"; }
 			HkatownikDomyk = H;
 
@@ -94,7 +93,7 @@ namespace ObleTix.Wzory.Malachit80
 			if (ilPret == 0 && ilPretNiestandardowych != 0) pretyZbyt = ilPretNiestandardowych;
 			// With a drive or drive preparation one bar gives way to the drive rail, so the count
 			// passed on and drawn is one less than computed.
-			if (NapedBramy != RodzajNapeduBramy.Zaden) pretyZbyt -= 1;
+			if (NapedBramy != RodzajNapeduBramy.Reczna) pretyZbyt -= 1;
 
 			DodajWartoscDoSlownikaZmienneElementy(elemBD, ZmienneElementy.IlePretow, pretyZbyt);
 
@@ -103,7 +102,7 @@ namespace ObleTix.Wzory.Malachit80
 				double wysokoscMontazuPoziomu = PktWstaw.Y + H - 405;
 				double lewaStrona = 0, prawaStrona = 0, yPretu = 0;
 
-				if (NapedBramy != RodzajNapeduBramy.Zaden)
+				if (NapedBramy != RodzajNapeduBramy.Reczna)
 				{
 					// Above the lowest frame edge the bars take o1, then two bar steps of rozstaw
 					// + szerProfilWyp, then half a bar and half the drive rail. For DRamy 40, o1
@@ -188,7 +187,7 @@ namespace ObleTix.Wzory.Malachit80
 				for (int i = 0; i < ilePol; i++)
 				{
 					#region Poprzeczka Podnaped
-					if (NapedBramy != RodzajNapeduBramy.Zaden)
+					if (NapedBramy != RodzajNapeduBramy.Reczna)
 					{
 						Konstrukcje.Poprzeczki.Poprzeczka ppn = new Konstrukcje.Poprzeczki.PoprzeczkaDodatkowa
 						{
@@ -203,7 +202,7 @@ namespace ObleTix.Wzory.Malachit80
 					}
 					#endregion
 					#region Wypełnienie (pionowa), bez napędu
-					if (NapedBramy == RodzajNapeduBramy.Zaden)
+					if (NapedBramy == RodzajNapeduBramy.Reczna)
 					{
 						#region Ceownik lewy
 						CeownikWypelnieniaPionowy wp1 = RysujCeownikWypelnienia(
@@ -243,7 +242,7 @@ namespace ObleTix.Wzory.Malachit80
 					}
 					#endregion
 					#region Wypełnienie (pionowa) prawa
-					if (NapedBramy == RodzajNapeduBramy.Zaden)
+					if (NapedBramy == RodzajNapeduBramy.Reczna)
 					{
 						#region Ceownik prawy
 						CeownikWypelnieniaPionowy wp1 = RysujCeownikWypelnienia(
@@ -293,7 +292,7 @@ namespace ObleTix.Wzory.Malachit80
 							// With a drive the third bar skips one extra bar step. The gap this
 							// leaves is the slot for the drive rail placed at
 							// wysokoscMontazuPoziomu.
-							if (NapedBramy != RodzajNapeduBramy.Zaden && j == 2)
+							if (NapedBramy != RodzajNapeduBramy.Reczna && j == 2)
 							{ yPretu = yPretu - (rozstaw + szerProfilWyp); }
 
 							KsztaltownikPoziomy wp3;
@@ -509,7 +508,7 @@ namespace ObleTix.Wzory.Malachit80
 				for (int i = 0; i < ilePol; i++)
 				{
 					#region Poprzeczka Podnaped
-					if (NapedBramy != RodzajNapeduBramy.Zaden)
+					if (NapedBramy != RodzajNapeduBramy.Reczna)
 					{
 						Konstrukcje.Poprzeczki.Poprzeczka ppn2 = new Konstrukcje.Poprzeczki.PoprzeczkaDodatkowa
 						{
@@ -524,7 +523,7 @@ namespace ObleTix.Wzory.Malachit80
 					}
 					#endregion
 					#region Wypełnienie (pionowa), bez napędu
-					if (NapedBramy == RodzajNapeduBramy.Zaden)
+					if (NapedBramy == RodzajNapeduBramy.Reczna)
 					{
 						#region Ceownik lewy
 						CeownikWypelnieniaPionowy wp1 = RysujCeownikWypelnienia(
@@ -565,7 +564,7 @@ namespace ObleTix.Wzory.Malachit80
 					#endregion
 
 					#region Wypełnienie (pionowa) prawa
-					if (NapedBramy == RodzajNapeduBramy.Zaden)
+					if (NapedBramy == RodzajNapeduBramy.Reczna)
 					{
 						#region Ceownik prawy
 						CeownikWypelnieniaPionowy wp1 = RysujCeownikWypelnienia(
@@ -611,7 +610,7 @@ namespace ObleTix.Wzory.Malachit80
 							if (j == 0) { yPretu = PktWstaw.Y + H - odsunYDol - DRamyDol - o1; }
 							else
 							{ yPretu = yPretu - (rozstaw + szerProfilWyp); }
-							if (NapedBramy != RodzajNapeduBramy.Zaden && j == 2)
+							if (NapedBramy != RodzajNapeduBramy.Reczna && j == 2)
 							{ yPretu -= (rozstaw + szerProfilWyp); }
 
 							KsztaltownikPoziomy wp3;
@@ -771,7 +770,7 @@ namespace ObleTix.Wzory.Malachit80
 				}
 
 				// kątownik domykający
-				if (NapedBramy == RodzajNapeduBramy.Zaden || (NapedBramy == RodzajNapeduBramy.PodNaped && zamek != Zamki.Brak))
+				if (NapedBramy == RodzajNapeduBramy.Reczna || (NapedBramy == RodzajNapeduBramy.PodNaped && zamek != RodzajZamka.brak))
 				{
 					Konstrukcje.Rama.KatownikDomykajacyWyciety rdw = new Konstrukcje.Rama.KatownikDomykajacyWyciety
 					{
@@ -806,7 +805,7 @@ namespace ObleTix.Wzory.Malachit80
 					elemBD.AddToList(rkd);
 				}
 				#region Zamek i Klamka
-				if (NapedBramy == RodzajNapeduBramy.Zaden || (NapedBramy == RodzajNapeduBramy.PodNaped && zamek != Zamki.Brak))
+				if (NapedBramy == RodzajNapeduBramy.Reczna || (NapedBramy == RodzajNapeduBramy.PodNaped && zamek != RodzajZamka.brak))
 				{
 					System.Windows.Point pk = new System.Windows.Point(0, 0);
 					bool right = false;
@@ -870,7 +869,7 @@ namespace ObleTix.Wzory.Malachit80
 				}
 
 				// Skrzynka na listy
-				if (SkrzynkaPocztowa != SkrzynkaPocztowe.Brak)
+				if (SkrzynkaPocztowa != SkrzynkaListy.brak)
 				{
 					Konstrukcje.Pozostale.SkrzynkaNaListy sn = new Konstrukcje.Pozostale.SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
 

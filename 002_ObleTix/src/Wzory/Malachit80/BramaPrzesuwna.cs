@@ -42,7 +42,7 @@ namespace ObleTix.Wzory.Malachit80
             szerDolnyProfilWypelnienia = szerProfilWyp;
             //wierzemy, ze brama nie będzie Falbana, chyba ze...
             CzyFalbana = false;
-            if (zamek != RodzajZamka.Brak)
+            if (zamek != RodzajZamka.brak)
             { // jeśli brama jest z zamkiem, obliczamy wysokość ramy od podłogi, na której znajduje się zamek
                 // Each band is 120 high, which is one gap plus one slat (40+80), so the lock
                 // always lands on a whole slat slot. With no lock, ProfilZamek stays 0.
@@ -454,7 +454,7 @@ namespace ObleTix.Wzory.Malachit80
 
             // Profiles are drawn from XWstaw in the +X direction. When mirrored, the first channel
             // is shifted by its own width so it still hugs the frame.
-            xSzyby = wspKier == 1 ? PktStartBrama.X + wspKier * Lc : PktStartBrama.X + wspKier * (Lc + szerCeownik);
+            double xSzyby = wspKier == 1 ? PktStartBrama.X + wspKier * Lc : PktStartBrama.X + wspKier * (Lc + szerCeownik);
 
             for (int zz = 0; zz < ilePol; zz++)
             {
@@ -658,10 +658,10 @@ namespace ObleTix.Wzory.Malachit80
             }
             #endregion
 
-            if (NajazdBP == RodzajRodzajNajazduBramyPrzesuwnej.SamochodowyElektryczny)
+            if (NajazdBP == Najazd.OdCzola)
             {
-                //rysuje zamek w przypadku automatycznego samochodowego najazdu
-                if (zamek != RodzajZamka.Brak)
+                //rysuje chwytak zamka przy najeździe od czoła
+                if (zamek != RodzajZamka.brak)
                 {
                     ChwytakBramyPS chwytak = new ChwytakBramyPS()
                     {
@@ -677,7 +677,7 @@ namespace ObleTix.Wzory.Malachit80
             }
 
 
-            if (SkrzynkaPocztowa != TypSkrzynki.Brak)
+            if (SkrzynkaPocztowa != SkrzynkaListy.brak)
             {
                 SkrzynkaNaListy skrzynka = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
                 //wyznaczam YWstaw - pierwszego pionowego profila - żeby nie wkraczać w zone falbany          

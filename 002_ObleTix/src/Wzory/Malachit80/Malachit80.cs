@@ -4,7 +4,6 @@ using ObleTix.Konstrukcje.Pozostale;
 using ObleTix.Konstrukcje.PozostaleKonstrukcja;
 using ObleTix.Konstrukcje.Rama;
 using ObleTix.Konstrukcje.Wypelnienie;
-using ObleTix.KontruktorParametryWejsciowe;
 using System.Windows.Media.Media3D;
 using System.Windows.Media;
 
@@ -444,7 +443,7 @@ namespace ObleTix.Wzory.Malachit80
                 elemFurtka.AddToList(kat1);
             }
 
-            if (SkrzynkaPocztowa != TypSkrzynki.zadna)
+            if (SkrzynkaPocztowa != SkrzynkaListy.brak)
             {
 
                 SkrzynkaNaListy skrzynka = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
@@ -723,7 +722,7 @@ namespace ObleTix.Wzory.Malachit80
                 WyciecieWysokosc = WysWycieciaPodSkrzynke
             };
             elemPrzeslo.AddToList(skrzynkaWyc);
-            if (SkrzynkaPocztowa != TypSkrzynki.zadna)
+            if (SkrzynkaPocztowa != SkrzynkaListy.brak)
             {
 
                 SkrzynkaNaListy skrzynka = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);

@@ -112,9 +112,8 @@ namespace ObleTix.Wzory.MalachitAL100
                 Hk = 1110;
             }
             // With a drive, or drive-ready with no lock, a thin 30x30 closing angle is used;
-            // otherwise it is a 50 mm angle. This test uses zamek == Brak, while drawing below
-            // uses != Brak, so the two can pick different closing-angle shapes for the same order.
-            if (NapedBramy == RodzajNapeduBramy.Naped || (NapedBramy == RodzajNapeduBramy.PodNaped && this.zamek == RodzajZamka.Brak))
+            // otherwise it is a 50 mm angle.
+            if (NapedBramy == RodzajNapeduBramy.Naped || (NapedBramy == RodzajNapeduBramy.PodNaped && this.zamek == RodzajZamka.brak))
             {
                 LKatownikDomyk = 30;
                 ProfilKatownikDomyk = "30x30x3.0";
@@ -720,7 +719,7 @@ namespace ObleTix.Wzory.MalachitAL100
                 elemBD.AddToList(ceowMPG);
             }
 
-            if (NapedBramy == RodzajNapeduBramy.Naped || (NapedBramy == RodzajNapeduBramy.PodNaped && this.zamek != RodzajZamka.Brak))
+            if (NapedBramy == RodzajNapeduBramy.Reczna || (NapedBramy == RodzajNapeduBramy.PodNaped && this.zamek != RodzajZamka.brak))
             {
                 KatownikDomykajacyWyciety katDomyk = new KatownikDomykajacyWyciety
                 {
@@ -760,7 +759,7 @@ namespace ObleTix.Wzory.MalachitAL100
                 elemBD.AddToList(profDomyk);
             }
             ///wpasowanie klamki 
-            if (NapedBramy == RodzajNapeduBramy.Naped || (NapedBramy == RodzajNapeduBramy.PodNaped && this.zamek != RodzajZamka.Brak))
+            if (NapedBramy == RodzajNapeduBramy.Reczna || (NapedBramy == RodzajNapeduBramy.PodNaped && this.zamek != RodzajZamka.brak))
             {
                 Point pWstawZamek = new Point(0, 0);
                 bool czyZamekNaPrawymSkrzydle = false;
@@ -822,7 +821,7 @@ namespace ObleTix.Wzory.MalachitAL100
                 elemBD.AddToList(ceow2);
             }
 
-            if (SkrzynkaPocztowa != TypSkrzynkaPocztowa.brak)
+            if (SkrzynkaPocztowa != SkrzynkaListy.brak)
             {
                 SkrzynkaNaListy skrzynka = new SkrzynkaNaListy(this.SkrzynkaPocztowa, this.SkrzynkaPocztowaInnaWymiary);
                 double y1, y2;

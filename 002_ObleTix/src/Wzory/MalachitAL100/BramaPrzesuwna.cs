@@ -2,7 +2,6 @@ using ObleTix.Konstrukcje;
 using ObleTix.Konstrukcje.Pozostale;
 using ObleTix.Konstrukcje.Rama;
 using ObleTix.Konstrukcje.Wypelnienie;
-using ObleTix.Szablony.Bramy;
 using System;
 using System.Windows;
 using System.Windows.Media;
@@ -58,7 +57,7 @@ namespace ObleTix.Wzory.MalachitAL100
             // this gate.
             CzyFalbana = false;
 
-            if (this.zamek != Zamek.Brak)
+            if (this.zamek != RodzajZamka.brak)
             {
                 if (this.H <= 1210)
                 {
@@ -548,7 +547,7 @@ namespace ObleTix.Wzory.MalachitAL100
 
             }
 
-            if (this.SkrzynkaPocztowa != SkrzynkaPocztowa.Brak)
+            if (this.SkrzynkaPocztowa != SkrzynkaListy.brak)
             {
                 SkrzynkaNaListy snl = new SkrzynkaNaListy(this.SkrzynkaPocztowa, this.SkrzynkaPocztowaInnaWymiary);
                 double yOdniesienia = !CzyFalbana ? PktStartBrama.Y + H - Hn - Hd : PktStartBrama.Y + H - Hn - HDolZFalbana;

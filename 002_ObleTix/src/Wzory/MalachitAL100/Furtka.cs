@@ -196,10 +196,10 @@ namespace ObleTix.Wzory.MalachitAL100
             //Wyznaczanie odsuniecie slupka od lewej krawędzi wzoru
             double odsunLewaStrona = PktWstaw.X;               //L
 
-            // For P_OL and L_UL the hinges are on the left: the frame starts after the hinge
+            // For P_PO and L_UL the hinges are on the left: the frame starts after the hinge
             // clearance, and the wide stile and the hinge-side cap height go to the left. The
             // other pair mirrors this. Any other direction leaves both stile widths at 0.
-            if (kierunekOtwierania == KierunekOtwieraniaFurtka.P_OL || kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL)
+            if (kierunekOtwierania == KierunekOtwieraniaFurtka.P_PO || kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL)
             {
                 odsunLewaStrona = PktWstaw.X + DZawias;
                 DRamyLewy = DRamy;
@@ -262,7 +262,7 @@ namespace ObleTix.Wzory.MalachitAL100
             // The hinge axis follows the hinge side: it is the left edge, or the right edge L when
             // mirrored, moved inwards by the wall post. It is moved by DZawias only for 180°
             // hinges.
-            if (kierunekOtwierania == KierunekOtwieraniaFurtka.P_OL || kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL)
+            if (kierunekOtwierania == KierunekOtwieraniaFurtka.P_PO || kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL)
             {
                 if (slupekMurkowy)
                     odsuniecieOsZawiasow += 40;
@@ -534,7 +534,7 @@ namespace ObleTix.Wzory.MalachitAL100
 
             // The lock sits on the side opposite the hinges, 20 in from the lock-side edge, at
             // height Hk measured up from the bottom.
-            if (kierunekOtwierania == KierunekOtwieraniaFurtka.P_OL || kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL)
+            if (kierunekOtwierania == KierunekOtwieraniaFurtka.P_PO || kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL)
             {
                 zamekPoPrawej = true;
                 ukladWspolrzednychZamekKlamka = new Point(DZawias + DRamyLewy + DRamyPrawy + So - przesuniecieZamkaX, PktWstaw.Y + H - Hk);
@@ -571,7 +571,7 @@ namespace ObleTix.Wzory.MalachitAL100
                     offset = H - 1600;
                 }
 
-                if (kierunekOtwierania == KierunekOtwieraniaFurtka.P_OL || kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL)
+                if (kierunekOtwierania == KierunekOtwieraniaFurtka.P_PO || kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL)
                     ukladWspolrzednychZamekKlamka = new Point(DZawias + DRamyLewy + DRamyPrawy + So, offset);
                 else if (kierunekOtwierania == KierunekOtwieraniaFurtka.L_PO || kierunekOtwierania == KierunekOtwieraniaFurtka.P_UL)
                     ukladWspolrzednychZamekKlamka = new Point(PktWstaw.X + szerSlupekMurkowy + szerokoscMaskownicyZderzaka - przesuniecieMaskownicyX + przesuniecieZamkaX, offset);
@@ -611,7 +611,7 @@ namespace ObleTix.Wzory.MalachitAL100
                 elemFurtka.AddToList(katownikMaskujacyZderzak);
             }
 
-            if (SkrzynkaPocztowa != SkrzynkaPocztowaAL.brak)
+            if (SkrzynkaPocztowa != SkrzynkaListy.brak)
             {
                 var skrzynkaPiosenczki = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
 

@@ -1,7 +1,6 @@
 using ObleTix.Konstrukcje;
 using ObleTix.Konstrukcje.Pozostale;
 using ObleTix.Konstrukcje.Wypelnienie;
-using ObleTix.Wzory.ABC;
 using System.Windows;
 using System.Windows.Media;
 using System.Xml.Linq;
@@ -217,7 +216,7 @@ namespace ObleTix.Wzory.MalachitAL100
             };
             elemPrzeslo.AddToList(skrzynkaWyciecie);
 
-            if (SkrzynkaPocztowa != RazemSkrzynkaPocztowa.BRAK)
+            if (SkrzynkaPocztowa != SkrzynkaListy.brak)
             {
                 SkrzynkaNaListy skrzynkaNaListy = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
 

@@ -68,10 +68,10 @@ namespace ObleTix.Wzory.MalachitAL140
 
             //ustalenie parametrów bramy
             szerokoscProfilu = 40;
-            odsunYDol = 5.0;
-            odsunYGora = 5.0;
-            odstepMiedzyProfilemPierwszymDrugim = 20.0;
-            wysokoscScietejCzesciProfila = 20.0;
+            odsunYDol = 5;
+            odsunYGora = 5;
+            odstepMiedzyProfilemPierwszymDrugim = 20;
+            wysokoscScietejCzesciProfila = 20;
             szerProfilWyp = 140; // Malachit AL140
             rozstaw = 20.0;
             WyznaczRodzajZawiasowBDWzoryPoziome();
@@ -119,7 +119,7 @@ namespace ObleTix.Wzory.MalachitAL140
             // && binds tighter than ||, so this reads as: Naped, or PodNaped with the standard
             // lock. Only then is the narrow 30 mm closing angle used. The conditions before the
             // closing angle and the lock further down are built as the mirror of this one.
-            if (NapedBramy == RodzajNapeduBramy.Naped || NapedBramy == RodzajNapeduBramy.PodNaped && zamek == RodzajZamka.ZamekStandardowy) {
+            if (NapedBramy == RodzajNapeduBramy.Naped || NapedBramy == RodzajNapeduBramy.PodNaped && zamek == RodzajZamka.brak) {
                 LKatownikDomyk = 30;
                 ProfilKatownikDomyk = "30x30x3.0";
             }
@@ -737,7 +737,7 @@ namespace ObleTix.Wzory.MalachitAL140
             }
 
             //montaz komponentów - zamka, antaby oraz elementów polaczeniowych skrzydel miedzy soba.
-            if (NapedBramy == RodzajNapeduBramy.Brak || NapedBramy == RodzajNapeduBramy.PodNaped && zamek != RodzajZamka.ZamekStandardowy) {
+            if (NapedBramy == RodzajNapeduBramy.Reczna || NapedBramy == RodzajNapeduBramy.PodNaped && zamek != RodzajZamka.brak) {
                 /*obsluga katownika domykajacego z wycieciem pod zamek*/
                 KatownikDomykajacyWyciety KDW = new KatownikDomykajacyWyciety()
                 {
@@ -778,7 +778,7 @@ namespace ObleTix.Wzory.MalachitAL140
 
             // This is the same condition as the cut closing angle: a lock and handle exist only
             // where that angle was drawn.
-            if (NapedBramy == RodzajNapeduBramy.Brak || NapedBramy == RodzajNapeduBramy.PodNaped && zamek != RodzajZamka.ZamekStandardowy) {
+            if (NapedBramy == RodzajNapeduBramy.Reczna || NapedBramy == RodzajNapeduBramy.PodNaped && zamek != RodzajZamka.brak) {
                 /*zalamanie matownika pod zamek*/
                 Point pt = new Point(0, 0);
                 bool czyZamekPoPrawej = false;
@@ -841,7 +841,7 @@ namespace ObleTix.Wzory.MalachitAL140
             }
 
             /*skrzynka na listy*/
-            if (SkrzynkaPocztowa != SkrzynkaPocztowaPolozenie.Brak) {
+            if (SkrzynkaPocztowa != SkrzynkaListy.brak) {
                 Pozostale.SkrzynkaNaListy skrzynkaNaListy = new Pozostale.SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
                 double posSkrzynkaY;
 

@@ -1,11 +1,9 @@
-using ObleTix.DaneProjektowe;
 using System;
 using System.Windows;
 using ObleTix.Konstrukcje;
 using ObleTix.Konstrukcje.Rama;
 using System.Xml.Linq;
 using ObleTix.Konstrukcje.Pozostale;
-using ObleTix.DaneProjektowe.Malachit;
 using ObleTix.Konstrukcje.Wypelnienie;
 using ObleTix.Konstrukcje.PozostaleKonstrukcja;
 
@@ -62,7 +60,7 @@ namespace ObleTix.Wzory.MalachitAL140
 
             // The handle height Hk is only set when a lock is chosen. For H <= 1210 it drops
             // one-for-one with H, e.g. H = 1100 gives Hk = 940 - 110 = 830.
-            if (zamek != RodzajZamka.Brak)
+            if (zamek != RodzajZamka.brak)
             {
                 if (H <= 1210)
                     Hk = 940 - (1210 - H);
@@ -555,7 +553,7 @@ namespace ObleTix.Wzory.MalachitAL140
                 elemBP.AddToList(zamb);
             }
 
-            if (SkrzynkaPocztowa != RodzajSkrzynkiPocztowej.Brak)
+            if (SkrzynkaPocztowa != SkrzynkaListy.brak)
             {
                 SkrzynkaNaListy SN = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
                 double YskrzynkaPocztowaPrzyNajezdzieBezFalbany = PktStartBrama.Y + H - Hn - Hd;

@@ -596,7 +596,7 @@ namespace ObleTix.Wzory.MalachitAL140
                 elemFurtka.AddToList(maskownica);
             }
 
-            if (SkrzynkaPocztowa != WzorLBI.SkrzynkaPocztowaInfo.brak)
+            if (SkrzynkaPocztowa != SkrzynkaListy.brak)
             {
                 ObleTix.Konstrukcje.Pozostale.SkrzynkaNaListy skrzynka = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
 

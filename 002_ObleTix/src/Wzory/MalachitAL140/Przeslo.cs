@@ -186,7 +186,7 @@ namespace ObleTix.Wzory.MalachitAL140
                 WyciecieWysokosc = WysWycieciaPodSkrzynke,
             };
             elemPrzeslo.AddToList(wyciecieSkrzynki);
-            if (SkrzynkaPocztowa != RodzajSkrzynki.brak)
+            if (SkrzynkaPocztowa != SkrzynkaListy.brak)
             {
                 SkrzynkaNaListy skrzynkaTmp = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
                 double tmpx, tmpy;

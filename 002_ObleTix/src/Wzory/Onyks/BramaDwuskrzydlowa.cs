@@ -128,7 +128,7 @@ namespace ObleTix.Wzory.Onyks
             // The 30x30 angle is used with a drive, or with a drive preparation and no lock. In
             // every other case the wider 60x41 angle is used.
             if (NapedBramy == RodzajNapeduBramy.Naped
-                || (NapedBramy == RodzajNapeduBramy.PodNaped && zamek == RodzajZamka.Brak))
+                || (NapedBramy == RodzajNapeduBramy.PodNaped && zamek == RodzajZamka.brak))
             {
                 LKatownikDomyk = 30;
                 ProfilKatownikDomyk = "30x30";
@@ -247,7 +247,7 @@ namespace ObleTix.Wzory.Onyks
         {
             #region WyliczenieWartosciPoczatkowych
             elemBD = new ElementKonstrukcji();
-            if (NapedBramy != RodzajNapeduBramy.BrakNP)
+            if (NapedBramy != RodzajNapeduBramy.Reczna)
             {
                 // The drive crossbar sits 100 plus one frame depth above the bottom crossbar. The
                 // same offset is used when placing the drive crossbars below.
@@ -337,7 +337,7 @@ namespace ObleTix.Wzory.Onyks
                 elemBD.AddToList(poprzeczkaDodatkowa);
                 listaPoprzeczekPrawy.Add((Poprzeczka)poprzeczkaDodatkowa);
             }
-            if (NapedBramy != RodzajNapeduBramy.BrakNP)
+            if (NapedBramy != RodzajNapeduBramy.Reczna)
             {
                 ElementKonstrukcji poprzeczkaDodatkowa = new PoprzeczkaDodatkowa()
                 {
@@ -516,7 +516,7 @@ namespace ObleTix.Wzory.Onyks
                 elemBD.AddToList(poprzeczkaDodatkowaSP);
                 listaPoprzeczekLewy.Add((Poprzeczka)poprzeczkaDodatkowaSP);
             }
-            if (NapedBramy != RodzajNapeduBramy.BrakNP)
+            if (NapedBramy != RodzajNapeduBramy.Reczna)
             {
                 ElementKonstrukcji poprzeczkaDodatkowaSP = new PoprzeczkaDodatkowa()
                 {
@@ -641,7 +641,7 @@ namespace ObleTix.Wzory.Onyks
             Point pktDomyk = new Point(0, 0);
             // The closing angle is fixed to the passive leaf's edge of the centre gap. For an
             // active left leaf it lies right of the gap centre, flush with the right leaf.
-            if (AktywneSkrzydloBD == AktywneSkrzydloBramyDwuskrzydlowej.SkrzydloLewe)
+            if (AktywneSkrzydloBD == SkrzydloAktywne.L)
                 pktDomyk = new Point(PktWstaw.X + L / 2 + SMiedzySkrzydl / 2 - LKatownikDomyk, PktWstaw.Y + H);
             else pktDomyk = new Point(PktWstaw.X + L / 2 - SMiedzySkrzydl / 2, PktWstaw.Y + H);
             ElementKonstrukcji domykajacy = new KatownikDomykajacy()
@@ -691,7 +691,7 @@ namespace ObleTix.Wzory.Onyks
             {
                 Point pktZamka = new Point(0, 0);
                 bool zamekPoPrawej = false;
-                if (AktywneSkrzydloBD == AktywneSkrzydloBramyDwuskrzydlowej.SkrzydloLewe)
+                if (AktywneSkrzydloBD == SkrzydloAktywne.L)
                 {
                     // The lock goes on the active leaf's inner post next to the centre gap, at
                     // height Hk above the bottom edge.
@@ -742,7 +742,7 @@ namespace ObleTix.Wzory.Onyks
             #endregion            
 
             #region RysowaniePojemniczkaNaListy
-            if (SkrzynkaPocztowa != SkrzynkaPocztowa.none)
+            if (SkrzynkaPocztowa != SkrzynkaListy.brak)
             {
                 SkrzynkaNaListy sl = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
                 // The mailbox sits just below the top crossbar. The arch height is not added here.

@@ -67,10 +67,10 @@ namespace ObleTix.Wzory.Onyks
 
             rozmieszczeniePretow.PoliczOnyks();
 
-            this.ilPret = rozmieszczeniePretow.get_iloscPretow;
-            this.rozstaw = rozmieszczeniePretow.get_rozstaw;
-            this.o1 = rozmieszczeniePretow.get_odlegloscDoOsiPierszegoPreta;
-            this.o1bis = rozmieszczeniePretow.get_odlegloscDoOsiOstatniegoPreta;
+            this.ilPret = rozmieszczeniePretow.iloscPretow;
+            this.rozstaw = rozmieszczeniePretow.rozstaw;
+            this.o1 = rozmieszczeniePretow.odlegloscDoOsiPierszegoPreta;
+            this.o1bis = rozmieszczeniePretow.odlegloscDoOsiOstatniegoPreta;
         }
 
         private void LiczParametry()
@@ -112,7 +112,7 @@ namespace ObleTix.Wzory.Onyks
             Lz = 200;
             wysPG = 150;
             wysPD = 100 + DRamy;
-            wysPG2 = (WariantAgat == TypNaWzorachAgat.W1) ? 235 : 250;
+            wysPG2 = (WariantAgat == WariantWypelnieniaAgat.v15_15) ? 235 : 250;
 
             // The lock height is 1030 at most. Below H=1380 it drops by however much H1 is short
             // of 1380. For example, H1=1200 gives Hk=850.
@@ -386,9 +386,9 @@ namespace ObleTix.Wzory.Onyks
                 return elemBP;
             }
 
-            // The catch is drawn only for run-on type u when a lock is chosen. Its x offset
+            // The catch is drawn only for a front run-on when a lock is chosen. Its x offset
             // depends on the opening direction.
-            if (NajazdBP == NajazdBP.u && zamek != RodzajZamka.Zaden)
+            if (NajazdBP == Najazd.OdCzola && zamek != RodzajZamka.brak)
             {
                 ChwytakBramyPS chwytakBramyPS = new ChwytakBramyPS
                 {
@@ -645,7 +645,7 @@ namespace ObleTix.Wzory.Onyks
                 elemBP.AddToList(zamek);
             }
 
-            if (SkrzynkaPocztowa != SkrzynkaPocztowaWyb.Brak)
+            if (SkrzynkaPocztowa != SkrzynkaListy.brak)
             {
                 SkrzynkaNaListy skrzynkaNaListy = new SkrzynkaNaListy(this.SkrzynkaPocztowa, this.SkrzynkaPocztowaInnaWymiary);
                 // The mailbox is placed just under the top crossbar. Its x position is found

@@ -200,10 +200,10 @@ namespace ObleTix.Wzory.Onyks
                 return elemFurtka;
             }
 
-            // X of the left frame post. It sits after the hinge space for the L_PR and L_UL
+            // X of the left frame post. It sits after the hinge space for the P_PO and L_UL
             // openings and after the lock space for the others.
             double XDoDolnegoZawiasuLubListwy = PktWstaw.X;
-            if (kierunekOtwierania == KierunekOtwieraniaFurtka.L_PR || kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL)
+            if (kierunekOtwierania == KierunekOtwieraniaFurtka.P_PO || kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL)
             {
                 XDoDolnegoZawiasuLubListwy = PktWstaw.X + DZawias;
             }
@@ -341,7 +341,7 @@ namespace ObleTix.Wzory.Onyks
 
             // Hinges go on the post on the hinge side. The X is moved inward by the channel width
             // or by the 180-degree hinge space, depending on the mount type.
-            if (kierunekOtwierania == KierunekOtwieraniaFurtka.L_PR || kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL)
+            if (kierunekOtwierania == KierunekOtwieraniaFurtka.P_PO || kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL)
             {
                 if (typMontazuFurtkaBrama == TypMontazuFurtkaBrama.listwyCeownikowe) xDladolnego = xDladolnego + 20;
                 if (typMontazuFurtkaBrama == TypMontazuFurtkaBrama.zawiasy180) xDladolnego = xDladolnego + DZawias;
@@ -403,7 +403,7 @@ namespace ObleTix.Wzory.Onyks
 
             double odleglosc = 0;
 
-            if (kierunekOtwierania == KierunekOtwieraniaFurtka.L_PR || kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL)
+            if (kierunekOtwierania == KierunekOtwieraniaFurtka.P_PO || kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL)
             {
                 odleglosc = o1;
 
@@ -460,7 +460,7 @@ namespace ObleTix.Wzory.Onyks
             bool zamekPoPrawej = false;
 
             double przestrzenNaOkucie = GetPrzestrzenNaZderzakFurtka();
-            if (kierunekOtwierania == KierunekOtwieraniaFurtka.L_PR || kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL)
+            if (kierunekOtwierania == KierunekOtwieraniaFurtka.P_PO || kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL)
             {
                 zamekPoPrawej = true;
                 pktWstawieniaKlamki = new System.Windows.Point(XDoDolnegoZawiasuLubListwy + DRamy + So, PktWstaw.Y + H - Hk);
@@ -494,7 +494,7 @@ namespace ObleTix.Wzory.Onyks
             elemFurtka.AddToList(chwytakFurtki);
 
             //Rysowanie skrzynki pocztowej
-            if (SkrzynkaPocztowa != EnumTypSkrzynki.Brak)
+            if (SkrzynkaPocztowa != SkrzynkaListy.brak)
             {
                 Konstrukcje.Pozostale.SkrzynkaNaListy skrzynkaNaListy = new Konstrukcje.Pozostale.SkrzynkaNaListy(this.SkrzynkaPocztowa, this.SkrzynkaPocztowaInnaWymiary);
                 double Y = (PktWstaw.Y + wysPG + DRamy);

@@ -1,6 +1,5 @@
 using ObleTix.Konstrukcje;
 using ObleTix.Konstrukcje.Poprzeczki;
-using ObleTix.Wzory.Heban;
 
 namespace ObleTix.Wzory.Onyks
 {

@@ -1,6 +1,5 @@
 using ObleTix.Konstrukcje;
 using ObleTix.Konstrukcje.Poprzeczki;
-using ObleTix.Rozmiar;
 using System.Collections.Generic;
 using System.Xml.Linq;
 using ObleTix.Konstrukcje.Pozostale;
@@ -259,7 +258,7 @@ namespace ObleTix.Wzory.Onyks
             elemPrzeslo.AddToList(skrzynka);
 
             //Rysowanie skrzynki pocztowej
-            if (SkrzynkaPocztowa != EnumTypSkrzynki.Brak)
+            if (SkrzynkaPocztowa != SkrzynkaListy.brak)
             {
                 Konstrukcje.Pozostale.SkrzynkaNaListy skrzynkaNaListy = new Konstrukcje.Pozostale.SkrzynkaNaListy(this.SkrzynkaPocztowa, this.SkrzynkaPocztowaInnaWymiary);
                 double Y;

@@ -108,7 +108,7 @@ namespace ObleTix.Wzory.Opal
 
             // && binds tighter than ||. The short 30x30 angle is used with a drive of any lock
             // kind, or with a drive-ready gate that has no lock. Every other case gets 60x41.
-            if (NapedBramy == RodzajNapeduBramy.Naped || NapedBramy == RodzajNapeduBramy.PodNaped && zamek == RodzajZamka.Brak)
+            if (NapedBramy == RodzajNapeduBramy.Naped || NapedBramy == RodzajNapeduBramy.PodNaped && zamek == RodzajZamka.brak)
             {
                 LKatownikDomyk = 30;
                 ProfilKatownikDomyk = "30x30";
@@ -260,7 +260,7 @@ namespace ObleTix.Wzory.Opal
 
             elemBD = new ElementKonstrukcji();
 
-            if (NapedBramy != RodzajNapeduBramy.Brak)
+            if (NapedBramy != RodzajNapeduBramy.Reczna)
             {
                 // The height of the drive crossbar is recorded before the validity check, so it is
                 // stored even when only the individual-design drawing is returned.
@@ -375,7 +375,7 @@ namespace ObleTix.Wzory.Opal
             #region Ssacz lewa
 
 
-            if (NapedBramy != RodzajNapeduBramy.Brak)
+            if (NapedBramy != RodzajNapeduBramy.Reczna)
             {
                 Poprzeczka poprzeczkaDodatkowa = new PoprzeczkaDodatkowa()
                 {
@@ -590,7 +590,7 @@ namespace ObleTix.Wzory.Opal
             List<Poprzeczka> poprzeczkiKolizyjneSP = new List<Poprzeczka>();
 
 
-            if (NapedBramy != RodzajNapeduBramy.Brak)
+            if (NapedBramy != RodzajNapeduBramy.Reczna)
             {
                 Poprzeczka poprzeczkaDodatkowa = new PoprzeczkaDodatkowa()
                 {
@@ -1010,7 +1010,7 @@ namespace ObleTix.Wzory.Opal
 
             // The closing angle goes on the active leaf's edge of the gap. For the left leaf it
             // ends at the right edge of the gap, for the right leaf it starts at the left edge.
-            if (AktywneSkrzydloBD == AktywneSkrzydloBD.Lewe)
+            if (AktywneSkrzydloBD == SkrzydloAktywne.L)
             {
                 pktKatownikaDomykajackiego = new Point(PktWstaw.X + L / 2 + SMiedzySkrzydl / 2 - LKatownikDomyk, PktWstaw.Y + H);
             }
@@ -1054,7 +1054,7 @@ namespace ObleTix.Wzory.Opal
 
                 // The lock goes on the inside frame of the active leaf, Hk above the bottom edge.
                 // For the left leaf it opens to the right.
-                if (AktywneSkrzydloBD == AktywneSkrzydloBD.Lewe)
+                if (AktywneSkrzydloBD == SkrzydloAktywne.L)
                 {
                     pktZamek = new Point(PktWstaw.X + L / 2 - SMiedzySkrzydl / 2 - DRamy, PktWstaw.Y + H - Hk);
                     zamekPoPrawej = true;
@@ -1126,7 +1126,7 @@ namespace ObleTix.Wzory.Opal
 
 
 
-            if (SkrzynkaPocztowa != Konstrukcje.Pozostale.RodzajSkrzynkiPocztowej.Brak)
+            if (SkrzynkaPocztowa != SkrzynkaListy.brak)
             {
                 SkrzynkaNaListy sp = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
 

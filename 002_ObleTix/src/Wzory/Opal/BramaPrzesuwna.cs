@@ -340,9 +340,9 @@ namespace ObleTix.Wzory.Opal
 
             #region RysowanieIllustratora
 
-            // The catcher is drawn only for the Illustrator approach when a lock is ordered. Its X
+            // The catcher is drawn only for a front run-on when a lock is ordered. Its X
             // offset depends on the opening direction.
-            if (NajazdBP == NajazdBP.Illustrator && zamek != RodzajZamka.brak)
+            if (NajazdBP == Najazd.OdCzola && zamek != RodzajZamka.brak)
             {
                 ChwytakBramyPS chwBP = new ChwytakBramyPS
                 {
@@ -523,7 +523,7 @@ namespace ObleTix.Wzory.Opal
                     RysowacWypelnienie = true,
                     SzerokoscKszt = szerProfilWyp * wspKier,
                     XWstaw = PktStartBrama.X + wspKier * (DRamy + o1bis + i * rozstaw),
-                    YDolnejKrawediziKszt = PktWstaw.Y + H - Hn - Hd,
+                    YDolnejKrawedziKszt = PktWstaw.Y + H - Hn - Hd,
                     Przekroj = ProfilWypelnienia
                 };
 
@@ -749,7 +749,7 @@ namespace ObleTix.Wzory.Opal
             }
 
             //SKRZYNKA NA LISTY
-            if (SkrzynkaPocztowa != RodzajSkrzynkiPocztowej.brak)
+            if (SkrzynkaPocztowa != SkrzynkaListy.brak)
             {
                 SkrzynkaNaListy skrzynka = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
                 double ySkrzynka = PktWstaw.Y + DRamy;

@@ -547,7 +547,7 @@ namespace ObleTix.Wzory.Opal
             };
             elemFurtka.AddToList(chwytakFurtki);
 
-            if (SkrzynkaPocztowa != Pozostale.RodzajSkrzynki.brak)
+            if (SkrzynkaPocztowa != SkrzynkaListy.brak)
             {
                 SkrzynkaNaListy skrzynkaNaListy = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
                 // The mailbox hangs from the underside of the top frame profile and is positioned

@@ -1,14 +1,9 @@
 using ObleTix.Konstrukcje;
-using ObleTix.Konstrukcje.Opal;
 using ObleTix.Konstrukcje.Pozostale;
 using ObleTix.Konstrukcje.Poprzeczki;
-using ObleTix.Konstrukcje.Rysowanie;
 using ObleTix.Konstrukcje.Wypelnienie;
 using System.Windows;
-using ObleTix.Konstrukcje.Pozostale.HakiOgniwa;
 using System;
-using ObleTix.Konstrukcje.ElementyOzdobne;
-using ObleTix.Konstrukcje.HakiOgniwa;
 
 namespace ObleTix.Wzory.Opal
 {

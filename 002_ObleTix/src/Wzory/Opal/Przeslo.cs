@@ -203,7 +203,7 @@ namespace ObleTix.Wzory.Opal
             };
             elemPrzeslo.AddToList(wyciecie);
 
-            if (SkrzynkaPocztowa != Pozostale.RodzajSkrzynki.brak)
+            if (SkrzynkaPocztowa != SkrzynkaListy.brak)
             {
                 SkrzynkaNaListy skrzynkaNaListy = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
                 double wysokoscMontazuSkrzynki = PktWstaw.Y + DRamy;

@@ -29,7 +29,7 @@ namespace ObleTix.Wzory.Panele
             if (kierunekOtwieraniaBP == KierunekOtwieraniaBP.P)
             {
                 pktStartBramy = new Point(PktWstaw.X, PktWstaw.Y);
-                if (NapedBramy == TypNapedu.BRAK)
+                if (NapedBramy == RodzajNapeduBramy.Reczna)
                 {
                     // A gate with no drive opening to the P side is shifted 20 to the right.
                     pktStartBramy = new Point(PktWstaw.X + 20, PktWstaw.Y);

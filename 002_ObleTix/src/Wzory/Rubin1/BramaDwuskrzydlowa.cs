@@ -5,13 +5,11 @@ using System.Collections.Generic;
 using ObleTix.Konstrukcje;
 using System.Windows;
 using ObleTix;
-using ObleTix.Geo;
 using ObleTix.Konstrukcje.Poprzeczki;
 using ObleTix.Konstrukcje.PozostaleKonstrukcja;
 using ObleTix.Konstrukcje.Rama;
 using ObleTix.Konstrukcje.Wypelnienie;
 using ObleTix.Konstrukcje.Pozostale;
-using static ObleTix.ParametryProduktu;
 using System.Linq;
 
 namespace ObleTix.Wzory.Rubin1
@@ -62,10 +60,10 @@ namespace ObleTix.Wzory.Rubin1
                 odlegloscDoOsiPretaOdKlamki = zamek == RodzajZamka.LAKQ ? 107.5 : zamek == RodzajZamka.LAKY ? 97.5 : 0d
             };
             roz.Policz();
-            ilPret = roz.get_iloscPretow;
-            rozstaw = roz.get_rozstaw;
-            o1 = roz.get_odlegloscDoOsiPierszegoPreta;
-            o1bis = roz.get_odlegloscDoOsiOstatniegoPreta;
+            ilPret = roz.iloscPretow;
+            rozstaw = roz.rozstaw;
+            o1 = roz.odlegloscDoOsiPierszegoPreta;
+            o1bis = roz.odlegloscDoOsiOstatniegoPreta;
         }
 
         /// <summary>
@@ -184,7 +182,7 @@ namespace ObleTix.Wzory.Rubin1
             wysPG = 150;
             // The bottom crossbar's position includes the frame depth, so it moves when DRamy
             // changes.
-            wysPD = 100d + DRamy;
+            wysPD = 100 + DRamy;
             wysPG2 = 235;
             // The comparison uses H, but the reduction uses H1. For low gates the lock height
             // drops by the shortfall below 1290: H1 1200 gives Hk 940.
@@ -223,7 +221,7 @@ namespace ObleTix.Wzory.Rubin1
 
             // Records the drive crossbar height before validation, so the value is present even
             // when the gate is sent for individual design.
-            if (NapedBramy != RodzajNapeduBramy.BrakNapedu)
+            if (NapedBramy != RodzajNapeduBramy.Reczna)
                 DodajWartoscDoSlownikaZmienneElementy(elemBD,ZmienneElementy.PolozeniePoprzeczkiNapedowej, this.wysPD + 100d + DRamy);
 
             // When the parameters fail validation, only the individual-design note is drawn and no
@@ -322,7 +320,7 @@ namespace ObleTix.Wzory.Rubin1
             }
             // The drive crossbar sits 100 mm plus the frame depth above the bottom crossbar. This
             // matches the height recorded in the dictionary above.
-            if (NapedBramy != RodzajNapeduBramy.BrakNapedu)
+            if (NapedBramy != RodzajNapeduBramy.Reczna)
             {
                 var poprNad = new PoprzeczkaDodatkowa
                 {
@@ -490,7 +488,7 @@ namespace ObleTix.Wzory.Rubin1
                 elemBD.AddToList(poprNad);
                 poprzeczki2.Add(poprNad);
             }
-            if (NapedBramy != RodzajNapeduBramy.BrakNapedu)
+            if (NapedBramy != RodzajNapeduBramy.Reczna)
             {
                 var poprNad = new PoprzeczkaDodatkowa
                 {
@@ -602,7 +600,7 @@ namespace ObleTix.Wzory.Rubin1
             Point katownikDomykajacy = new Point(0, 0);
             // The closing angle is fixed to the leaf opposite the active one. It sits flush with
             // the edge of the gap between the leaves.
-            if (AktywneSkrzydloBD == EAktywneSkrzydloBD.Lewe)
+            if (AktywneSkrzydloBD == SkrzydloAktywne.L)
             {
                 katownikDomykajacy = new Point(PktWstaw.X + L / 2 + SMiedzySkrzydl / 2d - LKatownikDomyk, PktWstaw.Y + H);
             }
@@ -740,7 +738,7 @@ namespace ObleTix.Wzory.Rubin1
             {
                 Point pktWstaw = new Point(0d, 0d);
                 bool zamPrawy = false;
-                if (AktywneSkrzydloBD == EAktywneSkrzydloBD.Lewe)
+                if (AktywneSkrzydloBD == SkrzydloAktywne.L)
                 {
                     // The lock goes on the leaf edge beside the gap, on the inner stile of the
                     // active leaf, at Hk above the bottom.
@@ -771,7 +769,7 @@ namespace ObleTix.Wzory.Rubin1
                     YDolnejKrawedzi = PktWstaw.Y + H,
                     DlugoscCeownik = H1,
                     PrzekrojCeownik = "80x30x2.0",
-                    SzerokoscCeownik = 80d,
+                    SzerokoscCeownik = 80,
                     RysowacWypelnienie = true
                 };
                 elemBD.AddToList(cMaskujacyLewy);
@@ -784,13 +782,13 @@ namespace ObleTix.Wzory.Rubin1
                     YDolnejKrawedzi = PktWstaw.Y + H,
                     DlugoscCeownik = H1,
                     PrzekrojCeownik = "80x30x2.0",
-                    SzerokoscCeownik = 80d,
+                    SzerokoscCeownik = 80,
                     RysowacWypelnienie = true
                 };
                 elemBD.AddToList(cMaskujacyPrawy);
             }
 
-            if(SkrzynkaPocztowa != ESkrzynkaPocztowa.BrakSkrzynki)
+            if(SkrzynkaPocztowa != SkrzynkaListy.brak)
             {
                 var skrzynka= new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
                 // The mailbox sits just below the top crossbar. This uses wysPG without wysLuku,

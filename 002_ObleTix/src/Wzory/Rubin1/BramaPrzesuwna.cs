@@ -1,7 +1,6 @@
 using ObleTix.Konstrukcje;
 using ObleTix.Konstrukcje.Pozostale;
 using ObleTix.Konstrukcje.PozostaleKonstrukcja;
-using ObleTix.Konstrukcje.Profile;
 using ObleTix.Konstrukcje.Rama;
 using ObleTix.Konstrukcje.Wypelnienie;
 using ObleTix.Konstrukcje.Poprzeczki;
@@ -348,8 +347,8 @@ namespace ObleTix.Wzory.Rubin1
             // design.
             if (SprawdzPoprawnosc(ref elemBP))
             {
-                // The separate handle grip is drawn only when there is a lock but no catch post.
-                if (this.NajazdBP == MiejsceNajazduBPwPionie.Brak && this.zamek != RodzajZamka.Brak)
+                // The separate handle grip is drawn only for the front approach when there is a lock.
+                if (this.NajazdBP == Najazd.OdCzola && this.zamek != RodzajZamka.brak)
                 {
                     ChwytakBramyPS chwytak = new ChwytakBramyPS
                     {
@@ -643,7 +642,7 @@ namespace ObleTix.Wzory.Rubin1
                     };
                     elemBP.AddToList(zamek);
                 }
-                if (SkrzynkaPocztowa != RodzajSkrzynkiNaListy.Brak)
+                if (SkrzynkaPocztowa != SkrzynkaListy.brak)
                 {
                     SkrzynkaNaListy skrzynka = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
                     double Y = PktWstaw.Y + wysPG + DRamy;

@@ -7,7 +7,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
-using static ObleTix.Konstrukcje.Pozostale.RozmieszczeniePretow;
 
 namespace ObleTix.Wzory.Rubin1
 {
@@ -67,7 +66,7 @@ namespace ObleTix.Wzory.Rubin1
                 ilePol = 1,
                 ileElementowOzdobnych = 1,
                 odlegloscDoOsiPretaOdKlamki = odlDoKlamki,
-                typElementu = TypElementu.furtka
+                typElementu = RozmieszczeniePretow.TypElementu.furtka
             };
 
             rozPretow.Policz();
@@ -225,14 +224,14 @@ namespace ObleTix.Wzory.Rubin1
 
         /// <summary>
         /// The decorative group sits near the middle, counted from the hinge side. Example: with 7
-        /// bars, a left-hinged gate (L_PR, L_UL) gives index 7 / 2 - 1 = 2, and the other sides
+        /// bars, a left-hinged gate (P_PO, L_UL) gives index 7 / 2 - 1 = 2, and the other sides
         /// give 7 - 3 - 2 = 2. With 8 bars they give 3 and 2. Any other opening direction never
         /// marks a bar.
         /// </summary>
         bool CzyJestToPierwszyPretElemOzdobnego(int ilPretow, int biezacyIndexPreta)
         {
 
-            if (this.kierunekOtwierania == KierunekOtwieraniaFurtka.L_PR || kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL)
+            if (this.kierunekOtwierania == KierunekOtwieraniaFurtka.P_PO || kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL)
             {
                 if (biezacyIndexPreta == ilPretow / 2 - 1)
                     return true;
@@ -259,7 +258,7 @@ namespace ObleTix.Wzory.Rubin1
             var X = PktWstaw.X;
             // X is the outer edge of the first frame profile. It is shifted by whichever space,
             // hinge or stop, lies on the left for the chosen opening direction.
-            if (this.kierunekOtwierania == KierunekOtwieraniaFurtka.L_PR || kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL)
+            if (this.kierunekOtwierania == KierunekOtwieraniaFurtka.P_PO || kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL)
             {
                 X = PktWstaw.X + DZawias;
             }
@@ -404,7 +403,7 @@ namespace ObleTix.Wzory.Rubin1
             // channel width, or by the hinge space for 180-degree hinges. For right-hand hinges it
             // is measured back from PktWstaw.X + L.
             double xZawias = PktWstaw.X;
-            if (this.kierunekOtwierania == KierunekOtwieraniaFurtka.L_PR || kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL)
+            if (this.kierunekOtwierania == KierunekOtwieraniaFurtka.P_PO || kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL)
             {
                 if (this.typMontazuFurtkaBrama == TypMontazuFurtkaBrama.listwyCeownikowe)
                 {
@@ -482,7 +481,7 @@ namespace ObleTix.Wzory.Rubin1
             // Bars are laid out from the hinge side, so the first offset is o1 for left hinges and
             // o1bis for right hinges. For any other direction it stays 0.
             double startWypXOdRamy = 0;
-            if (this.kierunekOtwierania == KierunekOtwieraniaFurtka.L_PR || kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL)
+            if (this.kierunekOtwierania == KierunekOtwieraniaFurtka.P_PO || kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL)
             {
                 startWypXOdRamy = o1;
             }
@@ -505,7 +504,7 @@ namespace ObleTix.Wzory.Rubin1
                 var X0 = X + DRamy + So / 2.0;
                 // The returned delta shifts each bar's position relative to the gate centre X0
                 // before its length is read off the arch.
-                deltaElemOzdobnego = StaticOtherData.WyznaczDeltaDlaRysowaniaPretow(temptX, X0, TypElementu.Furtka, 0);
+                deltaElemOzdobnego = WyznaczDeltaDlaRysowaniaPretow(temptX, X0, TypElementu.Furtka, 0);
 
                 //Liczymy dla pręta
                 var s4poPrzesunieciuNaSrodek = (this.So / 2.0) - startWypXOdRamy - x + deltaElemOzdobnego;
@@ -522,7 +521,7 @@ namespace ObleTix.Wzory.Rubin1
                         // The decorative group has three bars at a fixed 112.2 spacing, regardless
                         // of rozstaw.
                         temptX = X + DRamy + startWypXOdRamy + x + (j * 112.2);
-                        deltaElemOzdobnego = StaticOtherData.WyznaczDeltaDlaRysowaniaPretow(temptX, X0, TypElementu.Furtka, 0);
+                        deltaElemOzdobnego = WyznaczDeltaDlaRysowaniaPretow(temptX, X0, TypElementu.Furtka, 0);
 
                         var sPix = (this.So / 2.0) - startWypXOdRamy - x - (j* 112.2) + deltaElemOzdobnego;
                         var f2 = skala.LiczDlugoscProfiluWPozycji(sPix);
@@ -589,7 +588,7 @@ namespace ObleTix.Wzory.Rubin1
 
             var ileDodac = GetPrzestrzenNaZderzakFurtka();
 
-            if (this.kierunekOtwierania == KierunekOtwieraniaFurtka.L_PR || kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL)
+            if (this.kierunekOtwierania == KierunekOtwieraniaFurtka.P_PO || kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL)
             {
                 // From here, zawiasyPrawe means "lock on the right". With left hinges the lock
                 // sits on the right stile; with right hinges it stays false.
@@ -625,13 +624,13 @@ namespace ObleTix.Wzory.Rubin1
             };
             elemFurtka.AddToList(chwytak);
 
-            if (this.SkrzynkaPocztowa != RodzajSkrzynki.brak)
+            if (this.SkrzynkaPocztowa != SkrzynkaListy.brak)
             {
                 var skrzynka = new SkrzynkaNaListy(this.SkrzynkaPocztowa, this.SkrzynkaPocztowaInnaWymiary);
                 // The mailbox top is placed just below the top crossbar, but this ignores the arch
                 // height.
                 var Y = this.PktWstaw.Y + wysPG + this.DRamy;
-                var xSkrzynki = WyznaczXPolozeniaSkrzynka(X + this.DRamy, skrzynka.GetSzerokoscSkrzynki, this.So, StaticOtherData.RodzajWzoru.pionowy, startWypXOdRamy);
+                var xSkrzynki = WyznaczXPolozeniaSkrzynka(X + this.DRamy, skrzynka.GetSzerokoscSkrzynki, this.So, RodzajWzoru.pionowy, startWypXOdRamy);
                 skrzynka.pktWstawienia = new Point(xSkrzynki, Y);
                 skrzynka.TekstWarstwaJezykowa = this.StringSkrzynkaPocztowa;
                 elemFurtka.AddToList(skrzynka);

@@ -173,7 +173,7 @@ namespace ObleTix.Wzory.Rubin1
                 var xPocztkuLuku = PktWstaw.X + (L / 2);
                 var posXPreta = PktWstaw.X + o1 + i * rozstaw;
                 deltaDlaRysowaniaPretow = WyznaczDeltaDlaRysowaniaPretow(posXPreta, xPocztkuLuku,
-                    WzorMain.TypElementu.Przeslo);
+                    TypElementu.Przeslo);
                 // lDyl is the bar's offset from the middle of the fill. The arch turns it into the
                 // bar length at that position.
                 lDyl = szerWypelnienia / 2 - i * rozstaw + deltaDlaRysowaniaPretow;
@@ -265,7 +265,7 @@ namespace ObleTix.Wzory.Rubin1
             };
             elemPrzeslo.AddToList(wyciecie);
 
-            if (SkrzynkaPocztowa != TypSkrzynkiNaListy.BRAK)
+            if (SkrzynkaPocztowa != SkrzynkaListy.brak)
             {
                 var skrz = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
 
@@ -284,7 +284,7 @@ namespace ObleTix.Wzory.Rubin1
                     yRubina = PktWstaw.Y + wysPG + DRamy;
                 }
 
-                var xPol = WyznaczXPolozeniaSkrzynka(PktWstaw.X, skrz.GetSzerokoscSkrzynki, L, WzorMain.RodzajWzoru.pionowy, 0);
+                var xPol = WyznaczXPolozeniaSkrzynka(PktWstaw.X, skrz.GetSzerokoscSkrzynki, L, RodzajWzoru.pionowy, 0);
                 skrz.pktWstawienia = new Point(xPol, yRubina);
                 skrz.TekstWarstwaJezykowa = StringSkrzynkaPocztowa;
                 elemPrzeslo.AddToList(skrz);

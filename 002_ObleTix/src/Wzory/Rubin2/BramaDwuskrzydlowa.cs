@@ -94,7 +94,7 @@ namespace ObleTix.Wzory.Rubin2
             }
 
             // zmiana dla reali 3 (27.09.2019)
-            if (NapedBramy == RodzajNapeduBramy.Naped || (NapedBramy == RodzajNapeduBramy.PodNaped && zamek == RodzajZamka.Brak))
+            if (NapedBramy == RodzajNapeduBramy.Naped || (NapedBramy == RodzajNapeduBramy.PodNaped && zamek == RodzajZamka.brak))
             {
                 LKatownikDomyk = 30;
                 ProfilKatownikDomyk = "30x30";
@@ -143,10 +143,10 @@ namespace ObleTix.Wzory.Rubin2
             };
             rozmieszczeniePretow.Policz();
 
-            ilPret = rozmieszczeniePretow.get_iloscPretow;
-            rozstaw = rozmieszczeniePretow.get_rozstaw;
-            this.o1 = rozmieszczeniePretow.get_odlegloscDoOsiPierszegoPreta;
-            this.o1bis = rozmieszczeniePretow.get_odlegloscDoOsiOstatniegoPreta;
+            ilPret = rozmieszczeniePretow.iloscPretow;
+            rozstaw = rozmieszczeniePretow.rozstaw;
+            this.o1 = rozmieszczeniePretow.odlegloscDoOsiPierszegoPreta;
+            this.o1bis = rozmieszczeniePretow.odlegloscDoOsiOstatniegoPreta;
 
         }
 
@@ -241,7 +241,7 @@ namespace ObleTix.Wzory.Rubin2
 
             // W momencie rysowania napędu PŚR umieszczana na 15 mm poniżej profila dolnego i 15 mm od
             // lewej krawędzi skrzydła tzw. "kieszeni" pod napęd
-            if (this.NapedBramy != RodzajNapeduBramy.Brak)
+            if (this.NapedBramy != RodzajNapeduBramy.Reczna)
             {
                 // The drive crossbar position is recorded before validation, so it is present even
                 // when the gate itself is not drawn.
@@ -309,7 +309,7 @@ namespace ObleTix.Wzory.Rubin2
             this.elemBD.AddToList(profDolneSL);
 
             List<Poprzeczka> poprzeczkiKolizyjneL = new List<Poprzeczka>();
-            if (this.NapedBramy != RodzajNapeduBramy.Brak)
+            if (this.NapedBramy != RodzajNapeduBramy.Reczna)
             {
                 Poprzeczka poprzeczkaDodatkowaWBramieL = new PoprzeczkaDodatkowa
                 {
@@ -476,7 +476,7 @@ namespace ObleTix.Wzory.Rubin2
             this.elemBD.AddToList(profDolneSP);
 
             List<Poprzeczka> poprzeczkiKolizyjne = new List<Poprzeczka>();
-            if (this.NapedBramy != RodzajNapeduBramy.Brak)
+            if (this.NapedBramy != RodzajNapeduBramy.Reczna)
             {
                 Poprzeczka poprzeczkaDodatkowaWBramieP = new PoprzeczkaDodatkowa
                 {
@@ -730,7 +730,7 @@ namespace ObleTix.Wzory.Rubin2
             Point pktKatDom = new Point(0, 0);
             // The closing angle is placed on the gap edge of the passive side. With the left leaf
             // active it ends at the right edge of the gap.
-            if (this.AktywneSkrzydloBD == AktywneSkrzydlo.Lewe)
+            if (this.AktywneSkrzydloBD == SkrzydloAktywne.L)
             {
                 pktKatDom = new Point(PktWstaw.X + (L / 2) + (SMiedzySkrzydl / 2) - LKatownikDomyk,
                     PktWstaw.Y + H);
@@ -760,7 +760,7 @@ namespace ObleTix.Wzory.Rubin2
 
                 // The lock goes on the inner profile of the active leaf, at height Hk above the
                 // bottom.
-                if (this.AktywneSkrzydloBD == AktywneSkrzydlo.Lewe)
+                if (this.AktywneSkrzydloBD == SkrzydloAktywne.L)
                 {
                     polozenieZamka = new Point(
                         PktWstaw.X + (this.L / 2) - (this.SMiedzySkrzydl / 2) - DRamy,
@@ -813,7 +813,7 @@ namespace ObleTix.Wzory.Rubin2
             }
 
             // Rysuję skrzynkę pocztową
-            if (this.SkrzynkaPocztowa != ZasobyIPliki.SkrzynkaNaListy.Brak)
+            if (this.SkrzynkaPocztowa != SkrzynkaListy.brak)
             {
                 SkrzynkaNaListy skrzynkaPocztowa = new SkrzynkaNaListy(this.SkrzynkaPocztowa, this.SkrzynkaPocztowaInnaWymiary);
                 // Taller gates get the mailbox 1250 above the bottom edge of the box; lower ones

@@ -1,9 +1,6 @@
-using ObleTix.Kontrolki.DaneGlobalneKontrolki;
 using ObleTix.Konstrukcje;
-using ObleTix.Konstrukcje.Furtka.KsztaltPreta;
 using ObleTix.Konstrukcje.Wypelnienie;
 using ObleTix.Konstrukcje.PozostaleKonstrukcja;
-using ObleTix.Interfaces;
 using ObleTix.Konstrukcje.Rama;
 using ElementKonstrukcji = ObleTix.Konstrukcje.ElementKonstrukcji;
 using System;
@@ -211,11 +208,11 @@ namespace ObleTix.Wzory.Rubin2
       // constructor.
       rozmieszczeniePretow.Policz();
 
-      this.ilPret = rozmieszczeniePretow.get_iloscPretow;
-      this.rozstaw = rozmieszczeniePretow.get_rozstaw;
-      this.dodatkowy_odstep_do_srodkowego_preta = rozmieszczeniePretow.get_dodatkoweRozsuniecieNaSrodkowymPrecie;
-      this.o1 = rozmieszczeniePretow.get_odlegloscDoOsiPierszegoPreta;
-      this.o1bis = rozmieszczeniePretow.get_odlegloscDoOsiOstatniegoPreta;
+      this.ilPret = rozmieszczeniePretow.iloscPretow;
+      this.rozstaw = rozmieszczeniePretow.rozstaw;
+      this.dodatkowy_odstep_do_srodkowego_preta = rozmieszczeniePretow.dodatkoweRozsuniecieNaSrodkowymPrecie;
+      this.o1 = rozmieszczeniePretow.odlegloscDoOsiPierszegoPreta;
+      this.o1bis = rozmieszczeniePretow.odlegloscDoOsiOstatniegoPreta;
     }
 
     public void PoliczIloscPol()
@@ -311,7 +308,7 @@ namespace ObleTix.Wzory.Rubin2
         return elemBP;
       }
 
-      if (NajazdBP == NajazdBP_NaKolki.POZIOMO && zamek != RodzajZamka.BezZamka)
+      if (NajazdBP == Najazd.OdCzola && zamek != RodzajZamka.brak)
       {
         var chwytakBP = new ChwytakBramyPS()
         {
@@ -538,14 +535,14 @@ namespace ObleTix.Wzory.Rubin2
       }
 
       #region skrzynka
-      if (SkrzynkaPocztowa != RodzajSkrzynki.brak)
+      if (SkrzynkaPocztowa != SkrzynkaListy.brak)
       {
         var skrzynka = new ObleTix.Konstrukcje.Pozostale.SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
 
         // On gates over 1700 high the mailbox is placed with its bottom 1250 above the gate's
         // lower edge. On lower gates it sits right under the top frame.
         double y = (H > 1700) ? PktWstaw.Y + H - skrzynka.GetWysokoscSkrzynki - 1250 : PktWstaw.Y + odsunYGora + DRamy; ;
-        double x = WyznaczXPolozeniaSkrzynka(startY: (PktStartBrama.X + wspKier * DRamy), szerskrzynki: skrzynka.GetSzerokoscSkrzynki, szerBramy: this.So, wzor: RodzajWzoru.pionowy, naciag: 0);
+        double x = WyznaczXPolozeniaSkrzynka((PktStartBrama.X + wspKier * DRamy), skrzynka.GetSzerokoscSkrzynki, this.So, RodzajWzoru.pionowy, 0);
 
         skrzynka.pktWstawienia = new Point(x, y);
         skrzynka.TekstWarstwaJezykowa = StringSkrzynkaPocztowa;

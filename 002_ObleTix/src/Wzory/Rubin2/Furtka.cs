@@ -67,12 +67,12 @@ namespace ObleTix.Wzory.Rubin2
             rozmieszczeniePretow.Policz();
             // ilPret may come back 0. SprawdzPoprawnosc treats that as a spacing error and the
             // design goes to individual processing.
-            ilPret = rozmieszczeniePretow.get_iloscPretow;
-            rozstaw = rozmieszczeniePretow.get_rozstaw;
+            ilPret = rozmieszczeniePretow.iloscPretow;
+            rozstaw = rozmieszczeniePretow.rozstaw;
             // o1 and o1bis are the distances to the first and last bar axes. They differ when the
             // lock clearance pushes the bars off centre.
-            o1 = rozmieszczeniePretow.get_odlegloscDoOsiPierszegoPreta;
-            o1bis = rozmieszczeniePretow.get_odlegloscDoOsiOstatniegoPreta;
+            o1 = rozmieszczeniePretow.odlegloscDoOsiPierszegoPreta;
+            o1bis = rozmieszczeniePretow.odlegloscDoOsiOstatniegoPreta;
         }
 
         /// <summary>
@@ -226,8 +226,8 @@ namespace ObleTix.Wzory.Rubin2
             // Left edge of the frame. The hinge-side gap or the lock-side gap is on the left
             // depending on the opening direction.
             double odsuniecieRamyWzgledemListwyMontazowej = PktWstaw.X;
-            // default_start is drawn the same as L_UL.
-            if (kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL || (int)kierunekOtwierania == (int)KierunekOtwieraniaFurtka.default_start)
+            // P_PO is drawn the same as L_UL.
+            if (kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL || (int)kierunekOtwierania == (int)KierunekOtwieraniaFurtka.P_PO)
             {
                 odsuniecieRamyWzgledemListwyMontazowej = PktWstaw.X + DZawias;
             }
@@ -304,7 +304,7 @@ namespace ObleTix.Wzory.Rubin2
             int kierunekRozstawuZDanegoPunktu = 1;
             double XPunktuPoczatkowyFurtki = 0;
 
-            if (kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL || (int)kierunekOtwierania == (int)KierunekOtwieraniaFurtka.default_start)
+            if (kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL || (int)kierunekOtwierania == (int)KierunekOtwieraniaFurtka.P_PO)
             {
                 kierunekRozstawuZDanegoPunktu = -1;
                 XPunktuPoczatkowyFurtki = PktWstaw.X + L - DZamek - DRamy;
@@ -422,7 +422,7 @@ namespace ObleTix.Wzory.Rubin2
             // strip or by the 180-degree hinge space.
             bool zawiasyPrawe = false; //UWAGA - zawiasy w moim rozumieniu, to nie fizyczny punkt zawiasu, ale wskazuje, po ktorej stronie furtki sa zawiasy
             double odsuniecieXOdKrawediciFurki = PktWstaw.X;
-            if (kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL || (int)kierunekOtwierania == (int)KierunekOtwieraniaFurtka.default_start)
+            if (kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL || (int)kierunekOtwierania == (int)KierunekOtwieraniaFurtka.P_PO)
             {
                 //zawiasy lewe, furtka lewa krawedz
                 if (typMontazuFurtkaBrama == TypMontazuFurtkaBrama.listwyCeownikowe)
@@ -502,7 +502,7 @@ namespace ObleTix.Wzory.Rubin2
             // The catch sits outside the lock-side frame by the space reserved for the stop.
             double offsetZderzaka = GetPrzestrzenNaZderzakFurtka();
 
-            if (kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL || (int)kierunekOtwierania == (int)KierunekOtwieraniaFurtka.default_start)
+            if (kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL || (int)kierunekOtwierania == (int)KierunekOtwieraniaFurtka.P_PO)
             {
                 //zamek prawy
                 zamekPrawe = true;
@@ -547,7 +547,7 @@ namespace ObleTix.Wzory.Rubin2
             };
             elemFurtka.AddToList(chwytakFurtki);
 
-            if (SkrzynkaPocztowa != RodzajSkrzynkiPocztowej.brak)
+            if (SkrzynkaPocztowa != SkrzynkaListy.brak)
             {
                 SkrzynkaNaListy skrzynkaNaListyFurtka = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
                 // On gates taller than 1700 the letterbox's bottom edge is kept 1250 above the

@@ -4,6 +4,7 @@ using ObleTix.Konstrukcje.Rama;
 using ObleTix.Konstrukcje.Wypelnienie;
 using System;
 using System.Windows;
+using Pozostale = ObleTix.Konstrukcje.Pozostale;
 
 namespace ObleTix.Wzory.Rubin2
 {
@@ -69,10 +70,10 @@ namespace ObleTix.Wzory.Rubin2
             };
 
             rozmieszczeniePretow.Policz();
-            ilPret = rozmieszczeniePretow.get_iloscPretow;
-            rozstaw = rozmieszczeniePretow.get_rozstaw;
-            o1 = rozmieszczeniePretow.get_odlegloscDoOsiPierszegoPreta;
-            o1bis = rozmieszczeniePretow.get_odlegloscDoOsiOstatniegoPreta;
+            ilPret = rozmieszczeniePretow.iloscPretow;
+            rozstaw = rozmieszczeniePretow.rozstaw;
+            o1 = rozmieszczeniePretow.odlegloscDoOsiPierszegoPreta;
+            o1bis = rozmieszczeniePretow.odlegloscDoOsiOstatniegoPreta;
             // If o1 comes back below its 50 minimum, the shortfall is used to move both end bars
             // inward by that amount. It is 0 otherwise.
             scisnieciePomiedzySkrajnymiPretami = o1 < rozmieszczeniePretow.o1_ZakresMin ? rozmieszczeniePretow.o1_ZakresMin - o1 : 0;
@@ -233,7 +234,7 @@ namespace ObleTix.Wzory.Rubin2
             elemPrzeslo.AddToList(skrzynkaWyciecie);
 
             //skrzynka wstawka
-            if (SkrzynkaPocztowa != RodzajSkrzynkiPocztowej.brak)
+            if (SkrzynkaPocztowa != SkrzynkaListy.brak)
             {
                 Pozostale.SkrzynkaNaListy skrzynkaNaListyPrzeslo = new Pozostale.SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
                 double Yp = H > 1700

@@ -1,7 +1,5 @@
 using ObleTix.Konstrukcje;
-using ObleTix.Konstrukcje.DXF;
 using System.Windows;
-using static ObleTix.Wzory.Wzory;
 
 namespace ObleTix.Wzory.Rubin2
 {

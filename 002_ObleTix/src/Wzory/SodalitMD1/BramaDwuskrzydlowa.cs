@@ -2,9 +2,6 @@ using netDxf;
 using netDxf.Blocks;
 using netDxf.Tables;
 using ObleTix.Konstrukcje;
-using ObleTix.PomocniczeKlasy;
-using ObleTix.ProjektyTypowe.Ogrodzenia.Types.SDMD.GroundFence.GroupBrama;
-using ObleTix.ProjektyTypowe.Ogrodzenia.Types.SDMD.GroupFurtka;
 using ObleTix.Wzory;
 using ObleTix.Wzory.SodalitMD1;
 using System;
@@ -12,6 +9,10 @@ using System.CodeDom;
 using System.Diagnostics.Eventing.Reader;
 using System.Linq;
 using System.Windows;
+using Pozostale = ObleTix.Konstrukcje.Pozostale;
+using PozostaleKonstrukcja = ObleTix.Konstrukcje.PozostaleKonstrukcja;
+using Rama = ObleTix.Konstrukcje.Rama;
+using Wypelnienie = ObleTix.Konstrukcje.Wypelnienie;
 
 namespace ObleTix.Wzory.SodalitMD1
 {
@@ -97,7 +98,7 @@ namespace ObleTix.Wzory.SodalitMD1
             else antaba = RodzajAntaba.a800;
 
             // Czy rysować katownik domykający
-            if (NapedBramy == RodzajNapeduBramy.Naped || NapedBramy == RodzajNapeduBramy.PodNaped && zamek == RodzajZamka.Bezzamka)
+            if (NapedBramy == RodzajNapeduBramy.Naped || NapedBramy == RodzajNapeduBramy.PodNaped && zamek == RodzajZamka.brak)
             {
                 LKatownikDomyk = 30;
                 ProfilKatownikDomyk = "30x30";
@@ -132,7 +133,7 @@ namespace ObleTix.Wzory.SodalitMD1
         public override ElementKonstrukcji GetElementKonstrukcji()
         {
             elemBD = new ElementKonstrukcji();
-            if(NapedBramy != RodzajNapeduBramy.Bez)
+            if(NapedBramy != RodzajNapeduBramy.Reczna)
                 DodajWartoscDoSlownikaZmienneElementy(elemBD, ZmienneElementy.PolozeniePoprzeczkiNapedowej, wysPD + 100+ DRamy);
 
             // When the check fails, only the individual-design drawing is returned and none of the
@@ -579,7 +580,7 @@ namespace ObleTix.Wzory.SodalitMD1
 
             // The lock and handle are drawn without a drive, or for drive-ready gates that have a
             // lock. This is the reverse of the rule that picks the 30x30 closing angle.
-            if (NapedBramy == RodzajNapeduBramy.Bez || (NapedBramy == RodzajNapeduBramy.PodNaped && zamek != RodzajZamka.Bezzamka))
+            if (NapedBramy == RodzajNapeduBramy.Reczna || (NapedBramy == RodzajNapeduBramy.PodNaped && zamek != RodzajZamka.brak))
             {
                 // zamki i antaby
                 // Zamek
@@ -654,12 +655,12 @@ namespace ObleTix.Wzory.SodalitMD1
 
             }
 
-            if(SkrzynkaPocztowa != RodzajSkrzynki.Bez)
+            if(SkrzynkaPocztowa != SkrzynkaListy.brak)
             {
                 Pozostale.SkrzynkaNaListy skrzynka = new Pozostale.SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
                 Double YPunktWstawieniaSkrzynki = PktWstaw.Y + wysPG + DRamy;
                 Double XPunktWstawieniaSkrzynki = 0;
-                double szerokoscSkrzynki = skrzynka.GetSzerokoscSkrzynki;
+                int szerokoscSkrzynki = skrzynka.GetSzerokoscSkrzynki;
                 double szerokoscStrefy = 0;
                 double wspolrzednaXposadzki = 0;
 

@@ -207,9 +207,9 @@ namespace ObleTix.Wzory.SodalitMD1
                 elemBP.AddToListaPrymitywow(RysujDoIndywidualnegoOpracowania());
                 return elemBP;
             }
-            // The catcher is drawn only for a left approach with a lock chosen. Its X offset
+            // The catcher is drawn only for the front approach with a lock chosen. Its X offset
             // differs by opening direction.
-            if (NajazdBP == NajazdBP.Lewy && zamek != 0)
+            if (NajazdBP == Najazd.OdCzola && zamek != 0)
             {
                 ChwytakBramyPS chw = new ChwytakBramyPS
                 {
@@ -438,7 +438,7 @@ namespace ObleTix.Wzory.SodalitMD1
                 elemBP.AddToList(zameczek);
             }
 
-            if (SkrzynkaPocztowa != SkrzynkaPocztowa.brak)
+            if (SkrzynkaPocztowa != SkrzynkaListy.brak)
             {
                 SkrzynkaNaListy sp = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
 

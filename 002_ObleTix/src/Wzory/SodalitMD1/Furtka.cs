@@ -128,7 +128,7 @@ namespace ObleTix.Wzory.SodalitMD1
             // XProfilu is the left edge of the left frame profile, past the hinge gap or the lock
             // gap depending on which side the hinges are on.
             double XProfilu = PktWstaw.X;
-            if (kierunekOtwierania == KierunekOtwieraniaFurtka.Pchane_P ||
+            if (kierunekOtwierania == KierunekOtwieraniaFurtka.P_PO ||
                 kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL)
                 XProfilu = PktWstaw.X + DZawias;
             else if (kierunekOtwierania == KierunekOtwieraniaFurtka.L_PO ||
@@ -145,7 +145,7 @@ namespace ObleTix.Wzory.SodalitMD1
 
             // dzieki temu bedzie wiadomo po ktorej stronie sa zawiasy furtki/bramki
             double XWstaw = PktWstaw.X;
-            if (kierunekOtwierania == KierunekOtwieraniaFurtka.Pchane_P ||
+            if (kierunekOtwierania == KierunekOtwieraniaFurtka.P_PO ||
                 kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL)
             {
                 if (slupekMurkowy)
@@ -291,7 +291,7 @@ namespace ObleTix.Wzory.SodalitMD1
             double odsun = 0;
             // Both branches give o1, so the profile offset does not depend on the opening
             // direction. Any other direction keeps it at 0.
-            if (kierunekOtwierania == KierunekOtwieraniaFurtka.Pchane_P ||
+            if (kierunekOtwierania == KierunekOtwieraniaFurtka.P_PO ||
                 kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL)
             {
                 odsun = o1;
@@ -327,7 +327,7 @@ namespace ObleTix.Wzory.SodalitMD1
             // uchwyt do wstawienia antaby albo chwytaka
             Point uchwytWstawienie = new Point();
             bool UchwytPrawy = false;
-            if (kierunekOtwierania == KierunekOtwieraniaFurtka.Pchane_P ||
+            if (kierunekOtwierania == KierunekOtwieraniaFurtka.P_PO ||
                 kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL)
             {
                 UchwytPrawy = true;
@@ -345,7 +345,7 @@ namespace ObleTix.Wzory.SodalitMD1
             // profile. The pull bar and the lock then use the moved point too.
             if (klamka == RodzajKlamki.Antaba)
             {
-                if (kierunekOtwierania == KierunekOtwieraniaFurtka.Pchane_P ||
+                if (kierunekOtwierania == KierunekOtwieraniaFurtka.P_PO ||
                 kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL)
                 {
                     UchwytPrawy = true;
@@ -383,7 +383,7 @@ namespace ObleTix.Wzory.SodalitMD1
             zamekZew.pktWstawienia = uchwytWstawienie;
             elemFurtka.AddToList(zamekZew);
 
-            if (SkrzynkaPocztowa != SkrzynkaPocztowa.brak)
+            if (SkrzynkaPocztowa != SkrzynkaListy.brak)
             {
                 SkrzynkaNaListy sk = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
                 double DopSkrzynki = PktWstaw.Y + wysPG + DRamy; // domyślnie nad płotkiem (150 + rama 60 = 210)

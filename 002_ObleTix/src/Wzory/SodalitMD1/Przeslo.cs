@@ -124,7 +124,7 @@ namespace ObleTix.Wzory.SodalitMD1
             poprzeczkaWyciecie.RysowacWypelnienie = true;
             elemPrzeslo.AddToList(poprzeczkaWyciecie);
 
-            if (SkrzynkaPocztowa != SkrzynkaPocztowa.brak)
+            if (SkrzynkaPocztowa != SkrzynkaListy.brak)
             {
                 SkrzynkaNaListy sk = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
                 double DopSkrzynki;

@@ -117,7 +117,7 @@ namespace ObleTix.Wzory.SodalitMD3
 
             #region Katownik domkniecia
             // The closing angle depends on the drive. Without a drive, or a pre-drive setup with a
-            // lock other than Zadzierak, it is the 60x41 profile, and those are the same cases in
+            // lock chosen, it is the 60x41 profile, and those are the same cases in
             // which the lock is drawn below. All other cases get the lighter 30x30.
             switch (NapedBramy)
             {
@@ -126,7 +126,7 @@ namespace ObleTix.Wzory.SodalitMD3
                     ProfilKatownikDomyk = "30x30";
                     break;
                 case RodzajNapeduBramy.PodNaped:                    
-                    if(zamek == RodzajZamka.Zadzierak)
+                    if(zamek == RodzajZamka.brak)
                     {
                         LKatownikDomyk = 30;
                         ProfilKatownikDomyk = "30x30";
@@ -137,7 +137,7 @@ namespace ObleTix.Wzory.SodalitMD3
                         ProfilKatownikDomyk = "60x41";
                     }
                     break;
-                case RodzajNapeduBramy.Brak:
+                case RodzajNapeduBramy.Reczna:
                 default:
                     LKatownikDomyk = 60;
                     ProfilKatownikDomyk = "60x41";                    
@@ -175,7 +175,7 @@ namespace ObleTix.Wzory.SodalitMD3
             #region Parametry globalne
             #region NapedBramy
 
-            if (NapedBramy != RodzajNapeduBramy.Brak)
+            if (NapedBramy != RodzajNapeduBramy.Reczna)
                 DodajWartoscDoSlownikaZmienneElementy(elemBD, ZmienneElementy.PolozeniePoprzeczkiNapedowej, wysPD + 100 + DRamy);
             #endregion NapedBramy
             #endregion Parametry globalne
@@ -532,8 +532,8 @@ namespace ObleTix.Wzory.SodalitMD3
             }
 
             // The lock and handle are drawn only when no drive is fitted, or on a pre-drive setup
-            // with a lock other than Zadzierak.
-            if ((NapedBramy == RodzajNapeduBramy.Brak || (NapedBramy == RodzajNapeduBramy.PodNaped && zamek != RodzajZamka.Zadzierak)))
+            // with a lock chosen.
+            if ((NapedBramy == RodzajNapeduBramy.Reczna || (NapedBramy == RodzajNapeduBramy.PodNaped && zamek != RodzajZamka.brak)))
             {
                 #region Zagarniacz prawy
                 #region Zagarniacz
@@ -606,7 +606,7 @@ namespace ObleTix.Wzory.SodalitMD3
 
 
             #region Skrzynka na listy
-            if (SkrzynkaPocztowa != RodzajSkrzynkiPocztowej.Nie)
+            if (SkrzynkaPocztowa != SkrzynkaListy.brak)
             {
                 SkrzynkaNaListy skrzynka = new SkrzynkaNaListy(this.SkrzynkaPocztowa, this.SkrzynkaPocztowaInnaWymiary);
                 double YPolSkrzynki = PktWstaw.Y + wysPG + DRamy;

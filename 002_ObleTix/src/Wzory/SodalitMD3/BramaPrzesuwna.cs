@@ -62,7 +62,7 @@ namespace ObleTix.Wzory.SodalitMD3
             wysPG = 150;
             wysPD = 100 + DRamy;
             // Variant e needs a lower height here than the other variants.
-            wysPG2 = WariantAgat == WariantAgat.e ? 235 : 250; //Wysokośc pod zabaczke z parapet e i ll
+            wysPG2 = WariantAgat == WariantWypelnieniaAgat.v15_15 ? 235 : 250; //Wysokośc pod zabaczke z parapet e i ll
             // For gates below 1380 the lock height drops by the same amount, keeping the lock the
             // same distance below the top. For H = 1200: 1030 - 180 = 850.
             if (H < 1380)
@@ -203,9 +203,9 @@ namespace ObleTix.Wzory.SodalitMD3
                 return elemBP;
             }
 
-            // The catch is drawn only for left approach with a lock. Its X offset depends on the
+            // The catch is drawn only for the front approach with a lock. Its X offset depends on the
             // opening direction.
-            if (NajazdBP == NajazdBP.Lewy && zamek != ZamekParapetowy.brak)
+            if (NajazdBP == Najazd.OdCzola && zamek != RodzajZamka.brak)
             {
                 var chwytak = new ChwytakBramyPS
                 {
@@ -422,7 +422,7 @@ namespace ObleTix.Wzory.SodalitMD3
                 elemBP.AddToList(zamek);
             }
 
-            if (SkrzynkaPocztowa != SkrzynkaPocztowa.brak)
+            if (SkrzynkaPocztowa != SkrzynkaListy.brak)
             {
                 var skrzynka = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
                 var ypoz = PktWstaw.Y + wysPG + DRamy;

@@ -387,7 +387,7 @@ namespace ObleTix.Wzory.SodalitMD3
             };
             elemFurtka.AddToList(zamekFrn);
 
-            if (SkrzynkaPocztowa != CzyIDoWzoru.Nie)
+            if (SkrzynkaPocztowa != SkrzynkaListy.brak)
             {
                 SkrzynkaNaListy skrzynkaNaListy = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
                 double y = PktWstaw.Y + wysPG + DRamy;

@@ -124,7 +124,7 @@ namespace ObleTix.Wzory.SodalitMD3
             };
             elemPrzeslo.AddToList(pd);
 
-            if (SkrzynkaPocztowa != CzyIDoWzoru.Nie)
+            if (SkrzynkaPocztowa != SkrzynkaListy.brak)
             {
                 SkrzynkaNaListy sn = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
                 double y;

@@ -13,7 +13,7 @@ namespace ObleTix.Wzory.SodalitMD4
 
         ElementKonstrukcji elemBD;
         bool slupekMurkowy;
-        ObleTix.Konstrukcje.Wypelnienie.RodzajAntaba antaba;
+        RodzajAntaba antaba;
 
         #endregion
 
@@ -121,37 +121,37 @@ namespace ObleTix.Wzory.SodalitMD4
            // between a600 and a680 before reaching a800 above 1380.
            if (H <= 1240)
            {
-                antaba = ObleTix.Konstrukcje.Wypelnienie.RodzajAntaba.a600;
+                antaba = RodzajAntaba.a600;
            }
            else
            {
                if (H <= 1300)
                {
-                   antaba = ObleTix.Konstrukcje.Wypelnienie.RodzajAntaba.a680;
+                   antaba = RodzajAntaba.a680;
                }
                else
                {
                    if (H <= 1320)
                    {
-                       antaba = ObleTix.Konstrukcje.Wypelnienie.RodzajAntaba.a600;
+                       antaba = RodzajAntaba.a600;
                    }
                    else
                    {
                        if (H <= 1380)
                        {
-                           antaba = ObleTix.Konstrukcje.Wypelnienie.RodzajAntaba.a680;
+                           antaba = RodzajAntaba.a680;
                        }
                        else
                        {
-                           antaba = ObleTix.Konstrukcje.Wypelnienie.RodzajAntaba.a800;
+                           antaba = RodzajAntaba.a800;
                        }
                    }
                }
            }
-           // A smaller 30x30 closing angle is used with a drive, or with a drive prepared and the
-           // DW904 lock. Otherwise the angle is 60x41. This condition is the complement of the one
+           // A smaller 30x30 closing angle is used with a drive, or with a drive prepared and no
+           // lock. Otherwise the angle is 60x41. This condition is the complement of the one
            // that draws the lock below.
-           if (this.NapedBramy == RodzajNapeduBramy.Naped || (this.NapedBramy == RodzajNapeduBramy.PodNaped && this.zamek == RodzajZamka.DW904))
+           if (this.NapedBramy == RodzajNapeduBramy.Naped || (this.NapedBramy == RodzajNapeduBramy.PodNaped && this.zamek == RodzajZamka.brak))
            {                
                LKatownikDomyk = 30;
                ProfilKatownikDomyk = "30x30";
@@ -190,7 +190,7 @@ namespace ObleTix.Wzory.SodalitMD4
         public override ElementKonstrukcji GetElementKonstrukcji()
         {
             elemBD = new ElementKonstrukcji();            
-            if (this.NapedBramy != RodzajNapeduBramy.BezNapedu)
+            if (this.NapedBramy != RodzajNapeduBramy.Reczna)
             {                
                 // The drive crossbar position is recorded before the validity check, so it is set
                 // even when the gate goes to individual design.
@@ -342,11 +342,11 @@ namespace ObleTix.Wzory.SodalitMD4
 
             if (this.CzyLuk)
             {                                                
-                lukWzoru = new ObleTix.Konstrukcje.Wypelnienie.LukWzoru(150, dlugoscDolegajacychPrzetlok, H);//150 to odsuniecie luku licznone w material designie          
+                lukWzoru = new LukWzoru(150, dlugoscDolegajacychPrzetlok, H);//150 to odsuniecie luku licznone w material designie          
             }
             else
             {
-                lukWzoru = new ObleTix.Konstrukcje.Wypelnienie.LukWzoru(0, dlugoscDolegajacychPrzetlok, H);
+                lukWzoru = new LukWzoru(0, dlugoscDolegajacychPrzetlok, H);
             }
 
             for (int i = 0; i < this.ilPret; i++)
@@ -362,7 +362,7 @@ namespace ObleTix.Wzory.SodalitMD4
                 // The same length serves the mirrored bar on the right leaf, so both leaves share
                 // one symmetric arch.
                 temp6 = lukWzoru.LiczDlugoscProfiluWPozycji(x);
-                ObleTix.Konstrukcje.Pozostale.ZakonczeniePreta element25 = new ObleTix.Konstrukcje.Pozostale.ZakonczeniePreta(new Point(x1 + this.DRamy + o1 + i *rozstaw, PktWstaw.Y + H - temp6)) {grot = ObleTix.Konstrukcje.Pozostale.Grot.AL, szerokoscZaslepki = this.szerProfilWyp};
+                ObleTix.Konstrukcje.Pozostale.ZakonczeniePreta element25 = new ObleTix.Konstrukcje.Pozostale.ZakonczeniePreta(new Point(x1 + this.DRamy + o1 + i *rozstaw, PktWstaw.Y + H - temp6)) {grot = Grot.AL, szerokoscZaslepki = this.szerProfilWyp};
                 element25 = element25.WybierzZakonczeniePreta();
                 KsztaltownikPionowy elem = new KsztaltownikPionowy() { DlugoscKszt = temp6 - element25.SkrocPretODlugosc(), RysowacWypelnienie = true, SzerokoscKszt = this.szerProfilWyp, XWstaw = x1 + this.DRamy + o1 + i * rozstaw, YDolnejKrawedziKszt = PktWstaw.Y + H, Przekroj = this.ProfilWypelnienia };
                 // With closed ends the bar is shortened by 2*DRamy + 10 and its base raised by
@@ -378,7 +378,7 @@ namespace ObleTix.Wzory.SodalitMD4
                     elemBD.AddToList(element25);
                 }
                 // The right-leaf bar mirrors the left one about x2, using the same length temp6.
-                ObleTix.Konstrukcje.Pozostale.ZakonczeniePreta element26 = new ObleTix.Konstrukcje.Pozostale.ZakonczeniePreta(new Point(x2 - (o1 + i * rozstaw), PktWstaw.Y + H - temp6)) {grot = ObleTix.Konstrukcje.Pozostale.Grot.AL, szerokoscZaslepki = this.szerProfilWyp};
+                ObleTix.Konstrukcje.Pozostale.ZakonczeniePreta element26 = new ObleTix.Konstrukcje.Pozostale.ZakonczeniePreta(new Point(x2 - (o1 + i * rozstaw), PktWstaw.Y + H - temp6)) {grot = Grot.AL, szerokoscZaslepki = this.szerProfilWyp};
                 element26 = element26.WybierzZakonczeniePreta();
                 KsztaltownikPionowy elem1 = new KsztaltownikPionowy() { DlugoscKszt = temp6 - element26.SkrocPretODlugosc(), RysowacWypelnienie = true, SzerokoscKszt = this.szerProfilWyp, XWstaw = x2 - (o1 + i * rozstaw), YDolnejKrawedziKszt = PktWstaw.Y + H, Przekroj = this.ProfilWypelnienia };
                 if (this.CzyZakonczenieZamkniete)
@@ -393,7 +393,7 @@ namespace ObleTix.Wzory.SodalitMD4
                 }                
             }
             // The lock and handle are drawn exactly when the small closing angle was not chosen.
-            if (this.NapedBramy == RodzajNapeduBramy.BezNapedu || (this.NapedBramy == RodzajNapeduBramy.PodNaped && this.zamek != RodzajZamka.DW904))
+            if (this.NapedBramy == RodzajNapeduBramy.Reczna || (this.NapedBramy == RodzajNapeduBramy.PodNaped && this.zamek != RodzajZamka.brak))
             {
                 Point p10 = new Point(0, 0);
                 bool czyZamek2 = false;
@@ -438,7 +438,7 @@ namespace ObleTix.Wzory.SodalitMD4
             }
                                                 
 
-            if (this.SkrzynkaPocztowa != RodzajSkrzynkiPocztowej.Brak)
+            if (this.SkrzynkaPocztowa != SkrzynkaListy.brak)
             {
                 ObleTix.Konstrukcje.Pozostale.SkrzynkaNaListy skrzynkaNaListy = new ObleTix.Konstrukcje.Pozostale.SkrzynkaNaListy(this.SkrzynkaPocztowa, this.SkrzynkaPocztowaInnaWymiary);
                 double temp99 = PktWstaw.Y + this.wysPG + this.DRamy;
@@ -474,7 +474,7 @@ namespace ObleTix.Wzory.SodalitMD4
                         temp99 = PktWstaw.Y + H - 1450;
                     }
                 }
-                temp88 = WyznaczXPolozeniaSkrzynka(temp77, skrzynkaNaListy.GetSzerokoscSkrzynki, szerokosPrzeslonySLiSP, ObleTix.Konstrukcje.RodzajWzoru.pionowy, 0);
+                temp88 = WyznaczXPolozeniaSkrzynka(temp77, skrzynkaNaListy.GetSzerokoscSkrzynki, szerokosPrzeslonySLiSP, RodzajWzoru.pionowy, 0);
                 skrzynkaNaListy.pktWstawienia = new Point(temp88, temp99);
                 skrzynkaNaListy.TekstWarstwaJezykowa = StringSkrzynkaPocztowa;
                 elemBD.AddToList(skrzynkaNaListy);

@@ -3,15 +3,11 @@ using ObleTix.Konstrukcje;
 using ObleTix.Konstrukcje.Pozostale;
 using ObleTix.Konstrukcje.PozostaleKonstrukcja;
 using ObleTix.Konstrukcje.Poprzeczki;
-using ObleTix.Konstrukcje.Prymitywy;
 using ObleTix.Konstrukcje.Rama;
 using ObleTix.Konstrukcje.Wypelnienie;
-using ObleTix.Wzory.Baza;
-using ObleTix.Wzory.Wiely;
 using System;
 using System.Collections.Generic;
 using System.Windows;
-using static ObleTix.Wzory.Baza.ParametryBram;
 
 namespace ObleTix.Wzory.SodalitMD4
 {
@@ -68,7 +64,7 @@ namespace ObleTix.Wzory.SodalitMD4
             Lz = 200;
             wysPG = 150;
             wysPD = 100 + DRamy;
-            wysPG2 = WariantAgat == WariantAgat.A3 ? 235 : 250;
+            wysPG2 = WariantAgat == WariantWypelnieniaAgat.v15_15 ? 235 : 250;
             // Below 1380 the lock height drops by the same amount as the gate height. For H = 1200
             // this gives Hk = 850.
             if (H < 1380)
@@ -207,8 +203,8 @@ namespace ObleTix.Wzory.SodalitMD4
                 elemBP.AddToListaPrymitywow(RysujDoIndywidualnegoOpracowania());
                 return elemBP;
             }
-            // The catcher is drawn only when the gate has no ramp and a lock is chosen.
-            if (NajazdBP == NajazdBP.Brak && zamek != RodzajZamka.Brak)
+            // The catcher is drawn only for the front approach when a lock is chosen.
+            if (NajazdBP == Najazd.OdCzola && zamek != RodzajZamka.brak)
             {
                 ChwytakBramyPS chw = new ChwytakBramyPS
                 {
@@ -404,7 +400,7 @@ namespace ObleTix.Wzory.SodalitMD4
                 };
                 elemBP.AddToList(zamek);
             }
-            if (SkrzynkaPocztowa != SkrzynkaPocztowa.Brak)
+            if (SkrzynkaPocztowa != SkrzynkaListy.brak)
             {
                 SkrzynkaNaListy skrzynkaPocztowa = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
                 double yStart = PktWstaw.Y + wysPG + DRamy;

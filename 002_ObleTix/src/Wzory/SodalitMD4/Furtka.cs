@@ -107,9 +107,9 @@ namespace ObleTix.Wzory.SodalitMD4
 
             double xPozZamek = PktWstaw.X;
 
-            // Auto is treated like L_UL, so the hinge space is on the left and the leaf starts
+            // P_PO is treated like L_UL, so the hinge space is on the left and the leaf starts
             // after DZawias. For the other two directions the leaf starts after DZamek.
-            if (kierunekOtwierania == KierunekOtwieraniaFurtka.Auto ||
+            if (kierunekOtwierania == KierunekOtwieraniaFurtka.P_PO ||
                 kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL)
             {
                 xPozZamek = PktWstaw.X + DZawias;
@@ -131,7 +131,7 @@ namespace ObleTix.Wzory.SodalitMD4
 
             double XPolozenieNaprawMurku = PktWstaw.X;
 
-            if (kierunekOtwierania == KierunekOtwieraniaFurtka.Auto ||
+            if (kierunekOtwierania == KierunekOtwieraniaFurtka.P_PO ||
                 kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL)
             {
                 if(slupekMurkowy)
@@ -302,7 +302,7 @@ namespace ObleTix.Wzory.SodalitMD4
             // Both directions use the same offset, so the bars are placed the same way whichever
             // side the hinges are on.
             double o1 = 0;
-            if (kierunekOtwierania == KierunekOtwieraniaFurtka.Auto ||
+            if (kierunekOtwierania == KierunekOtwieraniaFurtka.P_PO ||
                 kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL)
             {
                 o1 = this.o1;
@@ -341,7 +341,7 @@ namespace ObleTix.Wzory.SodalitMD4
             Point polozenieKlamki = new Point(0,0);
             bool zamekPoPrawej = false;
 
-            if (kierunekOtwierania == KierunekOtwieraniaFurtka.Auto ||
+            if (kierunekOtwierania == KierunekOtwieraniaFurtka.P_PO ||
                 kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL)
             {
                 zamekPoPrawej = true;
@@ -359,7 +359,7 @@ namespace ObleTix.Wzory.SodalitMD4
             // own insertion point is at the top of the wicket, PktWstaw.Y.
             if (klamka == RodzajKlamki.Antaba)
             {
-                if (kierunekOtwierania == KierunekOtwieraniaFurtka.Auto ||
+                if (kierunekOtwierania == KierunekOtwieraniaFurtka.P_PO ||
                     kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL)
                     polozenieKlamki = new Point(xPozZamek + DRamy + DRamy + So - 20, PktWstaw.Y + H -Hk);
                 else if (kierunekOtwierania == KierunekOtwieraniaFurtka.L_PO ||
@@ -401,7 +401,7 @@ namespace ObleTix.Wzory.SodalitMD4
 
             elemFurtka.AddToList(zamek);
 
-            if (SkrzynkaPocztowa != rodzajSkrzynkaPocztowa.brak)
+            if (SkrzynkaPocztowa != SkrzynkaListy.brak)
             {
                 Braderex.Pozostale.SkrzynkaNaListy skrzynka = new Braderex.Pozostale.SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
                 double yPos = PktWstaw.Y + wysPG + DRamy;

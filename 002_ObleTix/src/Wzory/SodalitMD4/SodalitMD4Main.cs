@@ -1,4 +1,3 @@
-using Wzory;
 
 namespace ObleTix.Wzory.SodalitMD4
 {

@@ -104,7 +104,7 @@ namespace ObleTix.Wzory.SodalitMD7
             // A 30x30 closing angle is used with a motor, or when the gate is prepared for a motor
             // and has no lock. Otherwise the wider 60x41 angle is used. This condition is the
             // exact opposite of the one that draws the lock below.
-            if (NapedBramy == RodzajNapeduBramy.Naped || (NapedBramy == RodzajNapeduBramy.PodNaped && zamek == RodzajZamka.nieWybrano))
+            if (NapedBramy == RodzajNapeduBramy.Naped || (NapedBramy == RodzajNapeduBramy.PodNaped && zamek == RodzajZamka.brak))
             {
                 LKatownikDomyk = 30;
                 ProfilKatownikDomyk = "30x30";
@@ -138,7 +138,7 @@ namespace ObleTix.Wzory.SodalitMD7
             #region Modyfikacja elementów do ich opracowania
             // The motor crossbar position is stored for later processing. It sits 100 plus one
             // frame depth below wysPD.
-            if (NapedBramy != RodzajNapeduBramy.Brak)
+            if (NapedBramy != RodzajNapeduBramy.Reczna)
                 DodajWartoscDoSlownikaZmienneElementy(elemBD, ZmienneElementy.PolozeniePoprzeczkiNapedowej, wysPD + 100 + DRamy);
             #endregion
 
@@ -539,7 +539,7 @@ namespace ObleTix.Wzory.SodalitMD7
             #region Naped bramy
             // The lock is drawn only when the gate has no motor, or is prepared for a motor and
             // has a lock chosen. This is the opposite of the narrow closing angle condition.
-            if (NapedBramy == RodzajNapeduBramy.Brak || (NapedBramy == RodzajNapeduBramy.PodNaped && zamek != RodzajZamka.nieWybrano))
+            if (NapedBramy == RodzajNapeduBramy.Reczna || (NapedBramy == RodzajNapeduBramy.PodNaped && zamek != RodzajZamka.brak))
             {
                 Point pozZamka = new Point(0, 0);
                 bool zPrawej = false;
@@ -612,7 +612,7 @@ namespace ObleTix.Wzory.SodalitMD7
             }
             #endregion
             #region Model skrzynki pocztowej
-            if (SkrzynkaPocztowa != RodzajSkrzynkiPocztowej.brak)
+            if (SkrzynkaPocztowa != SkrzynkaListy.brak)
             {
                 SkrzynkaNaListy skrzynka = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
                 double yStartPozSkrzynki = PktWstaw.Y + wysPG + DRamy;

@@ -66,7 +66,7 @@ namespace ObleTix.Wzory.SodalitMD7
             Lz = 200; //Dlugosc zaczepu zaslepki
             wysPG = 150; //Wysokosc uchwytu rownoleglego górnego
             wysPD = 100 + DRamy; // Wysokosc uchwytu na czesci przeciwnej
-            wysPG2 = WariantAgat == WariantAgat.Przeplatany ? 235 : 250;
+            wysPG2 = WariantAgat == WariantWypelnieniaAgat.v15_15 ? 235 : 250;
 
             // Below 1380 the lock height drops by the same amount as the frame. Example: H 1300
             // gives Hk 950.
@@ -215,9 +215,9 @@ namespace ObleTix.Wzory.SodalitMD7
                 elemBP.AddToListaPrymitywow(RysujDoIndywidualnegoOpracowania());
                 return elemBP;
             }
-            // The catcher is added only for a right-hand run-on when a lock is chosen. Its X
+            // The catcher is added only for the front approach when a lock is chosen. Its X
             // offset depends on the opening direction.
-            if (NajazdBP == RodzajNajazduBP.Prawy && zamek != RodzajZamkaBP.Brak)
+            if (NajazdBP == Najazd.OdCzola && zamek != RodzajZamka.brak)
             {
                 ChwytakBramyPS el1 = new ChwytakBramyPS()
                 {
@@ -459,7 +459,7 @@ namespace ObleTix.Wzory.SodalitMD7
             }
             #endregion
             #region Skrzynka
-            if (SkrzynkaPocztowa != RodzajSkrzynkiNaListyPS.Brak)
+            if (SkrzynkaPocztowa != SkrzynkaListy.brak)
             {
                 SkrzynkaNaListy sl = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
                 double WysPoz = PktWstaw.Y + wysPG + DRamy;

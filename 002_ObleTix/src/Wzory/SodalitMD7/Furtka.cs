@@ -2,7 +2,6 @@ using System.Windows;
 using ObleTix.Konstrukcje;
 using netDxf;
 using ObleTix.Konstrukcje.Wypelnienie;
-using ObleTix.Konstrukcje.Listwy;
 using ObleTix.Konstrukcje.Rama;
 using ObleTix.Konstrukcje.PozostaleKonstrukcja;
 using ObleTix.Konstrukcje.Pozostale;
@@ -139,7 +138,7 @@ namespace ObleTix.Wzory.SodalitMD7
 
             // The frame starts after the hinge clearance when hinges are on the left, or after the
             // lock clearance when they are on the right.
-            if (kierunekOtwierania == KierunekOtwieraniaFurtka.P_PR || kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL)
+            if (kierunekOtwierania == KierunekOtwieraniaFurtka.P_PO || kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL)
                 xGlownejRamy = PktWstaw.X + DZawias;
             else
                 if (kierunekOtwierania == KierunekOtwieraniaFurtka.L_PO || kierunekOtwierania == KierunekOtwieraniaFurtka.P_UL)
@@ -157,7 +156,7 @@ namespace ObleTix.Wzory.SodalitMD7
             double xZawiasuGlownej = PktWstaw.X;
             // The hinge x is measured from the hinge-side outer edge: the left edge, or the right
             // edge at PktWstaw.X + L.
-            if (kierunekOtwierania == KierunekOtwieraniaFurtka.P_PR || kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL)
+            if (kierunekOtwierania == KierunekOtwieraniaFurtka.P_PO || kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL)
             {
                 if (slupekMurkowy)
                     xZawiasuGlownej += 40;
@@ -323,7 +322,7 @@ namespace ObleTix.Wzory.SodalitMD7
             // Both hinge sides give the same offset o1; for any other direction the bars start
             // against the left upright.
             x = 0;
-            if (kierunekOtwierania == KierunekOtwieraniaFurtka.P_PR || kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL)
+            if (kierunekOtwierania == KierunekOtwieraniaFurtka.P_PO || kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL)
                 x = o1;
             else
                 if (kierunekOtwierania == KierunekOtwieraniaFurtka.L_PO || kierunekOtwierania == KierunekOtwieraniaFurtka.P_UL)
@@ -359,7 +358,7 @@ namespace ObleTix.Wzory.SodalitMD7
             // Hk above the bottom.
             Point ptkZamka = new Point(0, 0);
             bool zamekPoPrawej = false;
-            if (kierunekOtwierania == KierunekOtwieraniaFurtka.P_PR || kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL)
+            if (kierunekOtwierania == KierunekOtwieraniaFurtka.P_PO || kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL)
             {
                 zamekPoPrawej = true;
                 ptkZamka = new Point(xGlownejRamy + So + DRamy + 17, PktWstaw.Y + H - Hk);
@@ -371,7 +370,7 @@ namespace ObleTix.Wzory.SodalitMD7
             // A pull handle overrides the lock point and moves it 20 in from the outer frame edge.
             if (klamka == RodzajKlamki.Antaba)
             {
-                if (kierunekOtwierania == KierunekOtwieraniaFurtka.P_PR || kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL)
+                if (kierunekOtwierania == KierunekOtwieraniaFurtka.P_PO || kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL)
                     ptkZamka = new Point(xGlownejRamy + (2 * DRamy) + So - 20, PktWstaw.Y + H - Hk);
                 else
                     if (kierunekOtwierania == KierunekOtwieraniaFurtka.L_PO || kierunekOtwierania == KierunekOtwieraniaFurtka.P_UL)
@@ -412,7 +411,7 @@ namespace ObleTix.Wzory.SodalitMD7
 
             // By default the mailbox sits below the top rail zone; a closed top finish moves it by
             // height band, and heights up to 1500 keep the default.
-            if (SkrzynkaPocztowa != RodzajSkrzynki.brak)
+            if (SkrzynkaPocztowa != SkrzynkaListy.brak)
             {
                 SkrzynkaNaListy skrynka = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
 

@@ -4,7 +4,6 @@ using netDxf;
 using ObleTix.Konstrukcje.Wypelnienie;
 using ObleTix.Konstrukcje.Rama;
 using ObleTix.Konstrukcje.Poprzeczki;
-using ObleTix.Konstrukcje.Boki;
 using ObleTix.Konstrukcje.Pozostale;
 
 namespace ObleTix.Wzory.SodalitMD7
@@ -131,7 +130,7 @@ namespace ObleTix.Wzory.SodalitMD7
             };
             elemPrzeslo.AddToList(poprzeczkaPodSkrzynke);
 
-            if (SkrzynkaPocztowa != RodzajSkrzynki.brak)
+            if (SkrzynkaPocztowa != SkrzynkaListy.brak)
             {
                 SkrzynkaNaListy skrynka = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
 

@@ -151,7 +151,7 @@ namespace ObleTix.Wzory.SodalitMD8
             #region dodanie zmiennych elementów 
             // The drive crossbar position is recorded before the validity check, so it is kept
             // even when the gate falls back to an individual design.
-            if (NapedBramy != RodzajNapeduBramy.brak)
+            if (NapedBramy != RodzajNapeduBramy.Reczna)
             {
                 DodajWartoscDoSlownikaZmienneElementy(elemBD, ZmienneElementy.PolozeniePoprzeczkiNapedowej, wysPD + 100 + DRamy);
             }
@@ -443,7 +443,7 @@ namespace ObleTix.Wzory.SodalitMD8
             }
             // A lock is drawn only without a drive, or when prepared for a drive with a lock
             // chosen. This is the opposite of the narrow closing angle case.
-            if (NapedBramy == RodzajNapeduBramy.brak || (NapedBramy == RodzajNapeduBramy.PodNaped && zamek != RodzajZamka.brak))
+            if (NapedBramy == RodzajNapeduBramy.Reczna || (NapedBramy == RodzajNapeduBramy.PodNaped && zamek != RodzajZamka.brak))
             {
                 Point pktZ = new Point(0, 0);
                 bool zamPrawa = false;
@@ -506,7 +506,7 @@ namespace ObleTix.Wzory.SodalitMD8
                 };
                 elemBD.AddToList(ceownik1);
             }
-            if (SkrzynkaPocztowa != RodzajSkrzynkiPocztowej.brak)
+            if (SkrzynkaPocztowa != SkrzynkaListy.brak)
             {
                 SkrzynkaNaListy skrz = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
                 double wysokoscSkrz = PktWstaw.Y + wysPG + DRamy;

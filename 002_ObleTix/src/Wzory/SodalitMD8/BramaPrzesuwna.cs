@@ -225,7 +225,7 @@ namespace ObleTix.Wzory.SodalitMD8
         {
             elemBP = new ElementKonstrukcji();
 
-            DodajWartoscDoSlownikaZmienneElementy(elemBP, ObleTix.Konstrukcje.ZmienneElementy.RzeczywistaSzerokoscBP, this.So + this.Lc);
+            DodajWartoscDoSlownikaZmienneElementy(elemBP, ZmienneElementy.RzeczywistaSzerokoscBP, this.So + this.Lc);
 
             // If the parameters fail the check, only a placeholder for individual design is drawn
             // and the usual geometry is skipped.
@@ -235,9 +235,9 @@ namespace ObleTix.Wzory.SodalitMD8
                 return this.elemBP;
             }
 
-            // The catch is only drawn with the top runner and when a lock is chosen. Its X offset
+            // The catch is only drawn with the front approach and when a lock is chosen. Its X offset
             // depends on the direction of opening.
-            if (this.NajazdBP == RodzajNajazduBP.Gorny && this.zamek != RodzajZamkaGuzika.Brak)
+            if (this.NajazdBP == Najazd.OdCzola && this.zamek != RodzajZamka.brak)
             {
                 //rysujemy zaczep
                 ChwytakBramyPS zaczep = new ChwytakBramyPS();
@@ -458,7 +458,7 @@ namespace ObleTix.Wzory.SodalitMD8
             #endregion
 
             #region rysowanie skrzynki
-            if (SkrzynkaPocztowa != RodzajSkrzynkiPocztowej.Brak)
+            if (SkrzynkaPocztowa != SkrzynkaListy.brak)
             {
                 SkrzynkaNaListy skrzynka = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
                 double DostosowaneY = PktWstaw.Y + wysPG + DRamy;

@@ -145,7 +145,7 @@ namespace ObleTix.Wzory.SodalitMD8
 
             // Ustalenie od czego licze odpowiednie polozenie, czy w pktWstaw, czy z dlugoscia profilu
             double X_profilu_lewego = PktWstaw.X;
-            if (kierunekOtwierania == KierunekOtwieraniaFurtka.L_PR || kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL)
+            if (kierunekOtwierania == KierunekOtwieraniaFurtka.P_PO || kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL)
             {
                 X_profilu_lewego = PktWstaw.X + DZawias;
             }
@@ -166,7 +166,7 @@ namespace ObleTix.Wzory.SodalitMD8
 
             // Hinge x is the left edge for L openings and the right edge for the others, moved in
             // 40 mm by wall-post channels.
-            if (kierunekOtwierania == KierunekOtwieraniaFurtka.L_PR || kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL)
+            if (kierunekOtwierania == KierunekOtwieraniaFurtka.P_PO || kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL)
             {
                 if (slupekMurkowy)
                 {
@@ -339,7 +339,7 @@ namespace ObleTix.Wzory.SodalitMD8
             double X_pret = 0;
             // Both branches use the same o1; for any other opening direction bars start at the
             // opening edge.
-            if (kierunekOtwierania == KierunekOtwieraniaFurtka.L_PR || kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL)
+            if (kierunekOtwierania == KierunekOtwieraniaFurtka.P_PO || kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL)
             {
                 X_pret = o1;
             }
@@ -378,7 +378,7 @@ namespace ObleTix.Wzory.SodalitMD8
             Boolean antPrawe = false;
             // Lock and handle go on the side opposite the hinges: the right frame profile for L
             // openings and the left for the others.
-            if (kierunekOtwierania == KierunekOtwieraniaFurtka.L_PR || kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL)
+            if (kierunekOtwierania == KierunekOtwieraniaFurtka.P_PO || kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL)
             {
                 antPrawe = true;
                 pkt = new Point(X_profilu_lewego + So + DRamy + 17, PktWstaw.Y + H - Hk);
@@ -392,7 +392,7 @@ namespace ObleTix.Wzory.SodalitMD8
             // profile, and catch and lock use that point too.
             if (klamka == RodzajKlamki.Antaba)
             {
-                if (kierunekOtwierania == KierunekOtwieraniaFurtka.L_PR || kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL)
+                if (kierunekOtwierania == KierunekOtwieraniaFurtka.P_PO || kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL)
                 {
                     pkt = new Point(X_profilu_lewego + 2 * DRamy + So - 20, PktWstaw.Y + H - Hk);
                 }
@@ -434,7 +434,7 @@ namespace ObleTix.Wzory.SodalitMD8
             };
             elemFurtka.AddToList(zamek);
 
-            if (SkrzynkaPocztowa != RodzajSkrzynkiNaListy.brak)
+            if (SkrzynkaPocztowa != SkrzynkaListy.brak)
             {
                 SkrzynkaNaListy skrzynka = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
                 // Default mailbox height is below the top profile and frame; a closed top end

@@ -143,7 +143,7 @@ namespace ObleTix.Wzory.SodalitMD8
             #endregion
 
             #region SkrzynkaNaListy
-            if (SkrzynkaPocztowa != RodzajSkrzynkiNaListy.brak)
+            if (SkrzynkaPocztowa != SkrzynkaListy.brak)
             {
                 SkrzynkaNaListy skrzynka = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
                 double pktWstaw_Y, pktWstaw_X;

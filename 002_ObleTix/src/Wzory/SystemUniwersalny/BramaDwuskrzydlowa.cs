@@ -137,7 +137,7 @@ namespace ObleTix.Wzory.SystemUniwersalny
             elemBD = new ElementKonstrukcji();
             // Set before validation, so the drive crossbar position is recorded even when drawing
             // fails.
-            if (NapedBramy != RodzajNapeduBramy.BezNapedu)
+            if (NapedBramy != RodzajNapeduBramy.Reczna)
             {
                 DodajWartoscDoSlownikaZmienneElementy(elemBD, ZmienneElementy.PolozeniePoprzeczkiNapedowej, wysPD + 100 + DRamy);
             }
@@ -477,7 +477,7 @@ namespace ObleTix.Wzory.SystemUniwersalny
             bool zamekLewa = false;
             // The fixed-side catch point sits on the passive leaf and the moving point sits on the
             // active one; 1.25 * 10 is an offset into the meeting stile.
-            if (AktywneSkrzydloBD == AktywneSkrzyloBramaDwuskrzydlowa.Lewe)
+            if (AktywneSkrzydloBD == SkrzydloAktywne.L)
             {
                 pkDomykStR = new Point(PktWstaw.X + L / 2 - SMiedzySkrzydl / 2 - DRamy + 1.25 * 10, PktWstaw.Y + H - Hk);
                 pkDomykRuch = new Point(PktWstaw.X + L / 2 + SMiedzySkrzydl / 2, PktWstaw.Y + H - Hk);
@@ -511,7 +511,7 @@ namespace ObleTix.Wzory.SystemUniwersalny
                 pktWstawienia = pkDomykRuch
             };
             elemBD.AddToList(chw1);
-            if (SkrzynkaPocztowa != RodzajSkrzynkiNaListy.Brak)
+            if (SkrzynkaPocztowa != SkrzynkaListy.brak)
             {
                 SkrzynkaNaListy skrzynka = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
                 // Despite its name this is a y value: the box top sits just below the top

@@ -1,14 +1,10 @@
 using System;
 using System.Collections.Generic;
-using ObleTix.BazaDanych.SQLite;
 using ObleTix.Konstrukcje;
-using ObleTix.RzutnikiXAML.Szkicownik.Elementy;
-using ObleTix.RzutnikiXAML;
 using System.Windows;
 using ObleTix.Konstrukcje.Wypelnienie;
 using ObleTix.Konstrukcje.PozostaleKonstrukcja;
 using ObleTix.Konstrukcje.Pozostale;
-using static ObleTix.Konstrukcje.PozostaleKonstrukcja.Poziomy;
 using System.Xml.Linq;
 using System.Runtime.ConstrainedExecution;
 using ObleTix.Konstrukcje.Rama;
@@ -117,7 +113,7 @@ namespace ObleTix.Wzory.SystemUniwersalny
             {
                 Point pkt = new Point(PktWstaw.X - szerokoscKsztaltownikaCzolowego, PktWstaw.Y);
 
-                if (NajazdBP == NajazdBP.Sekcjonowany)
+                if (NajazdBP == Najazd.OdCzola)
                     pkt = new Point((PktWstaw.X + 20) + 30, PktWstaw.Y);
 
                 return pkt;
@@ -132,7 +128,7 @@ namespace ObleTix.Wzory.SystemUniwersalny
 
                 Point pkt = new Point(PktWstaw.X + (Ln - Lprzeciwwaga) - kszt, PktWstaw.Y);
 
-                if (NajazdBP == NajazdBP.Sekcjonowany)
+                if (NajazdBP == Najazd.OdCzola)
                     pkt = new Point((PktWstaw.X + L - 20) + 60, PktWstaw.Y);
 
                 return pkt;
@@ -313,7 +309,7 @@ namespace ObleTix.Wzory.SystemUniwersalny
                 elemBP.AddToList(zam);
             }
 
-            if (NajazdBP == NajazdBP.Sekcjonowany)
+            if (NajazdBP == Najazd.OdCzola)
             {
                 PochwytBramyPS chw1 = new PochwytBramyPS
                 {
@@ -325,7 +321,7 @@ namespace ObleTix.Wzory.SystemUniwersalny
                 elemBP.AddToList(chw1);
             }
 
-            if (SkrzynkaPocztowa != SkrzynkaNaListyModel.Brak)
+            if (SkrzynkaPocztowa != SkrzynkaListy.brak)
             {
                 SkrzynkaNaListy skrz = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
 

@@ -1,13 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Windows;
-using ObleTix.BazaDanych.SQLite;
 using ObleTix.Konstrukcje;
 using ObleTix.Konstrukcje.Pozostale;
 using ObleTix.Konstrukcje.PozostaleKonstrukcja;
 using ObleTix.Konstrukcje.Wypelnienie;
-using ObleTix.RzutnikiXAML;
-using ObleTix.RzutnikiXAML.Szkicownik.Elementy;
 using FrameworkElement = System.Windows.FrameworkElement;
 using ObleTix.Konstrukcje.Rama;
 using ObleTix.Konstrukcje.Poprzeczki;
@@ -86,7 +83,7 @@ namespace ObleTix.Wzory.SystemUniwersalny
             double xL = PktWstaw.X;
             // The left post starts after the hinge space when hinges are on the left, and after
             // the stop space when the lock side is on the left.
-            if (kierunekOtwierania == KierunekOtwieraniaFurtka.P_UP || kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL)
+            if (kierunekOtwierania == KierunekOtwieraniaFurtka.P_PO || kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL)
                 xL = PktWstaw.X + DZawias;
             else if (kierunekOtwierania == KierunekOtwieraniaFurtka.L_PO || kierunekOtwierania == KierunekOtwieraniaFurtka.P_UL)
             {
@@ -200,7 +197,7 @@ namespace ObleTix.Wzory.SystemUniwersalny
             bool isDirectionRight = false;
 
             double xWstawZlacza = PktWstaw.X;
-            if (kierunekOtwierania == KierunekOtwieraniaFurtka.P_UP || kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL)
+            if (kierunekOtwierania == KierunekOtwieraniaFurtka.P_PO || kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL)
             {
                 //left
                 if (typMontazuFurtkaBrama == TypMontazuFurtkaBrama.listwyCeownikowe)
@@ -278,7 +275,7 @@ namespace ObleTix.Wzory.SystemUniwersalny
             double dl = 0;
 
             // Any direction not listed leaves the bar offset at zero.
-            if (kierunekOtwierania == KierunekOtwieraniaFurtka.P_UP || kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL)
+            if (kierunekOtwierania == KierunekOtwieraniaFurtka.P_PO || kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL)
                 dl = o1;
             else if (kierunekOtwierania == KierunekOtwieraniaFurtka.L_PO || kierunekOtwierania == KierunekOtwieraniaFurtka.P_UL)
                 dl = o1bis;
@@ -314,7 +311,7 @@ namespace ObleTix.Wzory.SystemUniwersalny
 
             // The lock goes on the side opposite the hinges, 12 outside the post edge, and the
             // catch goes past the stop space.
-            if (kierunekOtwierania == KierunekOtwieraniaFurtka.P_UP || kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL)
+            if (kierunekOtwierania == KierunekOtwieraniaFurtka.P_PO || kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL)
             {
                 czyPoPrawej = true;
                 pkt1 = new Point(xL + DRamy + So + 12, PktWstaw.Y + H - Hk);
@@ -346,7 +343,7 @@ namespace ObleTix.Wzory.SystemUniwersalny
             };
             elemFurtka.AddToList(chwyt);
 
-            if (SkrzynkaPocztowa != SkrzynkaNaListyModel.Brak)
+            if (SkrzynkaPocztowa != SkrzynkaListy.brak)
             {
                 SkrzynkaNaListy skrz = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
 

@@ -121,7 +121,7 @@ namespace ObleTix.Wzory.SystemUniwersalny
 
             // The mailbox is drawn only when one is selected, aligned below the top rail and
             // positioned horizontally within span L.
-            if (SkrzynkaPocztowa != Enums.SkrzynkaPocztowa.brak)
+            if (SkrzynkaPocztowa != SkrzynkaListy.brak)
             {
                 SkrzynkaNaListy skrzynkaList = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
 

@@ -3,7 +3,6 @@ using ObleTix.Konstrukcje.Pozostale;
 using ObleTix.Konstrukcje.PozostaleKonstrukcja;
 using ObleTix.Konstrukcje.Poprzeczki;
 using ObleTix.Konstrukcje.Rama;
-using ObleTix.Konstrukcje.SzkieletDodatkowy;
 using ObleTix.Konstrukcje.Wypelnienie;
 using System;
 using System.Collections.Generic;
@@ -285,7 +284,7 @@ namespace ObleTix.Wzory.Szafir3
 
             // The drive crossbar position is recorded before the validity check, so it is stored
             // even when the gate is sent back as an individual-design drawing.
-            if (NapedBramy != RodzajNapeduBramy.brak)
+            if (NapedBramy != RodzajNapeduBramy.Reczna)
             {
                 DodajWartoscDoSlownikaZmienneElementy(elemBD, ZmienneElementy.PolozeniePoprzeczkiNapedowej, wysPD + 100 + DRamy);
             }
@@ -381,7 +380,7 @@ namespace ObleTix.Wzory.Szafir3
             }
 
             // A drive needs an extra crossbar near the bottom. Its height matches zawias2 below.
-            if (NapedBramy != RodzajNapeduBramy.brak)
+            if (NapedBramy != RodzajNapeduBramy.Reczna)
             {
                 Poprzeczka dod_pg2 = new PoprzeczkaDodatkowa()
                 {
@@ -410,7 +409,7 @@ namespace ObleTix.Wzory.Szafir3
             zawias1 = new Point(xDoZawiasu, CzyLuk ? PktWstaw.Y + wysLuku + wysPG + DRamy / 2 : PktWstaw.Y + wysPG + DRamy / 2);
             // Without a drive, the lower hinge sits 165 or 175 mm up, depending on frame depth.
             // With a drive, it moves to the drive crossbar.
-            if (NapedBramy == RodzajNapeduBramy.brak)
+            if (NapedBramy == RodzajNapeduBramy.Reczna)
                 zawias2 = new Point(xDoZawiasu, DRamy == 30 ? PktWstaw.Y + H - 165 : PktWstaw.Y + H - 175);
             else
                 zawias2 = new Point(xDoZawiasu, PktWstaw.Y + H - odsunYDol - DRamy - 115 - DRamy / 2);
@@ -569,7 +568,7 @@ namespace ObleTix.Wzory.Szafir3
                 listaPoprzeczekPrawych.Add(dod_pg2);
             }
 
-            if (NapedBramy != RodzajNapeduBramy.brak)
+            if (NapedBramy != RodzajNapeduBramy.Reczna)
             {
                 Poprzeczka dod_pg2 = new PoprzeczkaDodatkowa()
                 {
@@ -595,7 +594,7 @@ namespace ObleTix.Wzory.Szafir3
                 xDoZawiasu -= DZawias;
 
             zawias14 = new Point(xDoZawiasu, CzyLuk ? PktWstaw.Y + wysLuku + wysPG + DRamy / 2 : PktWstaw.Y + wysPG + DRamy / 2);
-            if (NapedBramy == RodzajNapeduBramy.brak)
+            if (NapedBramy == RodzajNapeduBramy.Reczna)
                 zawias15 = new Point(xDoZawiasu, DRamy == 30 ? PktWstaw.Y + H - 165 : PktWstaw.Y + H - 175);
             else
                 zawias15 = new Point(xDoZawiasu, PktWstaw.Y + H - odsunYDol - DRamy - 115 - DRamy / 2);
@@ -696,7 +695,7 @@ namespace ObleTix.Wzory.Szafir3
             Point PktWstawieniaKatownikaDomykajacego = new Point(0, 0);
             // The closing angle is fixed to the active leaf's edge at the centre gap. On the left
             // leaf it ends at the gap edge; on the right leaf it starts there.
-            if (AktywneSkrzydloBD == AktywneSkrzydloBramyDwuskrzydlowej.Lewe)
+            if (AktywneSkrzydloBD == SkrzydloAktywne.L)
             {
                 PktWstawieniaKatownikaDomykajacego = new Point(PktWstaw.X + L / 2 + SMiedzySkrzydl / 2d - LKatownikDomyk, PktWstaw.Y + H);
             }
@@ -860,7 +859,7 @@ namespace ObleTix.Wzory.Szafir3
 
                 // The lock goes on the passive leaf's inner stile, facing the active leaf across
                 // the gap.
-                if (AktywneSkrzydloBD == AktywneSkrzydloBramyDwuskrzydlowej.Lewe)
+                if (AktywneSkrzydloBD == SkrzydloAktywne.L)
                 {
                     // Raised by Hk from the bottom edge; Y grows downward in this drawing.
                     PktWstawieniaZamka = new Point(PktWstaw.X + L / 2 - SMiedzySkrzydl / 2d - DRamy, PktWstaw.Y + H - Hk);
@@ -910,7 +909,7 @@ namespace ObleTix.Wzory.Szafir3
                 elemBD.AddToList(mz2);
             }
 
-            if (SkrzynkaPocztowa != SkrzynkaPocztowy.brak) //dodaj skrzynkę na listy
+            if (SkrzynkaPocztowa != SkrzynkaListy.brak) //dodaj skrzynkę na listy
             {
                 SkrzynkaNaListy skr = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
 

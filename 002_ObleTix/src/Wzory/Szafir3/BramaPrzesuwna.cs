@@ -4,7 +4,6 @@ using ObleTix.Konstrukcje.PozostaleKonstrukcja;
 using ObleTix.Konstrukcje.Poprzeczki;
 using ObleTix.Konstrukcje.Rama;
 using ObleTix.Konstrukcje.Wypelnienie;
-using ObleTix.OknoG;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -531,8 +530,8 @@ namespace ObleTix.Wzory.Szafir3
                 return elemBP;
             }
 
-            // The catch is drawn only for the electric approach when a lock is fitted.
-            if (NajazdBP == NajazdBP.elektryczny && zamek != RodzajZamka.Brak)
+            // The catch is drawn only for the front approach when a lock is fitted.
+            if (NajazdBP == Najazd.OdCzola && zamek != RodzajZamka.brak)
             {
                 ChwytakBramyPS wyc = new ChwytakBramyPS()
                 {
@@ -812,7 +811,7 @@ namespace ObleTix.Wzory.Szafir3
                 elemBP.AddToList(zamek1);
             }
 
-            if (SkrzynkaPocztowa != RodzajSkrzynki.brak)
+            if (SkrzynkaPocztowa != SkrzynkaListy.brak)
             {
                 var ss = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
                 var y = PktWstaw.Y + wysPG + DRamy;

@@ -3,7 +3,6 @@ using ObleTix.Konstrukcje.Poprzeczki;
 using ObleTix.Konstrukcje.Rama;
 using ObleTix.Konstrukcje.PozostaleKonstrukcja;
 using ObleTix.Konstrukcje.Wypelnienie;
-using ObleTix.MyMath;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -137,10 +136,10 @@ namespace ObleTix.Wzory.Szafir3
             rozmieszczaniePretow.Policz();
 
             // These results replace the starting rozstaw of 112.2 set in LiczParametry.
-            ilPret = rozmieszczaniePretow.get_iloscPretow;
-            rozstaw = rozmieszczaniePretow.get_rozstaw;
-            o1 = rozmieszczaniePretow.get_odlegloscDoOsiPierszegoPreta;
-            o1bis = rozmieszczaniePretow.get_odlegloscDoOsiOstatniegoPreta;
+            ilPret = rozmieszczaniePretow.iloscPretow;
+            rozstaw = rozmieszczaniePretow.rozstaw;
+            o1 = rozmieszczaniePretow.odlegloscDoOsiPierszegoPreta;
+            o1bis = rozmieszczaniePretow.odlegloscDoOsiOstatniegoPreta;
 
         }
 
@@ -607,7 +606,7 @@ namespace ObleTix.Wzory.Szafir3
             };
             elemFurtka.AddToList(chwytakFurtki);
 
-            if (SkrzynkaPocztowa != SkrzynkaPocztowa.brak)
+            if (SkrzynkaPocztowa != SkrzynkaListy.brak)
             {
                 SkrzynkaNaListy szkrzynkaNaListy = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
                 // The letterbox is hung just below the top crossbar, at wysPG + DRamy from the top

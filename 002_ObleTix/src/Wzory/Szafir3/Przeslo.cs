@@ -297,7 +297,7 @@ namespace ObleTix.Wzory.Szafir3
          elemPrzeslo.AddToList(wyciecieSkrzynki);
 
 
-         if (SkrzynkaPocztowa != StringSkrzynkaPocztowa.brak)
+         if (SkrzynkaPocztowa != SkrzynkaListy.brak)
          {
             var skrzynka = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
             double Limit;

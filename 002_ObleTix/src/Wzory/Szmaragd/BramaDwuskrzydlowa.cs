@@ -190,7 +190,7 @@ namespace ObleTix.Wzory.Szmaragd
         public override Konstrukcje.ElementKonstrukcji GetElementKonstrukcji()
         {
             elemBD = new Konstrukcje.ElementKonstrukcji();
-            if (NapedBramy != RodzajNapeduBramy.BrakNapedu)
+            if (NapedBramy != RodzajNapeduBramy.Reczna)
                     DodajWartoscDoSlownikaZmienneElementy(elemBD, ZmienneElementy.PolozeniePoprzeczkiNapedowej, wysPD + 100 + DRamy);
 
             // If the parameters fail the check, only a placeholder for individual design is drawn
@@ -294,7 +294,7 @@ namespace ObleTix.Wzory.Szmaragd
                 kolizyjneporzeczkilewa.Add(pop);
             }
             // poprzeczka na drodze ruchu skrzydla
-            if (NapedBramy != RodzajNapeduBramy.BrakNapedu)
+            if (NapedBramy != RodzajNapeduBramy.Reczna)
             {
                 Poprzeczka pop = new PoprzeczkaDodatkowa()
                 {
@@ -488,7 +488,7 @@ namespace ObleTix.Wzory.Szmaragd
                 kolizyjneporzeczkiprawa.Add(pop);
             }
 
-            if (NapedBramy != RodzajNapeduBramy.BrakNapedu)
+            if (NapedBramy != RodzajNapeduBramy.Reczna)
             {
                 Poprzeczka pop = new PoprzeczkaDodatkowa()
                 {
@@ -625,7 +625,7 @@ namespace ObleTix.Wzory.Szmaragd
             Point pktKatownik = new Point(0, 0);
             // The closing angle is drawn only on the active leaf and sits on the far side of the
             // centre gap, so it covers that gap.
-            if (AktywneSkrzydloBD == AktywneSkrzydloRamyZewnetrznej.BramaLewe)
+            if (AktywneSkrzydloBD == SkrzydloAktywne.L)
             {
                 pktKatownik = new Point(PktWstaw.X + L / 2 + SMiedzySkrzydl / 2 - (LKatownikDomyk), PktWstaw.Y + H);
             }
@@ -800,7 +800,7 @@ namespace ObleTix.Wzory.Szmaragd
                 bool zampra = false;
                 // The lock goes on the inner frame edge of the active leaf. zampra tells the lock
                 // which side faces the gap.
-                if (AktywneSkrzydloBD == AktywneSkrzydloRamyZewnetrznej.BramaLewe)
+                if (AktywneSkrzydloBD == SkrzydloAktywne.L)
                 {
                     pktzam = new Point(PktWstaw.X + L / 2 - SMiedzySkrzydl / 2 - DRamy, PktWstaw.Y + H - Hk);
                     zampra = true;
@@ -853,7 +853,7 @@ namespace ObleTix.Wzory.Szmaragd
 
             // skrzynka na listy
 
-            if (SkrzynkaPocztowa != SkrzynkaPocztowaEnum.brak)
+            if (SkrzynkaPocztowa != SkrzynkaListy.brak)
             {
                 SkrzynkaNaListy skp = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
                 // The letterbox hangs below the top crossbar. The arch height is not added here,

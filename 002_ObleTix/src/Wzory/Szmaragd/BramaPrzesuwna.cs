@@ -216,12 +216,12 @@ namespace ObleTix.Wzory.Szmaragd
             var wyznaczonoIloscPretow = new RozmieszczeniePretow() { So = So, szerokoscPreta = szerProfilWyp, szerokoscPretaWzmocnieniowego = 40, o1_ZakresMin = 50, o1_ZakresMax = 106, rozstawKsiazkowy = 112.2, ileSzywnoRazyRozstawKsiazkowy = 3, rozstawKsiazkowyMax = 114.2, rozstawKsiazkowyMin = 110.2, dopuszczamySzerszyRozstawNaSrodkowymPrecie = true, ilePol = ilePol, ileElementowOzdobnych = this.ileOzdobnych, odlegloscDoOsiPretaOdKlamki = zamek == RodzajZamka.LAKQ ? 115 + szerProfilWyp / 2.0 : 0, typElementu = RozmieszczeniePretow.TypElementu.bramaP };
             wyznaczonoIloscPretow.Policz();
 
-            this.ilPret = wyznaczonoIloscPretow.get_iloscPretow;
-            this.rozstaw = wyznaczonoIloscPretow.get_rozstaw;
-            this.dodatkowy_odstep_do_srodkowego_preta = wyznaczonoIloscPretow.get_dodatkoweRozsuniecieNaSrodkowymPrecie;
+            this.ilPret = wyznaczonoIloscPretow.iloscPretow;
+            this.rozstaw = wyznaczonoIloscPretow.rozstaw;
+            this.dodatkowy_odstep_do_srodkowego_preta = wyznaczonoIloscPretow.dodatkoweRozsuniecieNaSrodkowymPrecie;
 
-            this.o1 = wyznaczonoIloscPretow.get_odlegloscDoOsiPierszegoPreta;
-            this.o1bis = wyznaczonoIloscPretow.get_odlegloscDoOsiOstatniegoPreta;
+            this.o1 = wyznaczonoIloscPretow.odlegloscDoOsiPierszegoPreta;
+            this.o1bis = wyznaczonoIloscPretow.odlegloscDoOsiOstatniegoPreta;
         }
 
         // Ustala ilość pól
@@ -518,8 +518,8 @@ namespace ObleTix.Wzory.Szmaragd
                 return elemBP;
             }
 
-            // The catch is drawn only for a left approach and when the lock is not a sample.
-            if (NajazdBP == RodzajNajazduBramuPrzesuwna.lewy && zamek != RodzajZamka.probka)
+            // The catch is drawn only for the front approach and when a lock is chosen.
+            if (NajazdBP == Najazd.OdCzola && zamek != RodzajZamka.brak)
             {
                 ChwytakBramyPS chwytakBramyPS = new ChwytakBramyPS
                 {
@@ -818,7 +818,7 @@ namespace ObleTix.Wzory.Szmaragd
                 elemBP.AddToList(zamek);
             }
 
-            if (SkrzynkaPocztowa != SkrzynkaNaListyRodzaj.brakSkrzynki)
+            if (SkrzynkaPocztowa != SkrzynkaListy.brak)
             {
                 SkrzynkaNaListy skrzynkaNaListy = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
                 // The letterbox hangs just below the top cross bar. Its Y does not take the arch

@@ -8,7 +8,6 @@ using ObleTix.Konstrukcje.Poprzeczki;
 using ObleTix.Konstrukcje.Rama;
 using ObleTix.Konstrukcje.Wypelnienie;
 using System.Windows;
-using ObleTix.Wzory.WzorySkrzydel;
 
 namespace ObleTix.Wzory.Szmaragd
 {
@@ -122,7 +121,7 @@ namespace ObleTix.Wzory.Szmaragd
                 // after.
                 ilePretowZewnetrznych = (ilPret - 4) / 2;
                 if (ilePretowZewnetrznych * 2 != ilPret - 4)
-                    if (kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL || kierunekOtwierania == KierunekOtwieraniaFurtka.brakParametruUstawiamDomyslny)
+                    if (kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL || kierunekOtwierania == KierunekOtwieraniaFurtka.P_PO)
                         ilePretowZewnetrznych++;
 
                 ilePretowPomiedzy = 0;
@@ -144,7 +143,7 @@ namespace ObleTix.Wzory.Szmaragd
             double Xmin = PktWstaw.X;
             // The left edge of the frame is set by whichever gap sits on the left. For the default
             // opening and L_UL that is the hinge space; for L_PO and P_UL it is the lock space.
-            if (kierunekOtwierania == KierunekOtwieraniaFurtka.brakParametruUstawiamDomyslny || kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL)
+            if (kierunekOtwierania == KierunekOtwieraniaFurtka.P_PO || kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL)
                 Xmin = PktWstaw.X + DZawias;
             else if (kierunekOtwierania == KierunekOtwieraniaFurtka.L_PO || kierunekOtwierania == KierunekOtwieraniaFurtka.P_UL)
             {
@@ -280,7 +279,7 @@ namespace ObleTix.Wzory.Szmaragd
             Point pktZ2 = new Point(0, 0);
             bool lewo = false;
             double xz = PktWstaw.X;
-            if (kierunekOtwierania == KierunekOtwieraniaFurtka.brakParametruUstawiamDomyslny || kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL)
+            if (kierunekOtwierania == KierunekOtwieraniaFurtka.P_PO || kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL)
             {
                 if (typMontazuFurtkaBrama == TypMontazuFurtkaBrama.listwyCeownikowe)
                     xz += 20;
@@ -354,7 +353,7 @@ namespace ObleTix.Wzory.Szmaragd
             double o1F = 0;
             // For L_PO and P_UL the bars are laid out from the other side. The spacing routine's
             // last-bar offset therefore becomes the starting offset.
-            if (kierunekOtwierania == KierunekOtwieraniaFurtka.brakParametruUstawiamDomyslny || kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL)
+            if (kierunekOtwierania == KierunekOtwieraniaFurtka.P_PO || kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL)
                 o1F = o1;
             else if (kierunekOtwierania == KierunekOtwieraniaFurtka.L_PO || kierunekOtwierania == KierunekOtwieraniaFurtka.P_UL)
                 o1F = o1bis;
@@ -465,7 +464,7 @@ namespace ObleTix.Wzory.Szmaragd
 
             // With hinges on the left, the lock sits on the right post and the catch lies past the
             // lock space dp. Otherwise both are mirrored to the left post.
-            if (kierunekOtwierania == KierunekOtwieraniaFurtka.brakParametruUstawiamDomyslny || kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL)
+            if (kierunekOtwierania == KierunekOtwieraniaFurtka.P_PO || kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL)
             {
                 doRysowania = true;
                 pktZaLewy = new Point(Xmin + DRamy + So, PktWstaw.Y + H - Hk);

@@ -1,10 +1,8 @@
 using netDxf.Tables;
 using ObleTix.Konstrukcje;
-using ObleTix.Konstrukcje.Interfaces;
 using ObleTix.Konstrukcje.Pozostale;
 using ObleTix.Konstrukcje.Poprzeczki;
 using ObleTix.Konstrukcje.Wypelnienie;
-using ObleTix.Konstrukcje.Wypelnienie.PodzialProperties;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -359,7 +357,7 @@ namespace ObleTix.Wzory.Szmaragd
             };
             elemPrzeslo.AddToList(wyc);
 
-            if (SkrzynkaPocztowa != SkrzynkaPocztowaOption.brak)
+            if (SkrzynkaPocztowa != SkrzynkaListy.brak)
             {
                 var skrz = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
                 double Yska;

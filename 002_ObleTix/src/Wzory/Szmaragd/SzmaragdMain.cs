@@ -2,7 +2,6 @@ using ObleTix.Wzory.Szmaragd;
 using ObleTix.Konstrukcje;
 using ObleTix.Konstrukcje.Pozostale;
 using System.Windows;
-using ObleTix.Konstrukcje.Interfaces;
 
 
 namespace ObleTix.Wzory.Szmaragd

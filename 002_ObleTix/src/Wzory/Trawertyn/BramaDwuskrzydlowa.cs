@@ -5,8 +5,6 @@ using ObleTix.Konstrukcje.Pozostale;
 using ObleTix.Konstrukcje.PozostaleKonstrukcja;
 using ObleTix.Konstrukcje.Rama;
 using ObleTix.Konstrukcje.Wypelnienie;
-using static ObleTix.Rysowanie.parametryXML;
-using static ObleTix.Rysowanie.MelvoMex;
 
 namespace ObleTix.Wzory.Trawertyn
 {
@@ -51,7 +49,7 @@ namespace ObleTix.Wzory.Trawertyn
 
             WyznaczRodzajZawiasowBDWzoryPoziome();//w main
 
-            if (NapedBramy == RodzajNapeduBramy.recznie) //napêdu brak
+            if (NapedBramy == RodzajNapeduBramy.Reczna) //napêdu brak
             {
                 // A manual gate uses the 40 profile up to 1570 high by 5500 wide, and above 1570
                 // high only up to 5000 wide. Anything larger gets the 50 profile. A driven gate
@@ -109,7 +107,7 @@ namespace ObleTix.Wzory.Trawertyn
             // A driven gate, or a gate prepared for a drive without a lock, gets the narrow 30
             // closing angle. Otherwise the 50 angle is used, with its second leg matched to the
             // frame width.
-            if (NapedBramy == RodzajNapeduBramy.Naped || (NapedBramy == RodzajNapeduBramy.PodNaped && zamek == RodzajZamka.bezzamka))
+            if (NapedBramy == RodzajNapeduBramy.Naped || (NapedBramy == RodzajNapeduBramy.PodNaped && zamek == RodzajZamka.brak))
             {
                 LKatownikDomyk = 30;
                 ProfilKatownikDomyk = "30x30x3.0";
@@ -360,7 +358,7 @@ namespace ObleTix.Wzory.Trawertyn
             x = XS + DRamy;
             // Crossbars for the drive are added to every field of a gate that is not manual. Their
             // top edge is wysPD above the bottom of the gate.
-            if (NapedBramy != RodzajNapeduBramy.recznie)
+            if (NapedBramy != RodzajNapeduBramy.Reczna)
             {
                 for (int i = 0; i < ilePol; i++)
                 {
@@ -597,7 +595,7 @@ namespace ObleTix.Wzory.Trawertyn
             }
 
             x = XS1; //skrajne X w prawo
-            if (NapedBramy != RodzajNapeduBramy.recznie)
+            if (NapedBramy != RodzajNapeduBramy.Reczna)
             {
                 for (int i = 0; i < ilePol; i++)//i ograniczone do 1 lub 2
                 {
@@ -702,7 +700,7 @@ namespace ObleTix.Wzory.Trawertyn
             }
 
             //katownik domykajacy
-            if (NapedBramy == RodzajNapeduBramy.recznie || (NapedBramy == RodzajNapeduBramy.PodNaped && zamek != RodzajZamka.bezzamka))
+            if (NapedBramy == RodzajNapeduBramy.Reczna || (NapedBramy == RodzajNapeduBramy.PodNaped && zamek != RodzajZamka.brak))
             {
                 KatownikDomykajacyWyciety katownik = new KatownikDomykajacyWyciety
                 {
@@ -745,7 +743,7 @@ namespace ObleTix.Wzory.Trawertyn
             }
 
             //Rysuj klamke oraz antabê
-            if (NapedBramy == RodzajNapeduBramy.recznie || (NapedBramy == RodzajNapeduBramy.PodNaped && zamek != RodzajZamka.bezzamka))
+            if (NapedBramy == RodzajNapeduBramy.Reczna || (NapedBramy == RodzajNapeduBramy.PodNaped && zamek != RodzajZamka.brak))
             {
                 Point pktClamka = new Point(0, 0);
                 bool zamekPoPrawej = false;
@@ -817,7 +815,7 @@ namespace ObleTix.Wzory.Trawertyn
 
             //rysujemy skrzynkê na listy jezeli wybrali takow¹ opcjê:
             //zanim narysujemy skrzynki, to powinnismy ustalic jej pozycjê oraz wymiary jezeli wybrano wlasne wymiary skrzynek
-            if (SkrzynkaPocztowa != RodzajSkrzynkiListow.Brak)
+            if (SkrzynkaPocztowa != SkrzynkaListy.brak)
             {
                 //dodajemy obiekt skrzynki
                 SkrzynkaNaListy skrzynkaNaListy = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);

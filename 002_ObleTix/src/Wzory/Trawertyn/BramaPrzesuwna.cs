@@ -8,8 +8,6 @@ using System;
 using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Media;
-using static ObleTix.GlobalFunctions;
-using static ObleTix.Wzory.Trawertyn.GlobalFunction;
 using Falbana = ObleTix.Konstrukcje.Wypelnienie.Falbana;
 
 namespace ObleTix.Wzory.Trawertyn
@@ -92,7 +90,7 @@ namespace ObleTix.Wzory.Trawertyn
 
             // A motor-driven gate needs the larger 140x140 guide post. Every other drive option
             // uses 80x80.
-            if (NapedBramy != GlobalFunctions.RodzajNapeduBramy.Naped)
+            if (NapedBramy != RodzajNapeduBramy.Naped)
             {
                 PrzekrojSlupaProwadzacego = "80x80";
                 Lp = 80;
@@ -105,7 +103,7 @@ namespace ObleTix.Wzory.Trawertyn
 
             // wspKier mirrors every x offset. An opening direction of P gives 1 and any other
             // direction gives -1.
-            if (kierunekOtwieraniaBP == GlobalFunctions.KierunekOtwieraniaBP.P)
+            if (kierunekOtwieraniaBP == KierunekOtwieraniaBP.P)
             {
                 wspKier = 1;
             }
@@ -257,7 +255,7 @@ namespace ObleTix.Wzory.Trawertyn
                     RysowacWypelnienie = true,
                     SzerokoscProfil = DRamy,
                     YDolnejKrawedzi = PktStartBrama.Y + H - Hn,
-                    CieciePrawo = GlobalFunctions.SposobCieciaProfiliPoziomych.Gora,
+                    CieciePrawo = SposobCieciaProfiliPoziomych.Gora,
                     CieciePrawoWartosc = wspKier * DRamy
                 };
                 elemBP.AddToList(profilDolny1);
@@ -271,7 +269,7 @@ namespace ObleTix.Wzory.Trawertyn
                     RysowacWypelnienie = true,
                     SzerokoscProfil = DRamy,
                     YDolnejKrawedzi = PktStartBrama.Y + H - Hn - DRamy - Hfalbana,
-                    CieciePrawo = GlobalFunctions.SposobCieciaProfiliPoziomych.Dolem,
+                    CieciePrawo = SposobCieciaProfiliPoziomych.Dolem,
                     CieciePrawoWartosc = wspKier * DRamy
                 };
                 elemBP.AddToList(profilDolny2);
@@ -286,9 +284,9 @@ namespace ObleTix.Wzory.Trawertyn
                     RysowacWypelnienie = true,
                     SzerokoscProfil = DRamy,
                     YDolnejKrawedzi = PktStartBrama.Y + H - Hn,
-                    CiecieGora = wspKier == 1 ? SposobCiecieProfiliPionowych.Zwykle : SposobCiecieProfiliPionowych.Ukos,
+                    CiecieGora = wspKier == 1 ? SposobCiecieProfiliPionowych.Lewo : SposobCiecieProfiliPionowych.Prawo,
                     CiecieGoraWartosc = wspKier == 1 ? DRamy : -1 * DRamy,
-                    CiecieDol = wspKier == 1 ? SposobCiecieProfiliPionowych.Zwykle : SposobCiecieProfiliPionowych.Ukos,
+                    CiecieDol = wspKier == 1 ? SposobCiecieProfiliPionowych.Lewo : SposobCiecieProfiliPionowych.Prawo,
                     CiecieDolWartosc = DRamy
                 };
                 elemBP.AddToList(profilDolny3);
@@ -490,9 +488,9 @@ namespace ObleTix.Wzory.Trawertyn
                     SzerokoscProfil = 20,
                     PrzekrojProfil = "60x40x2.0",
                     RysowacWypelnienie = true,
-                    CiecieGora = wspKier == 1 ? SposobCiecieProfiliPionowych.Zwykle : SposobCiecieProfiliPionowych.Ukos,
+                    CiecieGora = wspKier == 1 ? SposobCiecieProfiliPionowych.Lewo : SposobCiecieProfiliPionowych.Prawo,
                     CiecieGoraWartosc = wspKier * 20,
-                    CiecieDol = wspKier == 1 ? SposobCiecieProfiliPionowych.Zwykle : SposobCiecieProfiliPionowych.Ukos,
+                    CiecieDol = wspKier == 1 ? SposobCiecieProfiliPionowych.Lewo : SposobCiecieProfiliPionowych.Prawo,
                     CiecieDolWartosc = 20
                 };
                 elemBP.AddToList(profilRamaPion);
@@ -611,7 +609,7 @@ namespace ObleTix.Wzory.Trawertyn
                     int tasmaOffset = 0;
                     // Only the first panel without a drive shortens the strip at the lock height
                     // by 155 mm, so it clears the lock box.
-                    if (NapedBramy == RodzajNapeduBramy.Brak && i == ilCeown && c == 0)
+                    if (NapedBramy == RodzajNapeduBramy.Reczna && i == ilCeown && c == 0)
                     {
                         tasmaOffset = wspKier * 155;
                     }
@@ -713,7 +711,7 @@ namespace ObleTix.Wzory.Trawertyn
                         // The outline is a notched polygon wrapping the lock opening. It is built
                         // only when ilCeown is -1, that is, only when the gate has 1 strip.
                         // Otherwise lin stays empty and the strip is drawn as a plain rectangle.
-                        if (NapedBramy == RodzajNapeduBramy.Brak && c == 0 && ilCeown == -1)
+                        if (NapedBramy == RodzajNapeduBramy.Reczna && c == 0 && ilCeown == -1)
                         {
 
                             var p1 = new Point(xws, wys + taemp + rozstaw);
@@ -792,13 +790,13 @@ namespace ObleTix.Wzory.Trawertyn
                 elemBP.AddToList(zamekBramy);
             }
 
-            // The catcher is drawn only with automatic run-on and a lock. When the opening
+            // The catcher is drawn only with the front approach and a lock. When the opening
             // direction is P it is placed 20 mm, its own width, outside the leaf start.
-            if (NajazdBP == NajazdBramyPrzesuwnej.Automatyczny && zamek != RodzajZamkaBramyPrzesuwnej.BRAK)
+            if (NajazdBP == Najazd.OdCzola && zamek != RodzajZamka.brak)
             {
                 ChwytakBramyPS chwytak = new ChwytakBramyPS
                 {
-                    pktWstawienia = new Point(kierunekOtwieraniaBP == GlobalFunctions.KierunekOtwieraniaBP.P ? PktStartBrama.X - 20 : PktStartBrama.X,
+                    pktWstawienia = new Point(kierunekOtwieraniaBP == KierunekOtwieraniaBP.P ? PktStartBrama.X - 20 : PktStartBrama.X,
                     tasmaWypYWst - 220 + 90),
                     SzerChwytak = 20,
                     WysChwytak = 185
@@ -806,7 +804,7 @@ namespace ObleTix.Wzory.Trawertyn
                 elemBP.AddToList(chwytak);
             }
 
-            if (SkrzynkaPocztowa != SkrzynkaNaListyField.Brak)
+            if (SkrzynkaPocztowa != SkrzynkaListy.brak)
             {
                 Konstrukcje.Pozostale.SkrzynkaNaListy skrzynkaNaListy =
                     new Konstrukcje.Pozostale.SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
@@ -826,7 +824,7 @@ namespace ObleTix.Wzory.Trawertyn
                 }
                 yDolnejKrawedzi = xc;
                 double po = WyznaczXPolozeniaSkrzynka(PktStartBrama.X + wspKier * DRamy,
-                    skrzynkaNaListy.GetSzerokoscSkrzynki, So, GlobalFunctions.RodzajWzoru.poziomy);
+                    skrzynkaNaListy.GetSzerokoscSkrzynki, So, RodzajWzoru.poziomy);
 
                 skrzynkaNaListy.pktWstawienia = new Point(po, yDolnejKrawedzi);
                 skrzynkaNaListy.TekstWarstwaJezykowa = this.StringSkrzynkaPocztowa;

@@ -3,8 +3,6 @@ using ObleTix.Konstrukcje.Pozostale;
 using ObleTix.Konstrukcje.PozostaleKonstrukcja;
 using ObleTix.Konstrukcje.Rama;
 using ObleTix.Konstrukcje.Wypelnienie;
-using ObleTix.MetodyObrotu;
-using ObleTix.Obrazy;
 using System.Windows;
 using System.Windows.Media;
 
@@ -121,7 +119,7 @@ namespace ObleTix.Wzory.Trawertyn
             double XWstRamaL = PktWstaw.X;
             // The frame starts after the gap on whichever side holds the hinges. Directions L_PO
             // and P_UL put the lock gap on the left instead.
-            if (kierunekOtwierania == KierunekOtwieraniaFurtka.bazowy || kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL)
+            if (kierunekOtwierania == KierunekOtwieraniaFurtka.P_PO || kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL)
             {
                 XWstRamaL = PktWstaw.X + DZawias;
 
@@ -344,7 +342,7 @@ namespace ObleTix.Wzory.Trawertyn
             // The hinge x starts at the outer edge of the hinge side. The rail width or, for 180
             // hinges, the whole hinge gap moves it inwards.
             double xpozZawias = PktWstaw.X;
-            if (kierunekOtwierania == KierunekOtwieraniaFurtka.bazowy || kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL)
+            if (kierunekOtwierania == KierunekOtwieraniaFurtka.P_PO || kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL)
             {
                 if (typMontazuFurtkaBrama == TypMontazuFurtkaBrama.listwyCeownikowe)
                     xpozZawias += 20;
@@ -420,7 +418,7 @@ namespace ObleTix.Wzory.Trawertyn
             Point punktZamka = new Point(0, 0);
             Point punktChwytaka = new Point(0, 0);
             bool zamekPoPrawej = false;
-            if (kierunekOtwierania == KierunekOtwieraniaFurtka.bazowy || kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL)
+            if (kierunekOtwierania == KierunekOtwieraniaFurtka.P_PO || kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL)
             {
                 zamekPoPrawej = true;
                 // The lock body is set 23 in from the outer face of the closing-side profile, at
@@ -446,7 +444,7 @@ namespace ObleTix.Wzory.Trawertyn
 
             if (klamka == RodzajKlamki.Antaba)
             {
-                if (kierunekOtwierania == KierunekOtwieraniaFurtka.bazowy || kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL)
+                if (kierunekOtwierania == KierunekOtwieraniaFurtka.P_PO || kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL)
                 {
                     // The handle bar uses its own inset of 20 instead of the lock's 23. Its side
                     // follows zamekPoPrawej.
@@ -479,7 +477,7 @@ namespace ObleTix.Wzory.Trawertyn
             {
                 MaskownicaZawiasow maskownica = new MaskownicaZawiasow
                 {
-                    XWstaw = kierunekOtwierania == KierunekOtwieraniaFurtka.bazowy ? XWstRamaL - DZawias : XWstRamaL + 2 * DRamy + So + DZawias - 70,
+                    XWstaw = kierunekOtwierania == KierunekOtwieraniaFurtka.P_PO ? XWstRamaL - DZawias : XWstRamaL + 2 * DRamy + So + DZawias - 70,
                     YDolnejKrawedzi = PktWstaw.Y + H,
                     DlugoscCeownik = H,
                     PrzekrojCeownik = "70x30x2.0",
@@ -489,7 +487,7 @@ namespace ObleTix.Wzory.Trawertyn
                 elemFurtka.AddToList(maskownica);
             }
 
-            if (SkrzynkaPocztowa != SkrzynkaPocztowa.brak)
+            if (SkrzynkaPocztowa != SkrzynkaListy.brak)
             {
                 SkrzynkaNaListy skrzynkaListowa = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
 

@@ -5,7 +5,6 @@ using ObleTix.Konstrukcje.Wypelnienie;
 using System.Windows.Media;
 using System.Windows;
 using System.Xml.Linq;
-using static ObleTix.Konstrukcje.Rama.Poprzeczka;
 
 namespace ObleTix.Wzory.Trawertyn
 {
@@ -246,7 +245,7 @@ namespace ObleTix.Wzory.Trawertyn
 
             // The mailbox is placed 1130 up from the panel bottom only on panels taller than 1570;
             // on lower panels it sits under the top frame.
-            if (SkrzynkaPocztowa != Kolor.BRAK)
+            if (SkrzynkaPocztowa != SkrzynkaListy.brak)
             {
                 var skrzyneczka = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
                 double wysSkrzynki = H > 1570 ? PktWstaw.Y + H - 1130 - skrzyneczka.GetWysokoscSkrzynki : PktWstaw.Y + odsunYGora + DRamy;

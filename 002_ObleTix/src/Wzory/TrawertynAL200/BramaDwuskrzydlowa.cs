@@ -3,13 +3,11 @@ using System.Linq;
 using System.Windows;
 using ObleTix;
 using ObleTix.Konstrukcje;
-using static ObleTix.Konstrukcje.Pozostale;
-using static ObleTix.Konstrukcje.Rama;
-using static ObleTix.Konstrukcje.Wspolne;
-using static ObleTix.Konstrukcje.Wypelnienie;
-using static ObleTix.Wzory.Wspolne.ParametryXML;
-using static PMKonstrukcja.DodajObiektDoRysunku;
-using static ObleTix.Konstrukcje.PozostaleKonstrukcja;
+using ObleTix.Konstrukcje.Pozostale;
+using ObleTix.Konstrukcje.Rama;
+using ObleTix.Konstrukcje.Wypelnienie;
+using ObleTix.Konstrukcje.PozostaleKonstrukcja;
+using PozostaleKonstrukcja = ObleTix.Konstrukcje.PozostaleKonstrukcja;
 using static ObleTix.Konstrukcje.ElementKonstrukcji;
 
 namespace ObleTix.Wzory.TrawertynAL200
@@ -57,7 +55,7 @@ namespace ObleTix.Wzory.TrawertynAL200
             // This remapping runs after the wall-post check, so a wall post also ends up as pin
             // hinges, or glued pin hinges when the opening direction is towards the street.
             if (typMontazuFurtkaBrama == TypMontazuFurtkaBrama.zawiasy180) typMontazuFurtkaBrama = TypMontazuFurtkaBrama.zawiasyTrzpieniowe;
-            if (PozostaleKonstrukcja.Zawias.GetKierunekOtwieraniaBramyDSFurtkiDlaZawiasu180() == PozostaleKonstrukcja.Zawias.KierunkiOtwierania.NaUlice)
+            if (GetKierunekOtwieraniaBramyDSFurtkiDlaZawiasu180() == PozostaleKonstrukcja.Zawias.KierunkiOtwierania.NaUlice)
             {
                 typMontazuFurtkaBrama = TypMontazuFurtkaBrama.zawiasyTrzpienioweWklejane;
             }
@@ -110,7 +108,7 @@ namespace ObleTix.Wzory.TrawertynAL200
 
             // A 30x30 closing angle is used when a drive is fitted, or when the gate is prepared
             // for a drive and has no lock. Otherwise a 50 wide angle is used, sized for the lock.
-            if ((NapedBramy == RodzajNapeduBramy.Naped) || (NapedBramy == RodzajNapeduBramy.PodNaped && zamek == RodzajZamka.Brak))
+            if ((NapedBramy == RodzajNapeduBramy.Naped) || (NapedBramy == RodzajNapeduBramy.PodNaped && zamek == RodzajZamka.brak))
             {
                 LKatownikDomyk = 30;
                 ProfilKatownikDomyk = "30x30x3.0";
@@ -198,7 +196,7 @@ namespace ObleTix.Wzory.TrawertynAL200
                 rodzajZawiasu = rodzajZawiasow,
                 ZawiasyPrawe = false,
                 PrzestrzenNaZawias = DZawias,
-                KierunekOtwierania = PozostaleKonstrukcja.Zawias.GetKierunekOtwieraniaBramyDSFurtkiDlaZawiasu180(),
+                KierunekOtwierania = GetKierunekOtwieraniaBramyDSFurtkiDlaZawiasu180(),
                 ZawiasWspawany = CzyZawiasWspawany
             };
             elemBD.AddToList(sZawias);
@@ -223,7 +221,7 @@ namespace ObleTix.Wzory.TrawertynAL200
                 rodzajZawiasu = rodzajZawiasow,
                 ZawiasyPrawe = false,
                 PrzestrzenNaZawias = DZawias,
-                KierunekOtwierania = PozostaleKonstrukcja.Zawias.GetKierunekOtwieraniaBramyDSFurtkiDlaZawiasu180(),
+                KierunekOtwierania = GetKierunekOtwieraniaBramyDSFurtkiDlaZawiasu180(),
                 ZawiasWspawany = CzyZawiasWspawany
             };
             elemBD.AddToList(sZawias3);
@@ -249,7 +247,7 @@ namespace ObleTix.Wzory.TrawertynAL200
                     rodzajZawiasu = rodzajZawiasow,
                     ZawiasyPrawe = false,
                     PrzestrzenNaZawias = DZawias,
-                    KierunekOtwierania = PozostaleKonstrukcja.Zawias.GetKierunekOtwieraniaBramyDSFurtkiDlaZawiasu180(),
+                    KierunekOtwierania = GetKierunekOtwieraniaBramyDSFurtkiDlaZawiasu180(),
                     ZawiasWspawany = CzyZawiasWspawany
                 };
                 elemBD.AddToList(sZawias2);
@@ -444,7 +442,7 @@ namespace ObleTix.Wzory.TrawertynAL200
                 typMontazu = typMontazuFurtkaBrama,
                 rodzajZawiasu = rodzajZawiasow,
                 ZawiasyPrawe = true,
-                KierunekOtwierania = PozostaleKonstrukcja.Zawias.GetKierunekOtwieraniaBramyDSFurtkiDlaZawiasu180(),
+                KierunekOtwierania = GetKierunekOtwieraniaBramyDSFurtkiDlaZawiasu180(),
                 PrzestrzenNaZawias = DZawias,
                 ZawiasWspawany = CzyZawiasWspawany
             };
@@ -467,7 +465,7 @@ namespace ObleTix.Wzory.TrawertynAL200
                 typMontazu = typMontazuFurtkaBrama,
                 rodzajZawiasu = rodzajZawiasow,
                 ZawiasyPrawe = true,
-                KierunekOtwierania = PozostaleKonstrukcja.Zawias.GetKierunekOtwieraniaBramyDSFurtkiDlaZawiasu180(),
+                KierunekOtwierania = GetKierunekOtwieraniaBramyDSFurtkiDlaZawiasu180(),
                 PrzestrzenNaZawias = DZawias,
                 ZawiasWspawany = CzyZawiasWspawany
             };
@@ -492,7 +490,7 @@ namespace ObleTix.Wzory.TrawertynAL200
                     typMontazu = typMontazuFurtkaBrama,
                     rodzajZawiasu = rodzajZawiasow,
                     ZawiasyPrawe = true,
-                    KierunekOtwierania = PozostaleKonstrukcja.Zawias.GetKierunekOtwieraniaBramyDSFurtkiDlaZawiasu180(),
+                    KierunekOtwierania = GetKierunekOtwieraniaBramyDSFurtkiDlaZawiasu180(),
                     PrzestrzenNaZawias = DZawias,
                     ZawiasWspawany = CzyZawiasWspawany
                 };
@@ -687,7 +685,7 @@ namespace ObleTix.Wzory.TrawertynAL200
 
             // This condition is the exact opposite of the drive-angle condition in LiczParametry,
             // so the cut-out angle and the 50 wide profile always come together.
-            if (NapedBramy == RodzajNapeduBramy.Brak || (NapedBramy == RodzajNapeduBramy.PodNaped && zamek != RodzajZamka.Brak))
+            if (NapedBramy == RodzajNapeduBramy.Reczna || (NapedBramy == RodzajNapeduBramy.PodNaped && zamek != RodzajZamka.brak))
             {
                 KatownikDomykajacyWyciety domyk = new KatownikDomykajacyWyciety
                 {
@@ -730,7 +728,7 @@ namespace ObleTix.Wzory.TrawertynAL200
             }
 
 
-            if (NapedBramy == RodzajNapeduBramy.Brak || (NapedBramy == RodzajNapeduBramy.PodNaped && zamek != RodzajZamka.Brak))
+            if (NapedBramy == RodzajNapeduBramy.Reczna || (NapedBramy == RodzajNapeduBramy.PodNaped && zamek != RodzajZamka.brak))
             {
                 
                 Point ptZnakCenPoz = new Point(0, 0);
@@ -797,7 +795,7 @@ namespace ObleTix.Wzory.TrawertynAL200
             ///////////////////
             /// Skrzynka Pocztowa
             //////////////////
-            if (SkrzynkaPocztowa != TypSkrzynkiPocztowej.Brak)
+            if (SkrzynkaPocztowa != SkrzynkaListy.brak)
             {
                 SkrzynkaNaListy skrzynka = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
 
@@ -831,7 +829,7 @@ namespace ObleTix.Wzory.TrawertynAL200
                     szerPotrzebna = SoP;
                 }
 
-                przedsSkrzynkaX = WyznaczXPolozeniaSkrzynka(start, skrzynka.GetSzerokoscSkrzynki, szerPotrzebna, Konstrukcje.RodzajWzoru.poziomy);
+                przedsSkrzynkaX = WyznaczXPolozeniaSkrzynka(start, skrzynka.GetSzerokoscSkrzynki, szerPotrzebna, RodzajWzoru.poziomy);
 
                 skrzynka.pktWstawienia = new Point(przedsSkrzynkaX, przedsSkrzynkaY);
                 skrzynka.TekstWarstwaJezykowa = StringSkrzynkaPocztowa;

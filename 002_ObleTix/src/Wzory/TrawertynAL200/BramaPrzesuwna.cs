@@ -5,9 +5,6 @@ using ObleTix.Konstrukcje;
 using ObleTix.Konstrukcje.Pozostale;
 using ObleTix.Konstrukcje.Rama;
 using ObleTix.Konstrukcje.Wypelnienie;
-using ObleTix.LogikaProgramu.Klasy;
-using ObleTix.Rowniez.Klasy;
-using ObleTix.Rowniez.Konst;
 
 using ObleTix.Konstrukcje.PozostaleKonstrukcja;
 

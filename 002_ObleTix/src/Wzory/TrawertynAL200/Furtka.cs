@@ -2,7 +2,6 @@ using System.Windows;
 using System.Windows.Media;
 using System.Xml.Linq;
 using ObleTix.Konstrukcje.PozostaleKonstrukcja;
-using static ObleTix.Wzory.FunkcjeGlobalne;
 
 namespace ObleTix.Wzory.TrawertynAL200
 {
@@ -162,7 +161,7 @@ namespace ObleTix.Wzory.TrawertynAL200
             // With hinges on the left, the frame starts after the hinge clearance. The wide 180
             // profile (c) is on the left and the 80 lock profile (k) on the right, and the end-cap
             // heights follow the same sides.
-            if (kierunekOtwierania == KierunekOtwieraniaFurtka.domyslny || kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL)
+            if (kierunekOtwierania == KierunekOtwieraniaFurtka.P_PO || kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL)
             {
                 wstawAbs = PktWstaw.X + DZawias;
                 c = DRamy;
@@ -222,7 +221,7 @@ namespace ObleTix.Wzory.TrawertynAL200
             var zawiasyPrawe = false;
             var xDoZawiasow = PktWstaw.X;
 
-            if (kierunekOtwierania == KierunekOtwieraniaFurtka.domyslny || kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL)
+            if (kierunekOtwierania == KierunekOtwieraniaFurtka.P_PO || kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL)
             {
                 if (slupekMurkowy)
                 {
@@ -489,7 +488,7 @@ namespace ObleTix.Wzory.TrawertynAL200
 
             // Left hinges put the lock on the right, 20 in from the frame's outer edge, at Hk
             // above the bottom.
-            if (kierunekOtwierania == KierunekOtwieraniaFurtka.domyslny || kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL)
+            if (kierunekOtwierania == KierunekOtwieraniaFurtka.P_PO || kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL)
             {
                 hakPoPrawejZamek = true;
                 punktDajLitere = new Point(DZawias + k + c + So - przesuniecieZamkaX, PktWstaw.Y + H - Hk);
@@ -526,7 +525,7 @@ namespace ObleTix.Wzory.TrawertynAL200
                 }
 
                 
-                if (kierunekOtwierania == KierunekOtwieraniaFurtka.domyslny || kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL)
+                if (kierunekOtwierania == KierunekOtwieraniaFurtka.P_PO || kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL)
                 {
                     punktDajLitere = new Point(DZawias + k + c + So, yAntaby);
                 }
@@ -570,7 +569,7 @@ namespace ObleTix.Wzory.TrawertynAL200
                 elemFurtka.AddToList(maskownicaZawiasow);
             }
 
-            if (SkrzynkaPocztowa != Konstrukcje.Pozostale.SkrzynkaNaListy.RodzajSkrzynki.brak)
+            if (SkrzynkaPocztowa != SkrzynkaListy.brak)
             {
                 var skrzynkaPocztowa = new Konstrukcje.Pozostale.SkrzynkaNaListy(SkrzynkaPocztowa,
                     SkrzynkaPocztowaInnaWymiary);

@@ -1,13 +1,8 @@
-using netDxf.Header;
 using netDxf.Tables;
 using ObleTix;
 using ObleTix.Konstrukcje;
-using ObleTix.Konstrukcje.Kolory;
 using ObleTix.Konstrukcje.Pozostale;
 using ObleTix.Konstrukcje.Wypelnienie;
-using ObleTix.Model;
-using ObleTix.Słowniki;
-using ObleTix.Tekst;
 using System.CodeDom;
 using System.Runtime.CompilerServices;
 using System.Windows;
@@ -146,7 +141,7 @@ namespace ObleTix.Wzory.TrawertynAL200
             };
             elemPrzeslo.AddToList(skrzynkaPodWycina);
 
-            if (SkrzynkaPocztowa != Skrzynka.Brak)
+            if (SkrzynkaPocztowa != SkrzynkaListy.brak)
             {
                 SkrzynkaNaListy skrzynkaPocztowa = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
                 double YWstawKraw;

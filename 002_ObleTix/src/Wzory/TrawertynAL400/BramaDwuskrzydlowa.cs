@@ -2,15 +2,11 @@ using System;
 using System.Linq;
 using System.Windows;
 using System.Windows.Media;
-using ObleTix.Enums;
 using ObleTix.Konstrukcje;
 using ObleTix.Konstrukcje.Pozostale;
 using ObleTix.Konstrukcje.PozostaleKonstrukcja;
 using ObleTix.Konstrukcje.Rama;
 using ObleTix.Konstrukcje.Wypelnienie;
-using ObleTix.Models;
-using ObleTix.Soap;
-using ObleTix.ViewModels.Order;
 using static ObleTix.Konstrukcje.PozostaleKonstrukcja.Zawias;
 
 namespace ObleTix.Wzory.TrawertynAL400
@@ -122,7 +118,7 @@ namespace ObleTix.Wzory.TrawertynAL400
             // Every other case takes the 50 angle, which is also the case that gets a lock and
             // handle drawn further down.
             if (NapedBramy == RodzajNapeduBramy.Naped ||
-                (NapedBramy == RodzajNapeduBramy.PodNaped && zamek == RodzajZamka.Standard))
+                (NapedBramy == RodzajNapeduBramy.PodNaped && zamek == RodzajZamka.brak))
             {
                 LKatownikDomyk = 30;
                 ProfilKatownikDomyk = "30x30x3.0";
@@ -737,8 +733,8 @@ namespace ObleTix.Wzory.TrawertynAL400
             // The cut closing angle goes on the leaf edge next to the gap, on the active leaf. It
             // is positioned either at the right leaf's inner edge or at the left leaf's end,
             // XWstawRamyL + SsL.
-            if (this.NapedBramy == RodzajNapeduBramy.Brak
-                || (this.NapedBramy == RodzajNapeduBramy.PodNaped && this.zamek != RodzajZamka.Standard))
+            if (this.NapedBramy == RodzajNapeduBramy.Reczna
+                || (this.NapedBramy == RodzajNapeduBramy.PodNaped && this.zamek != RodzajZamka.brak))
             {
                 KatownikDomykajacyWyciety katowniKDomykajacy = new KatownikDomykajacyWyciety
                 {
@@ -781,8 +777,8 @@ namespace ObleTix.Wzory.TrawertynAL400
             }
             // This condition matches the one above, so a lock is drawn only in the cases that use
             // the cut 50 closing angle.
-            if (NapedBramy == RodzajNapeduBramy.Brak
-                || (NapedBramy == RodzajNapeduBramy.PodNaped && zamek != RodzajZamka.Standard))
+            if (NapedBramy == RodzajNapeduBramy.Reczna
+                || (NapedBramy == RodzajNapeduBramy.PodNaped && zamek != RodzajZamka.brak))
             {
                 Point katownikDomykajacyPktWst2;
                 if (AktywneSkrzydloBD == SkrzydloAktywne.L)
@@ -841,7 +837,7 @@ namespace ObleTix.Wzory.TrawertynAL400
                 };
                 elemBD.AddToList(katownikMaskujacyPrawy);
             }
-            if (SkrzynkaPocztowa != RodzajSkrzynkiPocztowej.brak)
+            if (SkrzynkaPocztowa != SkrzynkaListy.brak)
             {
                 SkrzynkaNaListy skrzynka = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
                 double num5 = 0.0;

@@ -38,7 +38,7 @@ namespace ObleTix.Wzory.TrawertynAL400
             // The Hk chain only runs when a lock is chosen. Up to H = 1210 the handle height drops
             // with the gate, so H = 1110 gives 940 - 100 = 840. Between 1210 and 1690 it is 1020,
             // and from 1690 up it is 1110.
-            if (zamek != Zamki.brak)
+            if (zamek != RodzajZamka.brak)
                 if (H <= 1210)
                     Hk = 940 - (1210 - H);
                 else if (H > 1210 && H < 1690)
@@ -223,9 +223,9 @@ namespace ObleTix.Wzory.TrawertynAL400
                     RysowacWypelnienie = true,
                     SzerokoscProfil = DRamy,
                     YDolnejKrawedzi = PktStartBrama.Y + H - Hn,
-                    CiecieGora = wspKier == 1 ? SposobCiecieProfiliPionowych.Lewa : SposobCiecieProfiliPionowych.Prawa,
+                    CiecieGora = wspKier == 1 ? SposobCiecieProfiliPionowych.Lewo : SposobCiecieProfiliPionowych.Prawo,
                     CiecieGoraWartosc = wspKier == 1 ? DRamy : -DRamy,
-                    CiecieDol = wspKier == 1 ? SposobCiecieProfiliPionowych.Lewa : SposobCiecieProfiliPionowych.Prawa,
+                    CiecieDol = wspKier == 1 ? SposobCiecieProfiliPionowych.Lewo : SposobCiecieProfiliPionowych.Prawo,
                     CiecieDolWartosc = DRamy,
                 };
 
@@ -301,7 +301,7 @@ namespace ObleTix.Wzory.TrawertynAL400
             // For left opening the channel is shifted by its own width, because its drawn width
             // stays positive and XWstaw is then its left edge on the mirrored side.
             var xLewy = wspKier == 1 ? PktStartBrama.X + wspKier * Lc : PktStartBrama.X + wspKier * (Lc + szerokoscProfilu);
-            ProfilRamy ceownikWiel1 = new CeownikWypelnieniaPionowy
+            CeownikWypelnieniaPionowy ceownikWiel1 = new CeownikWypelnieniaPionowy
             {
                 XWstaw = xLewy,
                 YDolnejKrawedzi = CzyFalbana ? PktStartBrama.Y + H - Hn - HDolZFalbana : PktStartBrama.Y + H - Hn - Hd,
@@ -311,7 +311,6 @@ namespace ObleTix.Wzory.TrawertynAL400
                 DlugoscRzeczywista = Hprofile,
                 RysowacWypelnienie = true,
             };
-            elemBP.AddToList(ceownikWiel1);
             ZakonczeniePreta zaslepkaLewa = new ZakonczeniePreta(new Point(xLewy + szerokoscProfilu / 2, PktWstaw.Y))
             {
                 grot = Grot.ALParametryczne,
@@ -322,7 +321,7 @@ namespace ObleTix.Wzory.TrawertynAL400
             zaslepkaLewa = zaslepkaLewa.WybierzZakonczeniePreta();
             elemBP.AddToList(ceownikWiel1);
             elemBP.AddToList(zaslepkaLewa);
-            ProfilRamy ceownikWiel2 = new CeownikWypelnieniaPionowy
+            CeownikWypelnieniaPionowy ceownikWiel2 = new CeownikWypelnieniaPionowy
             {
                 XWstaw = xLewy + wspKier * (szerPola - szerokoscProfilu),
                 YDolnejKrawedzi = CzyFalbana ? PktStartBrama.Y + H - Hn - HDolZFalbana : PktStartBrama.Y + H - Hn - Hd,
@@ -368,7 +367,7 @@ namespace ObleTix.Wzory.TrawertynAL400
                 // Dark-gray colouring applies only when a channel colour is set and differs from
                 // the product colour. If the plank count equals IloscCeownikow, every plank is
                 // dark gray.
-                if(KolorCeownikow != Kolory.Brak.ToString() && KolorWyrobu != KolorCeownikow && ilPret == IloscCeownikow)
+                if(KolorCeownikow != "Brak" && KolorWyrobu != KolorCeownikow && ilPret == IloscCeownikow)
                 {
                     trawertyn = new KsztaltownikPoziomy()
                     {
@@ -382,7 +381,7 @@ namespace ObleTix.Wzory.TrawertynAL400
                         Kolor = Brushes.DarkGray,
                     };
                 }
-                else if (KolorCeownikow != Kolory.Brak.ToString() && KolorWyrobu != KolorCeownikow && ilPret - 1 == IloscCeownikow && i == ilPret - 2)
+                else if (KolorCeownikow != "Brak" && KolorWyrobu != KolorCeownikow && ilPret - 1 == IloscCeownikow && i == ilPret - 2)
                 {
                     trawertyn = new KsztaltownikPoziomy()
                     {
@@ -396,7 +395,7 @@ namespace ObleTix.Wzory.TrawertynAL400
                         Kolor = Brushes.DarkGray,
                     };
                 }
-                else if (KolorCeownikow != Kolory.Brak.ToString() && KolorWyrobu != KolorCeownikow && ilPret - 3 - IloscCeownikow < i && i < ilPret - 2)
+                else if (KolorCeownikow != "Brak" && KolorWyrobu != KolorCeownikow && ilPret - 3 - IloscCeownikow < i && i < ilPret - 2)
                 {
                     trawertyn = new KsztaltownikPoziomy()
                     {
@@ -445,7 +444,7 @@ namespace ObleTix.Wzory.TrawertynAL400
                 };
                 elemBP.AddToList(trawertynZamek);
             }
-            if (SkrzynkaPocztowa != RodzajSkrzynki.Brak)
+            if (SkrzynkaPocztowa != SkrzynkaListy.brak)
             {
                 var skrzynkaNaListy = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
                 double yDol = CzyFalbana ? (PktStartBrama.Y + H - Hn - HDolZFalbana) : (PktStartBrama.Y + H - Hn - Hd);

@@ -1,14 +1,10 @@
-using ObleTix.DaneDoWydruku.Obrerex.Typy_balustrad__daszki;
 using ObleTix.Konstrukcje;
-using ObleTix.Konstrukcje.Montaz;
 using ObleTix.Konstrukcje.Pozostale;
 using ObleTix.Konstrukcje.PozostaleKonstrukcja;
 using ObleTix.Konstrukcje.Rama;
 using ObleTix.Konstrukcje.Wypelnienie;
-using ObleTix.Konstrukcje.Zaslepki;
 using System.Windows;
-using static ObleTix.JALTELIXConsts;
-using static ObleTix.Przygotowalnia.Przygotowalnia;
+using PozostaleKonstrukcja = ObleTix.Konstrukcje.PozostaleKonstrukcja;
 
 namespace ObleTix.Wzory.TrawertynAL400
 {
@@ -51,16 +47,16 @@ namespace ObleTix.Wzory.TrawertynAL400
             // The steps run in sequence, so a wall post becomes zawiasy180 and the next check
             // turns that into zawiasyTrzpieniowe. Opening towards the street then switches it to
             // zawiasyTrzpienioweWklejane. The wall post is remembered only in slupekMurkowy.
-            if (typMontazuFurtkaBrama== Trawertyn.Zawiasy.TypMontazuFurtkaBrama.slupekMurkowy)
+            if (typMontazuFurtkaBrama== TypMontazuFurtkaBrama.slupekMurkowy)
             {
                 slupekMurkowy = true;
-                typMontazuFurtkaBrama = Trawertyn.Zawiasy.TypMontazuFurtkaBrama.zawiasy180;
+                typMontazuFurtkaBrama = TypMontazuFurtkaBrama.zawiasy180;
             }
-            if (typMontazuFurtkaBrama==Trawertyn.Zawiasy.TypMontazuFurtkaBrama.zawiasy180)  {
-                typMontazuFurtkaBrama = Trawertyn.Zawiasy.TypMontazuFurtkaBrama.zawiasyTrzpieniowe;
+            if (typMontazuFurtkaBrama==TypMontazuFurtkaBrama.zawiasy180)  {
+                typMontazuFurtkaBrama = TypMontazuFurtkaBrama.zawiasyTrzpieniowe;
             }
             if (GetKierunekOtwieraniaBramyDSFurtkiDlaZawiasu180()==PozostaleKonstrukcja.Zawias.KierunkiOtwierania.NaUlice)
-                typMontazuFurtkaBrama = Trawertyn.Zawiasy.TypMontazuFurtkaBrama.zawiasyTrzpienioweWklejane;
+                typMontazuFurtkaBrama = TypMontazuFurtkaBrama.zawiasyTrzpienioweWklejane;
             DZawias = GetPrzestrzenNaZawias(); if (kierunekOtwierania != KierunekOtwieraniaFurtka.L_UL || kierunekOtwierania != KierunekOtwieraniaFurtka.P_UL) DZawias = 30;
             DZamek = GetPrzestrzenNaZderzakFurtka();
             // With a wall post, both side allowances grow by the 40 mm post width, so So shrinks
@@ -88,7 +84,7 @@ namespace ObleTix.Wzory.TrawertynAL400
         /// </summary>
         private (int ilePretow, int ileDodatkowych) PoliczProfileWypelnienia()
         {
-            return PoliczTrawertyn400ALU(rozstaw, ElementOpis.TypElementu.Furtka);
+            return PoliczTrawertyn400ALU(rozstaw, TypElementu.Furtka);
         }
         
         /// <summary>
@@ -138,7 +134,7 @@ namespace ObleTix.Wzory.TrawertynAL400
                 sb_wstaw_x = PktWstaw.X + DZamek;
                 // Mounting channels are 20 mm wide, so the leaf starts 20 mm further in when the
                 // lock side is on the left.
-                if (typMontazuFurtkaBrama == Trawertyn.Zawiasy.TypMontazuFurtkaBrama.listwyCeownikowe) sb_wstaw_x += 20;
+                if (typMontazuFurtkaBrama == TypMontazuFurtkaBrama.listwyCeownikowe) sb_wstaw_x += 20;
                 d_ramy_lewy = DRamyProfiPrzyKlamce;
                 d_ramy_prawy = DRamy;
                 wysokoscZaslepkiProfilLewy = wysZaslepProfilOdKlam;
@@ -149,7 +145,7 @@ namespace ObleTix.Wzory.TrawertynAL400
 
             // With channel mounting, a 20 mm channel runs the full height at each outer edge of
             // the width L.
-            if (typMontazuFurtkaBrama == Trawertyn.Zawiasy.TypMontazuFurtkaBrama.listwyCeownikowe)
+            if (typMontazuFurtkaBrama == TypMontazuFurtkaBrama.listwyCeownikowe)
             {
                 CeownikMontazowyZawias ceownikLewy = new CeownikMontazowyZawias
                 {
@@ -185,13 +181,13 @@ namespace ObleTix.Wzory.TrawertynAL400
             if ((int)kierunekOtwierania == 0 || kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL)
             {
                 if (slupekMurkowy) x_loc_zaw += 40;
-                if (typMontazuFurtkaBrama == Trawertyn.Zawiasy.TypMontazuFurtkaBrama.zawiasy180) x_loc_zaw += DZawias;
+                if (typMontazuFurtkaBrama == TypMontazuFurtkaBrama.zawiasy180) x_loc_zaw += DZawias;
             }
             else if (kierunekOtwierania == KierunekOtwieraniaFurtka.L_PO || kierunekOtwierania == KierunekOtwieraniaFurtka.P_UL)
             {
                 x_loc_zaw = PktWstaw.X + L; czyZawiasyPrawe = true;
                 if (slupekMurkowy) x_loc_zaw -= 40;
-                if (typMontazuFurtkaBrama == Trawertyn.Zawiasy.TypMontazuFurtkaBrama.zawiasy180) x_loc_zaw -= DZawias;
+                if (typMontazuFurtkaBrama == TypMontazuFurtkaBrama.zawiasy180) x_loc_zaw -= DZawias;
             }
             // The top hinge sits 180 mm below the top edge and the bottom hinge 185 mm above the
             // bottom edge.
@@ -204,7 +200,7 @@ namespace ObleTix.Wzory.TrawertynAL400
             elemFurtka.AddToList(zawDol);
 
             // Anchors are added only for bonded hinges and share the hinge insertion points.
-            if (typMontazuFurtkaBrama == Trawertyn.Zawiasy.TypMontazuFurtkaBrama.zawiasyWklejane)
+            if (typMontazuFurtkaBrama == TypMontazuFurtkaBrama.zawiasyWklejane)
             {
                 Kotwa kotwaGorna = new Kotwa
                 { PktWstawienia = pktZawGorny, RodzajZawiasu = rodzajZawiasow, ZawiasyPrawe = czyZawiasyPrawe };
@@ -488,7 +484,7 @@ namespace ObleTix.Wzory.TrawertynAL400
 
             
 
-            if (SkrzynkaPocztowa != SkrzynkaPocztowa2Enum.Brak)
+            if (SkrzynkaPocztowa != SkrzynkaListy.brak)
             {
                 SkrzynkaNaListy skrzynka = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
                 double rysuj_y_start;

@@ -1,10 +1,6 @@
 using ObleTix.Konstrukcje;
-using ObleTix.Konstrukcje.ControlHost;
 using ObleTix.Konstrukcje.Pozostale;
-using ObleTix.Konstrukcje.PublicEnums;
 using ObleTix.Konstrukcje.Wypelnienie;
-using ObleTix.LangResources;
-using ObleTix.Pomocnicze;
 using System.Windows;
 
 namespace ObleTix.Wzory.TrawertynAL400
@@ -207,7 +203,7 @@ namespace ObleTix.Wzory.TrawertynAL400
             };
             elemPrzeslo.AddToList(sw);
 
-            if (SkrzynkaPocztowa != SkrzynkaNaListyHost.enBrak)
+            if (SkrzynkaPocztowa != SkrzynkaListy.brak)
             {
                 SkrzynkaNaListy sn = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
                 double yWst;

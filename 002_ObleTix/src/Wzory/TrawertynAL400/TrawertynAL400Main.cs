@@ -1,8 +1,5 @@
 using ObleTix.Konstrukcje;
-using ObleTix.Konstrukcje.PublicEnums;
-using ObleTix.Pomocnicze;
 using System;
-using static ObleTix.Konstrukcje.PublicEnums.PublicEnum;
 
 namespace ObleTix.Wzory.TrawertynAL400
 {

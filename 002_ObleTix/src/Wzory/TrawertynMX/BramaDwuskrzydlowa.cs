@@ -6,6 +6,10 @@ using netDxf;
 using System.Xml.Linq;
 using Rectangle = System.Windows.Shapes.Rectangle;
 using ObleTix.Konstrukcje;
+using Pozostale = ObleTix.Konstrukcje.Pozostale;
+using PozostaleKonstrukcja = ObleTix.Konstrukcje.PozostaleKonstrukcja;
+using Rama = ObleTix.Konstrukcje.Rama;
+using Wypelnienie = ObleTix.Konstrukcje.Wypelnienie;
 
 namespace ObleTix.Wzory.TrawertynMX
 {
@@ -49,7 +53,7 @@ namespace ObleTix.Wzory.TrawertynMX
 
             // Without a drive, the frame section grows from 40 to 50 once the gate is wide for its
             // height: up to 5500 wide at H ≤ 1570, but only up to 5000 above that.
-            if (NapedBramy == RodzajNapeduBramy.Brak)
+            if (NapedBramy == RodzajNapeduBramy.Reczna)
             {
                 if ((H <= 1570 && L <= 5500) || (H > 1570 && L <= 5000))
                 {
@@ -102,7 +106,7 @@ namespace ObleTix.Wzory.TrawertynMX
                 // With a drive, or with a bolt lock on a drive-ready gate, a 30 angle closes the
                 // gap. Otherwise a 50 angle is used, whose second leg follows the frame width.
                 if (NapedBramy == RodzajNapeduBramy.Naped ||
-                        (NapedBramy == RodzajNapeduBramy.PodNaped && zamek == RodzajZamka.Zasuwa))
+                        (NapedBramy == RodzajNapeduBramy.PodNaped && zamek == RodzajZamka.brak))
                 {
                     LKatownikDomyk = 30;
                     ProfilKatownikDomyk = "30x30x3.0";
@@ -378,7 +382,7 @@ namespace ObleTix.Wzory.TrawertynMX
                 xProfPion += szerPola + DRamy;
 
             }
-            if (NapedBramy != RodzajNapeduBramy.Brak)
+            if (NapedBramy != RodzajNapeduBramy.Reczna)
             {
                 xProfPion = XpocSL + DRamy;
                 for (int i = 0; i < ilePol; i++)
@@ -616,7 +620,7 @@ namespace ObleTix.Wzory.TrawertynMX
 
                 xProfPion -= szerPola + DRamy;
             }
-            if (NapedBramy != RodzajNapeduBramy.Brak)
+            if (NapedBramy != RodzajNapeduBramy.Reczna)
             {
                 xProfPion = XpocSP;
                 for (int i = 0; i < ilePol; i++)
@@ -711,7 +715,7 @@ namespace ObleTix.Wzory.TrawertynMX
             // The cut closing angle, the lock and the handle come only without a drive, or with a
             // drive-ready gate without a bolt lock. Every other case gets a plain closing angle in
             // the leaf gap.
-            if (NapedBramy == RodzajNapeduBramy.Brak || NapedBramy == RodzajNapeduBramy.PodNaped && zamek != RodzajZamka.Zasuwa)
+            if (NapedBramy == RodzajNapeduBramy.Reczna || NapedBramy == RodzajNapeduBramy.PodNaped && zamek != RodzajZamka.brak)
             {
                 Rama.KatownikDomykajacyWyciety katownikDomykajacyWyciety = new Rama.KatownikDomykajacyWyciety
                 {
@@ -751,7 +755,7 @@ namespace ObleTix.Wzory.TrawertynMX
                 elemBD.AddToList(katownikDomykajacy);
             }
 
-            if (NapedBramy == RodzajNapeduBramy.Brak || NapedBramy == RodzajNapeduBramy.PodNaped && zamek != RodzajZamka.Zasuwa)
+            if (NapedBramy == RodzajNapeduBramy.Reczna || NapedBramy == RodzajNapeduBramy.PodNaped && zamek != RodzajZamka.brak)
             {
                 Point PunktWstawieniaZamka;
                 bool zamekPoPrawej = false;
@@ -815,7 +819,7 @@ namespace ObleTix.Wzory.TrawertynMX
                 elemBD.AddToList(maskownicaZawiasow4);
             }
 
-            if (SkrzynkaPocztowa != RodzajSkrzynkiPocztowej.brak)
+            if (SkrzynkaPocztowa != SkrzynkaListy.brak)
             {
                 Pozostale.SkrzynkaNaListy SkrzynkaPocztowaNaListy = new Pozostale.SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
                 

@@ -3,21 +3,13 @@ using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Media;
 using System.Xml.Linq;
-using ObleTix.Filtry.L10n;
-using ObleTix.Flash;
-using ObleTix.Konfiguracje;
 using ObleTix.Konstrukcje;
 using ObleTix.Konstrukcje.Pozostale;
 using ObleTix.Konstrukcje.PozostaleKonstrukcja;
 using ObleTix.Konstrukcje.Rama;
 using ObleTix.Konstrukcje.Wypelnienie;
-using ObleTix.Messages;
-using ObleTix.ObslugaXMLAutoCad;
 using ObleTix.Rysunek;
-using ObleTix.Wymiarowanie;
 using ObleTix.Wzory;
-using ObleTix.XML;
-using ObleTix.XMLNowe;
 
 
 namespace ObleTix.Wzory.TrawertynMX
@@ -645,7 +637,7 @@ namespace ObleTix.Wzory.TrawertynMX
                         // With a manual drive, in the first field, and with the recess above the
                         // first strip (count -1), the wide strip is drawn as an outline running
                         // around the 155-wide recess.
-                        if (NapedBramy == RodzajNapeduBramy.Reczny && o == 0 && czyRysWPionieZgiecie == -1)
+                        if (NapedBramy == RodzajNapeduBramy.Reczna && o == 0 && czyRysWPionieZgiecie == -1)
                         {
                             Point pt0 = new System.Windows.Point(wspX, wspY + wysTaśmy + rozstaw);
                             Point pt1 = new System.Windows.Point(wspX, gdzieRysowacOstatniPrzekrojTasmyPoZgieciu);
@@ -695,7 +687,7 @@ namespace ObleTix.Wzory.TrawertynMX
                     int x_korekta_do_propozycji = 0;
                     // The strip at the recess height in the first field of a manual gate starts
                     // 155 further in, so it clears the lock recess. The last strip is excluded.
-                    if ((NapedBramy == RodzajNapeduBramy.Reczny && i == czyRysWPionieZgiecie && o == 0 && i!=(ilPret-1))) // Gdzie dokładnie wyprowadzam taśmę
+                    if ((NapedBramy == RodzajNapeduBramy.Reczna && i == czyRysWPionieZgiecie && o == 0 && i!=(ilPret-1))) // Gdzie dokładnie wyprowadzam taśmę
                     {
                         x_korekta_do_propozycji = wspKier * 155;
                     }
@@ -734,7 +726,7 @@ namespace ObleTix.Wzory.TrawertynMX
                     int x_korekta_do_profil_nakladany = 0;
                     // For a manual gate with at most 3 strips, the first field's decorative
                     // profiles also start 155 in, clear of the lock recess.
-                    if (NapedBramy == RodzajNapeduBramy.Reczny && ilPret <= 3 && o == 0)
+                    if (NapedBramy == RodzajNapeduBramy.Reczna && ilPret <= 3 && o == 0)
                     {
                         x_korekta_do_profil_nakladany = wspKier * 155;
                     }
@@ -802,7 +794,7 @@ namespace ObleTix.Wzory.TrawertynMX
 
             // The catcher shares the lock's height. On a gate opening to the right it is moved 20
             // outward, which is its width.
-            if (NajazdBP == RodzajNajazduBP.Automatyczny && zamek != RodzajPozycjiZamkaHaki.Brak)
+            if (NajazdBP == Najazd.OdCzola && zamek != RodzajZamka.brak)
             {
                 ChwytakBramyPS chwytakBramyPrzesuwnej = new ObleTix.Konstrukcje.PozostaleKonstrukcja.ChwytakBramyPS()
                 {
@@ -812,7 +804,7 @@ namespace ObleTix.Wzory.TrawertynMX
                 };
                 elemBP.AddToList(chwytakBramyPrzesuwnej);
             }
-            if (SkrzynkaPocztowa != RodzajSkrzynkaNaListy.Brak)
+            if (SkrzynkaPocztowa != SkrzynkaListy.brak)
             {
                 ObleTix.Konstrukcje.Pozostale.SkrzynkaNaListy skrzynkaNaListy = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
 
@@ -833,7 +825,7 @@ namespace ObleTix.Wzory.TrawertynMX
                     realnyPoczWysIDrogaDoTyluNalezy = poczWysCalegoPolaPSIDrogaDoPrzoduNalezy;
                 }
 
-                double szerSkrzynki = skrzynkaNaListy.GetSzerokoscSkrzynki;
+                int szerSkrzynki = skrzynkaNaListy.GetSzerokoscSkrzynki;
                 //UWAGA - szerokość całej bramy
                 double szerPola = So;
 

@@ -1,7 +1,6 @@
 using netDxf;
 using netDxf.Tables;
 using ObleTix.Konstrukcje;
-using ObleTix.Konstrukcje.Prymitywy;
 using ObleTix.Konstrukcje.Rama;
 using ObleTix.Konstrukcje.Wypelnienie;
 using System;
@@ -256,9 +255,9 @@ namespace ObleTix.Wzory.TrawertynMX
             };
             elemPrzeslo.AddToList(ws);
 
-            if (SkrzynkaPocztowa != TypSkrzynkaPocztowa.brak)
+            if (SkrzynkaPocztowa != SkrzynkaListy.brak)
             {
-                var sp = new ObleTix.Konstrukcje.Pozostale.SkrzynkaNaListy(SkrzynkaPocztowa, IsCustomSkrzynkaWymiary: SkrzynkaPocztowaInnaWymiary);
+                var sp = new ObleTix.Konstrukcje.Pozostale.SkrzynkaNaListy(SkrzynkaPocztowa, wymiary: SkrzynkaPocztowaInnaWymiary);
                 double YsrPolSkrzynki;
                 // Up to 1570 mm the mailbox sits just below the top bar. On taller panels it is
                 // placed 1130 mm plus its own height from the bottom edge.
@@ -273,7 +272,7 @@ namespace ObleTix.Wzory.TrawertynMX
 
                 double XwstSkrzynki;
 
-                XwstSkrzynki = WyznaczXPolozeniaSkrzynka(PktWstaw.X, sp.GetSzerokoscSkrzynki, So);
+                XwstSkrzynki = WyznaczXPolozeniaSkrzynka(PktWstaw.X, sp.GetSzerokoscSkrzynki, So, RodzajWzoru.poziomy);
 
                 sp.pktWstawienia = new Point(XwstSkrzynki, YsrPolSkrzynki);
                 sp.TekstWarstwaJezykowa = StringSkrzynkaPocztowa;

@@ -54,7 +54,7 @@ namespace ObleTix.Wzory.TrawertynMXPlus
             rozstaw = 20;
 
             WyznaczRodzajZawiasowBDWzoryPoziome();
-            if (NapedBramy == RodzajNapeduBramy.BrakNapedu)
+            if (NapedBramy == RodzajNapeduBramy.Reczna)
             {
                 // With no drive, tall or wide gates switch to the 50 mm frame. With a drive the
                 // frame is always the 40 mm deep 60x40 profile.
@@ -110,7 +110,7 @@ namespace ObleTix.Wzory.TrawertynMXPlus
             // A powered gate, or a prepared gate with an electric lock, gets the thin 30 mm
             // closing angle. Otherwise the 50 mm angle is used, with its second leg matched to the
             // frame depth.
-            if (NapedBramy == RodzajNapeduBramy.Naped || (NapedBramy == RodzajNapeduBramy.PodNaped && zamek == RodzajZamka.elektrozamek))
+            if (NapedBramy == RodzajNapeduBramy.Naped || (NapedBramy == RodzajNapeduBramy.PodNaped && zamek == RodzajZamka.brak))
             {
                 LKatownikDomyk = 30;
                 ProfilKatownikDomyk = "30x30x3.0";
@@ -417,7 +417,7 @@ namespace ObleTix.Wzory.TrawertynMXPlus
             }            
 
             // The drive crossbar is drawn in every field, wysPD above the bottom edge of the gate.
-            if (NapedBramy != RodzajNapeduBramy.BrakNapedu)
+            if (NapedBramy != RodzajNapeduBramy.Reczna)
             {
                 x = XWstawL + DRamy;
                 for (int j = 0; j < ilePol; j++)
@@ -702,7 +702,7 @@ namespace ObleTix.Wzory.TrawertynMXPlus
 
             }
 
-            if (NapedBramy != RodzajNapeduBramy.BrakNapedu)
+            if (NapedBramy != RodzajNapeduBramy.Reczna)
             {
                 x2 = XWstawP;
                 for (int j = 0; j < ilePol; j++)
@@ -803,7 +803,7 @@ namespace ObleTix.Wzory.TrawertynMXPlus
             // The cut closing angle with a handle cut-out is used only when there is no drive, or
             // when the gate is prepared without an electric lock. These are the same cases in
             // which the lock is drawn below.
-            if (NapedBramy == RodzajNapeduBramy.BrakNapedu || (NapedBramy == RodzajNapeduBramy.PodNaped && zamek != RodzajZamka.elektrozamek))
+            if (NapedBramy == RodzajNapeduBramy.Reczna || (NapedBramy == RodzajNapeduBramy.PodNaped && zamek != RodzajZamka.brak))
             {
                 KatownikDomykajacyWyciety kd = new KatownikDomykajacyWyciety()
                 {
@@ -845,7 +845,7 @@ namespace ObleTix.Wzory.TrawertynMXPlus
                 elemBD.AddToList(dom);
             }
 
-            if (NapedBramy == RodzajNapeduBramy.BrakNapedu || (NapedBramy == RodzajNapeduBramy.PodNaped && zamek != RodzajZamka.elektrozamek))
+            if (NapedBramy == RodzajNapeduBramy.Reczna || (NapedBramy == RodzajNapeduBramy.PodNaped && zamek != RodzajZamka.brak))
             {
                 Point PktWstawZamka = new Point(0, 0);
                 bool zamekPrawej = false;
@@ -910,7 +910,7 @@ namespace ObleTix.Wzory.TrawertynMXPlus
                 elemBD.AddToList(kzawp);
             }
 
-            if (SkrzynkaPocztowa != RodzajeSkrzynekPocztowych.BrakSkrzynki)
+            if (SkrzynkaPocztowa != SkrzynkaListy.brak)
             {
                 SkrzynkaNaListy sx = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
 

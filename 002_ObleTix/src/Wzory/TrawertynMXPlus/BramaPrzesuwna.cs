@@ -289,9 +289,9 @@ namespace ObleTix.Wzory.TrawertynMXPlus
                     RysowacWypelnienie = true,
                     SzerokoscProfil = DRamy,
                     YDolnejKrawedzi = PktStartBrama.Y + H - Hn,
-                    CiecieGora = wspKier == 1 ? SposobCiecieProfiliPionowych.Lewa : SposobCiecieProfiliPionowych.Prawa,
+                    CiecieGora = wspKier == 1 ? SposobCiecieProfiliPionowych.Lewo : SposobCiecieProfiliPionowych.Prawo,
                     CiecieGoraWartosc = (wspKier == 1 ? DRamy : -DRamy),
-                    CiecieDol = wspKier == 1 ? SposobCiecieProfiliPionowych.Lewa : SposobCiecieProfiliPionowych.Prawa,
+                    CiecieDol = wspKier == 1 ? SposobCiecieProfiliPionowych.Lewo : SposobCiecieProfiliPionowych.Prawo,
                     CiecieDolWartosc = DRamy
                 };
 
@@ -500,9 +500,9 @@ namespace ObleTix.Wzory.TrawertynMXPlus
                     SzerokoscProfil = 20,
                     PrzekrojProfil = "60x40x2.0",
                     RysowacWypelnienie = true,
-                    CiecieGora = wspKier == 1 ? SposobCiecieProfiliPionowych.Lewa : SposobCiecieProfiliPionowych.Prawa,
+                    CiecieGora = wspKier == 1 ? SposobCiecieProfiliPionowych.Lewo : SposobCiecieProfiliPionowych.Prawo,
                     CiecieGoraWartosc = wspKier * 20,
-                    CiecieDol = wspKier == 1 ? SposobCiecieProfiliPionowych.Lewa : SposobCiecieProfiliPionowych.Prawa,
+                    CiecieDol = wspKier == 1 ? SposobCiecieProfiliPionowych.Lewo : SposobCiecieProfiliPionowych.Prawo,
                     CiecieDolWartosc = 20
                 };
                 elemBP.AddToList(S1kr);
@@ -803,7 +803,7 @@ namespace ObleTix.Wzory.TrawertynMXPlus
                 elemBP.AddToList(zamBP);
             }
 
-            // The catcher is drawn only without a run-on and with a lock chosen. It aligns with
+            // The catcher is drawn only with the front approach and a lock chosen. It aligns with
             // the lock opening, 85 mm in.
             if (NajazdBP == default && zamek != default)
             {

@@ -597,7 +597,7 @@ namespace ObleTix.Wzory.TrawertynMXPlus
             }
 
             // skrzynka na listy
-            if (this.SkrzynkaPocztowa != SkrzynkaPocztowa.bezSkrzynki)
+            if (this.SkrzynkaPocztowa != SkrzynkaListy.brak)
             {
                 SkrzynkaNaListy skrzynkaNaListy = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
                 double yPoczatekSkrzynki;

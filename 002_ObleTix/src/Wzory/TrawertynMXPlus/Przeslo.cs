@@ -329,7 +329,7 @@ namespace ObleTix.Wzory.TrawertynMXPlus
             elemPrzeslo.AddToList(wycieciaPodSkrzynki);
 
             // skrzynki na listy
-            if (SkrzynkaPocztowa != TypSkrzynki.brak)
+            if (SkrzynkaPocztowa != SkrzynkaListy.brak)
             {
                 SkrzynkaNaListy skrzynkaListy = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
 

@@ -4,8 +4,6 @@ using System.Windows.Media;
 using ObleTix.Konstrukcje.Rama;
 using ObleTix.Konstrukcje.Pozostale;
 using ObleTix.Konstrukcje.PozostaleKonstrukcja;
-using static ObleTix.MiejsceXML;
-using static ObleTix.Oblicz;
 using Rama = ObleTix.Konstrukcje.Rama;
 using Wypelnienie = ObleTix.Konstrukcje.Wypelnienie;
 using Pozostale = ObleTix.Konstrukcje.Pozostale;
@@ -57,7 +55,7 @@ namespace ObleTix.Wzory.TrawertynPlus
             // Without a drive, a 40 frame is used up to L 5500 for gates up to 1630 high, but only
             // up to L 5000 for taller gates. Anything larger gets 50x50. With a drive the 60x40
             // section is always used and counts as 40 wide in the view.
-            if (NapedBramy == RodzajNapeduBramy.BrakNapedu)
+            if (NapedBramy == RodzajNapeduBramy.Reczna)
             {
                 if (H <= 1630 && L <= 5500 || H > 1630 && L <= 5000)
                 {
@@ -105,10 +103,10 @@ namespace ObleTix.Wzory.TrawertynPlus
                 Hk = 1110;
             }
 
-            // A driven gate, or a gate prepared for a drive with a Domyk lock, gets the plain
+            // A driven gate, or a gate prepared for a drive without a lock, gets the plain
             // 30x30 closing angle. Every other case gets the 50 cut angle, whose second leg
             // matches the frame width (43 for 40, 53 for 50).
-            if (NapedBramy == RodzajNapeduBramy.Naped || (NapedBramy == RodzajNapeduBramy.PodNaped && zamek == RodzajZamka.Domyk))
+            if (NapedBramy == RodzajNapeduBramy.Naped || (NapedBramy == RodzajNapeduBramy.PodNaped && zamek == RodzajZamka.brak))
             {
                 LKatownikDomyk = 30;
                 ProfilKatownikDomyk = "30x30x3.0";
@@ -400,7 +398,7 @@ namespace ObleTix.Wzory.TrawertynPlus
 
 
             //poprzeczka podnapędu
-            if (NapedBramy != RodzajNapeduBramy.BrakNapedu)
+            if (NapedBramy != RodzajNapeduBramy.Reczna)
             {
                 XWstaw = PktWstaw.X + DZawias + DRamy;
 
@@ -667,7 +665,7 @@ namespace ObleTix.Wzory.TrawertynPlus
 
 
             //poprzeczka podnapędu
-            if (NapedBramy != RodzajNapeduBramy.BrakNapedu)
+            if (NapedBramy != RodzajNapeduBramy.Reczna)
             {
                 XWypelnienia = XWstaw;
 
@@ -783,7 +781,7 @@ namespace ObleTix.Wzory.TrawertynPlus
             // The cut closing angle, the lock and the handle are used under exactly the same
             // condition. Otherwise the plain angle is placed at the gap, on the edge of the active
             // leaf.
-            if (NapedBramy == RodzajNapeduBramy.BrakNapedu || (NapedBramy == RodzajNapeduBramy.PodNaped && zamek != RodzajZamka.Domyk))
+            if (NapedBramy == RodzajNapeduBramy.Reczna || (NapedBramy == RodzajNapeduBramy.PodNaped && zamek != RodzajZamka.brak))
             {
                 Rama.KatownikDomykajacyWyciety kdL = new Rama.KatownikDomykajacyWyciety
                 {
@@ -823,7 +821,7 @@ namespace ObleTix.Wzory.TrawertynPlus
                 elemBD.AddToList(kdd);
             }
 
-            if (NapedBramy == RodzajNapeduBramy.BrakNapedu || (NapedBramy == RodzajNapeduBramy.PodNaped && zamek != RodzajZamka.Domyk))
+            if (NapedBramy == RodzajNapeduBramy.Reczna || (NapedBramy == RodzajNapeduBramy.PodNaped && zamek != RodzajZamka.brak))
             {
                 System.Windows.Point pktWstZ = new System.Windows.Point(0, 0);
                 bool czyPrawe;
@@ -890,7 +888,7 @@ namespace ObleTix.Wzory.TrawertynPlus
                 elemBD.AddToList(mzP);
             }
 
-            if (SkrzynkaPocztowa != RodzajSkrzynkiPocztowej.BrakSkrzynki)
+            if (SkrzynkaPocztowa != SkrzynkaListy.brak)
             {
                 Pozostale.SkrzynkaNaListy skrzynkaNaListyBD = new Pozostale.SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
 

@@ -6,17 +6,10 @@ using ObleTix.Rysunek;
 using ObleTix.Konstrukcje;
 using ObleTix.Konstrukcje.Rama;
 using ObleTix.Konstrukcje.PozostaleKonstrukcja;
-using ObleTix.Konstrukcje.Teksty;
 using ObleTix.Konstrukcje.Wypelnienie;
-using static ObleTix.Wzory.TrawertynPlus.TrawertynPlusWzory;
-using static ObleTix.PublicEnums;
 using ObleTix.Wzory;
-using static ObleTix.Konstrukcje.Pozostale.StatyczneKlasyPomocnicze;
 using static System.Math;
 using ObleTix.Konstrukcje.Pozostale;
-using static ObleTix.Wzory.TrawertynPlus.TrawertynPlusUstawienia.TrawertynPlusXML;
-using static ObleTix.Konstrukcje.Wypelnienie.Wypelnienie;
-using ObleTix.ExtensionMethods;
 
 namespace ObleTix.Wzory.TrawertynPlus
 {
@@ -502,7 +495,7 @@ namespace ObleTix.Wzory.TrawertynPlus
                 //profil wypełnienia pionowy
                 if (!(BramaZKlamka && (i == 0)))
                 {
-                    ProfilRamyPionowy crp = new CeownikWypelnieniaPionowy()
+                    CeownikWypelnieniaPionowy crp = new CeownikWypelnieniaPionowy()
                     {
                         XWstaw = wstaw_PionowyW,
                         YDolnejKrawedzi =
@@ -521,7 +514,7 @@ namespace ObleTix.Wzory.TrawertynPlus
                 {
                     double yDolnejKrawedziZKsztaltownikowymP =
                         !CzyFalbana ? PktStartBrama.Y + H - Hn - Hd : PktStartBrama.Y + H - Hn - HDolZFalbana;
-                    ProfilRamyPionowy crp = new CeownikWypelnieniaPionowy
+                    CeownikWypelnieniaPionowy crp = new CeownikWypelnieniaPionowy
                     {
                         XWstaw = wstaw_PionowyW,
                         YDolnejKrawedzi = yDolnejKrawedziZKsztaltownikowymP,
@@ -532,7 +525,7 @@ namespace ObleTix.Wzory.TrawertynPlus
                         RysowacWypelnienie = true,
                     };
                     elemBP.AddToList(crp);
-                    ProfilRamyPionowy crpp = new CeownikWypelnieniaPionowy()
+                    CeownikWypelnieniaPionowy crpp = new CeownikWypelnieniaPionowy()
                     {
                         XWstaw = wstaw_PionowyW + wspKier * 155,
                         YDolnejKrawedzi = wysNadTasmy,
@@ -543,7 +536,7 @@ namespace ObleTix.Wzory.TrawertynPlus
                         RysowacWypelnienie = true
                     };
                     elemBP.AddToList(crpp);
-                    ProfilRamyPionowy crppp = new CeownikWypelnieniaPionowy()
+                    CeownikWypelnieniaPionowy crppp = new CeownikWypelnieniaPionowy()
                     {
                         XWstaw = wstaw_PionowyW,
                         YDolnejKrawedzi = wysNadTasmy - 250,
@@ -555,7 +548,7 @@ namespace ObleTix.Wzory.TrawertynPlus
                     };
                     elemBP.AddToList(crppp);
                 }
-                ProfilRamyPionowy crp1 = new CeownikWypelnieniaPionowy
+                CeownikWypelnieniaPionowy crp1 = new CeownikWypelnieniaPionowy
                 {
                     XWstaw = wstaw_PionowyW + wspKier * (szerPola - szerCeownik),
                     YDolnejKrawedzi =
@@ -614,7 +607,7 @@ namespace ObleTix.Wzory.TrawertynPlus
                         // The bottom strip is drawn as a notched outline around the handle frame
                         // only on gates without a drive, in the first field, when the handle sits
                         // at row -1.
-                        if (NapedBramy == RodzajNapeduBramy.BEZ_NAPEDU && i == 0 && czyKlamka == -1)
+                        if (NapedBramy == RodzajNapeduBramy.Reczna && i == 0 && czyKlamka == -1)
                         {
                             Point p1 = new Point(wstaw_PionowyT, wstaw_PionowyY + podwyzszeniePodUchwyt + rozstawMiedzyTasmami200);
                             Point p2 = new Point(wstaw_PionowyT, wysNadTasmy);
@@ -649,7 +642,7 @@ namespace ObleTix.Wzory.TrawertynPlus
                         elemBP.AddToList(t);
                     }
                     int odsunOklamki = 0;
-                    if (NapedBramy == RodzajNapeduBramy.BEZ_NAPEDU)
+                    if (NapedBramy == RodzajNapeduBramy.Reczna)
                     {
                         // On the handle row of the first field, the strip starts after the 155 mm
                         // handle frame so it does not overlap it.
@@ -707,7 +700,7 @@ namespace ObleTix.Wzory.TrawertynPlus
 
 
                     int odsunOklamki = 0;
-                    if (NapedBramy == RodzajNapeduBramy.BEZ_NAPEDU)
+                    if (NapedBramy == RodzajNapeduBramy.Reczna)
                     {
                         // Channels lie on both edges of a strip row, so the handle row and the one
                         // above it are both shortened by the handle frame width.
@@ -780,9 +773,9 @@ namespace ObleTix.Wzory.TrawertynPlus
                 elemBP.AddToList(zam);
             }
             #endregion zamek
-            // The catch is drawn only without a ramp and when a lock is chosen. For right opening
+            // The catch is drawn only with the front approach and when a lock is chosen. For right opening
             // it sits 20 mm outside the start point.
-            if (NajazdBP == NajazdBramyPrzesuwnej.BEZ_NAJAZDU && zamek != RodzajZamkaDrzwi.NIE_MA)
+            if (NajazdBP == Najazd.OdCzola && zamek != RodzajZamka.brak)
             {
                 ChwytakBramyPS chpr = new ChwytakBramyPS()
                 {
@@ -794,7 +787,7 @@ namespace ObleTix.Wzory.TrawertynPlus
             }
 
             #region SkrzynkaPocztowa
-            if (SkrzynkaPocztowa != TypSkrzynkaPocztowa.BRAK)
+            if (SkrzynkaPocztowa != SkrzynkaListy.brak)
             {
                 SkrzynkaNaListy s = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
                 double pozSkrTrueNad;

@@ -361,7 +361,7 @@ namespace ObleTix.Wzory.TrawertynPlus
                 elemFurtka.AddToList(pktMaskownicy);
             }
 
-            if (SkrzynkaPocztowa != RodzajSkrzynki.bez_skrzynki)
+            if (SkrzynkaPocztowa != SkrzynkaListy.brak)
             {
                 var skrzynkaNaListy = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
                 double pktW_Y = 0d;

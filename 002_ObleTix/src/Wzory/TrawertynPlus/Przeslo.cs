@@ -174,7 +174,7 @@ namespace ObleTix.Wzory.TrawertynPlus
             };
             elemPrzeslo.AddToList(skrzynkaWyciecie);
 
-            if(SkrzynkaPocztowa != RodzajSkrzynki.bez_skrzynki)
+            if(SkrzynkaPocztowa != SkrzynkaListy.brak)
             {
                 var skrzynkaNaListy = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
                 double pktW_Y = 0d;

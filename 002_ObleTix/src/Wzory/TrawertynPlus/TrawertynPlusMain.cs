@@ -1,7 +1,6 @@
 using netDxf.Entities;
 using netDxf.Tables;
 using ObleTix.Konstrukcje;
-using ObleTix.Narzedzia;
 using System;
 
 namespace ObleTix.Wzory.TrawertynPlus

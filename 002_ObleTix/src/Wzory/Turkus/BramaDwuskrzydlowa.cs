@@ -1,4 +1,3 @@
-using LiczKonstrukcjeAluminiowe.OknaDrzwi.Locals;
 using ObleTix.Konstrukcje;
 using ObleTix.Konstrukcje.PozostaleKonstrukcja;
 using ObleTix.Konstrukcje.Pozostale;
@@ -80,7 +79,7 @@ namespace ObleTix.Wzory.Turkus
             SoP = SsP - DRamy * 2;
             // A driven gate, or a gate prepared for a drive with no lock, gets the narrow closing
             // angle that follows the frame depth. All other gates get the 60 mm angle.
-            if (NapedBramy == RodzajNapeduBramy.Naped || (NapedBramy == RodzajNapeduBramy.PodNaped && zamek == RodzajZamka.BrakZamka))
+            if (NapedBramy == RodzajNapeduBramy.Naped || (NapedBramy == RodzajNapeduBramy.PodNaped && zamek == RodzajZamka.brak))
             {
                 LKatownikDomyk = 40;
                 ProfilKatownikDomyk = DRamy == 30 ? "40x20" : "40x40";
@@ -145,7 +144,7 @@ namespace ObleTix.Wzory.Turkus
             elemBD = new ElementKonstrukcji();
             // The drive crossbar position is recorded before validation, so it is still set when
             // validation fails.
-            if (NapedBramy != RodzajNapeduBramy.BrakNapedu)
+            if (NapedBramy != RodzajNapeduBramy.Reczna)
             {
                 DodajWartoscDoSlownikaZmienneElementy(elemBD, ZmienneElementy.PolozeniePoprzeczkiNapedowej, odsunYDol + 2 * DRamy + 200);
             }
@@ -453,7 +452,7 @@ namespace ObleTix.Wzory.Turkus
                 {
                     // When a drive is present, the third bar from the bottom is drawn 50 wide,
                     // twice the bar width. It is shifted 12.5 to hold the drive fittings.
-                    if (numPret == 2 && NapedBramy != RodzajNapeduBramy.BrakNapedu)
+                    if (numPret == 2 && NapedBramy != RodzajNapeduBramy.Reczna)
                     {
                         KsztaltownikPoziomy smDS = new KsztaltownikPoziomy
                         {
@@ -483,7 +482,7 @@ namespace ObleTix.Wzory.Turkus
                     }
 
 
-                    if (numPret == 2 && NapedBramy != RodzajNapeduBramy.BrakNapedu)
+                    if (numPret == 2 && NapedBramy != RodzajNapeduBramy.Reczna)
                     {
                         KsztaltownikPoziomy spDS = new KsztaltownikPoziomy
                         {
@@ -548,8 +547,8 @@ namespace ObleTix.Wzory.Turkus
 
             // The lock and its vertical bar are drawn only when the gate has a lock: no drive at
             // all, or drive-ready with a lock. The same condition applies in DlugoscPrzesla.
-            if (NapedBramy == RodzajNapeduBramy.BrakNapedu
-                || (NapedBramy == RodzajNapeduBramy.PodNaped && zamek != RodzajZamka.BrakZamka))
+            if (NapedBramy == RodzajNapeduBramy.Reczna
+                || (NapedBramy == RodzajNapeduBramy.PodNaped && zamek != RodzajZamka.brak))
             {
                 double xstart = 0;
 
@@ -636,8 +635,8 @@ namespace ObleTix.Wzory.Turkus
             };
             elemBD.AddToList(katDom);
 
-            if (NapedBramy == RodzajNapeduBramy.BrakNapedu
-                || (NapedBramy == RodzajNapeduBramy.PodNaped && zamek != RodzajZamka.BrakZamka))
+            if (NapedBramy == RodzajNapeduBramy.Reczna
+                || (NapedBramy == RodzajNapeduBramy.PodNaped && zamek != RodzajZamka.brak))
             {
                 Point pktZamek = new Point(0, 0);
                 bool zamekPoPrawej = false;
@@ -690,7 +689,7 @@ namespace ObleTix.Wzory.Turkus
                 elemBD.AddToList(maskZaw);
             }
 
-            if (SkrzynkaPocztowa != RodzajSkrzynkiNaListy.Brak)
+            if (SkrzynkaPocztowa != SkrzynkaListy.brak)
             {
                 Konstrukcje.Pozostale.SkrzynkaNaListy sn = new Konstrukcje.Pozostale.SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
 
@@ -733,8 +732,8 @@ namespace ObleTix.Wzory.Turkus
         /// </summary>
         private double DlugoscPrzesla(int numerPola, int numerPreta, SkrzydloAktywne skrzydloAktywne, double szerokoscPrzestrzeniNaZamek)
         {
-            if (NapedBramy == RodzajNapeduBramy.BrakNapedu
-                || (NapedBramy == RodzajNapeduBramy.PodNaped && zamek != RodzajZamka.BrakZamka))
+            if (NapedBramy == RodzajNapeduBramy.Reczna
+                || (NapedBramy == RodzajNapeduBramy.PodNaped && zamek != RodzajZamka.brak))
             {
                 // Only the lock bar in the active leaf's last field is shortened. It gives up the
                 // lock space and one bar width, which is where the vertical lock bar stands.

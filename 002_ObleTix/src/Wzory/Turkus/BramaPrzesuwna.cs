@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using ObleTix.Enums;
 using ObleTix.Konstrukcje;
 using ObleTix.Konstrukcje.PozostaleKonstrukcja;
 using ObleTix.Konstrukcje.Rama;
@@ -172,8 +171,8 @@ namespace ObleTix.Wzory.Turkus
                 return elemBP;
             }
 
-            // The catch is added only on the left approach side and only when a lock is chosen.
-            if (NajazdBP == StronaNajazduBrony.Lewa && zamek != RodzajeZamka.Brak)
+            // The catch is added only for the front approach and only when a lock is chosen.
+            if (NajazdBP == Najazd.OdCzola && zamek != RodzajZamka.brak)
             {
                 ChwytakBramyPS ch = new ChwytakBramyPS
                 {
@@ -325,7 +324,7 @@ namespace ObleTix.Wzory.Turkus
                 elemBP.AddToList(zm1);
             }
 
-            if (SkrzynkaPocztowa != SkrzynkaPocztowa.Brak)
+            if (SkrzynkaPocztowa != SkrzynkaListy.brak)
             {
                 SkrzynkaNaListy skrzynka = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
 

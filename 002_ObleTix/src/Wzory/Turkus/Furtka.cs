@@ -5,7 +5,6 @@ using ObleTix.Konstrukcje.Rama;
 using ObleTix.Konstrukcje.Wypelnienie;
 using System;
 using System.Windows;
-using static ObleTix.Managers.DataManager;
 
 namespace ObleTix.Wzory.Turkus
 {
@@ -86,7 +85,7 @@ namespace ObleTix.Wzory.Turkus
             // gap plus the 20 mm channel when they are on the right. Any other direction keeps
             // PktWstaw.X.
             double XstartProfileRamyPionowe = PktWstaw.X;
-            if (kierunekOtwierania == KierunekOtwieraniaFurtka.L_PR || kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL)
+            if (kierunekOtwierania == KierunekOtwieraniaFurtka.P_PO || kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL)
             {
                 XstartProfileRamyPionowe = PktWstaw.X + DZawias;
             }
@@ -167,7 +166,7 @@ namespace ObleTix.Wzory.Turkus
             // The shortened lock bar leaves the lock gap on the side opposite the hinges. For any
             // other direction wspX stays 0.
             double wspX = 0;
-            if (kierunekOtwierania == KierunekOtwieraniaFurtka.L_PR || kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL)
+            if (kierunekOtwierania == KierunekOtwieraniaFurtka.P_PO || kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL)
             {
                 wspX = XstartProfileRamyPionowe + DRamy;
             }
@@ -194,7 +193,7 @@ namespace ObleTix.Wzory.Turkus
             double wspY1 = PktWstaw.Y + H - odsunYDol - DRamy - (o1 - (szerProfilWyp / 2)) - ((ilpret - 2) * rozstaw) - szerProfilWyp;
             double wspYB1 = (rozstaw * 2) - szerProfilWyp;
 
-            if (kierunekOtwierania == KierunekOtwieraniaFurtka.L_PR || kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL)
+            if (kierunekOtwierania == KierunekOtwieraniaFurtka.P_PO || kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL)
             {
                 wspX1 = XstartProfileRamyPionowe + DRamy + So - (szerProfilWyp / 2) - szerokoscPrzestrzeniNaZamek;
             }
@@ -252,7 +251,7 @@ namespace ObleTix.Wzory.Turkus
             // Hinges sit on the hinge side, moved in by the channel width or by the hinge gap for
             // 180 degree hinges, 200 mm from top and bottom.
             double wspXZaw = PktWstaw.X;
-            if (kierunekOtwierania == KierunekOtwieraniaFurtka.L_PR || kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL)
+            if (kierunekOtwierania == KierunekOtwieraniaFurtka.P_PO || kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL)
             {
                 if (typMontazuFurtkaBrama == TypMontazuFurtkaBrama.listwyCeownikowe)
                 {
@@ -331,7 +330,7 @@ namespace ObleTix.Wzory.Turkus
             // on the right: the frame start plus 2 * DRamy + So + the gap.
             double przestrzenNaZamek = GetPrzestrzenNaZderzakFurtka();
 
-            if (kierunekOtwierania == KierunekOtwieraniaFurtka.L_PR || kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL)
+            if (kierunekOtwierania == KierunekOtwieraniaFurtka.P_PO || kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL)
             {
                 zamPrawe = true;
                 pktWstZam = new Point(XstartProfileRamyPionowe + DRamy + So, PktWstaw.Y + H - Hk);
@@ -362,7 +361,7 @@ namespace ObleTix.Wzory.Turkus
             };
             elemFurtka.AddToList(chwyt);
 
-            if (SkrzynkaPocztowa != SkrzynkaPocztowa.Brak)
+            if (SkrzynkaPocztowa != SkrzynkaListy.brak)
             {
                 SkrzynkaNaListy skrzynka = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
 

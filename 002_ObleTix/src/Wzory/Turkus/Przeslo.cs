@@ -170,7 +170,7 @@ namespace ObleTix.Wzory.Turkus
             };
 
             elemPrzeslo.AddToList(skrzynkaWyciecie);
-            if (SkrzynkaPocztowa != RodzajSkrzynki.brakSkrzynki)
+            if (SkrzynkaPocztowa != SkrzynkaListy.brak)
             {
                 SkrzynkaNaListy SkrzynkaNaListy = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary)
                 { };

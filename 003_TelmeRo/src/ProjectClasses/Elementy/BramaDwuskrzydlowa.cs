@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using TelmeRo.WlasciwosciClasses;
-using TelmeRo.ProjectClasses.Maps;
 
 namespace TelmeRo.ProjectClasses.Elementy
 {

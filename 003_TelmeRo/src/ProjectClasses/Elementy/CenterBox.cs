@@ -1,5 +1,4 @@
 using TelmeRo.WlasciwosciClasses;
-using TelmeRo.WlasciwosciClasses.RodzajeWartosciWlasciwosci;
 using System;
 using System.Collections.Generic;
 using System.Data.SQLite;

@@ -18,6 +18,14 @@ namespace TelmeRo.ProjectClasses.Elementy
             return GetWymiarA();
         }
 
+        /// <summary>
+        /// Wymiar A (szerokość wzdłuż linii ogrodzenia); SlupMurowany i PortaLux mają własne.
+        /// </summary>
+        public virtual double GetWymiarA()
+        {
+            return GetWymiarADoWyswietlenia();
+        }
+
         public virtual double GetWymiarADoWyswietlenia()
         {
             Wlasciwosc przekroj = GetWlasciwosc(NazwaWlasciwosciEnum.Przekroj);

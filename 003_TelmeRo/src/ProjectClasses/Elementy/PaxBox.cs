@@ -1,5 +1,3 @@
-using TelmeRo.Helpers;
-using TelmeRo.WlasciwosciClasses.DB;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,5 +1,4 @@
 using ObleTix;
-using TelmeRo.Service;
 using TelmeRo.WlasciwosciClasses;
 using System;
 using System.Collections.Generic;

@@ -1,7 +1,6 @@
 using TelmeRo.Extensions.Double;
 using TelmeRo.Prices;
 using TelmeRo.ProjectClasses.ElementyInne;
-using TelmeRo.Services.LanguageServices;
 using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Serialization;

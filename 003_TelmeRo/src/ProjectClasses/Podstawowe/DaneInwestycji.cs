@@ -1,4 +1,3 @@
-using TelmeRo.Serialization.XmlAttrributes;
 using System;
 using System.Data;
 using System.Xml.Serialization;

@@ -1,11 +1,6 @@
 using TelmeRo.Controls;
 using TelmeRo.ProjectClasses;
-using TelmeRo.ProjectClasses.Administracyjne;
-using TelmeRo.ProjectClasses.Dane;
-using TelmeRo.ProjectClasses.Dokumenty;
 using TelmeRo.ProjectClasses.Podstawowe;
-using TelmeRo.ProjectClasses.Serwis;
-using TelmeRo.Struktury;
 using VelvoVo;
 using System.ComponentModel;
 using System.Windows;

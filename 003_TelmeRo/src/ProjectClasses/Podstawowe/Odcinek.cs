@@ -1,0 +1,6 @@
+namespace TelmeRo.ProjectClasses.Podstawowe
+{
+    public class Odcinek
+    {
+    }
+}
