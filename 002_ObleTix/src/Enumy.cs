@@ -276,5 +276,7 @@ namespace ObleTix
         IlePretow,
         PretyDodatkowe,
         RzeczywistaSzerokoscBP,
+        IloscCeownikow1,
+        IloscCeownikow2,
     }
 }

@@ -62,7 +62,12 @@ namespace TelmeRo
 		/// new ones at the end so the earlier numbers stay the same.
 		/// </summary>
 		_60x60x2, _630, _80x80, _80x80x2, _80x80x3, _80x80x4, _830, GladkaAntracyt, WibroprasowanaAntracyt, Pelna,  _200x2500x40GA, _250x2500x40GA, _200x2500x40WA, _250x2500x40WA, 
-        _200x2500x60PE, _300x2500x60PE, ZlotyDab, Sosna, SrebrnyDab, CzarnaWisnia, OdPosesji, OdUlicy, ZPortalux, Klasyczne, PrzesuniecieLiniiOgrodzenia, Centerbox, PaxBox, INOX
+        _200x2500x60PE, _300x2500x60PE, ZlotyDab, Sosna, SrebrnyDab, CzarnaWisnia, OdPosesji, OdUlicy, ZPortalux, Klasyczne, PrzesuniecieLiniiOgrodzenia, Centerbox, PaxBox, INOX,
+        // Values the 004 views read and no other member stands for.
+        BramaPrzesuwnaSMDomyslny_436, BramaSystemUniwersalnyFTS60SposóbMontażuDwaSzeregi, Dana, DoLiniiSlupyBezp1_BezpStd3m, Dwuspadowy, Lux_PSDWW_PLux220Opis, Lux_PSDWW_PLux226, Ogniowy1Dodatkowe, PionowyZaokraglony, PosesjaWewnatrz, PowloczkaPrzyslupowaTak, ProfilNadprozaPrzyslupowegoOkragly, ProfilNadprozaPrzyslupowegoZbrojony, PrzeciwskreOtwierane1, PrzekrojSlupaCienkościenny140x200x2, PrzekrojSlupaCienkościenny140x200x3, PrzeslonoBezprzerwyBez1, SlupStalowyTypId_PType2, SposobMontazuWPoziomie, Stala, TakNaSzerokoscFurtki, TakiJakSasiad, Wzor_PlaskiFurtkowy_SolidJFurtką, Zmienna,
+        // Values the 003 elements read and no other member stands for.
+        PodNapedRoger100, PodNapedRoger82, ListwaJaskolczyOgonWindows, ListwaJaskolczyOgon, ListwaJaskolczyOgon2, Vidos_S560W, Vidos_S563B, Vidos_S562W_C, Vidos_S566B_C, Vidos_S567B_C,
+        _80x40x2__80x40x2, _80x60x2__80x40x2, _80x40x2__80x60x2, _80x60x2__80x60x2
 	}
 	}
 

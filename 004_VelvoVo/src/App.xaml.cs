@@ -23,7 +23,7 @@ namespace VelvoVo
         /// </summary>
         private bool CheckCennikVersion(string appDataCennikFile)
         {
-            string md5ZCennika = "c9ca1fe9de0e81b5a087c9f838210e81";
+            string md5ZCennika = "33732ed907f41480f9075d14d383809d";
 
             string thisCennikMD5 = TelmeRo.Walidacje.MD5Crypto.CalculateMD5(appDataCennikFile);
 
@@ -36,7 +36,7 @@ namespace VelvoVo
 
         private bool CheckDaneAppVersion(string appDataDaneAppFile)
         {
-            string md5ZDaneAppS3db = "3c5408cbfd6daccbaefcc99da522a1ef";
+            string md5ZDaneAppS3db = "e7a95db89e64d5beb672ba1d4d4ed2b1";
 
             string thisDaneAppMD5 = TelmeRo.Walidacje.MD5Crypto.CalculateMD5(appDataDaneAppFile);
 

@@ -346,7 +346,7 @@ namespace VelvoVo
         private void tabControl_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
             // SelectionChanged z siatek i list wewnątrz zakładek też tu dochodzi.
-            if (e.Source != tabControl || zmianaZakladkiWToku)
+            if (!IsInitialized || e.Source != tabControl || zmianaZakladkiWToku)
             {
                 return;
             }

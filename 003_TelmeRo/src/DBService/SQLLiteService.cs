@@ -20,7 +20,7 @@ namespace TelmeRo.DBService
             {
                 if (!File.Exists(path))
                 {
-                    string folderPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "BRANODEX Ogrodzenia");
+                    string folderPath = ApplicationSettings.AppDataPath;
                     if (File.Exists(Path.Combine(folderPath, fileName)))
                     {
                         path = Path.Combine(folderPath, fileName);

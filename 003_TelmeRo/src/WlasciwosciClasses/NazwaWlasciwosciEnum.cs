@@ -143,6 +143,8 @@ namespace TelmeRo.WlasciwosciClasses
         ObsluzWrocDoLinii,
         Zastosowanie,
         Typ,
-        Adapter
+        Adapter,
+        // Names the 004 views read and no other member stands for.
+        AluRynienka, BramaNieokreslonaRozpietosc, BramaPrzesuwnaSMDomyslne, BramaSystemUniwersalnyFTS60SposóbMontażu, BramaWjazdowa_PSType, DoTekstuNaTabliczceWysGora, DoTekstuNaTabliczceWysGora15, IllEdgeUlTxt, IllStreetNrTxt, IllStreetTxt, Jednokierunkowa, Lux_PSDWW, NaPrzechyl, Nasuniecie, Odleglosc, OdlegloscTransportuOdBiura, PlytaMocujaca, PodporaPowlczkiPrzyslupowej, PolozenieDistansera, PowloczkaPrzyslupowa, ProfilNadprozaPrzyslupowego, PrzesuniecieSlupow, RamaBramy, RodzajID, RodzajSlupaOgrodzeniaStalowego, Rozpietosc, Slup1, SposobMontazu, Symbol, Transport, TypSzczytu, UOP, WejscieCenter, WlasciwoscDlaFurtki, WlasciwoscDlaFurtki15, Wyj_PrzeslonoZastalowe, WysDlaTeren1, WysDlaTeren2, WysDlaTeren3, Wys_nad, WysokoscSisciany, WysokoscTerenDodSasiad, Wzor_PlaskiFurtkowy, Wzor_SumaPlaskaElementuStalowego_PSD, Zamocowanie, rbStalaWysokoscBramy, wlRodzajTransportu
     }
 }

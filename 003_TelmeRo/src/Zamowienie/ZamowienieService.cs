@@ -2889,13 +2889,13 @@ namespace TelmeRo.Zamowienie
         }
         #endregion
         /// <summary>
-        /// Builds an accessory line, or an empty string for Brak. The code and description come
+        /// Builds an accessory line, or an empty string for a user accessory. The code and description come
         /// from the defaults of segment "A", so a project without that segment throws here. When
         /// prices are held gross, VAT is removed so the file shows net prices.
         /// </summary>
         public string GetLineForAkcesorium(Akcesorium ak, int licznik)
         {
-            if (ak.Nazwa == NazwaAkcesoriumEnum.Brak)
+            if (ak.Nazwa == NazwaAkcesoriumEnum.AkcesoriumUzytkownika)
                 return string.Empty;
 
             return string.Format("{0};{1};{2};{3};{4};{5};{6};;;;;;;",

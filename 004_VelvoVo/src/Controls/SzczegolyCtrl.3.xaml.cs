@@ -387,7 +387,7 @@ namespace VelvoVo.Controls
                             {
                                 Furtka tmpFurtkaDoZmiany = f.Item1;
                                 WartosciWlasciwosciEnum tmpNowyKierunek = f.Item2;
-                                tmpFurtkaDoZmiany.GetWlasciwosc(NazwaWlasciwosciEnum.Kierunek_system_Uniwersalny).WartoscWybrana = tmpNowyKierunek;
+                                tmpFurtkaDoZmiany.GetWlasciwosc(NazwaWlasciwosciEnum.KierunekOtwierania).WartoscWybrana = tmpNowyKierunek;
                                 czyZostalaJakasKorektaWykonana = true;
                             }
                         }

@@ -94,9 +94,9 @@ namespace VelvoVo.Controls
                                 {
                                     // The fourth value of each length result is the new length. It
                                     // is parsed with the current culture's number format.
-                                    slup.GetWlasciwosc(WlasciwosciClasses.NazwaWlasciwosciEnum.DlugoscSlupa).WartoscWybranaDouble = double.Parse(itm[3].ToString());
+                                    slup.GetWlasciwosc(WlasciwosciClasses.NazwaWlasciwosciEnum.Wysokosc).WartoscWybranaDouble = double.Parse(itm[3].ToString());
                                 }
-                                slup.GetWlasciwosc(WlasciwosciClasses.NazwaWlasciwosciEnum.DlugoscSlupa).CheckWartoscWybranaDouble();
+                                slup.GetWlasciwosc(WlasciwosciClasses.NazwaWlasciwosciEnum.Wysokosc).CheckWartoscWybranaDouble();
                             }
                         }
 
@@ -128,14 +128,14 @@ namespace VelvoVo.Controls
                                 // the new width would break the positions of other elements.
                                 var listaWlasciwosciCopy = slup.GetListaWlasciwosciCopy();
 
-                                var rzeczywateWlasciwosciPrzekroju = listaWlasciwosciCopy.Where(r => r.NazwaAplikacyjna.Equals(WlasciwosciClasses.NazwaWlasciwosciEnum.PrzekrojSlupa));
+                                var rzeczywateWlasciwosciPrzekroju = listaWlasciwosciCopy.Where(r => r.NazwaAplikacyjna.Equals(WlasciwosciClasses.NazwaWlasciwosciEnum.Przekroj));
 
                                 if (rzeczywateWlasciwosciPrzekroju.Any())
                                 {
                                     // The first pass keeps only sections that compare at least
                                     // equal to the required one and are currently allowed by their
                                     // conditions.
-                                    var listaWartosciEx = slup.GetWlasciwosc(WlasciwosciClasses.NazwaWlasciwosciEnum.PrzekrojSlupa).listaWartosci.Where(r => new WlasciwosciClasses.PrzekrojSlupa(r.NazwaAplikacyjna) >= itemPrzekroj).Where(r => r.WarunekSpelniony);
+                                    var listaWartosciEx = slup.GetWlasciwosc(WlasciwosciClasses.NazwaWlasciwosciEnum.Przekroj).listaWartosci.Where(r => new WlasciwosciClasses.PrzekrojSlupa(r.NazwaAplikacyjna) >= itemPrzekroj).Where(r => r.WarunekSpelniony);
 
                                     // If no section meets the full requirement, the fallback
                                     // compares profile only. It accepts a better profile at the
@@ -144,7 +144,7 @@ namespace VelvoVo.Controls
                                     if (!listaWartosciEx.Any())
                                     {
                                         //takiej nie ma przekrój lepszy szerokość taka sama
-                                        listaWartosciEx = slup.GetWlasciwosc(WlasciwosciClasses.NazwaWlasciwosciEnum.PrzekrojSlupa).listaWartosci.Where(r => new WlasciwosciClasses.PrzekrojSlupa(r.NazwaAplikacyjna).CompareToOnlyProfile(itemPrzekroj) >= 0).Where(r => r.WarunekSpelniony);
+                                        listaWartosciEx = slup.GetWlasciwosc(WlasciwosciClasses.NazwaWlasciwosciEnum.Przekroj).listaWartosci.Where(r => new WlasciwosciClasses.PrzekrojSlupa(r.NazwaAplikacyjna).CompareToOnlyProfile(itemPrzekroj) >= 0).Where(r => r.WarunekSpelniony);
                                         if (!listaWartosciEx.Any())
                                         {
                                             continue;
@@ -155,7 +155,7 @@ namespace VelvoVo.Controls
                                     // example, a current width of 80 against a first candidate of
                                     // 100 gives 20; a later candidate of width 80 would give 0 and
                                     // replace it.
-                                    int localminimum = Math.Abs(new WlasciwosciClasses.PrzekrojSlupa(listaWartosciEx.First().NazwaAplikacyjna).Szerokosc - new WlasciwosciClasses.PrzekrojSlupa(slup.GetWartoscWybrana(WlasciwosciClasses.NazwaWlasciwosciEnum.PrzekrojSlupa)).Szerokosc);
+                                    int localminimum = Math.Abs(new WlasciwosciClasses.PrzekrojSlupa(listaWartosciEx.First().NazwaAplikacyjna).Szerokosc - new WlasciwosciClasses.PrzekrojSlupa(slup.GetWartoscWybrana(WlasciwosciClasses.NazwaWlasciwosciEnum.Przekroj)).Szerokosc);
                                     WlasciwosciClasses.WartosciWlasciwosci najbliszyKorzystnyRozmiarNowyPrzekroj = listaWartosciEx.First();
 
 
@@ -165,7 +165,7 @@ namespace VelvoVo.Controls
                                     // only a strictly smaller distance replaces it.
                                     foreach (var itm2 in listaWartosciEx)
                                     {
-                                        int locIfMinimum = Math.Abs(new WlasciwosciClasses.PrzekrojSlupa(itm2.NazwaAplikacyjna).Szerokosc - new WlasciwosciClasses.PrzekrojSlupa(slup.GetWartoscWybrana(WlasciwosciClasses.NazwaWlasciwosciEnum.PrzekrojSlupa)).Szerokosc);
+                                        int locIfMinimum = Math.Abs(new WlasciwosciClasses.PrzekrojSlupa(itm2.NazwaAplikacyjna).Szerokosc - new WlasciwosciClasses.PrzekrojSlupa(slup.GetWartoscWybrana(WlasciwosciClasses.NazwaWlasciwosciEnum.Przekroj)).Szerokosc);
                                         if (locIfMinimum < localminimum)
                                         {
                                             najbliszyKorzystnyRozmiarNowyPrzekroj = itm2;
@@ -357,9 +357,9 @@ namespace VelvoVo.Controls
                         {
                             if (!itm.GetWlasciwosc(WlasciwosciClasses.NazwaWlasciwosciEnum.SposobMontazu).listaWartosci.Find(r => (int)r.NazwaAplikacyjna == (int)WlasciwosciClasses.WartosciWlasciwosciEnum.SposobMontazuWPoziomie).WarunekSpelniony)
                             {
-                                if ((int)itm.GetWartoscWybrana(WlasciwosciClasses.NazwaWlasciwosciEnum.PrzekrojSlupa) == (int)WlasciwosciClasses.WartosciWlasciwosciEnum.PrzekrojSlupaCienkościenny140x200x3)
+                                if ((int)itm.GetWartoscWybrana(WlasciwosciClasses.NazwaWlasciwosciEnum.Przekroj) == (int)WlasciwosciClasses.WartosciWlasciwosciEnum.PrzekrojSlupaCienkościenny140x200x3)
                                 {
-                                    itm.GetWlasciwosc(WlasciwosciClasses.NazwaWlasciwosciEnum.PrzekrojSlupa).WartoscWybrana = WlasciwosciClasses.WartosciWlasciwosciEnum.PrzekrojSlupaCienkościenny140x200x2;
+                                    itm.GetWlasciwosc(WlasciwosciClasses.NazwaWlasciwosciEnum.Przekroj).WartoscWybrana = WlasciwosciClasses.WartosciWlasciwosciEnum.PrzekrojSlupaCienkościenny140x200x2;
                                 }
                             }
                         }
@@ -376,11 +376,11 @@ namespace VelvoVo.Controls
                         Element el = odcinekAktywny.GetElementUID(itm[1].ToString());
                         // The first mounting-foot width that is currently allowed becomes the
                         // design-office value. A post with no allowed width is left as it is.
-                        var listaSrokoscStop = el.GetWlasciwosc(WlasciwosciClasses.NazwaWlasciwosciEnum.SzerokoscStopyMontazowej).listaWartosci.Where(r => r.WarunekSpelniony);
+                        var listaSrokoscStop = el.GetWlasciwosc(WlasciwosciClasses.NazwaWlasciwosciEnum.RodzajStopy).listaWartosci.Where(r => r.WarunekSpelniony);
                         if (listaSrokoscStop.Any())
                         {
-                            el.GetWlasciwosc(WlasciwosciClasses.NazwaWlasciwosciEnum.SzerokoscStopyMontazowej).CheckWartoscWybrana();
-                            el.GetWlasciwosc(WlasciwosciClasses.NazwaWlasciwosciEnum.SzerokoscStopyMontazowej).WartoscWybranaBiuroProjektowe = listaSrokoscStop.First().Wartosc;
+                            el.GetWlasciwosc(WlasciwosciClasses.NazwaWlasciwosciEnum.RodzajStopy).CheckWartoscWybrana();
+                            el.GetWlasciwosc(WlasciwosciClasses.NazwaWlasciwosciEnum.RodzajStopy).WartoscWybranaBiuroProjektowe = listaSrokoscStop.First().Wartosc;
                         }
                     }
                 }
@@ -428,15 +428,15 @@ namespace VelvoVo.Controls
             if (slupZPrzeciwnejStrony != null && !slupZPrzeciwnejStrony.IsSlupZSasiedniejStrony() &&
                 (int)brama.GetWartoscWybrana(WlasciwosciClasses.NazwaWlasciwosciEnum.BramaSystemUniwersalnyFTS60SposóbMontażu) != (int)WlasciwosciClasses.WartosciWlasciwosciEnum.BramaSystemUniwersalnyFTS60SposóbMontażuDwaSzeregi
                              &&
-                (new WlasciwosciClasses.PrzekrojSlupa(slupZPrzeciwnejStrony.GetWartoscWybrana(WlasciwosciClasses.NazwaWlasciwosciEnum.PrzekrojSlupa)) < new WlasciwosciClasses.PrzekrojSlupa(100, 100, 2, false)
+                (new WlasciwosciClasses.PrzekrojSlupa(slupZPrzeciwnejStrony.GetWartoscWybrana(WlasciwosciClasses.NazwaWlasciwosciEnum.Przekroj)) < new WlasciwosciClasses.PrzekrojSlupa(100, 100, 2, false)
                 )
                )
             {
                 var listaWlasciwosciCopy = slupZPrzeciwnejStrony.GetListaWlasciwosciCopy();
 
-                var rzeczywateWlasciwosciPrzekroju = listaWlasciwosciCopy.Where(r => r.NazwaAplikacyjna.Equals(WlasciwosciClasses.NazwaWlasciwosciEnum.PrzekrojSlupa));
+                var rzeczywateWlasciwosciPrzekroju = listaWlasciwosciCopy.Where(r => r.NazwaAplikacyjna.Equals(WlasciwosciClasses.NazwaWlasciwosciEnum.Przekroj));
 
-                rzeczywateWlasciwosciPrzekroju.First().SetWartoscWybranaLancuch(WlasciwosciClasses.WartosciWlasciwosciEnum.PrzekrojSlupaSzKSzerokoscNom100x100);
+                rzeczywateWlasciwosciPrzekroju.First().SetWartoscWybranaLancuch(WlasciwosciClasses.WartosciWlasciwosciEnum._100x100x2);
 
                 bool rozmiarSlupaZmieniony = false;
                 bool KFNadpisaneRecznie = false;

@@ -365,7 +365,7 @@ namespace VelvoVo.Controls
             // 1.
             if (el is BramaDwuskrzydlowa && (int)el.GetWartoscWybrana(NazwaWlasciwosciEnum.RamaBramy) == 394)
             {
-                el.GetWlasciwosc(NazwaWlasciwosciEnum.Fotokomorki).WartoscWybranaDouble = 1;
+                el.GetWlasciwosc(NazwaWlasciwosciEnum.FotokomorkiIlosc).WartoscWybranaDouble = 1;
             }
         }
 

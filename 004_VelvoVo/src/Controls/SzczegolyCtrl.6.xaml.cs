@@ -9,6 +9,7 @@ using VelvoVo;
 using TelmeRo.Controls;
 using TelmeRo;
 using Microsoft.Win32;
+using TelmeRo.Extensions;
 using System.Drawing.Printing;
 using System.Drawing;
 using System.Diagnostics.Eventing.Reader;

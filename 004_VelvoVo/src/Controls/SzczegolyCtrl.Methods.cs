@@ -49,11 +49,11 @@ namespace VelvoVo.Controls
                                         // name, which is the same as nazWlWarunku here.
                                         if (wlasciwoscInterfejs.NazwaAplikacyjna == nazWlWarunku)
                                         {
-                                            if (wlasciwoscInterfejs.Typ == TypWlasciwosci.ListaJednokrotnegoWyboru)
+                                            if (wlasciwoscInterfejs.Typ == TypWlasciwosci.Lancuch)
                                                 warunekWartosci.Add(nazwaWlasciwoscizmieniona, wlasciwoscInterfejs.WartoscWybrana);
-                                            else if (wlasciwoscInterfejs.Typ == TypWlasciwosci.LiczbaCzRzeczywista)
+                                            else if (wlasciwoscInterfejs.Typ == TypWlasciwosci.Zakres)
                                                 warunekWartosci.Add(nazwaWlasciwoscizmieniona, wlasciwoscInterfejs.WartoscWybranaDouble);
-                                            else if (wlasciwoscInterfejs.Typ == TypWlasciwosci.Tekst)
+                                            else if (wlasciwoscInterfejs.Typ == TypWlasciwosci.WartoscTekstowa)
                                                 warunekWartosci.Add(nazwaWlasciwoscizmieniona, wlasciwoscInterfejs.WartoscWybranaTekst);
                                         }
                                         else
@@ -65,16 +65,16 @@ namespace VelvoVo.Controls
                                             Wlasciwosc wlasciwoscElementu = element.GetWlasciwosc(nazWlWarunku);
                                             if (wlasciwoscElementu != null)
                                             {
-                                                if (wlasciwoscElementu.Typ == TypWlasciwosci.ListaJednokrotnegoWyboru)
+                                                if (wlasciwoscElementu.Typ == TypWlasciwosci.Lancuch)
                                                     warunekWartosci.Add(nazWlWarunku, wlasciwoscElementu.WartoscWybrana);
-                                                else if (wlasciwoscElementu.Typ == TypWlasciwosci.LiczbaCzRzeczywista)
+                                                else if (wlasciwoscElementu.Typ == TypWlasciwosci.Zakres)
                                                     warunekWartosci.Add(nazWlWarunku, wlasciwoscElementu.WartoscWybranaDouble);
-                                                else if (wlasciwoscElementu.Typ == TypWlasciwosci.Tekst)
+                                                else if (wlasciwoscElementu.Typ == TypWlasciwosci.WartoscTekstowa)
                                                     warunekWartosci.Add(nazWlWarunku, wlasciwoscElementu.WartoscWybranaTekst);
                                             }
                                             else if (nazWlWarunku == NazwaWlasciwosciEnum.Transport || nazWlWarunku == NazwaWlasciwosciEnum.OdlegloscTransportuOdBiura)
-                                                warunekWartosci.Add(nazWlWarunku, WartosciWlasciwosciEnum.TAK);
-                                            else if (nazWlWarunku == NazwaWlasciwosciEnum.DlugoscPrzesla)
+                                                warunekWartosci.Add(nazWlWarunku, WartosciWlasciwosciEnum.Tak);
+                                            else if (nazWlWarunku == NazwaWlasciwosciEnum.Szerokosc)
                                                 warunekWartosci.Add(nazWlWarunku, 2500);
                                         }
                                     }
@@ -121,18 +121,18 @@ namespace VelvoVo.Controls
                     if (nazwa == NazwaWlasciwosciEnum.Odleglosc)
                         wl.WartoscWybranaDouble = wlasciwoscInterfejs.WartoscWybranaDouble;
 
-                    else if (nazwa == NazwaWlasciwosciEnum.Przesun)
+                    else if (nazwa == NazwaWlasciwosciEnum.IloscCeownikow)
                     {
                         int suma = 0;
 
-                        var kostka = el.GetZmiennyElement(ZmienneElementy.kotwa_usunPoLewejStronie);
+                        var kostka = el.GetZmiennyElement(ZmienneElementy.IloscCeownikow1);
                         if (kostka is int)
                         {
                             int val1 = (int)kostka;
                             suma = val1;
                         }
 
-                        kostka = el.GetZmiennyElement(ZmienneElementy.kotwa_usunPoPrawejStronie);
+                        kostka = el.GetZmiennyElement(ZmienneElementy.IloscCeownikow2);
                         if (kostka is int)
                         {
                             int val1 = (int)kostka;
@@ -159,7 +159,7 @@ namespace VelvoVo.Controls
                     else if (nazwa == NazwaWlasciwosciEnum.Rozpietosc)
                     {
                         Wlasciwosc wlprzesun = el.GetWlasciwosc(NazwaWlasciwosciEnum.Rozpietosc);
-                        Wlasciwosc wldlugoscprzesla = el.GetWlasciwosc(NazwaWlasciwosciEnum.DlugoscPrzesla);
+                        Wlasciwosc wldlugoscprzesla = el.GetWlasciwosc(NazwaWlasciwosciEnum.Szerokosc);
                         Wlasciwosc wlbramaRozp = el.GetWlasciwosc(NazwaWlasciwosciEnum.BramaNieokreslonaRozpietosc);
 
 

@@ -573,11 +573,11 @@ namespace VelvoVo.Controls
         {
             if (el is BramaDwuskrzydlowa)
             {
-                if ((int)el.GetWlasciwosc(NazwaWlasciwosciEnum.Czestotliwosc).WartoscWybrana == (int)WartosciWlasciwosciEnum.Czestotliwosc100mm_OdStart_WgSkrzydla)
+                if ((int)el.GetWlasciwosc(NazwaWlasciwosciEnum.RodzajBramy).WartoscWybrana == (int)WartosciWlasciwosciEnum.Asymetryczna)
                 {
-                    double szerPrawego = el.GetWartoscWybranaDouble(NazwaWlasciwosciEnum.DlugoscSkrzydloP);
-                    double szerLewego = el.GetWartoscWybranaDouble(NazwaWlasciwosciEnum.DlugoscBramy) - el.GetWartoscWybranaDouble(NazwaWlasciwosciEnum.DlugoscSkrzydloP);
-                    el.GetWlasciwosc(NazwaWlasciwosciEnum.DlugoscSkrzydloL).WartoscWybranaDouble = (szerLewego > szerPrawego) ? szerLewego : szerPrawego;
+                    double szerPrawego = el.GetWartoscWybranaDouble(NazwaWlasciwosciEnum.SkrzydloCzynneSzerokosc);
+                    double szerLewego = el.GetWartoscWybranaDouble(NazwaWlasciwosciEnum.Szerokosc) - el.GetWartoscWybranaDouble(NazwaWlasciwosciEnum.SkrzydloCzynneSzerokosc);
+                    el.GetWlasciwosc(NazwaWlasciwosciEnum.SzerokoscSkrzydlaWiekszego).WartoscWybranaDouble = (szerLewego > szerPrawego) ? szerLewego : szerPrawego;
                 }
             }
         }

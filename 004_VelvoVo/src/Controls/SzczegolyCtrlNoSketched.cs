@@ -314,7 +314,7 @@ namespace VelvoVo.Controls
 
         if ((int)przeslo.GetWartoscWybrana(NazwaWlasciwosciEnum.RodzajOgrodzenia) == 286) //Sodalit
         {
-          WlasciwosciCtrl.ZmienWysokoscUniwersalny(przeslo.GetWlasciwosc(NazwaWlasciwosciEnum.DlugoscSlupa), przeslo.GetWlasciwosc(NazwaWlasciwosciEnum.Wzor));
+          WlasciwosciCtrl.ZmienWysokoscUniwersalny(przeslo.GetWlasciwosc(NazwaWlasciwosciEnum.Wysokosc), przeslo.GetWlasciwosc(NazwaWlasciwosciEnum.Wzor));
         }
 
         okno.SetMinDlugoscSlupa(SlupStalowy.MinDlugoscSlupaNaStopie(przeslo, (element as SlupStalowy), null),
@@ -324,22 +324,22 @@ namespace VelvoVo.Controls
         SlupStalowy slupMinimalnyDlaPrzesla = new SlupStalowy(element.WersjaPosesja);
         ProjektService.projekt.obrys.FillWithDefaults(slupMinimalnyDlaPrzesla, false);
 
-        okno.MinimalnyPrzekrojSlupa = new PrzekrojSlupa(slupMinimalnyDlaPrzesla.GetWartoscWybrana(NazwaWlasciwosciEnum.PrzekrojSlupPSType));
+        okno.MinimalnyPrzekrojSlupa = new PrzekrojSlupa(slupMinimalnyDlaPrzesla.GetWartoscWybrana(NazwaWlasciwosciEnum.Przekroj));
 
         // Post length is preset only for elements that have a Montaz_PSType property. Pattern and
         // fence kind come from the active section's defaults.
-        if (element.GetWlasciwosc(NazwaWlasciwosciEnum.Montaz_PSType) != null)
+        if (element.GetWlasciwosc(NazwaWlasciwosciEnum.Montaz) != null)
         {
-          if (przeslo.GetWartoscWybrana(NazwaWlasciwosciEnum.NazwaPanelePozostalo).ToString().ToLower().Contains("sodalit")) // sodalit jest zawsze tylko na stopę
+          if (przeslo.GetWartoscWybrana(NazwaWlasciwosciEnum.Wzor).ToString().ToLower().Contains("sodalit")) // sodalit jest zawsze tylko na stopę
           {
-            element.GetWlasciwosc(NazwaWlasciwosciEnum.DlugoscSlupa).WartoscWybranaDouble = SlupStalowy.MinDlugoscSlupa(przeslo, (element as SlupStalowy), null) + 600;
+            element.GetWlasciwosc(NazwaWlasciwosciEnum.Wysokosc).WartoscWybranaDouble = SlupStalowy.MinDlugoscSlupa(przeslo, (element as SlupStalowy), null) + 600;
           }
           else
           {
-            element.GetWlasciwosc(NazwaWlasciwosciEnum.DlugoscSlupa).WartoscWybranaDouble = SlupStalowy.MinDlugoscSlupa(przeslo, (element as SlupStalowy), null);
+            element.GetWlasciwosc(NazwaWlasciwosciEnum.Wysokosc).WartoscWybranaDouble = SlupStalowy.MinDlugoscSlupa(przeslo, (element as SlupStalowy), null);
           }
 
-          okno.Wzor = odcinekAktywny.wlasciwosciDomyslne.GetWlasciwosc(NazwaWlasciwosciEnum.NazwaPanelePozostalo).WartoscWybrana;
+          okno.Wzor = odcinekAktywny.wlasciwosciDomyslne.GetWlasciwosc(NazwaWlasciwosciEnum.Wzor).WartoscWybrana;
           okno.RodzajOgrodzenia = odcinekAktywny.wlasciwosciDomyslne.GetWlasciwosc(NazwaWlasciwosciEnum.RodzajOgrodzenia).WartoscWybrana;
         }
 
@@ -381,7 +381,7 @@ namespace VelvoVo.Controls
         // no out-of-range value reaches the insert.
         foreach (Wlasciwosc wlasciwosc in element.ListaWlasciwosci)
         {
-          if (wlasciwosc.Typ == TypWlasciwosci.Wartosci)
+          if (wlasciwosc.Typ == TypWlasciwosci.Lancuch)
           {
             wlasciwosc.CheckWartoscWybrana();
           }

@@ -177,7 +177,7 @@ namespace VelvoVo.Windows
                     if (el is BramaPrzesuwna)
                     {
                         if (el.GetWlasciwosc(NazwaWlasciwosciEnum.NaPrzechyl) != null)
-                            el.GetWlasciwosc(NazwaWlasciwosciEnum.NaPrzechyl).WartoscWybrana = WartosciWlasciwosciEnum.Lewy;
+                            el.GetWlasciwosc(NazwaWlasciwosciEnum.NaPrzechyl).WartoscWybrana = WartosciWlasciwosciEnum.Lewo;
                         if (el.GetWlasciwosc(NazwaWlasciwosciEnum.TypSzczytu) != null)
                             el.GetWlasciwosc(NazwaWlasciwosciEnum.TypSzczytu).WartoscWybrana = WartosciWlasciwosciEnum.PionowyZaokraglony;
                         if (el.GetWlasciwosc(NazwaWlasciwosciEnum.rbStalaWysokoscBramy) != null)
@@ -186,7 +186,7 @@ namespace VelvoVo.Windows
                     else if (el is Furtka)
                     {
                         if (el.GetWlasciwosc(NazwaWlasciwosciEnum.NaPrzechyl) != null)
-                            el.GetWlasciwosc(NazwaWlasciwosciEnum.NaPrzechyl).WartoscWybrana = WartosciWlasciwosciEnum.Prawy;
+                            el.GetWlasciwosc(NazwaWlasciwosciEnum.NaPrzechyl).WartoscWybrana = WartosciWlasciwosciEnum.Prawo;
                     }
                 }
             }

@@ -371,7 +371,7 @@ namespace ObleTix.Wzory.Inne
             // added.
             if (domofon != "")
             {
-                Uri uri = new Uri("pack://application:,,,/SyreNix;component/Graphics/Domofony/" + domofon);
+                Uri uri = new Uri("pack://application:,,,/PMResources;component/Graphics/Domofony/" + domofon);
                 Raster rasterDomofon = new Raster(uri, ptDom, fontsizeDom);
                 lista.Add(rasterDomofon);
             }
@@ -381,7 +381,7 @@ namespace ObleTix.Wzory.Inne
 
             if (Adapter == "INOX")
             {
-                Uri uri = new Uri("pack://application:,,,/SyreNix;component/Graphics/Domofony/elnefen.png");
+                Uri uri = new Uri("pack://application:,,,/PMResources;component/Graphics/Domofony/elnefen.png");
                 Point loc = new Point(300.61999511718750d, 373.74d + WysokoscBlachyGornej);
                 Raster rasterlogoelnefen = new Raster(uri, loc, 16);
                 lista.Add(rasterlogoelnefen);

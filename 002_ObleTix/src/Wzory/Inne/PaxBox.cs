@@ -450,7 +450,7 @@ namespace ObleTix.Wzory.Inne
             int wysSzyfratora = 115;
             if (nazwaSzyfratora != "")
             {
-                Raster obrazekSzy = new Raster(new Uri("pack://application:,,,/SyreNix;component/" + @"Graphics/Domofony/" + nazwaSzyfratora), szyfratorPktWstawieniaDomofonu, wysSzyfratora);
+                Raster obrazekSzy = new Raster(new Uri("pack://application:,,,/PMResources;component/" + @"Graphics/Domofony/" + nazwaSzyfratora), szyfratorPktWstawieniaDomofonu, wysSzyfratora);
                 lista.Add(obrazekSzy);
             }
         }
@@ -524,14 +524,14 @@ namespace ObleTix.Wzory.Inne
             // With no intercom, or an unknown panel, nothing is rasterised here.
             if (nazwaDomofonu != "")
             {
-                Raster obrazek = new Raster(new Uri("pack://application:,,,/SyreNix;component/" + @"Graphics/Domofony/" + nazwaDomofonu), pktWstawieniaDomofonu, wysDomofonu);
+                Raster obrazek = new Raster(new Uri("pack://application:,,,/PMResources;component/" + @"Graphics/Domofony/" + nazwaDomofonu), pktWstawieniaDomofonu, wysDomofonu);
                 lista.Add(obrazek);
             }
             if (Adapter == "INOX")
             {
                 // The badge is placed in absolute x and top-sheet-relative y, independent of the
                 // intercom offsets.
-                Raster obrazek2 = new Raster(new Uri("pack://application:,,,/SyreNix;component/" + @"Graphics/Domofony/" + "elnefen.png"), new Point(325.62F, 351.74 + WysokoscBlachyGornej), 16);
+                Raster obrazek2 = new Raster(new Uri("pack://application:,,,/PMResources;component/" + @"Graphics/Domofony/" + "elnefen.png"), new Point(325.62F, 351.74 + WysokoscBlachyGornej), 16);
                 lista.Add(obrazek2);
 
             }

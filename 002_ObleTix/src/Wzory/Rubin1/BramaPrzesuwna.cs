@@ -347,7 +347,7 @@ namespace ObleTix.Wzory.Rubin1
             // design.
             if (SprawdzPoprawnosc(ref elemBP))
             {
-                // The separate handle grip is drawn only for the front approach when there is a lock.
+                // The separate handle grip is drawn only for the front approach with a lock.
                 if (this.NajazdBP == Najazd.OdCzola && this.zamek != RodzajZamka.brak)
                 {
                     ChwytakBramyPS chwytak = new ChwytakBramyPS

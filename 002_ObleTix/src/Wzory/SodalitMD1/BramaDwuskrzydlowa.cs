@@ -461,11 +461,11 @@ namespace ObleTix.Wzory.SodalitMD1
 
             // Katownik domykający
             Point punkWstawienia = new Point(0, 0);
-            if (AktywneSkrzydloBD == SkrzydloAktywne.P)
+            if (AktywneSkrzydloBD == SkrzydloAktywne.L)
             {
-                // The closing angle is fixed to the active leaf. On the right leaf it is set back
-                // by its own width from the right edge of the gap. On the left leaf it starts at
-                // the left edge of the gap.
+                // The closing angle is fixed to the active leaf. With the left leaf active it is
+                // set back by its own width from the right edge of the gap. With the right leaf
+                // active it starts at the left edge of the gap.
                 punkWstawienia = new Point(PktWstaw.X + L / 2 + SMiedzySkrzydl / 2 - LKatownikDomyk, PktWstaw.Y + H);
             }
             else
@@ -587,7 +587,7 @@ namespace ObleTix.Wzory.SodalitMD1
 
                 Point punktWstawieniaZamek = new Point(0, 0);
                 Boolean zamekPoPrawej = false;
-                if (AktywneSkrzydloBD == SkrzydloAktywne.P)
+                if (AktywneSkrzydloBD == SkrzydloAktywne.L)
                 {
                     // The lock is offset 24.540 from the gap edge, towards the active leaf.
                     punktWstawieniaZamek = new Point(PktWstaw.X + L / 2 - SMiedzySkrzydl / 2 - 24.540,

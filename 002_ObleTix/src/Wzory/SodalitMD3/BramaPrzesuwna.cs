@@ -203,8 +203,8 @@ namespace ObleTix.Wzory.SodalitMD3
                 return elemBP;
             }
 
-            // The catch is drawn only for the front approach with a lock. Its X offset depends on the
-            // opening direction.
+            // The catch is drawn only for the front approach with a lock. Its X offset depends on
+            // the opening direction.
             if (NajazdBP == Najazd.OdCzola && zamek != RodzajZamka.brak)
             {
                 var chwytak = new ChwytakBramyPS

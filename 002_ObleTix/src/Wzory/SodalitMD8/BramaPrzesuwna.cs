@@ -235,7 +235,7 @@ namespace ObleTix.Wzory.SodalitMD8
                 return this.elemBP;
             }
 
-            // The catch is only drawn with the front approach and when a lock is chosen. Its X offset
+            // The catch is only drawn with the front approach and a lock chosen. Its X offset
             // depends on the direction of opening.
             if (this.NajazdBP == Najazd.OdCzola && this.zamek != RodzajZamka.brak)
             {

@@ -387,7 +387,7 @@ namespace ObleTix.Wzory.Szafir3
                     Dp = SoL,
                     Gp = DRamy,
                     X = xAS + DRamy,
-                    wysokoscMontazu = PktWstaw.Y + H - odsunYDol - wysPD - 115 - DRamy,
+                    wysokoscMontazu = PktWstaw.Y + H - wysPD - 115 - DRamy,
                     RysowacWypelnienie = true,
                     PrzekrojProfilPoprzeczki = PrzekrojKonstrukcji
                 };

@@ -399,8 +399,6 @@ namespace ObleTix.Wzory.TrawertynAL200
             ZakonczeniePreta zakonczeniePreta1 = new ZakonczeniePreta(new Point(pocWyp + szerokoscProfilu / 2, PktWstaw.Y))
                 { grot = Grot.ALParametryczne, szerokoscZaslepki = szerokoscProfilu, wysokoscParametryczna = wysZaslepProfilWypel };
             zakonczeniePreta1 = zakonczeniePreta1.WybierzZakonczeniePreta();
-            // malachit1 is added to the list a second time here, after its first add above.
-            elemBP.AddToList(malachit1);
             elemBP.AddToList(zakonczeniePreta1);
 
             //Wypelnienie prawe

@@ -552,7 +552,6 @@ namespace ObleTix.Wzory.TrawertynAL400
                 wysokoscParametryczna = wysZaslepProfilOdZawias,
             };
             zakonczenieProfilPrawa = zakonczenieProfilPrawa.WybierzZakonczeniePreta();
-            elemBD.AddToList(profilZewPrawa);
             elemBD.AddToList(zakonczenieProfilPrawa);
             // x2 + DRamy - SsP is the right leaf's inner edge, since the right leaf is SsP wide
             // ending at x2 + DRamy.

@@ -807,7 +807,7 @@ namespace ObleTix.Wzory.TrawertynMXPlus
             {
                 KatownikDomykajacyWyciety kd = new KatownikDomykajacyWyciety()
                 {
-                    XWstaw = AktywneSkrzydloBD == SkrzydloAktywne.P ? (XWstawP + 40 - SsP) : (XWstawL + SsL),
+                    XWstaw = AktywneSkrzydloBD == SkrzydloAktywne.L ? (XWstawP + 40 - SsP) : (XWstawL + SsL),
                     YDolnejKrawedzi = PktWstaw.Y + H,
                     HKlamki = Hk,
                     DlugoscProfil = H,
@@ -824,7 +824,7 @@ namespace ObleTix.Wzory.TrawertynMXPlus
                 // of the active leaf.
                 Point TmpPktZ = new Point(0, 0);
 
-                if (AktywneSkrzydloBD == SkrzydloAktywne.P)
+                if (AktywneSkrzydloBD == SkrzydloAktywne.L)
                 {
                     TmpPktZ = new Point(PktWstaw.X + L / 2 + SMiedzySkrzydl / 2 - LKatownikDomyk, PktWstaw.Y + H);
                 }
@@ -849,10 +849,10 @@ namespace ObleTix.Wzory.TrawertynMXPlus
             {
                 Point PktWstawZamka = new Point(0, 0);
                 bool zamekPrawej = false;
-                if (AktywneSkrzydloBD == SkrzydloAktywne.P)
+                if (AktywneSkrzydloBD == SkrzydloAktywne.L)
                 {
-                    // The lock goes on the side of the gap opposite the active leaf, 24.54 from
-                    // the gap edge, at the handle height measured from the bottom.
+                    // The lock goes on the active leaf beside the gap, 24.54 from the gap edge, at
+                    // the handle height measured from the bottom.
                     PktWstawZamka = new Point((PktWstaw.X + L / 2 - SMiedzySkrzydl / 2) - 24.54, PktWstaw.Y + H - Hk);
                     zamekPrawej = true;
                 }

@@ -773,7 +773,7 @@ namespace ObleTix.Wzory.TrawertynPlus
                 elemBP.AddToList(zam);
             }
             #endregion zamek
-            // The catch is drawn only with the front approach and when a lock is chosen. For right opening
+            // The catch is drawn only with the front approach and a lock chosen. For right opening
             // it sits 20 mm outside the start point.
             if (NajazdBP == Najazd.OdCzola && zamek != RodzajZamka.brak)
             {

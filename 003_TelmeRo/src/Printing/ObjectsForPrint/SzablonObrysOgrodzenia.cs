@@ -138,7 +138,7 @@ namespace TelmeRo.Printing.ObjectsForPrint
 
 			// Logo file is chosen by the application language, filling the 200-unit right part
 			// below the top row.
-			using (ImageObject imgObj = new ImageObject(string.Format("pack://application:,,,/SyreNix;component/Graphics/logo_{0}.png", ApplicationSettings.jezyk.ToString().ToLower()), 
+			using (ImageObject imgObj = new ImageObject(string.Format("pack://application:,,,/PMResources;component/Graphics/logo_{0}.png", ApplicationSettings.jezyk.ToString().ToLower()), 
                 wspWPx + tabSzerokosc - obrazekSzerokosc, wspHPx + wysokoscGornyWiersz, obrazekSzerokosc, tabWysokosc - wysokoscGornyWiersz))
 			{
 				imgObj.FillImageObjectCenter();

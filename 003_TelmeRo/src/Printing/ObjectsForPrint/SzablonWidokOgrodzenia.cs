@@ -136,7 +136,7 @@ namespace TelmeRo.Printing.ObjectsForPrint
 			tbObjInwestor.ZmniejszFontByZmiescic();
 			listaObiektow.Add(tbObjInwestor);
 
-			using (ImageObject imgObj = new ImageObject(string.Format("pack://application:,,,/SyreNix;component/Graphics/logo_{0}.png", ApplicationSettings.jezyk.ToString().ToLower()),
+			using (ImageObject imgObj = new ImageObject(string.Format("pack://application:,,,/PMResources;component/Graphics/logo_{0}.png", ApplicationSettings.jezyk.ToString().ToLower()),
 				wspWPx + tabSzerokosc - obrazekSzerokosc, wspHPx + wysokoscGornyWiersz, obrazekSzerokosc, tabWysokosc - wysokoscGornyWiersz))
 			{
 				imgObj.FillImageObjectCenter();

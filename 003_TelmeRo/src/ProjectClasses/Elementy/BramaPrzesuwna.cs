@@ -7,6 +7,7 @@ using System.Linq;
 using System.Windows;
 
 using System.Xml.Serialization;
+using PrzekrojSlupa = TelmeRo.WlasciwosciClasses.PrzekrojSlupa;
 
 namespace TelmeRo.ProjectClasses.Elementy
 {
@@ -750,7 +751,7 @@ namespace TelmeRo.ProjectClasses.Elementy
         {
             ElementKonstrukcji elementKonstrukcji = new SerwisOgrodzen().GetElementKonstrukcji(this.ZwrocKonstruktorRysowaniaXML(), this.GetWzorParser());
             ZmienneElementy = elementKonstrukcji.ZmienneElementy;
-            object zmiennyElement = GetZmiennyElement(ObleTix.ZmienneElementy.SzerokoscElementu);
+            object zmiennyElement = GetZmiennyElement(ObleTix.ZmienneElementy.RzeczywistaSzerokoscBP);
             if (zmiennyElement is double)
             {
                 return (double)zmiennyElement;

@@ -8,6 +8,7 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using System.Xml.Linq;
 using System.Xml.Serialization;
+using PrzekrojSlupa = TelmeRo.WlasciwosciClasses.PrzekrojSlupa;
 
 namespace TelmeRo.ProjectClasses.Elementy
 {
@@ -724,12 +725,7 @@ namespace TelmeRo.ProjectClasses.Elementy
 
         public List<Wlasciwosc> GetListaWlasciwosciCopy()
         {
-            List<Wlasciwosc> wlasciwosci = new List<Wlasciwosc>();
-            foreach (var el in this.ListaWlasciwosci)
-            {
-                wlasciwosci.Add(el.Copy());
-            }
-            return wlasciwosci;
+            return this.ListaWlasciwosci.Copy();
         }
 
         /// <summary>
@@ -930,7 +926,7 @@ namespace TelmeRo.ProjectClasses.Elementy
             SerwisOgrodzen serwis = new SerwisOgrodzen();
             double szerokosc = this.GetSzerokoscElementu();
             double wysokosc = this.GetWysokoscElementuForDrawing();
-            TypElementu typElementu = this is Furtka ? TypElementu.Furtka : TypElementu.Brama;
+            TypElementu typElementu = this is Furtka ? TypElementu.Furtka : TypElementu.BramaDwuskrzydlowa;
             return serwis.GetRodzajZawiasow(szerokosc, wysokosc, GetWzor(), typElementu);
         }
 
@@ -1450,8 +1446,8 @@ namespace TelmeRo.ProjectClasses.Elementy
                 values.Add("KierunekZadaszenia", this.GetWartoscWybrana(NazwaWlasciwosciEnum.KierunekZadaszenia));
             }
 
-            // jeżeli blad_rysowania_wzoru = MZygzakPlusPionowe to wymuszamy błąd rysowania wzoru
-            if (this.bladRysowaniaWzoru == BladRysowaniaWzoru.MZygzakPlusPionowe)
+            // jeżeli blad_rysowania_wzoru = WymuszoneZAplikacji to wymuszamy błąd rysowania wzoru
+            if (this.bladRysowaniaWzoru == BladRysowaniaWzoru.WymuszoneZAplikacji)
             {
                 values.Add("WymusBladRysowania", "true");
             }
@@ -1733,8 +1729,8 @@ namespace TelmeRo.ProjectClasses.Elementy
             WartosciWlasciwosciEnum wartoscPrzekrojSlupNajazdowy = slupStalowy.GetWartoscWybrana(NazwaWlasciwosciEnum.Przekroj);
             switch (wartoscPrzekrojSlupNajazdowy)
             {
-                case WartosciWlasciwosciEnum.Jaspis12mm:
-                case WartosciWlasciwosciEnum.Jaspis25mmNowy:
+                case WartosciWlasciwosciEnum._300x60x2:
+                case WartosciWlasciwosciEnum._300x60x3:
                     return "jaspis";
 
                 case WartosciWlasciwosciEnum._60x40x125:

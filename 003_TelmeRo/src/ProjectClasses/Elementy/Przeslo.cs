@@ -205,13 +205,13 @@ namespace TelmeRo.ProjectClasses.Elementy
             {
                 switch (wlasciwoscWypelnienie.WartoscWybrana)
                 {
-                    case WartosciWlasciwosciEnum.Fortis1:
-                    case WartosciWlasciwosciEnum.Fortis2:
+                    case WartosciWlasciwosciEnum.Fortis2W:
+                    case WartosciWlasciwosciEnum.Fortis4W:
                     case WartosciWlasciwosciEnum.FortisSpecjal:
                         //panele fortis
                         return "FOR";
-                    case WartosciWlasciwosciEnum.Fox1:
-                    case WartosciWlasciwosciEnum.Fox2:
+                    case WartosciWlasciwosciEnum.Fox2W:
+                    case WartosciWlasciwosciEnum.Fox3W:
                     case WartosciWlasciwosciEnum.FoxSpecjal:
                         //panele fox
                         return "FOX";
@@ -239,10 +239,10 @@ namespace TelmeRo.ProjectClasses.Elementy
             {
                 switch (wlasciwoscWypelnienie.WartoscWybrana)
                 {
-                    case WartosciWlasciwosciEnum.Fortis1:
-                    case WartosciWlasciwosciEnum.Fortis2:
-                    case WartosciWlasciwosciEnum.Fox1:
-                    case WartosciWlasciwosciEnum.Fox2:
+                    case WartosciWlasciwosciEnum.Fortis2W:
+                    case WartosciWlasciwosciEnum.Fortis4W:
+                    case WartosciWlasciwosciEnum.Fox2W:
+                    case WartosciWlasciwosciEnum.Fox3W:
                     case WartosciWlasciwosciEnum.PodwojnieZgrzewane2D:
                         return "^";
                     case WartosciWlasciwosciEnum.FortisSpecjal:
@@ -319,7 +319,7 @@ namespace TelmeRo.ProjectClasses.Elementy
         /// </summary>
         public override string GetPrefix()
         {
-            Odcinek o = ProjektService.projekt.obrys.GetAktywnyOdcinek();
+            Podstawowe.Odcinek o = ProjektService.projekt.obrys.GetAktywnyOdcinek();
             SystemOgrodzen systemOgrodzen = o != null ? o.SystemOgrodzen : ProjektService.projekt.SystemOgrodzen;
             switch (systemOgrodzen)
             {

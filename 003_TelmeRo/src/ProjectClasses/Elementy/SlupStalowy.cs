@@ -893,7 +893,7 @@ namespace TelmeRo.ProjectClasses.Elementy
             string przekroj = GetSlupStalowy().GetWymiarA().ToString();
             if (przekroj == "40") 
                 przekroj = "60x40";
-            ObleTix.PrzekrojSlupa przekrSl = przekroj == "300" ? ObleTix.PrzekrojSlupa.JASPIS : (ObleTix.PrzekrojSlupa)Enum.Parse(typeof(ObleTix.PrzekrojSlupa), "x" + przekroj);
+            ObleTix.PrzekrojSlupa przekrSl = przekroj == "300" ? ObleTix.PrzekrojSlupa.jaspis : (ObleTix.PrzekrojSlupa)Enum.Parse(typeof(ObleTix.PrzekrojSlupa), "x" + przekroj);
             return new SerwisOgrodzen().GetWysokoscDaszkaSlupa((DaszekDlaSlupa)Enum.Parse(typeof(DaszekDlaSlupa), GetWartoscWybrana(NazwaWlasciwosciEnum.Daszek).ToString()), przekrSl);
         }
 

@@ -16,7 +16,7 @@ namespace TelmeRo.ProjectClasses.Podstawowe
         {
             // Null input, and items with neither a catalog name nor a language-layer name, are
             // ignored.
-            if (akcesorium == null || (akcesorium.Nazwa == Akcesorium.NazwyAkcesorium.Brak && akcesorium.NazwaWarstwaJezykowa == null))
+            if (akcesorium == null || (akcesorium.Nazwa == WlasciwosciClasses.NazwaAkcesoriumEnum.AkcesoriumUzytkownika && akcesorium.NazwaWarstwaJezykowa == null))
             {
                 return;
             }
