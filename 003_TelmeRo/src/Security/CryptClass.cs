@@ -7,6 +7,12 @@ namespace TelmeRo.Security
 {
     public class CryptClass
     {
+        static CryptClass()
+        {
+            // ISO-8859-2 is a code page encoding; on .NET it must be registered before use.
+            Encoding.RegisterProvider(CodePagesEncodingProvider.Instance);
+        }
+
         static readonly string key = "KEY_HERE";
         static readonly string vector = "IV__HERE";
 
@@ -58,7 +64,10 @@ namespace TelmeRo.Security
                 CryptoStream encStream = new CryptoStream(target, crypt.CreateDecryptor(), CryptoStreamMode.Read);
 
                 byte[] what = new byte[start.Length];
-                encStream.Read(what, 0, start.Length);
+                // CryptoStream.Read may return fewer bytes than asked, so it is read until it ends.
+                int przeczytane = 0, n;
+                while ((n = encStream.Read(what, przeczytane, start.Length - przeczytane)) > 0)
+                    przeczytane += n;
                 encStream.Close();
                 target.Close();
                 return Encoding.GetEncoding("ISO-8859-2").GetString(what).Replace("\0", "");

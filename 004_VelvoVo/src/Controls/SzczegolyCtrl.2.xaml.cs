@@ -181,7 +181,7 @@ namespace VelvoVo.Controls
                 startPointPionOgr + 0, startPointPionOgr + odcinekAktywny.DlugoscMM() * ratioForDrawing,
                 widokZGory.PoczatkowaPozycjaYSrodekWidokuZGory, widokZGory.PozycjaYDolnaWymiarow,
                 widokZGory.PozycjaYSrodekWidokuZGory, widokZGory.PozycjaYDolnaWymiarow,
-                odcinekAktywny.DlugoscMM().ToString("N0"), string.Empty, drawAsWymiarowanie: true, omniejszCzcionke: true);
+                odcinekAktywny.DlugoscMM().ToString("N0"), string.Empty, true, true);
             DodajListeUiElementowJakoCanvasGlownejCanvas(elWymPion);
 
             // First() assumes the dimension builder always returns a text label. It throws if the

@@ -306,7 +306,7 @@ namespace VelvoVo.Controls
 
       if (element is SlupStalowy)
       {
-        element.FastWayWarunekSpelniony(NazwaWlasciwosciEnum.BramaWjazdowa_PSType, warunekSpelniony: true);
+        element.FastWayWarunekSpelniony(NazwaWlasciwosciEnum.BramaWjazdowa_PSType, true);
         // This temporary panel, filled with section defaults, only feeds the minimum post lengths
         // and pattern shown in the dialog. It is never inserted.
         Przeslo przeslo = new Przeslo(element.WersjaPosesja);
@@ -460,7 +460,7 @@ namespace VelvoVo.Controls
           && elementNastepny.GetWlasciwosc(NazwaWlasciwosciEnum.Wzor_PlaskiFurtkowy) != null)
         {
           elementNastepny.GetWlasciwosc(NazwaWlasciwosciEnum.Wzor_PlaskiFurtkowy).WartoscWybrana = WartosciWlasciwosciEnum.Wzor_PlaskiFurtkowy_SolidJFurtką;
-          elementNastepny.FastWayWarunekSpelniony(NazwaWlasciwosciEnum.Wzor_SumaPlaskaElementuStalowego_PSD, warunekSpelniony: true);
+          elementNastepny.FastWayWarunekSpelniony(NazwaWlasciwosciEnum.Wzor_SumaPlaskaElementuStalowego_PSD, true);
         }
 
         // ustawianie domyślnej właściwości, gdy obok furtki jest słup murowany

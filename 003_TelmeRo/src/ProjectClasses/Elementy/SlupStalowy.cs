@@ -1727,9 +1727,9 @@ namespace TelmeRo.ProjectClasses.Elementy
                 }
                 else if (roznica < 0)
                 {
-                    // The second part of this condition is already covered by roznicaElementy > 0.
-                    // Only a left neighbour sitting higher adds length here.
-                    if (roznicaElementy > 0 || (roznicaElementy > 0 && Math.Abs(roznicaElementy) > Math.Abs(roznica)))
+                    // Mirror of the branch above: the drop is added when the left sits higher, or
+                    // when the right sits higher by more than the height gap.
+                    if (roznicaElementy > 0 || (roznicaElementy < 0 && Math.Abs(roznicaElementy) > Math.Abs(roznica)))
                         ret += Math.Abs(roznicaElementy);
                 }
                 else

@@ -2094,8 +2094,7 @@ namespace TelmeRo.ProjectClasses.Podstawowe
         }
 
         /// <summary>
-        /// Only the first run that has elements is examined. The result is its highest group id
-        /// plus 1, or 1 when no run has elements.
+        /// The highest group id over all runs plus 1, or 1 when no run has elements.
         /// </summary>
         public int GetNextIdGrupy()
         {
@@ -2104,7 +2103,7 @@ namespace TelmeRo.ProjectClasses.Podstawowe
             {
                 if (odcinek.elementy.Count > 0)
                 {
-                    return odcinek.elementy.Max(r => r.IdGrupyWstawionychElementow) + 1;
+                    result = Math.Max(result, odcinek.elementy.Max(r => r.IdGrupyWstawionychElementow));
                 }
             }
             return result + 1;
