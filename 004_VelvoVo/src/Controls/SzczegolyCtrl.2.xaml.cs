@@ -484,7 +484,7 @@ namespace VelvoVo.Controls
 
                         // errMsg, saCeny and the two flags are overwritten on each pass. After the
                         // loop they reflect only the last element.
-                        czyZostalyZmianyDokoknane = odcinekAktywny.ZaktualizujSzczegolyElementu(out errMsg, out saCeny, UIDTmp, SzczegolyWlasciwosci.GetListaWlasciwosci(), txbUwagii.Text, out czyZmianaSzerokosciBramyPrzesuwnej, out czyElementMozeMiecZawias180);
+                        czyZostalyZmianyDokoknane = odcinekAktywny.ZaktualizujSzczegolyElementu(ref errMsg, ref saCeny, UIDTmp, SzczegolyWlasciwosci.GetListaWlasciwosci(), txbUwagii.Text, ref czyZmianaSzerokosciBramyPrzesuwnej, ref czyElementMozeMiecZawias180);
                         if (czyZostalyZmianyDokoknane)
                         {
                             czySaCenyCennika = true;
@@ -497,7 +497,7 @@ namespace VelvoVo.Controls
                 }
                 else
                 {
-                    czyZostalyZmianyDokoknane = odcinekAktywny.ZaktualizujSzczegolyElementu(out errMsg, out saCeny, UIDAktywnegoElementu, SzczegolyWlasciwosci.GetListaWlasciwosci(), txbUwagii.Text, out czyZmianaSzerokosciBramyPrzesuwnej, out czyElementMozeMiecZawias180);
+                    czyZostalyZmianyDokoknane = odcinekAktywny.ZaktualizujSzczegolyElementu(ref errMsg, ref saCeny, UIDAktywnegoElementu, SzczegolyWlasciwosci.GetListaWlasciwosci(), txbUwagii.Text, ref czyZmianaSzerokosciBramyPrzesuwnej, ref czyElementMozeMiecZawias180);
                     if (czyZostalyZmianyDokoknane)
                     {
                         czySaCenyCennika = true;

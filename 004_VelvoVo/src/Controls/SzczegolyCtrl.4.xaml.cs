@@ -529,7 +529,7 @@ namespace VelvoVo.Controls
                 var el = ProjektService.projekt.obrys[odcinekAktywny.Symbol].GetElementUID(UIDAktywnegoElementu);
                 var elPrev = ProjektService.projekt.obrys[odcinekAktywny.Symbol].GetElementPoprzedni(UIDAktywnegoElementu);
                 var rz = odcinekAktywny.GetPrzedzialElementowNaPrawoOd(UIDAktywnegoElementu);
-                var next = odcinekAktywny.GetElementPoprzedni(rz.Item2);
+                var next = odcinekAktywny.GetElementNastepny(rz.Item2);
                 if (next != null)
                 {
                     if (el.Rzedna2 == next.Rzedna1)

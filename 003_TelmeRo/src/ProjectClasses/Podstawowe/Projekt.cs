@@ -112,7 +112,7 @@ namespace TelmeRo.ProjectClasses.Podstawowe
             statystyka.Columns.Add("idWarstwyJezykowej");
             statystyka.Columns.Add("wartosc");
             Cena cena = new Cena(ApplicationSettings.waluta, ApplicationSettings.kursWalutowy);
-            statystyka.Rows.Add("PMMenuStatystykaIloscOdcinkow", obrys.odcinki.Count);
+            statystyka.Rows.Add("PMMenuStatystykaIloscOdcinkow", obrys.odcinki.Count.ToString());
             statystyka.Rows.Add("PMMenuStatystykaDlugoscOgrodzenia", obrys.odcinki.Sum(r => r.Dlugosc).ToString("N2") + " m");
             statystyka.Rows.Add("PMMenuStatystykaWartoscProjektu", cena.GetCenaPoKursie(pricesGlobal.GetWartoscCalkowita()).ToString("N2") + " " + ApplicationSettings.waluta);
             return statystyka;
