@@ -110,6 +110,9 @@ namespace VelvoVo
         protected override void OnStartup(StartupEventArgs e)
         {
             base.OnStartup(e);
+            // The licence key, the project files and the order CSV use ISO-8859-2, a code page
+            // that .NET provides only once registered.
+            System.Text.Encoding.RegisterProvider(System.Text.CodePagesEncodingProvider.Instance);
             SetCulture();
             ApplicationSettings.Init();
             UstawJezykWAplikacji();

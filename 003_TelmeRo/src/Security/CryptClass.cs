@@ -7,12 +7,6 @@ namespace TelmeRo.Security
 {
     public class CryptClass
     {
-        static CryptClass()
-        {
-            // ISO-8859-2 is a code page encoding; on .NET it must be registered before use.
-            Encoding.RegisterProvider(CodePagesEncodingProvider.Instance);
-        }
-
         static readonly string key = "KEY_HERE";
         static readonly string vector = "IV__HERE";
 
