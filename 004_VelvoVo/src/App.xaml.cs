@@ -36,7 +36,7 @@ namespace VelvoVo
 
         private bool CheckDaneAppVersion(string appDataDaneAppFile)
         {
-            string md5ZDaneAppS3db = "e7a95db89e64d5beb672ba1d4d4ed2b1";
+            string md5ZDaneAppS3db = "89448ae65ec9649211b7c1503c482475";
 
             string thisDaneAppMD5 = TelmeRo.Walidacje.MD5Crypto.CalculateMD5(appDataDaneAppFile);
 

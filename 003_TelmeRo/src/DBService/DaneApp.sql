@@ -97,7 +97,7 @@ INSERT INTO "P_Wlasciwosci" VALUES
  (10,10,'GrotyDolne','GrotyDolne','SzczegolyGrotyDolne',1,1,1,'Brak'),
  (11,11,'KierunekOtwierania','KierunekOtwierania','SzczegolyKierunekOtwierania',1,1,1,'L'),
  (12,12,'SposobOtwierania','SposobOtwierania','SzczegolySposobOtwierania',1,1,1,'Reczna'),
- (13,13,'Najazd','Najazd','SzczegolyNajazd',1,1,1,'OdCzola'),
+ (13,13,'Najazd','Najazd','SzczegolyNajazd',1,1,1,'OdCzolaSlupa'),
  (14,14,'Zamek','Zamek','SzczegolyZamek',1,1,1,'Ornamentowy'),
  (15,15,'Naped','Naped','SzczegolyNaped',1,1,1,'Brak'),
  (16,16,'SlupProwadzacyPrzekroj','SlupProwadzacyPrzekroj','SzczegolySlupProwadzacyPrzekroj',1,1,1,'_80x80'),
@@ -119,7 +119,7 @@ INSERT INTO "P_WartosciWlasciwosci" VALUES
  (12,11,1,'Lewo','L','SzczegolyWartoscL',NULL,NULL,NULL,NULL),
  (13,11,2,'Prawo','P','SzczegolyWartoscP',NULL,NULL,NULL,NULL),
  (14,12,1,'Ręczna','Reczna','SzczegolyWartoscReczna',NULL,NULL,NULL,NULL),
- (15,13,1,'Od czoła','OdCzola','SzczegolyWartoscOdCzola',NULL,NULL,NULL,NULL),
+ (15,13,1,'Od czoła','OdCzolaSlupa','SzczegolyWartoscOdCzola',NULL,NULL,NULL,NULL),
  (16,14,1,'Zamek ornamentowy','Ornamentowy','SzczegolyWartoscOrnamentowy',NULL,NULL,NULL,NULL),
  (17,15,1,'Brak','Brak','SzczegolyWartoscBrak',NULL,NULL,NULL,NULL),
  (18,16,1,'80x80','_80x80','SzczegolyWartosc_80x80',NULL,NULL,NULL,NULL),
@@ -247,7 +247,7 @@ INSERT INTO Slupy_dlugosci VALUES ('E','NOFpionowe','Jantar',NULL,NULL,0,3000,0,
 CREATE TABLE F_KodyUzupelniajace (CzyWyciecie TEXT, CzySamozamykacz TEXT, TypMontazu TEXT, Zamek TEXT, Klamka TEXT, KodCSV TEXT);
 INSERT INTO F_KodyUzupelniajace VALUES ('0','0','Zawiasy90','Ornamentowy','KlamkaKlamka','001');
 CREATE TABLE P_KodyUzupelniajace (CzyWyciecie TEXT, SlupProwadzacyPrzekroj TEXT, SlupProwadzacyZakonczenie TEXT, SlupProwadzacyKolorLed TEXT, Naped TEXT, Najazd TEXT, Zamek TEXT, KodCSV TEXT);
-INSERT INTO P_KodyUzupelniajace VALUES ('0','_80x80','D2Koperta','Brak','Brak','OdCzola','Ornamentowy','001'),('0','_100x100','D2Koperta','Brak','Brak','OdCzola','Ornamentowy','002');
+INSERT INTO P_KodyUzupelniajace VALUES ('0','_80x80','D2Koperta','Brak','Brak','OdCzolaSlupa','Ornamentowy','001'),('0','_100x100','D2Koperta','Brak','Brak','OdCzolaSlupa','Ornamentowy','002');
 CREATE TABLE D_KodyUzupelniajace (CzyWyciecie TEXT, TypMontazu TEXT, Naped TEXT, Zamek TEXT, Klamka TEXT, KodCSV TEXT);
 INSERT INTO D_KodyUzupelniajace VALUES ('0','Zawiasy90','Brak','Ornamentowy','KlamkaKlamka','001');
 CREATE TABLE S_KodyUzupelniajace (CzyOtwory TEXT, Stopa TEXT, CzyDoZabetonowania TEXT, KodCSV TEXT);

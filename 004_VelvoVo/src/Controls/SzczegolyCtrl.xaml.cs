@@ -266,11 +266,11 @@ namespace VelvoVo.Controls
             if (odcinek != null && odcinek.WersjaPosesja)
             {
                 var ictrl = new InformacjeCtrl(true);
-                // Sets the section defaults first so the entrance property read below exists. w is
-                // then dereferenced without a null check.
+                // Sets the section defaults first; the steel defaults hold no entrance property,
+                // and a section without one keeps the button enabled.
                 ictrl.SetDefaultOdcinekWartosciDomyslne();
                 Wlasciwosc w = odcinek.wlasciwosciDomyslne.GetWlasciwosc(NazwaWlasciwosciEnum.WejscieCenter);
-                if ((int)w.WartoscWybrana == (int)WartosciWlasciwosciEnum.TakNaSzerokoscFurtki)
+                if (w != null && (int)w.WartoscWybrana == (int)WartosciWlasciwosciEnum.TakNaSzerokoscFurtki)
                 {
                     btnWstawCenterBox.IsEnabled = false;
                 }

@@ -1,0 +1,45 @@
+using System.Diagnostics;
+using System.Windows.Documents;
+using TelmeRo.Printing;
+using TelmeRo.ProjectClasses.Elementy;
+using TelmeRo.ProjectClasses.Podstawowe;
+using VelvoVo.Classes;
+using Xunit;
+
+namespace TelmeRo.Tests
+{
+    /// <summary>The printed offer (MainWindow.btnDrukujOferte_Click, without its PrintDialog).</summary>
+    public class DrukTests(StartProgramuFixture program)
+    {
+        [Fact]
+        public void TheOfferDocumentHasItsSectionsAndRefusesToBeEmpty()
+        {
+            // The page sizes come from the printer; the program refuses to print without one
+            // (MWBrakDrukarki), and Wine has none. (Skipped here, not on the App's thread.)
+            if (!program.Wykonaj(SystemPrintMethods.IsAnyPrinterInstalled))
+                Assert.Skip("No printer is installed (Wine has none): the offer is laid out on the printer's pages.");
+            program.Wykonaj(() =>
+            {
+                Odcinek odcinek = Budowa.NowyOdcinek(10);
+                Budowa.Wstaw(Budowa.Nowy(new Furtka(true)), MiejsceWstawienia.RzednaPoPrawej, 1000);
+                Budowa.Wypelnij(odcinek);
+
+                PrintingService druk = PrintingService.CreatePrintingServiceInstance(LanguageService.GetAllForCurrent(), SystemPrintMethods.DefaultPrinter());
+                var czas = Stopwatch.StartNew();
+                while (!druk.isDone && czas.Elapsed.TotalSeconds < 60)
+                    System.Threading.Thread.Sleep(50);
+                Assert.True(druk.isDone);
+
+                string blad = string.Empty;
+                FixedDocumentSequence dokument = druk.GetDocument(true, true, true, true, true, ref blad, true, false);
+                Assert.NotNull(dokument);
+                Assert.Equal(string.Empty, blad);
+                // title, estimate, outline, front views, privacy notice, remarks
+                Assert.True(dokument.DocumentPaginator.PageCount >= 6);
+
+                Assert.Null(druk.GetDocument(false, false, false, false, false, ref blad));
+                Assert.Equal("OfertaBrakSkladnikowWydruku", blad);
+            });
+        }
+    }
+}
