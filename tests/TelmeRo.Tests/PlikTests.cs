@@ -38,6 +38,33 @@ namespace TelmeRo.Tests
             }
         }
 
+        /// <summary>
+        /// Marks the project changed, which starts the autosave on a worker thread, and waits for
+        /// its file: the file is written once every section has been encrypted.
+        /// </summary>
+        private static void ZmianaZAutozapisem()
+        {
+            string plik = Path.Combine(StartProgramuFixture.KatalogDanych, "AutoSave", "autosave.pmo");
+            ProjektService.DeleteAutoSave();
+            ProjektService.ZaszlyZmiany = true;
+            for (int i = 0; i < 400 && !Zapisany(plik); i++)
+                Thread.Sleep(50);
+            Assert.True(Zapisany(plik));
+        }
+
+        private static bool Zapisany(string plik)
+        {
+            try
+            {
+                using (new FileStream(plik, FileMode.Open, FileAccess.Read, FileShare.None))
+                    return true;
+            }
+            catch (IOException)
+            {
+                return false;
+            }
+        }
+
         private static string NowyPlik(string nazwa)
         {
             string plik = Path.Combine(Path.GetTempPath(), nazwa);
@@ -61,7 +88,8 @@ namespace TelmeRo.Tests
                 string plik = NowyPlik("teltest-projekt.pmo");
                 try
                 {
-                    ProjektService.ZaszlyZmiany = true;
+                    // an unsaved change (its autosave finished first: CryptClass isn't run twice at once)
+                    ZmianaZAutozapisem();
                     Assert.True(ProjektService.Save(plik, out string blad), blad);
                     Assert.Equal(string.Empty, blad);
                     Assert.False(ProjektService.ZaszlyZmiany);
@@ -157,10 +185,7 @@ namespace TelmeRo.Tests
                 Assert.Equal(string.Empty, ProjektService.GetAutoSaveFile());
 
                 // a change starts the autosave in the background
-                ProjektService.ZaszlyZmiany = true;
-                for (int i = 0; i < 200 && !File.Exists(plik); i++)
-                    Thread.Sleep(50);
-                Thread.Sleep(500);
+                ZmianaZAutozapisem();
                 Assert.Equal(plik, ProjektService.GetAutoSaveFile());
 
                 ProjektService.DeleteAutoSave();

@@ -169,10 +169,11 @@ namespace VelvoVo.Windows
             Odcinek odcinek = ProjektService.projekt.obrys.GetAktywnyOdcinek();
             // Runs after the block above, so for a sliding gate in this mode the height becomes
             // Zmienna, overriding Stala. The tilt is Lewy for a sliding gate and Prawy for a
-            // wicket.
+            // wicket. Run defaults without a transport kind (the steel defaults hold none) set none
+            // of these.
             if (odcinek.WersjaPosesja)
             {
-                if ((WartosciWlasciwosciEnum)odcinek.wlasciwosciDomyslne.GetWlasciwosc(NazwaWlasciwosciEnum.wlRodzajTransportu).WartoscWybrana == WartosciWlasciwosciEnum.PosesjaWewnatrz)
+                if (odcinek.wlasciwosciDomyslne.GetWlasciwosc(NazwaWlasciwosciEnum.wlRodzajTransportu)?.WartoscWybrana == WartosciWlasciwosciEnum.PosesjaWewnatrz)
                 {
                     if (el is BramaPrzesuwna)
                     {

@@ -1018,13 +1018,15 @@ namespace TelmeRo.ProjectClasses.Podstawowe
                 if (ile < 1)
                     ile = 1;
                 double brutto = (miejsce - (ile - 1) * szerokoscSlupa) / ile;
-                double netto = Math.Floor(brutto - 2 * luz);
+                // The width keeps to the pattern's width step from its minimum (the details panel
+                // corrects any other width); the mounting clearance on both sides takes the rest.
+                DBService.DataTableSkokWymiary skok = new DBService.DataTableSkokWymiary().PobierzWymiary(wzorPrzesla.GetPrefix(), wzorPrzesla.GetWlasciwosc(NazwaWlasciwosciEnum.Wzor)?.GetWartoscWybranaAsString());
+                double netto = skok != null && skok.LskokNorm > 0 ? skok.Lmin + Math.Floor((brutto - 2 * luz - skok.Lmin) / skok.LskokNorm) * skok.LskokNorm : Math.Floor(brutto - 2 * luz);
                 if (netto < minNetto)
                 {
                     niewypelnione = true;
                     continue;
                 }
-                double ostatnieNetto = miejsce - (ile - 1) * szerokoscSlupa - (ile - 1) * (netto + 2 * luz) - 2 * luz;
 
                 double pozycja = a;
                 if (slupLewy)
@@ -1033,7 +1035,7 @@ namespace TelmeRo.ProjectClasses.Podstawowe
                 {
                     if (i > 0)
                         pozycja = DodajElementWypelnienia(new SlupStalowy(wersjaPosesja), -1, pozycja, idGrupy, nowe);
-                    pozycja = DodajElementWypelnienia(new Przeslo(wersjaPosesja), i == ile - 1 ? ostatnieNetto : netto, pozycja, idGrupy, nowe);
+                    pozycja = DodajElementWypelnienia(new Przeslo(wersjaPosesja), netto, pozycja, idGrupy, nowe, (brutto - netto) / 2);
                 }
                 if (slupPrawy)
                     DodajElementWypelnienia(new SlupStalowy(wersjaPosesja), -1, pozycja, idGrupy, nowe);
@@ -1053,11 +1055,13 @@ namespace TelmeRo.ProjectClasses.Podstawowe
             }
         }
 
-        private double DodajElementWypelnienia(Element el, double szerokoscNetto, double pozycja, int idGrupy, List<Element> nowe)
+        private double DodajElementWypelnienia(Element el, double szerokoscNetto, double pozycja, int idGrupy, List<Element> nowe, double luzMontazowy = -1)
         {
             ProjektService.projekt.obrys.FillWithDefaults(el);
             if (szerokoscNetto > 0 && el.GetWlasciwosc(NazwaWlasciwosciEnum.Szerokosc) != null)
                 el.GetWlasciwosc(NazwaWlasciwosciEnum.Szerokosc).WartoscWybranaDouble = szerokoscNetto;
+            if (luzMontazowy >= 0 && el.GetWlasciwosc(NazwaWlasciwosciEnum.LuzMontazowy) != null)
+                el.GetWlasciwosc(NazwaWlasciwosciEnum.LuzMontazowy).WartoscWybranaDouble = luzMontazowy;
             el.miejsceWstawienia = MiejsceWstawienia.MiejscePoPrawej;
             el.IdGrupyWstawionychElementow = idGrupy;
             el.SetRzedne(pozycja);
