@@ -72,25 +72,18 @@ namespace VelvoVo.Tests
             {
                 Wykonaj(() =>
                 {
-                    // The menu's "Ustawienia aplikacji" opens this window modally; here it is only
-                    // filled in and confirmed, and MainWindow then goes on as after ShowDialog.
-                    var ustawienia = new UstawieniaApliakcji { Owner = okno };
-                    Element<ComboBox>(ustawienia, "cbJezyki").SelectedItem = JezykAplikacji.DE;
-                    Kliknij(Element<RadioButton>(ustawienia, "rbEUR"));
-                    Element<NumericUpDown>(ustawienia, "nmKursWalutowy").Value = 4.5;
-                    Kliknij(Element<Button>(ustawienia, "btnOk"));
+                    // The menu's "Ustawienia aplikacji".
+                    var ustawienia = WOknieModalnym<UstawieniaApliakcji>(() => Metoda<Action>(okno, "OtworzUstawieniaAplikacji")(), okienko =>
+                    {
+                        Element<ComboBox>(okienko, "cbJezyki").SelectedItem = JezykAplikacji.DE;
+                        Kliknij(Element<RadioButton>(okienko, "rbEUR"));
+                        Element<NumericUpDown>(okienko, "nmKursWalutowy").Value = 4.5;
+                        Kliknij(Element<Button>(okienko, "btnOk"));
+                    });
 
                     Assert.True(ustawienia.ZmienionoJezyk);
                     Assert.True(ustawienia.ZmienionoWalute);
                     Assert.True(ustawienia.ZmienionoKursWalutowy);
-                    // MainWindow.OtworzUstawieniaAplikacji after the window closes:
-                    ((App)Application.Current).UstawNowyJezyk(RegistrySettingsService.GetSetting("Lang"));
-                    Metoda<Action>(okno, "UaktualnijWarstweJezykowa")();
-                    ApplicationSettings.waluta = RegistrySettingsService.GetWaluta();
-                    ApplicationSettings.kursWalutowy = RegistrySettingsService.GetKursWalutowy();
-                    Metoda<Action>(okno, "OdswiezWidoki")();
-                    Metoda<Action>(okno, "SchowajMenu")();
-
                     Assert.Equal(JezykAplikacji.DE, ApplicationSettings.jezyk);
                     Assert.Equal(WalutaAplikacji.EUR, ApplicationSettings.waluta);
                     Assert.Equal(4.5m, ApplicationSettings.kursWalutowy);

@@ -7,6 +7,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.Windows.Media;
+using System.Windows.Threading;
 using TelmeRo;
 using TelmeRo.ProjectClasses;
 using System.Windows.Input;
@@ -131,85 +132,44 @@ namespace VelvoVo.Tests
         /// <summary>
         /// Inserting an element as the Wstaw buttons of SzczegolyCtrl do (UruchomOknoWstawiania):
         /// the element with the run's defaults goes into the WstawElement window, where the user
-        /// picks the place and clicks OK. The window is not opened modally (ShowDialog waits for a
-        /// user); what follows OK is the handler's own sequence once its dialog has closed.
+        /// picks the place and clicks OK.
         /// </summary>
         protected Element WstawPrzezOkno(Element element, Action<WstawElement> wybierzMiejsce)
         {
             return Wykonaj(() =>
             {
-                var szczegoly = Szczegoly;
-                var obrys = ProjektService.projekt.obrys;
-                WlasciwosciCtrl.PoWstawieniuElementuNaObrysie = false;
-                obrys.FillWithDefaults(element, false);
-                var okienko = new WstawElement();
-                Metoda<Action>(szczegoly, "CheckActive")();
-                var odcinek = Pole<Odcinek>(szczegoly, "odcinekAktywny");
-                string symbol = Pole<string>(szczegoly, "symbolAktywnegoElementu");
-                string uid = Pole<string>(szczegoly, "UIDAktywnegoElementu");
-                if (element is SlupStalowy slup)
+                WstawElement okienko = WOknieModalnym<WstawElement>(() => Metoda<Action<Element>>(Szczegoly, "UruchomOknoWstawiania")(element), okienko =>
                 {
-                    WlasciwosciCtrl.oknoWstawieniaSlupa = true;
-                    element.FastWayWarunekSpelniony(NazwaWlasciwosciEnum.BramaWjazdowa_PSType, true);
-                    var przeslo = new Przeslo(element.WersjaPosesja);
-                    obrys.FillWithDefaults(przeslo, false);
-                    okienko.SetMinDlugoscSlupa(SlupStalowy.MinDlugoscSlupaNaStopie(przeslo, slup, null), SlupStalowy.MinDlugoscSlupaWkopanego(przeslo, slup, null));
-                    var slupMinimalny = new SlupStalowy(element.WersjaPosesja);
-                    obrys.FillWithDefaults(slupMinimalny, false);
-                    okienko.MinimalnyPrzekrojSlupa = new PrzekrojSlupa(slupMinimalny.GetWartoscWybrana(NazwaWlasciwosciEnum.Przekroj));
-                    if (element.GetWlasciwosc(NazwaWlasciwosciEnum.Montaz) != null)
-                    {
-                        element.GetWlasciwosc(NazwaWlasciwosciEnum.Wysokosc).WartoscWybranaDouble = SlupStalowy.MinDlugoscSlupa(przeslo, slup, null);
-                        okienko.Wzor = odcinek.wlasciwosciDomyslne.GetWlasciwosc(NazwaWlasciwosciEnum.Wzor).WartoscWybrana;
-                        okienko.RodzajOgrodzenia = odcinek.wlasciwosciDomyslne.GetWlasciwosc(NazwaWlasciwosciEnum.RodzajOgrodzenia).WartoscWybrana;
-                    }
-                }
-                okienko.SetElement(element, symbol, uid);
-                okienko.Owner = okno;
-                wybierzMiejsce(okienko);
-                Kliknij(Element<ButtonBase>(okienko, "btnOk"));
+                    wybierzMiejsce(okienko);
+                    Kliknij(Element<ButtonBase>(okienko, "btnOk"));
+                });
                 Assert.True(okienko.KliknietoWstaw);
-
-                foreach (Wlasciwosc wlasciwosc in element.ListaWlasciwosci)
-                {
-                    if (wlasciwosc.Typ == TypWlasciwosci.Lancuch)
-                        wlasciwosc.CheckWartoscWybrana();
-                    else
-                        wlasciwosc.CheckWartoscWybranaDouble();
-                }
-                ProjektService.undoOperation.TakeObrysSnapshot();
-                var wlasciwosciNowego = new WlasciwosciCtrl();
-                wlasciwosciNowego.SetListaWlasciwosci(okienko.el.ListaWlasciwosci, true, false, false, okienko.el.GetPrefix(), null);
-                okienko.el.ListaWlasciwosci = wlasciwosciNowego.GetListaWlasciwosci();
-                string blad = string.Empty;
-                string[] pola = null;
-                Assert.True(obrys.WstawElement(ref blad, ref pola, odcinek.Symbol, okienko.el, uid, odcinek.GetPrzedzialZajetosciDlaElementu(uid)), blad);
-                szczegoly.WyjatekPoprzeczkaDodatkowaWFurtce();
-                Metoda<Action<string, string>>(szczegoly, "SetActiveElement")(okienko.el.Symbol, okienko.el.UID);
-                if (okienko.el is BramaPrzesuwna brama)
-                {
-                    Metoda<Action<BramaPrzesuwna>>(szczegoly, "ZmienSlupCzolowyBramyPSnaDomyslny")(brama);
-                }
-                if (okienko.el is BramaPrzesuwna || okienko.el is SlupStalowy)
-                {
-                    Metoda<Action<string>>(szczegoly, "KorektaDaszkaSlupaPrzyBramiePrzesuwnej")(okienko.el.UID);
-                }
-                WlasciwosciCtrl.oknoWstawieniaSlupa = false;
-                if (element is ElementNieSlup nieSlup)
-                {
-                    element.MinimalnyPrzekrojSlupa = nieSlup.PrzekrojSlupaZBazyDanych();
-                }
-                szczegoly.ObslugaWrocDoLinii_WszystkieSlupy(odcinek.elementy, odcinek.WsuniecieOgrodzeniaPrzedzialy());
-                Metoda<Action<bool, bool, bool>>(szczegoly, "UstawDlugosciSlupow")(false, false, true);
-                Metoda<Action<bool>>(szczegoly, "UstawKierunekFurtkiSystemUniwersalny")(false);
-                Metoda<Action<Element>>(szczegoly, "FillCenyElementu")(okienko.el);
-                szczegoly.OdswiezRysunek();
-                szczegoly.FillPanelSzczegoly();
-                ProjektService.ZaszlyZmiany = true;
-                ProjektService.undoOperation.SaveObrys(true);
-                WlasciwosciCtrl.PoWstawieniuElementuNaObrysie = true;
                 return okienko.el;
             });
+        }
+
+        /// <summary>
+        /// Runs the program's code that opens a modal window of type T; what the user does in it,
+        /// queued before the window opens, runs once it is shown (the window is closed after it).
+        /// </summary>
+        protected T WOknieModalnym<T>(Action otworz, Action<T> uzytkownik) where T : Window
+        {
+            T otwarte = null;
+            okno.Dispatcher.BeginInvoke(DispatcherPriority.Background, new Action(() =>
+            {
+                otwarte = Application.Current.Windows.OfType<T>().Single();
+                try
+                {
+                    uzytkownik(otwarte);
+                }
+                finally
+                {
+                    if (otwarte.IsVisible)
+                        otwarte.Close();
+                }
+            }));
+            otworz();
+            return otwarte;
         }
 
         /// <summary>In the WstawElement window: insert at the given ordinate [mm], right of it.</summary>
