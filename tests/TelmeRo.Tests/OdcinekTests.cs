@@ -5,6 +5,7 @@ using TelmeRo.ProjectClasses.Elementy;
 using TelmeRo.ProjectClasses.Podstawowe;
 using TelmeRo.Walidacje;
 using TelmeRo.WlasciwosciClasses;
+using VelvoVo.Classes;
 using Xunit;
 
 namespace TelmeRo.Tests
@@ -128,6 +129,10 @@ namespace TelmeRo.Tests
                     Assert.False(Budowa.Wstaw(nowy, miejsce, rzedna, uid, out string blad, out string[] pola));
                     Assert.Equal(oczekiwanyBlad, blad);
                     Assert.Equal(new[] { symbol }, pola);
+                    // The refusal is shown through {0} (ErrorService.WyswietlKomunikat) and through
+                    // AAA (SzczegolyCtrl): neither shows a placeholder.
+                    foreach (string tekst in new[] { string.Format(LanguageService.GetString(blad), pola), LanguageService.GetString(blad, string.Join(", ", pola)) })
+                        Assert.DoesNotMatch("AAA|BBB|\\{\\d\\}", tekst);
                     Assert.Equal(przed, odcinek.elementy);
                     Assert.Equal(polozenia, odcinek.elementy.Select(r => (r.Rzedna1, r.Rzedna2)));
                 }

@@ -6,6 +6,7 @@ using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
+using System.Windows.Media;
 using TelmeRo.ProjectClasses;
 using TelmeRo.RegistryClasses;
 using Xunit;
@@ -29,6 +30,8 @@ namespace VelvoVo.Tests
             {
                 Kliknij(PrzyciskMenu);
                 Assert.Equal(Visibility.Visible, PMMenu.Visibility);
+                // The menu covers the tabs under it.
+                Assert.Equal(255, Assert.IsType<SolidColorBrush>(PMMenu.Background).Color.A);
                 var stary = ProjektService.projekt;
 
                 Kliknij(Element<ButtonBase>(PMMenu, "rbNowy"));

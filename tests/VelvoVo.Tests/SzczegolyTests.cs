@@ -72,11 +72,11 @@ namespace VelvoVo.Tests
             ProjektZOdcinkami(20);
             PokazZakladke("tabSzczegoly");
             var furtka = WstawPrzezOkno(new Furtka(true), WRzednej(0));
-            Wykonaj(() => Assert.Equal(0, furtka.Rzedna1));
+            Wykonaj(() => Assert.Equal((0d, 1000d), (furtka.Rzedna1, furtka.Rzedna2)));
             var slup = WstawPrzezOkno(new SlupStalowy(true), ObokZaznaczonego);
             var przeslo = WstawPrzezOkno(new Przeslo(true), ObokZaznaczonego);
             var przesuwna = WstawPrzezOkno(new BramaPrzesuwna(true), WRzednej(8000));
-            var dwuskrzydlowa = WstawPrzezOkno(new BramaDwuskrzydlowa(true), WRzednej(15000));
+            var dwuskrzydlowa = WstawPrzezOkno(new BramaDwuskrzydlowa(true), WRzednej(19000, prawaKrawedz: true));
             Wykonaj(() =>
             {
                 var elementy = AktywnyOdcinek.elementy;
@@ -84,7 +84,7 @@ namespace VelvoVo.Tests
                 Assert.Equal(furtka.Rzedna2, slup.Rzedna1);
                 Assert.Equal(slup.Rzedna2, przeslo.Rzedna1);
                 Assert.Contains(przesuwna, elementy);
-                Assert.Equal(15000, dwuskrzydlowa.Rzedna1);
+                Assert.Equal(19000, dwuskrzydlowa.Rzedna2);
                 Assert.Equal(elementy.Count, elementy.Select(e => e.Symbol).Distinct().Count());
                 // The last one inserted is the one shown in the details, with its price.
                 Assert.Contains(dwuskrzydlowa.Symbol, Tytul.Text);

@@ -172,11 +172,11 @@ namespace VelvoVo.Tests
             return otwarte;
         }
 
-        /// <summary>In the WstawElement window: insert at the given ordinate [mm], right of it.</summary>
-        protected Action<WstawElement> WRzednej(double rzedna) => okienko =>
+        /// <summary>In the WstawElement window: insert at the given ordinate [mm], the element's left edge there (or its right edge).</summary>
+        protected Action<WstawElement> WRzednej(double rzedna, bool prawaKrawedz = false) => okienko =>
         {
             Kliknij(Element<ButtonBase>(okienko, "rbWstawWRzednej"));
-            Kliknij(Element<ButtonBase>(okienko, "rbRzednaPoPrawej"));
+            Kliknij(Element<ButtonBase>(okienko, prawaKrawedz ? "rbRzednaPoPrawej" : "rbRzednaPoLewej"));
             Element<NumericUpDown>(okienko, "nmRzedna").Value = rzedna;
         };
 

@@ -154,6 +154,8 @@ namespace VelvoVo.Tests
             Wykonaj(() =>
             {
                 Assert.Same(ProjektService.projekt.daneInwestycji, KartaInformacyjna.DataContext);
+                // The empty fields have their width before anything is typed.
+                Assert.All(Potomkowie(KartaInformacyjna).OfType<TextBox>(), t => Assert.True(t.ActualWidth > 300, t.ActualWidth.ToString()));
                 var nazwa = PoleKarty("Nazwa");
                 nazwa.Text = "Jan Kowalski";
                 nazwa.GetBindingExpression(TextBox.TextProperty).UpdateSource();

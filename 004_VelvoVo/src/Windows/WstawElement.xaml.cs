@@ -221,9 +221,9 @@ namespace VelvoVo.Windows
             if (rbWstawWRzednej.IsChecked == true)
             {
                 if (rbRzednaPoLewej.IsChecked == true)
-                    el.miejsceWstawienia = MiejsceWstawienia.RzednaPoLewej;
-                else if (rbRzednaPoPrawej.IsChecked == true)
                     el.miejsceWstawienia = MiejsceWstawienia.RzednaPoPrawej;
+                else if (rbRzednaPoPrawej.IsChecked == true)
+                    el.miejsceWstawienia = MiejsceWstawienia.RzednaPoLewej;
                 else if (rbRzednaOs.IsChecked == true)
                     el.miejsceWstawienia = MiejsceWstawienia.RzednaOs;
 
