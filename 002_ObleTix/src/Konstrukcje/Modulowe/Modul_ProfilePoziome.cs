@@ -201,7 +201,7 @@ namespace ObleTix.Konstrukcje.Modulowe
                     {
                         CeownikwypelnieniaprawaGORA.XWstaw -= (szerokoscModul - CeownikwypelnieniaprawaGORA.SzerokoscRys);
                         CeownikwypelnieniaprawaDOL.XWstaw -= (szerokoscModul - CeownikwypelnieniaprawaDOL.SzerokoscRys);
-                        Ceownikwypelnieniaprawa.XWstaw -= (szerokoscModul - Ceownikwypelnieniaprawa.SzerokoscRys);
+                        Ceownikwypelnieniaprawa.XWstaw = Pwstaw.X + 135;
                     }
                     AddToList(CeownikwypelnieniaprawaGORA);
                     AddToList(CeownikwypelnieniaprawaDOL);
@@ -260,8 +260,8 @@ namespace ObleTix.Konstrukcje.Modulowe
                 {
                     // The profiles next to the lock are shortened so they clear the lock frame: by
                     // 100 from the left with direction 1, by 135 at the right end otherwise.
-                    // Indices up to 3 are counted from the bottom.
-                    if (profilZamka < 4)
+                    // Indices up to 4 are counted from the bottom.
+                    if (profilZamka <= 4)
                     {
                         if (IlosczeciPoprzeczkowych - i == profilZamka || IlosczeciPoprzeczkowych - i == profilZamka - 1)
                         {
@@ -269,7 +269,7 @@ namespace ObleTix.Konstrukcje.Modulowe
                             ProfilPoziomy.DlugoscKszt -= 100;
                         }
                     }
-                    if (profilZamka >= 4)
+                    if (profilZamka > 4)
                         if (i == profilZamka || i == profilZamka - 1)
                         {
                             ProfilPoziomy.XWstaw += 100;
@@ -279,14 +279,14 @@ namespace ObleTix.Konstrukcje.Modulowe
                 }
                 else
                 {
-                    if (profilZamka < 4)
+                    if (profilZamka <= 4)
                     {
                         if (IlosczeciPoprzeczkowych - i == profilZamka || IlosczeciPoprzeczkowych - i == profilZamka - 1)
                         {
                             ProfilPoziomy.DlugoscKszt -= 135;
                         }
                     }
-                    if (profilZamka >= 4)
+                    if (profilZamka > 4)
                         if (i == profilZamka || i == profilZamka - 1)
                         {
                             ProfilPoziomy.DlugoscKszt -= 135;
