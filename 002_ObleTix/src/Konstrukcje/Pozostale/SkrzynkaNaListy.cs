@@ -155,10 +155,13 @@ namespace ObleTix.Konstrukcje.Pozostale
                 string[] tablica = PodaneWymiary.Split(new[] { ';' });
                 if (tablica.GetLength(0) == 2)
                 {
-                    // Int32.Parse throws FormatException on a non-integer part and
-                    // OverflowException on a value outside the int range.
-                    SzerSkrzynka = Int32.Parse(tablica[0]);
-                    WysSkrzynka = Int32.Parse(tablica[1]);
+                    // A part that is not an integer in the int range leaves the dimensions at 0.
+                    int szer, wys;
+                    if (Int32.TryParse(tablica[0], out szer) && Int32.TryParse(tablica[1], out wys))
+                    {
+                        SzerSkrzynka = szer;
+                        WysSkrzynka = wys;
+                    }
                 }
             }
         }
