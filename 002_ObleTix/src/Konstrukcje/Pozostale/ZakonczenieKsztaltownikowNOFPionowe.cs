@@ -16,8 +16,8 @@ namespace ObleTix.Konstrukcje.Pozostale
 
         public override List<ObiektRysunku> GetListaPrymitywow()
         {
-            // Each call appends again to the same list, so a second call returns the triangle
-            // twice.
+            // Each call refills the same list.
+            lista.Clear();
             lista.AddRange(Zakonczenie());
             return lista;
         }
