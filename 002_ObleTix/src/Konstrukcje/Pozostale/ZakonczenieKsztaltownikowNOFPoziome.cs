@@ -12,10 +12,11 @@ namespace ObleTix.Konstrukcje.Pozostale
         protected List<ObiektRysunku> lista = new List<ObiektRysunku>();
 
         /// <summary>
-        /// Results accumulate in lista, so repeated calls duplicate the shapes.
+        /// Results are rebuilt in lista on each call.
         /// </summary>
         public override List<ObiektRysunku> GetListaPrymitywow()
         {
+            lista.Clear();
             if (CzyPrzeslo)
             {
                 lista.AddRange(ZakonczenieMalachitPrzeslo());
