@@ -21,9 +21,8 @@ namespace ObleTix.Konstrukcje.PozostaleKonstrukcja
         /// </summary>
         private double deltaY = 100;
         /// <summary>
-        /// Starts at 0 and is set to 50 or 40 only when the handle is on the right. It is never
-        /// reset, so after one right-side colour draw a later left-side colour draw on the same
-        /// instance keeps that shift.
+        /// Starts at 0 and is set to 50 or 40 only when the handle is on the right. The colour
+        /// variants set it back to 0 for a left-side draw.
         /// </summary>
         private double deltaX;
         private readonly string nazwaWarstwy = "PROFILE";
@@ -198,7 +197,7 @@ namespace ObleTix.Konstrukcje.PozostaleKonstrukcja
             // rysuOdZeraPoY is set. deltaY is assigned 215 but not read here.
             double delta = 0;
             deltaY = 215;
-            if (antabaPoPrawej) deltaX = 50;
+            deltaX = antabaPoPrawej ? 50 : 0;
             // A null colour falls back to light grey and is stored back into the field, so later
             // calls see the grey instead of null.
             if (kolorAntaby == null) kolorAntaby = System.Windows.Media.Brushes.LightGray;
@@ -235,13 +234,12 @@ namespace ObleTix.Konstrukcje.PozostaleKonstrukcja
             {
                 s.OdbicieLustrzaneWzdluzOsiX();
                 if (!antabaPoPrawej) s.OdbicieLustrzaneWzdluzOsiY();
-                // Only the screen geometry is shifted by deltaX. The DXF insertion point below
-                // uses the unshifted X.
+                // The screen geometry is shifted by deltaX, and so is the DXF insertion point below.
                 s.TranslacjaOWektor(pktWstawienia.X - deltaX, pktWstawienia.Y + delta);
             }
             Obrazek dx = new Obrazek(fragment, "antaba h800 widok");
             dx.OdbicieLustrzaneWDXF = !antabaPoPrawej;
-            dx.PunktWstawienia = new Point(pktWstawienia.X, -(pktWstawienia.Y + delta));
+            dx.PunktWstawienia = new Point(pktWstawienia.X - deltaX, -(pktWstawienia.Y + delta));
             dx.NazwaWarstwyDXF = nazwaWarstwy;
             return new List<ObiektRysunku> { dx };
 
@@ -249,9 +247,8 @@ namespace ObleTix.Konstrukcje.PozostaleKonstrukcja
         private List<ObiektRysunku> RysujAntaba1400Kolor()
         {
             double delta = 0;
-            // The right-side shift here is 40, not 50, so an instance switching variants keeps
-            // whichever value was set last.
-            if (antabaPoPrawej) deltaX = 40;
+            // The right-side shift here is 40, not 50.
+            deltaX = antabaPoPrawej ? 40 : 0;
             if (kolorAntaby == null) kolorAntaby = System.Windows.Media.Brushes.LightGray;
             List<ObiektRysunku> fragment = new List<ObiektRysunku>();
 
@@ -290,9 +287,8 @@ namespace ObleTix.Konstrukcje.PozostaleKonstrukcja
             }
             Obrazek dx = new Obrazek(fragment, "antaba h1400 widok");
             dx.OdbicieLustrzaneWDXF = !antabaPoPrawej;
-            // Unlike the 800 colour variant, the DXF insertion point ignores delta. With
-            // rysuOdZeraPoY the screen copy is moved by 450 but the DXF copy is not.
-            dx.PunktWstawienia = new Point(pktWstawienia.X, -(pktWstawienia.Y));
+            // As in the 800 colour variant, the DXF insertion point follows delta and deltaX.
+            dx.PunktWstawienia = new Point(pktWstawienia.X - deltaX, -(pktWstawienia.Y + delta));
             dx.NazwaWarstwyDXF = nazwaWarstwy;
             return new List<ObiektRysunku> { dx };
 
