@@ -13,8 +13,8 @@ namespace ObleTix.Konstrukcje.Rama
 
         public override List<ObiektRysunku> GetListaPrymitywow()
         {
-            // Each call appends to the same field list, so calling this twice returns the
-            // connector shape twice.
+            // Each call rebuilds the same field list.
+            lista.Clear();
             lista.AddRange(LacznikLewyMalachitPrzeslo());
             return lista;
         }
