@@ -76,8 +76,8 @@ namespace ObleTix.Konstrukcje.Rama
 			else if  (CiecieGora == SposobCiecieProfiliPionowych.Prawo && CiecieGoraWartosc != 0)
 			{
 				// LGora.Y is still uncut here because only one branch runs, so the right corner
-				// rises by the cut value above the top.
-				PGora = new Point(XWstaw + SzerokoscProfil, LGora.Y - CiecieGoraWartosc);
+				// is lowered by the cut value below the top.
+				PGora = new Point(XWstaw + SzerokoscProfil, LGora.Y + CiecieGoraWartosc);
 			}
 			if (CiecieDol == SposobCiecieProfiliPionowych.Lewo && CiecieDolWartosc != 0)
 			{
