@@ -27,8 +27,8 @@ namespace ObleTix.Konstrukcje.Wypelnienie
 
         List<Poprzeczka> PoprzeczkiUporzadkowane;
         /// <summary>
-        /// This is set only to true and never reset, so after one run with two rails it stays true
-        /// on later calls.
+        /// This is set on every call from the current rail count, so it is true only when two
+        /// rails are present.
         /// </summary>
         bool JestPoprzeczkaDolna = false;
         double YKrawedziPomocniczejOdDolu;
@@ -52,8 +52,7 @@ namespace ObleTix.Konstrukcje.Wypelnienie
             // Rails ordered bottom to top. Exactly two means a lower and an upper rail. Any other
             // count is treated as a single upper rail at index 0, so an empty list throws here.
             PoprzeczkiUporzadkowane = UporzadkujPoprzeczkiOdNajnizszej();
-            if (PoprzeczkiUporzadkowane.Count == 2)
-                JestPoprzeczkaDolna = true;
+            JestPoprzeczkaDolna = PoprzeczkiUporzadkowane.Count == 2;
 
             // The lower bar pieces start at this edge. With no lower rail it is the bottom edge of
             // the section; with a lower rail it is that rail's top edge.
