@@ -55,6 +55,7 @@ namespace ObleTix.Konstrukcje.Wypelnienie
             kx.DodajDoObwiedni(new Linia(new Point(-10, -67.780000000000), new Point(0, -77.780000000000), false));
             kx.DodajDoObwiedni(new Linia(new Point(0, -77.780000000000), new Point(10, -67.780000000000), false));
             kx.DodajDoObwiedni(new Linia(new Point(10, -67.780000000000), new Point(10, -107.780000000000), false));
+            kx.DodajDoObwiedni(new Linia(new Point(10, -107.780000000000), new Point(-10, -107.780000000000), false));
 
 
             wynik.Add(kx);
