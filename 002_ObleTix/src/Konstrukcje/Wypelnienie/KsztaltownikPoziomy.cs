@@ -106,9 +106,9 @@ namespace ObleTix.Konstrukcje.Wypelnienie
                     Ksztalt ks = new Ksztalt(KolorSciecia, StrokeDashArray);
                     // The bottom strip runs from the bottom edge upward by dlugoscScieciaDol,
                     // inside the profile's height band.
-                    ks.DodajDoObwiedni(new Linia(LDol, new Point(LDol.X, LDol.Y + dlugoscScieciaDol), false));
-                    ks.DodajDoObwiedni(new Linia(new Point(LDol.X, LDol.Y + dlugoscScieciaDol), new Point(PDol.X, PDol.Y + dlugoscScieciaDol), false));
-                    ks.DodajDoObwiedni(new Linia(new Point(PDol.X, PDol.Y + dlugoscScieciaDol), PDol, false));
+                    ks.DodajDoObwiedni(new Linia(LDol, new Point(LDol.X, LDol.Y - dlugoscScieciaDol), false));
+                    ks.DodajDoObwiedni(new Linia(new Point(LDol.X, LDol.Y - dlugoscScieciaDol), new Point(PDol.X, PDol.Y - dlugoscScieciaDol), false));
+                    ks.DodajDoObwiedni(new Linia(new Point(PDol.X, PDol.Y - dlugoscScieciaDol), PDol, false));
                     ks.DodajDoObwiedni(new Linia(PDol,LDol, false));
                     ks.NazwaWarstwyDXF = nazwaWarstwy;
                     lista.Add(ks);
@@ -119,9 +119,9 @@ namespace ObleTix.Konstrukcje.Wypelnienie
                     // The top strip reaches from the top edge by dlugoscScieciaGora in +Y, which
                     // lies inside the profile, since the profile sits above the bottom edge in the
                     // -Y direction.
-                    ks.DodajDoObwiedni(new Linia(new Point(LGora.X, LGora.Y + dlugoscScieciaGora), LGora, false));
+                    ks.DodajDoObwiedni(new Linia(LGora, new Point(LGora.X, LGora.Y + dlugoscScieciaGora), false));
                     ks.DodajDoObwiedni(new Linia(new Point(LGora.X, LGora.Y + dlugoscScieciaGora), new Point(PGora.X, PGora.Y + dlugoscScieciaGora), false));
-                    ks.DodajDoObwiedni(new Linia(new Point(LGora.X, LGora.Y + dlugoscScieciaGora), PGora, false));
+                    ks.DodajDoObwiedni(new Linia(new Point(PGora.X, PGora.Y + dlugoscScieciaGora), PGora, false));
                     ks.DodajDoObwiedni(new Linia(PGora, LGora, false));
                     ks.NazwaWarstwyDXF = nazwaWarstwy;
                     lista.Add(ks);
