@@ -1,3 +1,4 @@
+using System;
 using System.Windows;
 using System.Windows.Media;
 using System.Windows.Media.Imaging;
@@ -42,16 +43,14 @@ namespace ObleTix.Rysunek.KlasaTextShape
 
         /// <summary>
         /// With WidthFactor 1 the text is drawn as black vector text; any other factor draws
-        /// outlined glyphs into a square bitmap and squeezes it into a rect half as wide as it is
-        /// tall.
+        /// outlined glyphs into a bitmap and squeezes it into a rect half as wide as the bitmap.
         /// </summary>
         protected override void OnRender(DrawingContext drawingContext)
         {
             if (WidthFactor != 1)
             {
-                // Writes back into the dependency property, so each render grows the size again;
-                // integer math gives 14 -> 20, and 20 -> 28 on the next pass.
-                WielkoscCzcionki = WielkoscCzcionki * 200 / 140;
+                // Local enlarged size; integer math gives 14 -> 20, the property keeps its value.
+                int WielkoscCzcionki = this.WielkoscCzcionki * 200 / 140;
                 FontFamily fontFamily = new(CzcionkaName);
                 double pixelsPerDip = VisualTreeHelper.GetDpi(this).PixelsPerDip;
                 FormattedText formattedText = new(Tresc, new System.Globalization.CultureInfo("en-us"), FlowDirection.LeftToRight,
@@ -60,14 +59,15 @@ namespace ObleTix.Rysunek.KlasaTextShape
                 DrawingVisual drawingVisual = new();
                 DrawingContext dc = drawingVisual.RenderOpen();
                 // The geometry starts at the bitmap's origin, so glyphs past WielkoscCzcionki
-                // pixels in either direction are cut off by the square bitmap.
+                // pixels downward are cut off by the bitmap.
                 Geometry geometry = formattedText.BuildGeometry(new Point(0, 0));
 
                 dc.DrawGeometry(Brushes.White, new Pen(new SolidColorBrush(Color.FromRgb(0, 0, 0)), 3), geometry);
                 dc.Close();
-                // The bitmap is square with side WielkoscCzcionki at 96 DPI; a size of 0 or below
-                // makes this constructor throw.
-                RenderTargetBitmap bmp = new(WielkoscCzcionki, WielkoscCzcionki, 96, 96, PixelFormats.Pbgra32);
+                // The bitmap is as wide as the text (at least WielkoscCzcionki) and WielkoscCzcionki
+                // tall at 96 DPI; a size of 0 or below makes this constructor throw.
+                int szerokosc = Math.Max(WielkoscCzcionki, (int)Math.Ceiling(formattedText.WidthIncludingTrailingWhitespace));
+                RenderTargetBitmap bmp = new(szerokosc, WielkoscCzcionki, 96, 96, PixelFormats.Pbgra32);
                 bmp.Render(drawingVisual);
 
                 PngBitmapEncoder pngImage = new();
@@ -75,8 +75,8 @@ namespace ObleTix.Rysunek.KlasaTextShape
                 // Raises the image so its placement roughly matches DrawText: 18 units up below
                 // size 100, 27 from 100 on.
                 int podnies = WielkoscCzcionki < 100 ? -18 : -27;
-                // The width WielkoscCzcionki / 2 is integer division; 57 gives 28.
-                Rect rect = new(PunktWstawienia.X, PunktWstawienia.Y + podnies, WielkoscCzcionki / 2, WielkoscCzcionki);
+                // The width szerokosc / 2 is integer division; 57 gives 28.
+                Rect rect = new(PunktWstawienia.X, PunktWstawienia.Y + podnies, szerokosc / 2, WielkoscCzcionki);
                 drawingContext.DrawImage(bmp, rect);
             }
             else
