@@ -107,13 +107,17 @@ namespace ObleTix.Rysunek
             }
             // The first and last segments are dropped: the three points after the start and the
             // last three are removed, so the curve runs from points[1] to points[n-2]. At least
-            // three input points are needed for this removal to leave any points.
-            pts.RemoveAt(0);
-            pts.RemoveAt(0);
-            pts.RemoveAt(0);
-            pts.RemoveAt(pts.Count - 1);
-            pts.RemoveAt(pts.Count - 1);
-            pts.RemoveAt(pts.Count - 1);
+            // three input points are needed for this removal to leave any points; with only two
+            // input points the single segment is kept.
+            if (points.Length > 2)
+            {
+                pts.RemoveAt(0);
+                pts.RemoveAt(0);
+                pts.RemoveAt(0);
+                pts.RemoveAt(pts.Count - 1);
+                pts.RemoveAt(pts.Count - 1);
+                pts.RemoveAt(pts.Count - 1);
+            }
 
             return pts.ToArray();
         }
@@ -183,6 +187,24 @@ namespace ObleTix.Rysunek
             {
                 lstPoints[i] = new Point(lstPoints[i].X * skala, lstPoints[i].Y * skala); 
             }
+        }
+        public override void OdbicieLustrzaneWzdluzOsiX()
+        {
+            for (int i = 0; i < lstPoints.Count; i++)
+            {
+                lstPoints[i] = new Point(lstPoints[i].X, -lstPoints[i].Y);
+            }
+            StartFitTangent = new Point(StartFitTangent.X, -StartFitTangent.Y);
+            EndFitTangent = new Point(EndFitTangent.X, -EndFitTangent.Y);
+        }
+        public override void OdbicieLustrzaneWzdluzOsiY()
+        {
+            for (int i = 0; i < lstPoints.Count; i++)
+            {
+                lstPoints[i] = new Point(-lstPoints[i].X, lstPoints[i].Y);
+            }
+            StartFitTangent = new Point(-StartFitTangent.X, StartFitTangent.Y);
+            EndFitTangent = new Point(-EndFitTangent.X, EndFitTangent.Y);
         }
 
         public override List<EntityObject> RysujDXF(DxfDocument DxfDoc)
