@@ -83,8 +83,7 @@ namespace ObleTix.Rysunek
         {
             for (int i = 0; i < lst.Count; i++)
             {
-                // GetType() equality matches exact types only, so subclasses and other types such
-                // as Okrag are not moved.
+                // GetType() equality matches exact types only, so subclasses are not moved.
                 if (lst[i].GetType() == typeof(Linia))
                 {
                     ((Linia)lst[i]).TranslacjaOWektor(xt, yt);
@@ -96,6 +95,10 @@ namespace ObleTix.Rysunek
                 else if (lst[i].GetType() == typeof(Krzywa))
                 {
                     ((Krzywa)lst[i]).TranslacjaOWektor(xt, yt);
+                }
+                else if (lst[i].GetType() == typeof(Okrag))
+                {
+                    ((Okrag)lst[i]).TranslacjaOWektor(xt, yt);
                 }
             }
 
@@ -119,6 +122,15 @@ namespace ObleTix.Rysunek
                 {
                     ((Krzywa)lst[i]).TranslacjaOSkale(skala);
                 }
+                else if (lst[i].GetType() == typeof(Okrag))
+                {
+                    ((Okrag)lst[i]).TranslacjaOSkale(skala);
+                }
+            }
+
+            foreach (Ksztalt lu in lstWyciecia)
+            {
+                lu.TranslacjaOSkale(skala);
             }
         }
 
@@ -134,7 +146,7 @@ namespace ObleTix.Rysunek
         }
 
         /// <summary>
-        /// Only Linia and Luk segments are mirrored; Krzywa segments keep their position.
+        /// Linia, Luk, Krzywa and Okrag segments are mirrored.
         /// </summary>
         public override void OdbicieLustrzaneWzdluzOsiY()
         {
@@ -147,6 +159,14 @@ namespace ObleTix.Rysunek
                 else if (lst[i].GetType() == typeof(Luk))
                 {
                     ((Luk)lst[i]).OdbicieLustrzaneWzdluzOsiY();
+                }
+                else if (lst[i].GetType() == typeof(Krzywa))
+                {
+                    ((Krzywa)lst[i]).OdbicieLustrzaneWzdluzOsiY();
+                }
+                else if (lst[i].GetType() == typeof(Okrag))
+                {
+                    ((Okrag)lst[i]).OdbicieLustrzaneWzdluzOsiY();
                 }
             }
 
@@ -164,6 +184,14 @@ namespace ObleTix.Rysunek
                 else if (lst[i].GetType() == typeof(Luk))
                 {
                     ((Luk)lst[i]).OdbicieLustrzaneWzdluzOsiX();
+                }
+                else if (lst[i].GetType() == typeof(Krzywa))
+                {
+                    ((Krzywa)lst[i]).OdbicieLustrzaneWzdluzOsiX();
+                }
+                else if (lst[i].GetType() == typeof(Okrag))
+                {
+                    ((Okrag)lst[i]).OdbicieLustrzaneWzdluzOsiX();
                 }
             }
 
