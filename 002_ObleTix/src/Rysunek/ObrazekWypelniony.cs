@@ -16,6 +16,9 @@ namespace ObleTix.Rysunek
     {
         double X;
         double Y;
+        bool przeskalowano;
+        double przesX;
+        double przesY;
         public string blokNazwa { get; private set; }
         public double Skala { get; set; }
 
@@ -47,10 +50,16 @@ namespace ObleTix.Rysunek
         }
         public override Shape RysujWPF()
         {
-            // Scale and then the insertion offset are applied to the base shape on every call, so
-            // repeated draws accumulate them.
-            base.TranslacjaOSkale(Skala);
-            base.TranslacjaOWektor(X, Y);
+            // Scale is applied to the base shape once, then only the change of the insertion
+            // offset since the previous draw is applied.
+            if (!przeskalowano)
+            {
+                base.TranslacjaOSkale(Skala);
+                przeskalowano = true;
+            }
+            base.TranslacjaOWektor(X - przesX, Y - przesY);
+            przesX = X;
+            przesY = Y;
             return base.RysujWPF();
         }
         public override void TranslacjaOWektor(double xt, double yt)
