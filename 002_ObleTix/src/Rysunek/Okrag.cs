@@ -15,7 +15,7 @@ namespace ObleTix.Rysunek
         private double _Xkoniec;
         private double _Ykoniec;
 
-        private readonly double promien;
+        private double promien;
 
         public Luk lukPolowka1;
         public Luk lukPolowka2;
@@ -57,16 +57,38 @@ namespace ObleTix.Rysunek
             return lstKszt;
         }
 
+        /// <summary>
+        /// Rebuilds the half arcs from the current coordinates; Ksztalt draws cut-outs from them.
+        /// </summary>
+        private void PrzeliczLuki()
+        {
+            lukPolowka1 = new Luk(new Point(_Xsr, _Ysr), new Point(_Xstart, _Ystart),
+                               new Point(_Xkoniec, _Ykoniec), promien, 0, 0, 0);
+            lukPolowka2 = new Luk(new Point(_Xsr, _Ysr), new Point(_Xkoniec, _Ykoniec), new Point(_Xstart, _Ystart), promien, 0, 0, 0);
+        }
+
+        public override void TranslacjaOWektor(double xt, double yt)
+        {
+            _Xsr += xt;
+            _Ysr += yt;
+            _Xstart += xt;
+            _Ystart += yt;
+            _Xkoniec += xt;
+            _Ykoniec += yt;
+            PrzeliczLuki();
+        }
+
         public override void TranslacjaOSkale(double skala)
         {
-            // The radius is not scaled, so the arcs keep their original radius while the centre
-            // and endpoints move.
+            // The radius is scaled together with the centre and endpoints.
+            promien *= skala;
             _Xsr *= skala;
             _Ysr *= skala;
             _Xstart *= skala;
             _Ystart *= skala;
             _Xkoniec *= skala;
             _Ykoniec *= skala;
+            PrzeliczLuki();
         }
 
         public override void OdbicieLustrzaneWzdluzOsiX()
@@ -74,12 +96,14 @@ namespace ObleTix.Rysunek
             _Ysr = -1 * _Ysr;
             _Ystart = -1 * _Ystart;
             _Ykoniec = -1 * _Ykoniec;
+            PrzeliczLuki();
         }
         public override void OdbicieLustrzaneWzdluzOsiY()
         {
             _Xsr = -1 * _Xsr;
             _Xstart = -1 * _Xstart;
             _Xkoniec = -1 * _Xkoniec;
+            PrzeliczLuki();
         }
 
     }
