@@ -191,7 +191,7 @@ namespace ObleTix.Wzory.Agat
             // Records the drive crossbar position before the validity check, so it is set even
             // when the gate ends up drawn as a custom-design marker.
             if (NapedBramy != RodzajNapeduBramy.Reczna)
-                DodajWartoscDoSlownikaZmienneElementy(elemBD, ZmienneElementy.PolozeniePoprzeczkiNapedowej, wysPD + 100 + DRamy);
+                DodajWartoscDoSlownikaZmienneElementy(elemBD, ZmienneElementy.PolozeniePoprzeczkiNapedowej, wysPD + (CzyZakonczenieZamkniete == true ? 200 : 100) + DRamy);
             // The validity check runs before any geometry, so out-of-range sizes produce only the
             // marker and return early.
             if (SprawdzPoprawnosc(ref elemBD) == false) //Sprawdza czy dane konstrukcji nie są zbyt duże lub zbyt wąskie dla tego wzoru
@@ -544,7 +544,7 @@ namespace ObleTix.Wzory.Agat
             {
                 SkrzynkaNaListy sNL = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
                 double XSkrz = 0;
-                double YDolnejKrawediSkrz = PktWstaw.Y + wysPG + DRamy;
+                double YDolnejKrawediSkrz = CzyLuk == true ? PktWstaw.Y + wysLuku + wysPG + DRamy : PktWstaw.Y + wysPG + DRamy;
                 double SkrDlaSkrz = 0;
                 double XrzSkrz = 0;
                 // Leaf choice depends on the enum name containing "SL"; renaming the enum values
