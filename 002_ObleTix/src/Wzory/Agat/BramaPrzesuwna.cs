@@ -67,14 +67,14 @@ namespace ObleTix.Wzory.Agat
             // 100 = 930.
             if (CzyZakonczenieZamkniete)
             {
-                if (H < 1240)
+                if (H1 < 1240)
                     Hk = 1030 - (1240 - H1);
                 else
                     Hk = 1030;
             }
             else
             {
-                if (H < 1380)
+                if (H1 < 1380)
                     Hk = 1030 - (1380 - H1);
                 else Hk = 1030;
             }
@@ -105,7 +105,7 @@ namespace ObleTix.Wzory.Agat
                 wspKier = -1;
             // Rise of the diagonal brace over the counterweight length. Its arctangent gives the
             // brace angle passed to ProfilNaciag.
-            double katDla5 = H - wysPG - (2 * DRamy) - Hn;
+            double katDla5 = H1 - wysPG - (2 * DRamy) - Hn;
             KatNaciagRadiany = Math.Atan(katDla5 / Lprzeciwwaga);
             KatNaciagStopnie = MathUtils.RadianyNaStopnie(KatNaciagRadiany);
         }
@@ -535,7 +535,7 @@ namespace ObleTix.Wzory.Agat
             {
                 SkrzynkaNaListy skrzynka = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
 
-                double yWspWstawieniaSkrzynki = PktWstaw.Y + wysPG + DRamy;
+                double yWspWstawieniaSkrzynki = CzyLuk ? PktWstaw.Y + wysLuku + wysPG + DRamy : PktWstaw.Y + wysPG + DRamy;
                
                 double	xWspWstawieniaSkrzynki = WyznaczXPolozeniaSkrzynka
                     (PktStartBrama.X + wspKier * DRamy, 
