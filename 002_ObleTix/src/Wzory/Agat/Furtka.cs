@@ -546,7 +546,7 @@ namespace ObleTix.Wzory.Agat
             if (SkrzynkaPocztowa != SkrzynkaListy.brak)
             {                
                 Pozostale.SkrzynkaNaListy sl = new Pozostale.SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);                
-                double ySkrzynki = PktWstaw.Y + wysPG + DRamy;
+                double ySkrzynki = CzyLuk ? PktWstaw.Y + wysLuku + wysPG + DRamy : PktWstaw.Y + wysPG + DRamy;
                 double xSkrzynki = WyznaczXPolozeniaSkrzynka(xOffset + DRamy, sl.GetSzerokoscSkrzynki, So, RodzajWzoru.pionowy, pozostalo);
 
                 if(CzyZakonczenieZamkniete)
