@@ -39,7 +39,7 @@ namespace ObleTix.Wzory.Ametyst
             else DlugoscPretowKrotkichBezGrota = (H - wysLuku) / 2;
 
             // The profile is chosen by the bar-tip type P0 against all other types.
-            ProfilWypelnienia = ZakonczeniePretow == Grot.P0 ? "15x15x1.0" : "15x15.1.2";
+            ProfilWypelnienia = ZakonczeniePretow == Grot.P0 ? "15x15x1.0" : "15x15x1.2";
             ProfilPoprzeczki = "40x40x2.0";
             PrzekrojKonstrukcji = "40x40x2.0";
             DRamy = 40;
@@ -94,7 +94,7 @@ namespace ObleTix.Wzory.Ametyst
 
             // On low gates the lock drops by the same amount the height falls short of 1290. For
             // example, H1 = 1100 gives Hk = 1030 - 190 = 840.
-            if (H < 1290)
+            if (H1 < 1290)
             {
                 Hk = 1030 - (1290 - H1);
             }
@@ -803,7 +803,7 @@ namespace ObleTix.Wzory.Ametyst
                 SkrzynkaNaListy skrzynka = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
 
                 // The mailbox sits just below the top crossbar of the chosen leaf.
-                double ySkrzynka = PktWstaw.Y + wysPG + DRamy;
+                double ySkrzynka = CzyLuk ? PktWstaw.Y + wysLuku + wysPG + DRamy : PktWstaw.Y + wysPG + DRamy;
                 double xSkrzynka = 0;
                 double x = 0;
                 double szerokoscSkrzydla = 0;
