@@ -79,7 +79,7 @@ namespace ObleTix.Wzory.Ametyst
 
             // Below 1380 the lock height drops by the same amount the height falls short. Example:
             // H1 1200 gives Hk 850.
-            if (H < 1380)
+            if (H1 < 1380)
             {
                 Hk = 1030 - (1380 - H1);
             }
@@ -112,7 +112,7 @@ namespace ObleTix.Wzory.Ametyst
             }
 
             // oblicz nachylenie
-            double przeciwprostokatna_trojkta = H - wysPG - (2 * DRamy) - Hn;
+            double przeciwprostokatna_trojkta = H1 - wysPG - (2 * DRamy) - Hn;
             KatNaciagRadiany = Math.Atan(przeciwprostokatna_trojkta / Lprzeciwwaga);
             KatNaciagStopnie = MathUtils.RadianyNaStopnie(KatNaciagRadiany);
         }
@@ -622,7 +622,7 @@ namespace ObleTix.Wzory.Ametyst
 
                     // The mailbox hangs under the top crossbar, measured from the top of the
                     // drawing.
-                    double y = PktWstaw.Y + wysPG + DRamy;
+                    double y = CzyLuk ? PktWstaw.Y + wysLuku + wysPG + DRamy : PktWstaw.Y + wysPG + DRamy;
                     double x;
                     x = WyznaczXPolozeniaSkrzynka(PktStartBrama.X + wspKier * DRamy, skrzynka.GetSzerokoscSkrzynki, this.So, RodzajWzoru.pionowy, 0);
 
