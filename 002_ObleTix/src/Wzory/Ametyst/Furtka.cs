@@ -43,7 +43,7 @@ namespace ObleTix.Wzory.Ametyst
 			{
 				this.H1 = this.H;
 			}
-			this.ProfilWypelnienia = ((this.ZakonczeniePretow != Grot.P0) ? "15x15.1.2" : "15x15x1.0");
+			this.ProfilWypelnienia = ((this.ZakonczeniePretow != Grot.P0) ? "15x15x1.2" : "15x15x1.0");
 			this.ProfilPoprzeczki = "40x40x2.0";
 			this.PrzekrojKonstrukcji = "40x40x2.0";
 			this.DRamy = 40;
@@ -344,7 +344,7 @@ namespace ObleTix.Wzory.Ametyst
 				num5 = 1;
 			}
 			double num6 = this.So;
-			LukWzoru lukWzoru = this.CzyLuk ? new LukWzoru(150.0, num6, (double)this.H) : new LukWzoru(0.0, num6, (double)this.H);
+			LukWzoru lukWzoru = this.CzyLuk ? new LukWzoru(this.wysLuku, num6, (double)this.H) : new LukWzoru(0.0, num6, (double)this.H);
 			this.ZwrocWysokoscGrota();
 			for (int i = 0; i < this.ilPret; i++)
 			{
@@ -438,7 +438,7 @@ namespace ObleTix.Wzory.Ametyst
 				SkrzynkaNaListy skrzynkaNaListy = new SkrzynkaNaListy(this.SkrzynkaPocztowa, this.SkrzynkaPocztowaInnaWymiary);
 				// In the gate the mailbox always hangs under the top crossbar, and the bar offset
 				// is passed so it can line up with the bars.
-				double y = this.PktWstaw.Y + (double)this.wysPG + (double)this.DRamy;
+				double y = this.PktWstaw.Y + (this.CzyLuk ? this.wysLuku : 0.0) + (double)this.wysPG + (double)this.DRamy;
 				double num14 = this.WyznaczXPolozeniaSkrzynka(num + (double)this.DRamy, skrzynkaNaListy.GetSzerokoscSkrzynki, this.So, RodzajWzoru.pionowy, num3);
 				skrzynkaNaListy.pktWstawienia = new Point(num14, y);
 				skrzynkaNaListy.TekstWarstwaJezykowa = this.StringSkrzynkaPocztowa;
