@@ -32,9 +32,8 @@ namespace ObleTix.Wzory.Ametyst
 			// Short bars take half the height below the arch, so with H = 1500 and an arch of 150
 			// they are (1500 - 150) / 2 = 675.
 			this.DlugoscPretowKrotkichBezGrota = !this.CzyLuk ? (double)this.H / 2.0 : ((double)this.H - this.wysLuku) / 2.0;
-			// Bars with the P0 ending use the thinner wall. Every other ending gets the 1.2 string
-			// exactly as written here.
-			this.ProfilWypelnienia = this.ZakonczeniePretow == Grot.P0 ? "15x15x1.0" : "15x15.1.2";
+			// Bars with the P0 ending use the thinner wall. Every other ending gets the 1.2 wall.
+			this.ProfilWypelnienia = this.ZakonczeniePretow == Grot.P0 ? "15x15x1.0" : "15x15x1.2";
 			// Panels wider than 1000 get the thicker 1.5 wall on the crossbars.
 			this.ProfilPoprzeczki = (double)this.L > 1000.0 ? "25x25x1.5" : "25x25x1.2";
 			this.DRamy = 25;
@@ -210,7 +209,7 @@ namespace ObleTix.Wzory.Ametyst
 				else
 				{
 					Point pktWstaw = this.PktWstaw;
-					y = pktWstaw.Y + (double)this.wysPG + (double)this.DRamy;
+					y = pktWstaw.Y + (this.CzyLuk ? this.wysLuku : 0.0) + (double)this.wysPG + (double)this.DRamy;
 				}
 				double y2 = y;
 				double num6 = this.WyznaczXPolozeniaSkrzynka(this.PktWstaw.X, skrzynkaNaListy.GetSzerokoscSkrzynki, (double)this.L, RodzajWzoru.pionowy, 0.0);
