@@ -550,7 +550,7 @@ namespace ObleTix.Wzory.Beryl
                 KatownikDomykajacyWyciety kdl = new KatownikDomykajacyWyciety
                 {
                     XWstaw = AktywneSkrzydloBD == SkrzydloAktywne.L
-                ? xMaxSP + 40 - SsP
+                ? xMaxSP + DRamy - SsP
                 : PktWstaw.X + DZawias + SsL,
                     YDolnejKrawedzi = PktWstaw.Y + H,
                     HKlamki = Hk,
