@@ -326,7 +326,7 @@ namespace ObleTix.Wzory.Beryl
                 // gets the lock cut-out, and only when there is a handle.
                 zaluzja = new ZaluzjaBeryl(wspKier == 1 ? xObecny + szerCeownik : xObecny, PktWstaw.Y + odsunYGora + DRamy - przeswitGorny, wspKier * (szerPola + f - 2 * szerCeownik), HZaluzja, odsunYGora, TypElementu.BramaPrzesuwna, CzyFalbana, i == 0 && BramaZKlamka);
                 elemBP.AddToList(zaluzja);
-                if (BramaZKlamka)
+                if (BramaZKlamka && i == 0)
                 {
                     if (!CzyFalbana)
                     {
