@@ -537,8 +537,8 @@ namespace ObleTix.Wzory.BerylAL
             //Określenie wierzchołka pomocniczego dla wstawienia zderzaka zamka kotwi (regulowanego) - To będzie wspólny punkt dla zamka (do podstawienia do metody rysuj)
             if (kierunekOtwierania == KierunekOtwieraniaFurtka.P_PO || kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL)
 			{
-				 // The lock point adds widths without PktWstaw.X, unlike the mirrored case below.
-				 pktStart_PktWstawRegulowanyZderzakLewy = new Point((DZawias + k + c + So - przesuniecieZamkaX), (PktWstaw.Y + H - this.Hk));
+				 // The lock point adds widths to PktWstaw.X, as in the mirrored case below.
+				 pktStart_PktWstawRegulowanyZderzakLewy = new Point((PktWstaw.X + DZawias + k + c + So - przesuniecieZamkaX), (PktWstaw.Y + H - this.Hk));
 			}
 			else if (kierunekOtwierania == KierunekOtwieraniaFurtka.L_PO || kierunekOtwierania == KierunekOtwieraniaFurtka.P_UL)
 			{
@@ -582,7 +582,7 @@ namespace ObleTix.Wzory.BerylAL
 				{
 					// This reuses the lock-point variable, so the lock, which was already added,
 					// is unaffected.
-					pktStart_PktWstawRegulowanyZderzakLewy = new Point(DZawias + k + c + So, AntWstawY);
+					pktStart_PktWstawRegulowanyZderzakLewy = new Point(PktWstaw.X + DZawias + k + c + So, AntWstawY);
 				}
 				else if (kierunekOtwierania == KierunekOtwieraniaFurtka.L_PO || kierunekOtwierania == KierunekOtwieraniaFurtka.P_UL)
 				{
@@ -672,11 +672,11 @@ namespace ObleTix.Wzory.BerylAL
 					DlugoscCeownik = H,                 //Długoć ceownika
 					SzerokoscCeownik = 40,              //Szerokość ceownika
 					YDolnejKrawedzi = PktWstaw.Y + H,   //Dolna krawędź ceownika
-					PrzekrojCeownik = "60x20",
+					PrzekrojCeownik = "60x40",
 					RysowacWypelnienie = true
 				};
 
-				elemFurtka.AddToList(ceownikonek2);     //Ceownik 60x20 montażowy dla zawiasów
+				elemFurtka.AddToList(ceownikonek2);     //Ceownik 60x40 montażowy dla zawiasów
 			}
 
 			#endregion
