@@ -87,6 +87,7 @@ namespace ObleTix.Wzory.Inne
             // LiczParametry must run before anything is drawn, because it sets wysBlachy and the
             // LGora/PGora points that the mail slot and embossing read.
             LiczParametry();
+            var wysokoscBlachyGornejPrzed = WysokoscBlachyGornej;
             elemCB = new ElementKonstrukcji();
 
             elemCB.AddToListaPrymitywow(RysujPaxBox());
@@ -95,6 +96,7 @@ namespace ObleTix.Wzory.Inne
             if (CzyPrzetloczony == true)
                 elemCB.AddToListaPrymitywow(RysujPrzetloczenia());
 
+            WysokoscBlachyGornej = wysokoscBlachyGornejPrzed;
             return elemCB;
         }
         /// <summary>
