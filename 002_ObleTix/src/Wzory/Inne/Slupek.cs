@@ -187,8 +187,8 @@ namespace ObleTix.Wzory.Inne
             ProfilRamyPionowy ppKaleftJaspisowy = new ProfilRamyPionowy()
             {
                 XWstaw = PktWstaw.X,
-                YDolnejKrawedzi = PktWstaw.Y + DlugoscSlupkaJaspis,
-                DlugoscProfil = DlugoscSlupkaJaspis - 60,
+                YDolnejKrawedzi = PktWstaw.Y + dlugoscSlupa,
+                DlugoscProfil = dlugoscSlupa - 60,
                 SzerokoscProfil = 60,
                 PrzekrojProfil = przekrojProfiluPionowego,
                 RysowacWypelnienie = true
@@ -203,8 +203,8 @@ namespace ObleTix.Wzory.Inne
                 ProfilRamyPionowy ppKaleftPrawy = new ProfilRamyPionowy()
                 {
                     XWstaw = PktWstaw.X + 240,
-                    YDolnejKrawedzi = PktWstaw.Y + DlugoscSlupkaJaspis,
-                    DlugoscProfil = DlugoscSlupkaJaspis - 60,
+                    YDolnejKrawedzi = PktWstaw.Y + dlugoscSlupa,
+                    DlugoscProfil = dlugoscSlupa - 60,
                     SzerokoscProfil = 60,
                     PrzekrojProfil = przekrojProfiluPionowego,
                     RysowacWypelnienie = true
