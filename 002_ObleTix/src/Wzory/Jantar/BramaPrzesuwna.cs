@@ -80,9 +80,9 @@ namespace ObleTix.Wzory.Jantar
             wysPG2 = DRamy + 97;
 
             // Lock height is 1030 from the top at full height and drops by as much as H1 falls
-            // below 1380. Example: H 1200 without an arch gives 1030 - 180 = 850. The test uses H,
-            // the formula uses H1.
-            if (H < 1380)
+            // below 1380. Example: H 1200 without an arch gives 1030 - 180 = 850. Both the test
+            // and the formula use H1.
+            if (H1 < 1380)
             {
                 Hk = 1030 - (1380 - H1);
             }
@@ -118,7 +118,7 @@ namespace ObleTix.Wzory.Jantar
             }
 
             //podaje wysokość początkową do wyliczenia kąta naciągu
-            double P = H - wysPG - (2 * DRamy) - Hn;
+            double P = H1 - wysPG - (2 * DRamy) - Hn;
 
             // Angle of the counterweight tension brace: rise P over the tail length Lprzeciwwaga.
             // A zero tail length gives Atan of infinity, which is pi/2.
@@ -627,7 +627,7 @@ namespace ObleTix.Wzory.Jantar
             if (SkrzynkaPocztowa != SkrzynkaListy.brak)
             {
                 var sl = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
-                var skrY = PktWstaw.Y + wysPG + DRamy;
+                var skrY = CzyLuk ? PktWstaw.Y + wysLuku + wysPG + DRamy : PktWstaw.Y + wysPG + DRamy;
                 var skrX = WyznaczXPolozeniaSkrzynka(
                     PktStartBrama.X + (wspKier * DRamy),
                     sl.GetSzerokoscSkrzynki, So,
