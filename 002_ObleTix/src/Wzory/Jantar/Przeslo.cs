@@ -21,7 +21,7 @@ namespace ObleTix.Wzory.Jantar
         void LiczParametry()
         {
             szerProfilWyp = 15;
-            ProfilWypelnienia = ZakonczeniePretow == Grot.P0 ? "15x15x1.0" : "15x15.1.2";
+            ProfilWypelnienia = ZakonczeniePretow == Grot.P0 ? "15x15x1.0" : "15x15x1.2";
             ProfilPoprzeczki = L <= 1000 ? "25x25x1.2" : "25x25x1.5";
             DRamy = 25;
             ProfilPoprzeczkaDodatkowa = "25x25x1.5";
@@ -153,7 +153,7 @@ namespace ObleTix.Wzory.Jantar
             ListaPoprzeczekKolizyjnych.Add(poprzeczkaDolna);
 
 
-            // This is the span from the outer edge of the first bar to the outer edge of the last,
+            // This is the span from the inner edge of the first bar to the inner edge of the last,
             // used as the arch chord.
             double szerWysokosciaUzyskiwanaLuku = L - (2 * o1) - szerProfilWyp;
             LukWzoru lc;
@@ -266,7 +266,7 @@ namespace ObleTix.Wzory.Jantar
                 }
                 else
                 {
-                    yWstaw = PktWstaw.Y + wysPG + DRamy;
+                    yWstaw = CzyLuk ? PktWstaw.Y + wysLuku + wysPG + DRamy : PktWstaw.Y + wysPG + DRamy;
                 }
 
                 double xWstaw = WyznaczXPolozeniaSkrzynka(PktWstaw.X, szerSkrzyniPocztowej, L, RodzajWzoru.pionowy);
