@@ -289,7 +289,7 @@ namespace ObleTix.Wzory.Jaspis
             if (kierunekOtwierania == KierunekOtwieraniaFurtka.P_PO || kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL)
             {
                 zmianaX = -1;
-                xPocztek = PktWstaw.X + L - DZamek - DRamy;
+                xPocztek = pocztekKonstrukcji + DRamy + So;
 
             }
             else if (kierunekOtwierania == KierunekOtwieraniaFurtka.L_PO || kierunekOtwierania == KierunekOtwieraniaFurtka.P_UL)
