@@ -128,7 +128,7 @@ namespace ObleTix.Wzory.Kwarc
             }
             // The brace angle is the rise of the infill area over the counterweight length.
             // Lprzeciwwaga must be non-zero, or the ratio is infinite and Atan returns 90 degrees.
-            double przeElem = H - wysPG - 2 * DRamy - Hn;
+            double przeElem = H1 - wysPG - 2 * DRamy - Hn;
             KatNaciagRadiany = Math.Atan(przeElem / Lprzeciwwaga);
             KatNaciagStopnie = MathUtils.RadianyNaStopnie(KatNaciagRadiany);
         }
@@ -548,17 +548,17 @@ namespace ObleTix.Wzory.Kwarc
                         deltaMinus = 0;
                     }
                     deltaX = (int)So / 2;
-                    lewaKrawedz = o1bis + j * rozstaw;
+                    lewaKrawedz = (ProfilPozycjaX - PktStartBrama.X) * wspKier + o1bis + j * rozstaw;
                     // The correction depends on the bar's position relative to the gate centre (So
                     // / 2). It feeds the arch height lookup.
                     deltaPlus = WyznaczDeltaDlaRysowaniaPretow(lewaKrawedz, deltaX, TypElementu.BramaPrzesuwna, 0);
 
-                    przesuniecieY = szerwolne / 2 - o1bis - j * rozstaw + deltaPlus;
+                    przesuniecieY = szerwolne / 2 - lewaKrawedz + deltaPlus;
                     dlugoscprf = lukWzoru.LiczDlugoscProfiluWPozycji(przesuniecieY);
 
                     // Only the bar tip uses the arch-dependent length. Its X is measured from the
-                    // frame depth, not from ProfilPozycjaX.
-                    Point spoint = new Point(PktStartBrama.X + wspKier * (DRamy + (o1bis + j * rozstaw)), PktWstaw.Y + H - Hn - Hd - dlugoscprf);
+                    // frame depth plus the field offset.
+                    Point spoint = new Point(PktStartBrama.X + wspKier * (DRamy + lewaKrawedz), PktWstaw.Y + H - Hn - Hd - dlugoscprf);
                     ZakonczeniePreta zak = new ZakonczeniePreta(spoint);
                     zak.grot = ZakonczeniePretow;
                     zak.WybierzZakonczeniePreta();
