@@ -1048,7 +1048,7 @@ namespace ObleTix.Wzory.Kwarc
         {
             KatownikDomykajacyWyciety katowL = new KatownikDomykajacyWyciety()
             {
-                XWstaw = (AktywneSkrzydloBD == SkrzydloAktywne.L) ? XWstawPS + 40 - SsP : XWstaw + SsL,
+                XWstaw = (AktywneSkrzydloBD == SkrzydloAktywne.L) ? XWstawPS + DRamy - SsP : XWstaw + SsL,
                 YDolnejKrawedzi = PktWstaw.Y + H,
                 HKlamki = Hk,
                 DlugoscProfil = H,
