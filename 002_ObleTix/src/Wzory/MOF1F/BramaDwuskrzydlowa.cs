@@ -379,7 +379,7 @@ namespace ObleTix.Wzory.MOF1F
             {
                 ProfilRamy katownik = new KatownikDomykajacyWyciety
                 {
-                    XWstaw = AktywneSkrzydloBD == SkrzydloAktywne.L ? xWstawP + 40 - SsP : xWstaw + SsL,
+                    XWstaw = AktywneSkrzydloBD == SkrzydloAktywne.L ? xWstawP + DRamy - SsP : xWstaw + SsL,
                     YDolnejKrawedzi = PktWstaw.Y + H,
                     HKlamki = Hk,
                     DlugoscProfil = H,
