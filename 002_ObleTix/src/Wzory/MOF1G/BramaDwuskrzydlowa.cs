@@ -566,7 +566,7 @@ namespace ObleTix.Wzory.MOF1G
             {
                 var kd = new KatownikDomykajacyWyciety()
                 {
-                    XWstaw = AktywneSkrzydloBD == SkrzydloAktywne.L ? XP + 40 - SsP : X + SsL,
+                    XWstaw = AktywneSkrzydloBD == SkrzydloAktywne.L ? XP + DRamy - SsP : X + SsL,
                     YDolnejKrawedzi = PktWstaw.Y + H,
                     HKlamki = Hk,
                     DlugoscProfil = H,
