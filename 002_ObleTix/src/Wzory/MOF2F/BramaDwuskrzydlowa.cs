@@ -507,7 +507,7 @@ namespace ObleTix.Wzory.MOF2F
                 elemBD.AddToList(new KatownikDomykajacyWyciety
                 {
                     XWstaw = AktywneSkrzydloBD == SkrzydloAktywne.L
-                        ? right + 40 - SsP
+                        ? right + DRamy - SsP
                         : xSL + SsL,
                     YDolnejKrawedzi = PktWstaw.Y + H,
                     HKlamki = Hk,
