@@ -217,7 +217,7 @@ namespace ObleTix.Wzory.Malachit100
             {
                 XWstaw = x + DRamy,
                 DlugoscProfil = SoL,
-                PrzekrojProfil = "40x40x2.0",
+                PrzekrojProfil = PrzekrojKonstrukcji,
                 RysowacWypelnienie = true,
                 SzerokoscProfil = DRamy,
                 YDolnejKrawedzi = PktWstaw.Y + odsunYGora + DRamy
@@ -229,7 +229,7 @@ namespace ObleTix.Wzory.Malachit100
             {
                 XWstaw = x + DRamy,
                 DlugoscProfil = SoL,
-                PrzekrojProfil = "40x40x2.0",
+                PrzekrojProfil = PrzekrojKonstrukcji,
                 RysowacWypelnienie = true,
                 SzerokoscProfil = DRamyDol,
                 YDolnejKrawedzi = PktWstaw.Y + H - odsunYDol
@@ -546,7 +546,7 @@ namespace ObleTix.Wzory.Malachit100
             {
                 XWstaw = xn,
                 DlugoscProfil = -SoP,
-                PrzekrojProfil = "40x40x2.0",
+                PrzekrojProfil = PrzekrojKonstrukcji,
                 RysowacWypelnienie = true,
                 SzerokoscProfil = DRamy,
                 YDolnejKrawedzi = PktWstaw.Y + odsunYGora + DRamy
@@ -558,7 +558,7 @@ namespace ObleTix.Wzory.Malachit100
             {
                 XWstaw = xn,
                 DlugoscProfil = -SoP,
-                PrzekrojProfil = "40x40x2.0",
+                PrzekrojProfil = PrzekrojKonstrukcji,
                 RysowacWypelnienie = true,
                 SzerokoscProfil = DRamyDol,
                 YDolnejKrawedzi = PktWstaw.Y + H - odsunYDol
@@ -844,7 +844,7 @@ namespace ObleTix.Wzory.Malachit100
             {
                 KatownikDomykajacyWyciety profilDomyk = new KatownikDomykajacyWyciety
                 {
-                    XWstaw = AktywneSkrzydloBD == SkrzydloAktywne.L ? xPrawe + 40 - SsP : xLewe + SsL,
+                    XWstaw = AktywneSkrzydloBD == SkrzydloAktywne.L ? xPrawe + DRamy - SsP : xLewe + SsL,
 
                     YDolnejKrawedzi = PktWstaw.Y + H,
                     HKlamki = Hk,
