@@ -208,10 +208,6 @@ namespace ObleTix.Wzory.Malachit100
                 // is set to 0, so the filling loop in GetElementKonstrukcji draws no profiles.
                 // With remainder 110 the count becomes 8, one more than the whole profiles.
                 ilPretNiestandardowych = ilPret + 1;
-                if (reszta > 100)
-                {
-                    ilPretNiestandardowych++;
-                }
 
                 // A zero here is the marker GetElementKonstrukcji reads to report
                 // ilPretNiestandardowych instead.
