@@ -74,7 +74,7 @@ namespace ObleTix.Wzory.Malachit100
 
             Konstrukcje.Rama.ProfilRamy pGora = new Konstrukcje.Rama.ProfilGorny
             {
-                XWstaw = PktWstaw.X + szerCeownik + (odsunYGora + 2 * odstepSlupaDoPoprzeczkiGornej),
+                XWstaw = PktWstaw.X + szerCeownik + 2 * odstepSlupaDoPoprzeczkiGornej,
                 YDolnejKrawedzi = PktWstaw.Y + odsunYGora + DRamy,
                 PrzekrojProfil = "40x20x1.5",
                 RysowacWypelnienie = true,
