@@ -75,11 +75,11 @@ namespace ObleTix.Wzory.Malachit120
 				return elemPrzeslo;
 			}
 
-			// The top rail is shortened by 10 mm at each corner, 40 mm in total, and offset by 25
+			// The top rail is shortened by 10 mm at each corner, 40 mm in total, and offset by 20
 			// mm from the channel.
 			ProfilRamy profilRamyGorny = new ProfilGorny()
 			{
-				XWstaw = PktWstaw.X + szerCeownik + (odsunYGora + odstepSlupaDoPoprzeczkiGornej * 2),                
+				XWstaw = PktWstaw.X + szerCeownik + (odstepSlupaDoPoprzeczkiGornej * 2),                
 				YDolnejKrawedzi = PktWstaw.Y + odsunYGora + DRamy,
 				PrzekrojProfil = "40x20x1.5",
 				RysowacWypelnienie = true,
