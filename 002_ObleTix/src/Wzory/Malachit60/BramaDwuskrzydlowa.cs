@@ -148,10 +148,10 @@ namespace ObleTix.Wzory.Malachit60
             { XWstaw = X + DRamy + SoL, DlugoscProfil = H, PrzekrojProfil = PrzekrojKonstrukcji, RysowacWypelnienie = true, SzerokoscProfil = DRamy, YDolnejKrawedzi = PktWstaw.Y + H };
             elemBD.AddToList(pr2);
             ProfilRamy pr3 = new ProfilGornySL()
-            { XWstaw = X + DRamy, DlugoscProfil = SoL, PrzekrojProfil = "40x40x2.0", RysowacWypelnienie = true, SzerokoscProfil = DRamy, YDolnejKrawedzi = PktWstaw.Y + odsunYGora + DRamy };
+            { XWstaw = X + DRamy, DlugoscProfil = SoL, PrzekrojProfil = PrzekrojKonstrukcji, RysowacWypelnienie = true, SzerokoscProfil = DRamy, YDolnejKrawedzi = PktWstaw.Y + odsunYGora + DRamy };
             elemBD.AddToList(pr3);
             ProfilRamy pr4 = new ProfilDolnySL()
-            { XWstaw = X + DRamy, DlugoscProfil = SoL, PrzekrojProfil = "40x40x2.0", RysowacWypelnienie = true, SzerokoscProfil = DRamyDol, YDolnejKrawedzi = PktWstaw.Y + H - odsunYDol };
+            { XWstaw = X + DRamy, DlugoscProfil = SoL, PrzekrojProfil = PrzekrojKonstrukcji, RysowacWypelnienie = true, SzerokoscProfil = DRamyDol, YDolnejKrawedzi = PktWstaw.Y + H - odsunYDol };
             elemBD.AddToList(pr4);
 
             //SŁUPKI POŚREDNIE SKRZYDŁO LEWE
@@ -220,10 +220,10 @@ namespace ObleTix.Wzory.Malachit60
             { XWstaw = XPrawe + DRamy - SsP, DlugoscProfil = H, PrzekrojProfil = PrzekrojKonstrukcji, RysowacWypelnienie = true, SzerokoscProfil = DRamy, YDolnejKrawedzi = PktWstaw.Y + H };
             elemBD.AddToList(polrama2P);
             ProfilRamy polrama3P = new ProfilGornySP()
-            { XWstaw = XPrawe, DlugoscProfil = -SoP, PrzekrojProfil = "40x40x2.0", RysowacWypelnienie = true, SzerokoscProfil = DRamy, YDolnejKrawedzi = PktWstaw.Y + odsunYGora + DRamy };
+            { XWstaw = XPrawe, DlugoscProfil = -SoP, PrzekrojProfil = PrzekrojKonstrukcji, RysowacWypelnienie = true, SzerokoscProfil = DRamy, YDolnejKrawedzi = PktWstaw.Y + odsunYGora + DRamy };
             elemBD.AddToList(polrama3P);
             ProfilRamy polrama4P = new ProfilDolnySP()
-            { XWstaw = XPrawe, DlugoscProfil = -SoP, PrzekrojProfil = "40x40x2.0", RysowacWypelnienie = true, SzerokoscProfil = DRamyDol, YDolnejKrawedzi = PktWstaw.Y + H - odsunYDol };
+            { XWstaw = XPrawe, DlugoscProfil = -SoP, PrzekrojProfil = PrzekrojKonstrukcji, RysowacWypelnienie = true, SzerokoscProfil = DRamyDol, YDolnejKrawedzi = PktWstaw.Y + H - odsunYDol };
             elemBD.AddToList(polrama4P);
 
             //SŁUPKI POŚREDNIE SKRZYDŁO PRAWE
@@ -293,7 +293,7 @@ namespace ObleTix.Wzory.Malachit60
             if (NapedBramy == RodzajNapeduBramy.Reczna || (NapedBramy == RodzajNapeduBramy.PodNaped && zamek != RodzajZamka.brak))
             {
                 KatownikDomykajacyWyciety katownik = new KatownikDomykajacyWyciety()
-                { XWstaw = AktywneSkrzydloBD == SkrzydloAktywne.L ? XPrawe + 40 - SsP : X + SsL, YDolnejKrawedzi = PktWstaw.Y + H, HKlamki = Hk, DlugoscProfil = H, RysowacWypelnienie = true, SzerokoscProfil = LKatownikDomyk, klamkaNaSkrzydleLewym = AktywneSkrzydloBD == SkrzydloAktywne.L, PrzekrojProfil = ProfilKatownikDomyk };
+                { XWstaw = AktywneSkrzydloBD == SkrzydloAktywne.L ? XPrawe + DRamy - SsP : X + SsL, YDolnejKrawedzi = PktWstaw.Y + H, HKlamki = Hk, DlugoscProfil = H, RysowacWypelnienie = true, SzerokoscProfil = LKatownikDomyk, klamkaNaSkrzydleLewym = AktywneSkrzydloBD == SkrzydloAktywne.L, PrzekrojProfil = ProfilKatownikDomyk };
                 elemBD.AddToList(katownik);
             }
             else
