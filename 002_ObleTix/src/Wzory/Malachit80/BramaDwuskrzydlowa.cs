@@ -144,7 +144,7 @@ namespace ObleTix.Wzory.Malachit80
 				{
 					XWstaw = xWstaw + DRamy,
 					DlugoscProfil = SoL,
-					PrzekrojProfil = "40x40x2.0",
+					PrzekrojProfil = PrzekrojKonstrukcji,
 					RysowacWypelnienie = true,
 					SzerokoscProfil = DRamy,
 					YDolnejKrawedzi = PktWstaw.Y + odsunYGora + DRamy,
@@ -156,7 +156,7 @@ namespace ObleTix.Wzory.Malachit80
 				{
 					XWstaw = xWstaw + DRamy,
 					DlugoscProfil = SoL,
-					PrzekrojProfil = "40x40x2.0",
+					PrzekrojProfil = PrzekrojKonstrukcji,
 					RysowacWypelnienie = true,
 					SzerokoscProfil = DRamyDol,
 					YDolnejKrawedzi = PktWstaw.Y + H - odsunYDol
@@ -468,7 +468,7 @@ namespace ObleTix.Wzory.Malachit80
 				{
 					XWstaw = xWstawP,
 					DlugoscProfil = -SoP,
-					PrzekrojProfil = "40x40x2.0",
+					PrzekrojProfil = PrzekrojKonstrukcji,
 					RysowacWypelnienie = true,
 					SzerokoscProfil = DRamy,
 					YDolnejKrawedzi = PktWstaw.Y + odsunYGora + DRamy,
@@ -480,7 +480,7 @@ namespace ObleTix.Wzory.Malachit80
 				{
 					XWstaw = xWstawP,
 					DlugoscProfil = -SoP,
-					PrzekrojProfil = "40x40x2.0",
+					PrzekrojProfil = PrzekrojKonstrukcji,
 					RysowacWypelnienie = true,
 					SzerokoscProfil = DRamyDol,
 					YDolnejKrawedzi = PktWstaw.Y + H - odsunYDol
@@ -774,7 +774,7 @@ namespace ObleTix.Wzory.Malachit80
 				{
 					Konstrukcje.Rama.KatownikDomykajacyWyciety rdw = new Konstrukcje.Rama.KatownikDomykajacyWyciety
 					{
-						XWstaw = AktywneSkrzydloBD == SkrzydloAktywne.L ? xWstawP + 40 - SsP : xWstaw + SsL,
+						XWstaw = AktywneSkrzydloBD == SkrzydloAktywne.L ? xWstawP + DRamy - SsP : xWstaw + SsL,
 						YDolnejKrawedzi = PktWstaw.Y + H,
 						HKlamki = Hk,
 						DlugoscProfil = H,
