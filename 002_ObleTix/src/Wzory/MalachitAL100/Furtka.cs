@@ -123,7 +123,7 @@ namespace ObleTix.Wzory.MalachitAL100
             // Miejsca na zawiasy i zamek   
             DZawias = GetPrzestrzenNaZawias();
 
-            if (kierunekOtwierania != KierunekOtwieraniaFurtka.L_UL || kierunekOtwierania != KierunekOtwieraniaFurtka.P_UL)
+            if (kierunekOtwierania != KierunekOtwieraniaFurtka.L_UL && kierunekOtwierania != KierunekOtwieraniaFurtka.P_UL)
                 DZawias = 30;
             DZamek = GetPrzestrzenNaZderzakFurtka();
             // The wall post takes 40 on both sides, so it is added to both the hinge and the lock
@@ -343,7 +343,7 @@ namespace ObleTix.Wzory.MalachitAL100
                 SzerokoscProfil = DRamyLewy,
                 RysowacWypelnienie = true,
                 YDolnejKrawedzi = PktWstaw.Y + H,
-                PrzekrojProfil = "180x40x2.5"
+                PrzekrojProfil = DRamyLewy == DRamyProfiPrzyKlamce ? "80x40x2.0" : "180x40x2.5"
             };
 
             elemFurtka.AddToList(ramaPrawo);
@@ -357,7 +357,6 @@ namespace ObleTix.Wzory.MalachitAL100
             };
             cieniowanieProfilaLewego = cieniowanieProfilaLewego.WybierzZakonczeniePreta();
 
-            elemFurtka.AddToList(ramaPrawo);
             elemFurtka.AddToList(cieniowanieProfilaLewego);
 
 
@@ -370,7 +369,7 @@ namespace ObleTix.Wzory.MalachitAL100
                 SzerokoscProfil = DRamyPrawy,
                 RysowacWypelnienie = true,
                 YDolnejKrawedzi = PktWstaw.Y + H,
-                PrzekrojProfil = "80x40x2.0"
+                PrzekrojProfil = DRamyPrawy == DRamy ? "180x40x2.5" : "80x40x2.0"
             };
 
             elemFurtka.AddToList(ramaLewa);
@@ -383,7 +382,6 @@ namespace ObleTix.Wzory.MalachitAL100
             };
             cieniowanieProfilaPrawego = cieniowanieProfilaPrawego.WybierzZakonczeniePreta();
 
-            elemFurtka.AddToList(ramaLewa);
             elemFurtka.AddToList(cieniowanieProfilaPrawego);
 
             //Rama dół
@@ -445,7 +443,6 @@ namespace ObleTix.Wzory.MalachitAL100
             };
             cieniowanieProfilaPrawego2 = cieniowanieProfilaPrawego2.WybierzZakonczeniePreta();
 
-            elemFurtka.AddToList(prawyElement);
             elemFurtka.AddToList(cieniowanieProfilaPrawego2);
 
             //Środek
@@ -537,7 +534,7 @@ namespace ObleTix.Wzory.MalachitAL100
             if (kierunekOtwierania == KierunekOtwieraniaFurtka.P_PO || kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL)
             {
                 zamekPoPrawej = true;
-                ukladWspolrzednychZamekKlamka = new Point(DZawias + DRamyLewy + DRamyPrawy + So - przesuniecieZamkaX, PktWstaw.Y + H - Hk);
+                ukladWspolrzednychZamekKlamka = new Point(PktWstaw.X + DZawias + DRamyLewy + DRamyPrawy + So - przesuniecieZamkaX, PktWstaw.Y + H - Hk);
             }
             else if (kierunekOtwierania == KierunekOtwieraniaFurtka.L_PO || kierunekOtwierania == KierunekOtwieraniaFurtka.P_UL)
             {
@@ -568,11 +565,11 @@ namespace ObleTix.Wzory.MalachitAL100
 
                 if (H > 1600)
                 {
-                    offset = H - 1600;
+                    offset = PktWstaw.Y + H - 1600;
                 }
 
                 if (kierunekOtwierania == KierunekOtwieraniaFurtka.P_PO || kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL)
-                    ukladWspolrzednychZamekKlamka = new Point(DZawias + DRamyLewy + DRamyPrawy + So, offset);
+                    ukladWspolrzednychZamekKlamka = new Point(PktWstaw.X + DZawias + DRamyLewy + DRamyPrawy + So, offset);
                 else if (kierunekOtwierania == KierunekOtwieraniaFurtka.L_PO || kierunekOtwierania == KierunekOtwieraniaFurtka.P_UL)
                     ukladWspolrzednychZamekKlamka = new Point(PktWstaw.X + szerSlupekMurkowy + szerokoscMaskownicyZderzaka - przesuniecieMaskownicyX + przesuniecieZamkaX, offset);
 
@@ -594,13 +591,13 @@ namespace ObleTix.Wzory.MalachitAL100
             chwytak.zamekPoPrawej = zamekPoPrawej;
             chwytak.pktWstawienia = ukladWspolrzednychZderzak;
 
-            // The cover angle is placed at the left edge for L_PO. Otherwise it sits at the right
+            // The cover angle is placed at the left edge for L_PO and P_UL. Otherwise it sits at the right
             // end of the frame, shifted out by 2.
             if (CzyRysowacKatownikMaskujacyZderzakFurtka())
             {
                 var katownikMaskujacyZderzak = new MaskownicaZawiasow
                 {
-                    XWstaw = kierunekOtwierania == KierunekOtwieraniaFurtka.L_PO ? PktWstaw.X + szerSlupekMurkowy - przesuniecieMaskownicyX : DRamyLewy + DRamyPrawy + So + DZawias + 2 * odsunLewaStrona - szerokoscMaskownicyZderzaka + przesuniecieMaskownicyX,
+                    XWstaw = (kierunekOtwierania == KierunekOtwieraniaFurtka.L_PO || kierunekOtwierania == KierunekOtwieraniaFurtka.P_UL) ? PktWstaw.X + szerSlupekMurkowy - przesuniecieMaskownicyX : DRamyLewy + DRamyPrawy + So + odsunLewaStrona - szerokoscMaskownicyZderzaka + przesuniecieMaskownicyX,
                     YDolnejKrawedzi = PktWstaw.Y + H,
                     DlugoscCeownik = H,
                     PrzekrojCeownik = $"{szerokoscMaskownicyZderzaka}x30x2.0",
@@ -635,7 +632,7 @@ namespace ObleTix.Wzory.MalachitAL100
                 poczatekPionowy = poczatekPionowyCzopa;
 
                // The horizontal position is taken within the infill width So.
-               double offset = WyznaczXPolozeniaSkrzynka(odsunLewaStrona + DRamy, skrzynkaPiosenczki.GetSzerokoscSkrzynki, So, RodzajWzoru.poziomy, 0);
+               double offset = WyznaczXPolozeniaSkrzynka(odsunLewaStrona + DRamyLewy, skrzynkaPiosenczki.GetSzerokoscSkrzynki, So, RodzajWzoru.poziomy, 0);
 
                 skrzynkaPiosenczki.pktWstawienia = new Point(offset, poczatekPionowy);
                 skrzynkaPiosenczki.TekstWarstwaJezykowa = StringSkrzynkaPocztowa;
@@ -665,7 +662,7 @@ namespace ObleTix.Wzory.MalachitAL100
                     DlugoscCeownik = H,
                     SzerokoscCeownik = slupekMurkowySzer,
                     YDolnejKrawedzi = PktWstaw.Y + H,
-                    PrzekrojCeownik = "60x20",
+                    PrzekrojCeownik = "60x40",
                     RysowacWypelnienie = true
                 };
 
