@@ -121,7 +121,8 @@ namespace ObleTix.Wzory.MalachitAL100
             ZakonczeniePreta zaslepkaProfilZewnetrznyPrawy = new ZakonczeniePreta(new Point(PktWstaw.X + L - szerokoscProfilu / 2, PktWstaw.Y))
             {
                 grot = Grot.ALParametryczne,
-                szerokoscZaslepki = szerokoscProfilu
+                szerokoscZaslepki = szerokoscProfilu,
+                wysokoscParametryczna = wysZaslepProfilWypel
             };
             zaslepkaProfilZewnetrznyPrawy = zaslepkaProfilZewnetrznyPrawy.WybierzZakonczeniePreta();
 
