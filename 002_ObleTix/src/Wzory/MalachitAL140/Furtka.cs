@@ -319,7 +319,7 @@ namespace ObleTix.Wzory.MalachitAL140
                 SzerokoscProfil = DRamyFurtki,
                 RysowacWypelnienie = true,
                 YDolnejKrawedzi = PktWstaw.Y + H,
-                PrzekrojProfil = "180x40x2.5"
+                PrzekrojProfil = DRamyFurtki == DRamyProfiPrzyKlamce ? "80x40x2.0" : "180x40x2.5"
 
             };
 
@@ -335,8 +335,6 @@ namespace ObleTix.Wzory.MalachitAL140
 
             zaslepkaLewa = zaslepkaLewa.WybierzZakonczeniePreta();
 
-            // The frame profile is added a second time here.
-            elemFurtka.AddToList(profilRamyLewy);
             elemFurtka.AddToList(zaslepkaLewa);
 
             ProfilRamy profilRamyPrawy =
@@ -347,7 +345,7 @@ namespace ObleTix.Wzory.MalachitAL140
                 SzerokoscProfil = DRamyZamka,
                 RysowacWypelnienie = true,
                 YDolnejKrawedzi = PktWstaw.Y + H,
-                PrzekrojProfil = "80x40x2.0"
+                PrzekrojProfil = DRamyZamka == DRamy ? "180x40x2.5" : "80x40x2.0"
 
             };
             elemFurtka.AddToList(profilRamyPrawy);
@@ -362,7 +360,6 @@ namespace ObleTix.Wzory.MalachitAL140
 
             zaslepkaPrawa = zaslepkaPrawa.WybierzZakonczeniePreta();
 
-            elemFurtka.AddToList(profilRamyPrawy);
             elemFurtka.AddToList(zaslepkaPrawa);
 
             ProfilRamy profilRamyDolny =
@@ -432,7 +429,6 @@ namespace ObleTix.Wzory.MalachitAL140
 
             zaslepkaWypelnieniaP = zaslepkaWypelnieniaP.WybierzZakonczeniePreta();
 
-            elemFurtka.AddToList(ceownikWypelnienia1);
             elemFurtka.AddToList(zaslepkaWypelnieniaP);
 
 
@@ -518,9 +514,8 @@ namespace ObleTix.Wzory.MalachitAL140
             {
                 czyZamekPoPrawej = true;
 
-                // This X has no PktWstaw.X term, unlike the left-lock branch, so it matches the
-                // leaf only when the insert point is at X = 0.
-                pzN = new Point(DZawias + DRamyZamka + DRamyFurtki + So - przesuniecieZamkaX, PktWstaw.Y + H - Hk);
+                // This X is measured from the insert point, like the left-lock branch.
+                pzN = new Point(PktWstaw.X + DZawias + DRamyZamka + DRamyFurtki + So - przesuniecieZamkaX, PktWstaw.Y + H - Hk);
             }
 
             else if (kierunekOtwierania == KierunekOtwieraniaFurtka.L_PO || kierunekOtwierania == KierunekOtwieraniaFurtka.P_UL)
@@ -544,15 +539,15 @@ namespace ObleTix.Wzory.MalachitAL140
             if (klamka == RodzajKlamki.Antaba || klamka == RodzajKlamki.Antaba800 || klamka == RodzajKlamki.Antaba1400)
             {
                 // The pull handle starts at the insert Y on gates up to 1600 high, and 1600 below
-                // the top above that (the insert Y is not added in that case).
+                // the top above that.
                 double Y = PktWstaw.Y;
                 if (H > 1600)
-                    Y = H - 1600;
+                    Y = PktWstaw.Y + H - 1600;
 
 
                 if (kierunekOtwierania == KierunekOtwieraniaFurtka.P_PO || kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL)
                 {
-                    pzN = new Point(DZawias + DRamyZamka + DRamyFurtki + So, Y);
+                    pzN = new Point(PktWstaw.X + DZawias + DRamyZamka + DRamyFurtki + So, Y);
                 }
 
                 else if (kierunekOtwierania == KierunekOtwieraniaFurtka.L_PO || kierunekOtwierania == KierunekOtwieraniaFurtka.P_UL)
@@ -584,8 +579,8 @@ namespace ObleTix.Wzory.MalachitAL140
             {
                 MaskownicaZawiasow maskownica = new MaskownicaZawiasow
                 {
-                    XWstaw = kierunekOtwierania == KierunekOtwieraniaFurtka.L_PO ? PktWstaw.X + slupek - przesuniecieMaskownicyX
-                    : DRamyFurtki + DRamyZamka + So + DZawias + 2 * Xpw - szerokoscMaskownicyZderzaka + przesuniecieMaskownicyX,
+                    XWstaw = (kierunekOtwierania == KierunekOtwieraniaFurtka.L_PO || kierunekOtwierania == KierunekOtwieraniaFurtka.P_UL) ? PktWstaw.X + slupek - przesuniecieMaskownicyX
+                    : DRamyFurtki + DRamyZamka + So + Xpw - szerokoscMaskownicyZderzaka + przesuniecieMaskownicyX,
                     YDolnejKrawedzi = PktWstaw.Y + H,
                     DlugoscCeownik = H,
                     PrzekrojCeownik = szerokoscMaskownicyZderzaka.ToString() + "x30x2.0",
@@ -616,7 +611,7 @@ namespace ObleTix.Wzory.MalachitAL140
                     polozenieSkrzynkiY = pkYSkrzynki;
                 }
 
-                double polozenieSkrzynkiX = WyznaczXPolozeniaSkrzynka(Xpw + DRamy, skrzynka.GetSzerokoscSkrzynki, So, RodzajWzoru.poziomy);
+                double polozenieSkrzynkiX = WyznaczXPolozeniaSkrzynka(Xpw + DRamyFurtki, skrzynka.GetSzerokoscSkrzynki, So, RodzajWzoru.poziomy);
 
                 skrzynka.pktWstawienia = new Point(polozenieSkrzynkiX, polozenieSkrzynkiY);
                 skrzynka.TekstWarstwaJezykowa = StringSkrzynkaPocztowa;
@@ -639,14 +634,13 @@ namespace ObleTix.Wzory.MalachitAL140
 
                 elemFurtka.AddToList(lewySlupek);
 
-                // The right post has a 40 mm width but a 60x20 section label.
                 CeownikMontazowyZawias lewySlupek1 = new CeownikMontazowyZawias
                 {
                     XWstaw = PktWstaw.X + L - 40,
                     DlugoscCeownik = H,
                     SzerokoscCeownik = slupekMurkowySzer,
                     YDolnejKrawedzi = PktWstaw.Y + H,
-                    PrzekrojCeownik = "60x20",
+                    PrzekrojCeownik = "60x40",
                     RysowacWypelnienie = true
                 };
 
