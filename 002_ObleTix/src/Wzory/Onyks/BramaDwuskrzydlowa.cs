@@ -123,7 +123,7 @@ namespace ObleTix.Wzory.Onyks
             wysPG2 = 235;
 
             // katownik domykający
-            if (H < 1290) Hk = 1030 - (1290 - H1);
+            if (H1 < 1290) Hk = 1030 - (1290 - H1);
             else Hk = 1030;            
             // The 30x30 angle is used with a drive, or with a drive preparation and no lock. In
             // every other case the wider 60x41 angle is used.
@@ -745,8 +745,8 @@ namespace ObleTix.Wzory.Onyks
             if (SkrzynkaPocztowa != SkrzynkaListy.brak)
             {
                 SkrzynkaNaListy sl = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
-                // The mailbox sits just below the top crossbar. The arch height is not added here.
-                double Y = PktWstaw.Y + wysPG + DRamy;
+                // The mailbox sits just below the top crossbar, shifted by the arch height like the crossbar.
+                double Y = CzyLuk ? PktWstaw.Y + wysLuku + wysPG + DRamy : PktWstaw.Y + wysPG + DRamy;
                 double xSkrzynki = 0;
                 double pozyc = 0;
                 double szer = 0;
