@@ -114,9 +114,9 @@ namespace ObleTix.Wzory.Onyks
             wysPD = 100 + DRamy;
             wysPG2 = (WariantAgat == WariantWypelnieniaAgat.v15_15) ? 235 : 250;
 
-            // The lock height is 1030 at most. Below H=1380 it drops by however much H1 is short
+            // The lock height is 1030 at most. Below H1=1380 it drops by however much H1 is short
             // of 1380. For example, H1=1200 gives Hk=850.
-            if (H < 1380)
+            if (H1 < 1380)
             {
                 Hk = 1030 - (1380 - H1);
             }
@@ -650,7 +650,7 @@ namespace ObleTix.Wzory.Onyks
                 SkrzynkaNaListy skrzynkaNaListy = new SkrzynkaNaListy(this.SkrzynkaPocztowa, this.SkrzynkaPocztowaInnaWymiary);
                 // The mailbox is placed just under the top crossbar. Its x position is found
                 // within the infill width So.
-                double y = PktWstaw.Y + wysPG + DRamy;
+                double y = (CzyLuk) ? PktWstaw.Y + wysLuku + wysPG + DRamy : PktWstaw.Y + wysPG + DRamy;
                 double x = WyznaczXPolozeniaSkrzynka(
                     PktStartBrama.X + wspKier * DRamy,
                     skrzynkaNaListy.GetSzerokoscSkrzynki,
