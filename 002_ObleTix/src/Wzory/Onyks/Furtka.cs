@@ -433,12 +433,11 @@ namespace ObleTix.Wzory.Onyks
 
             for (int i = 0; i < ilPret; i++)
             {
-                deltaX = PktWstaw.X + odleglosc + deltaY;
+                deltaX = odleglosc + deltaY;
                 a = szerWypelnienia / 2 - deltaX;
                 dlUGosc = lw.LiczDlugoscProfiluWPozycji(a);
-                // PktWstaw.X is added on top of XDoDolnegoZawiasuLubListwy, which already contains
-                // it.
-                elemFurtka.AddToList(RysujPretWypelnienia(PktWstaw.X + XDoDolnegoZawiasuLubListwy + DRamy + odleglosc + deltaY, PktWstaw.Y + H, dlUGosc, poprzeczki));
+                // XDoDolnegoZawiasuLubListwy already contains PktWstaw.X.
+                elemFurtka.AddToList(RysujPretWypelnienia(XDoDolnegoZawiasuLubListwy + DRamy + odleglosc + deltaY, PktWstaw.Y + H, dlUGosc, poprzeczki));
                 deltaY += rozstaw;
 
                 // The 46 extra gap turns a fixed spacing into alternating pairs. Which bar indices
@@ -497,7 +496,7 @@ namespace ObleTix.Wzory.Onyks
             if (SkrzynkaPocztowa != SkrzynkaListy.brak)
             {
                 Konstrukcje.Pozostale.SkrzynkaNaListy skrzynkaNaListy = new Konstrukcje.Pozostale.SkrzynkaNaListy(this.SkrzynkaPocztowa, this.SkrzynkaPocztowaInnaWymiary);
-                double Y = (PktWstaw.Y + wysPG + DRamy);
+                double Y = CzyLuk ? (PktWstaw.Y + wysLuku + wysPG + DRamy) : (PktWstaw.Y + wysPG + DRamy);
                 // The mailbox sits just under the top rail. Its X comes from the fill span and the
                 // first bar offset, so it lines up with the bars.
                 double X = WyznaczXPolozeniaSkrzynka(XDoDolnegoZawiasuLubListwy + DRamy, skrzynkaNaListy.GetSzerokoscSkrzynki, So, RodzajWzoru.pionowy, odleglosc);
