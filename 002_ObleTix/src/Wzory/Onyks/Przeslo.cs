@@ -270,7 +270,7 @@ namespace ObleTix.Wzory.Onyks
                 }
                 else
                 {
-                    Y = PktWstaw.Y + wysPG + DRamy;
+                    Y = CzyLuk ? PktWstaw.Y + wysLuku + wysPG + DRamy : PktWstaw.Y + wysPG + DRamy;
                 }
                 double X = WyznaczXPolozeniaSkrzynka(PktWstaw.X, skrzynkaNaListy.GetSzerokoscSkrzynki, L, RodzajWzoru.pionowy, 0);
                 skrzynkaNaListy.pktWstawienia = new System.Windows.Point(X, Y);
