@@ -134,7 +134,7 @@ namespace ObleTix.Wzory.Opal
 
             // The brace angle is atan(vertical leg / counterweight length), with the vertical leg
             // running from the top rail down to the bottom rail. Lprzeciwwaga must not be zero.
-            double bokC = H - DRamy - odsunYGora;
+            double bokC = H - Hn - Hd - DRamy - odsunYGora;
 
             KatNaciagRadiany = Math.Atan(bokC / Lprzeciwwaga);
 
