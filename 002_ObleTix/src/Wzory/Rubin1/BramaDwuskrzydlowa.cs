@@ -184,9 +184,9 @@ namespace ObleTix.Wzory.Rubin1
             // changes.
             wysPD = 100 + DRamy;
             wysPG2 = 235;
-            // The comparison uses H, but the reduction uses H1. For low gates the lock height
-            // drops by the shortfall below 1290: H1 1200 gives Hk 940.
-            if (this.H < 1290)
+            // For low gates the lock height drops by the shortfall below 1290: H1 1200 gives Hk
+            // 940.
+            if (H1 < 1290)
             {
                 Hk = 1030d - (1290 - H1);
             }
@@ -791,9 +791,9 @@ namespace ObleTix.Wzory.Rubin1
             if(SkrzynkaPocztowa != SkrzynkaListy.brak)
             {
                 var skrzynka= new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
-                // The mailbox sits just below the top crossbar. This uses wysPG without wysLuku,
-                // so with an arch it does not follow the crossbar downward.
-                var yy = PktWstaw.Y + wysPG  + DRamy;
+                // The mailbox sits just below the top crossbar. With an arch, wysLuku is added,
+                // so it follows the crossbar downward.
+                var yy = CzyLuk ? PktWstaw.Y + wysLuku + wysPG + DRamy : PktWstaw.Y + wysPG  + DRamy;
                 var xOD_DO = 0d;
                 var szerPrzeskok = 0d;
                 var sp = 0d;
