@@ -79,7 +79,7 @@ namespace ObleTix.Wzory.Rubin1
             wysPG2 = 235;
             // For gates lower than 1380 the handle height drops by the same amount that H1 falls
             // short of 1380. Otherwise it stays at 1030.
-            Hk = H < 1380 ? 1030 - (1380 - H1) : 1030;
+            Hk = H1 < 1380 ? 1030 - (1380 - H1) : 1030;
             Hp = H + 100;
 
 
@@ -107,7 +107,7 @@ namespace ObleTix.Wzory.Rubin1
 
             // The tension brace runs from the frame corner to the end of the counterweight. Its
             // angle comes from the rise above the carrier profile over the counterweight length.
-            double KatNaciagStart = H - wysPG - 2 * DRamy - Hn;
+            double KatNaciagStart = H1 - wysPG - 2 * DRamy - Hn;
             KatNaciagRadiany = Math.Atan(KatNaciagStart / Lprzeciwwaga);
             KatNaciagStopnie = MathUtils.RadianyNaStopnie(KatNaciagRadiany);
 
@@ -645,7 +645,7 @@ namespace ObleTix.Wzory.Rubin1
                 if (SkrzynkaPocztowa != SkrzynkaListy.brak)
                 {
                     SkrzynkaNaListy skrzynka = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
-                    double Y = PktWstaw.Y + wysPG + DRamy;
+                    double Y = CzyLuk ? PktWstaw.Y + wysLuku + wysPG + DRamy : PktWstaw.Y + wysPG + DRamy;
                     double X = WyznaczXPolozeniaSkrzynka(PktStartBrama.X + wspKier * DRamy, skrzynka.GetSzerokoscSkrzynki, So, RodzajWzoru.pionowy);
                     skrzynka.pktWstawienia = new Point(X, Y);
                     skrzynka.TekstWarstwaJezykowa = StringSkrzynkaPocztowa;
