@@ -591,7 +591,7 @@ namespace ObleTix.Wzory.Rubin1
             if (this.kierunekOtwierania == KierunekOtwieraniaFurtka.P_PO || kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL)
             {
                 // From here, zawiasyPrawe means "lock on the right". With left hinges the lock
-                // sits on the right stile; with right hinges it stays false.
+                // sits on the right stile; with right hinges it is set to false.
                 zawiasyPrawe = true;
                 pktWstZamGoraFurtka = new Point(X + this.DRamy + this.So, this.PktWstaw.Y + H - this.Hk);
                 // The catch sits past the far stile, beyond the stop space ileDodac, at the same
@@ -600,6 +600,7 @@ namespace ObleTix.Wzory.Rubin1
             }
             else if (this.kierunekOtwierania == KierunekOtwieraniaFurtka.L_PO || kierunekOtwierania == KierunekOtwieraniaFurtka.P_UL)
             {
+                zawiasyPrawe = false;
                 pktWstZamGoraFurtka = new Point(X + this.DRamy, this.PktWstaw.Y + H - this.Hk);
                 // With right hinges, the catch sits to the left of the frame by the stop space.
                 pktWstChwytakDolFurtka = new Point(X - ileDodac, pktWstZamGoraFurtka.Y);
@@ -627,9 +628,9 @@ namespace ObleTix.Wzory.Rubin1
             if (this.SkrzynkaPocztowa != SkrzynkaListy.brak)
             {
                 var skrzynka = new SkrzynkaNaListy(this.SkrzynkaPocztowa, this.SkrzynkaPocztowaInnaWymiary);
-                // The mailbox top is placed just below the top crossbar, but this ignores the arch
+                // The mailbox top is placed just below the top crossbar, including the arch
                 // height.
-                var Y = this.PktWstaw.Y + wysPG + this.DRamy;
+                var Y = CzyLuk ? this.PktWstaw.Y + wysLuku + wysPG + this.DRamy : this.PktWstaw.Y + wysPG + this.DRamy;
                 var xSkrzynki = WyznaczXPolozeniaSkrzynka(X + this.DRamy, skrzynka.GetSzerokoscSkrzynki, this.So, RodzajWzoru.pionowy, startWypXOdRamy);
                 skrzynka.pktWstawienia = new Point(xSkrzynki, Y);
                 skrzynka.TekstWarstwaJezykowa = this.StringSkrzynkaPocztowa;
