@@ -279,9 +279,9 @@ namespace ObleTix.Wzory.Rubin1
                 }
                 else
                 {
-                    yPold = PktWstaw.Y + wysPG + DRamy;
+                    yPold = CzyLuk ? PktWstaw.Y + wysLuku + wysPG + DRamy : PktWstaw.Y + wysPG + DRamy;
                     yRubina = yPold;
-                    yRubina = PktWstaw.Y + wysPG + DRamy;
+                    yRubina = CzyLuk ? PktWstaw.Y + wysLuku + wysPG + DRamy : PktWstaw.Y + wysPG + DRamy;
                 }
 
                 var xPol = WyznaczXPolozeniaSkrzynka(PktWstaw.X, skrz.GetSzerokoscSkrzynki, L, RodzajWzoru.pionowy, 0);
