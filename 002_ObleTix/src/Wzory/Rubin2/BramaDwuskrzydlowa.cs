@@ -592,22 +592,23 @@ namespace ObleTix.Wzory.Rubin2
             // Index of the bar replaced by the ornament, using integer division. For example, 7
             // bars give index 3.
             int srodkowy = this.ilPret / 2;
+            double przesuniecieOzd = srodkowy > 0 ? ((srodkowy - 1) * rozstaw) + 112.2 : 0;
 
             // The ornament's X position and the widths on either side of it are taken from the bar
             // layout. The right leaf mirrors these widths.
             ElementKonstrukcji elemOzdLKaseton = new Rubin2ElOzd(
-                new Point(xEL + DRamy + this.o1 + (srodkowy * rozstaw), PktWstaw.Y + wysPolozeniaElemOzd),
-                this.o1 + (srodkowy * rozstaw),
-                SoL - (this.o1 + (srodkowy * rozstaw))
+                new Point(xEL + DRamy + this.o1 + przesuniecieOzd, PktWstaw.Y + wysPolozeniaElemOzd),
+                this.o1 + przesuniecieOzd,
+                SoL - (this.o1 + przesuniecieOzd)
             );
             this.elemBD.AddToList(elemOzdLKaseton);
             this.elemBD.AddToList(((Rubin2ElOzd)elemOzdLKaseton).GetProfilePrzyRubin2());
 
             ElementKonstrukcji elemOzdPKaseton = new Rubin2ElOzd(
-                new Point(wsp_xEP - (this.o1 + (srodkowy * rozstaw)),
+                new Point(wsp_xEP - (this.o1 + przesuniecieOzd),
                 PktWstaw.Y + wysPolozeniaElemOzd),
-                SoP - (this.o1 + (srodkowy * rozstaw)),
-                (this.o1 + (srodkowy * rozstaw))
+                SoP - (this.o1 + przesuniecieOzd),
+                (this.o1 + przesuniecieOzd)
             );
             this.elemBD.AddToList(elemOzdPKaseton);
             this.elemBD.AddToList(((Rubin2ElOzd)elemOzdPKaseton).GetProfilePrzyRubin2());
