@@ -269,7 +269,7 @@ namespace ObleTix.Wzory.Rubin2
         }
 
         szerPola = (o1bis + (ilePretowPolaBoczne - 2) * rozstaw + 224.4 - DRamy * 1 / 2 + dodatkowy_odstep_do_srodkowego_preta);
-        szerPola2 = ((ilePretowPoleSrodkowe - 1) * rozstaw + 224.4 - DRamy + dodatkowy_odstep_do_srodkowego_preta);
+        szerPola2 = ((ilePretowPoleSrodkowe - 1) * rozstaw + 224.4 - DRamy + 2 * dodatkowy_odstep_do_srodkowego_preta);
         // The third panel takes what is left of So after the first two panels and the two
         // dividers.
         szerPola3 = So - szerPola - szerPola2 - 2 * DRamy;
