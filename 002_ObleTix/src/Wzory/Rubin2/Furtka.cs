@@ -307,7 +307,7 @@ namespace ObleTix.Wzory.Rubin2
             if (kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL || (int)kierunekOtwierania == (int)KierunekOtwieraniaFurtka.P_PO)
             {
                 kierunekRozstawuZDanegoPunktu = -1;
-                XPunktuPoczatkowyFurtki = PktWstaw.X + L - DZamek - DRamy;
+                XPunktuPoczatkowyFurtki = odsuniecieRamyWzgledemListwyMontazowej + DRamy + So;
             }
             else if (kierunekOtwierania == KierunekOtwieraniaFurtka.L_PO || kierunekOtwierania == KierunekOtwieraniaFurtka.P_UL)
             {
