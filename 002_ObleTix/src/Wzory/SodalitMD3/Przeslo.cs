@@ -40,8 +40,8 @@ namespace ObleTix.Wzory.SodalitMD3
 
         public void PoliczRozstaw()
         {
-            // Bars fit with a 60 reserve: L = 1000 gives (940 / 100) + 1 = 10 bars.
-            ilPret = (int)((szerWypelnienia - 60) / rozstaw) + 1;
+            // Bars whose right edge stays within the panel: L = 1000 gives (930 / 100) + 1 = 10 bars.
+            ilPret = (int)((szerWypelnienia - (o1 + szerProfilWyp / 2)) / rozstaw) + 1;
         }
 
         public override ElementKonstrukcji GetElementKonstrukcji()
@@ -61,8 +61,8 @@ namespace ObleTix.Wzory.SodalitMD3
             };
             elemPrzeslo.AddToList(dr);
 
-            double x1 = 0;
-            double x2 = 0;
+            double x1 = PktWstaw.X;
+            double x2 = CzyWyciacPrzesloPodSkrzynke ? PktWstaw.X + szerWypelnienia : PktWstaw.X;
             for (int i = 0; i < ilPret; i++)
             {
                 KsztaltownikPionowy kp = new KsztaltownikPionowy
@@ -112,8 +112,8 @@ namespace ObleTix.Wzory.SodalitMD3
             };
             elemPrzeslo.AddToList(sw);
 
-            // If no bar brackets the cut-out, x1 or x2 stays 0 and the cross bar width is computed
-            // from that.
+            // If no bar brackets the cut-out, x1 or x2 stays at the panel edge and the cross bar width
+            // is computed from that.
             Poprzeczka pd = new PoprzeczkaDolna
             {
                 Dp = x2 - x1,
