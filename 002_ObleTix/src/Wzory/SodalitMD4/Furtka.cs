@@ -272,7 +272,7 @@ namespace ObleTix.Wzory.SodalitMD4
                     DlugoscCeownik = H1,
                     SzerokoscCeownik = 40,
                     YDolnejKrawedzi = PktWstaw.Y + H,
-                    PrzekrojCeownik = "60x20",
+                    PrzekrojCeownik = "60x40",
                     RysowacWypelnienie = true
                 };
                 elemFurtka.AddToList(ceownik3);
