@@ -39,9 +39,9 @@ namespace ObleTix.Wzory.SodalitMD4
 
         public void PoliczRozstaw()
         {
-            // Bars fit with 40 mm kept clear at each end. Example: L=2000 gives (1920/120)+1=17
+            // Bars fit with 40 mm kept clear at each end. Example: L=2000 gives (1880/120)+1=16
             // bars.
-            ilPret = (int)((szerWypelnienia - 2 * 40) / rozstaw) + 1;
+            ilPret = (int)((szerWypelnienia - 2 * o1) / rozstaw) + 1;
         }
 
 
@@ -67,8 +67,8 @@ namespace ObleTix.Wzory.SodalitMD4
 
             elemPrzeslo.AddToList(profDolny);
 
-            double xWycieciaLewy = 0;
-            double xWycieciaprawy = 0;
+            double xWycieciaLewy = PktWstaw.X;
+            double xWycieciaprawy = CzyWyciacPrzesloPodSkrzynke ? PktWstaw.X + szerWypelnienia : PktWstaw.X;
 
 
             for (int i = 0; i < ilPret; i++)
@@ -102,8 +102,8 @@ namespace ObleTix.Wzory.SodalitMD4
                     xWycieciaLewy = PktWstaw.X + o1 + i * rozstaw + szerProfilWyp / 2;
                 }
 
-                // The right end of the rail is the left face of the next bar. If the cut-out
-                // matches no bar, both ends stay 0 and the rail has zero length.
+                // The right end of the rail is the left face of the next bar. If no bar matches,
+                // the rail runs to the panel edge.
                 if (PktWstaw.X + o1 + i * rozstaw - szerProfilWyp / 2 < XWycieciaPodSkrzynke + SzerWycieciaPodSkrzynke
                    && PktWstaw.X + o1 + (i + 1) * rozstaw + szerProfilWyp / 2 >= XWycieciaPodSkrzynke + SzerWycieciaPodSkrzynke)
                 {
