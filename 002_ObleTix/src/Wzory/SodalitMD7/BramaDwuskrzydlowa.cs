@@ -510,7 +510,7 @@ namespace ObleTix.Wzory.SodalitMD7
                 if (!CzyZakonczenieZamkniete)
                     elemBD.AddToList(zPret);
 
-                ZakonczeniePreta zPret2 = new ZakonczeniePreta(new Point(xStartPozP - (o1 + i * rozstaw), PktWstaw.Y + H - dlKszt))
+                ZakonczeniePreta zPret2 = new ZakonczeniePreta(new Point(xStartPozP - (o1 + i * rozstaw) - szerProfilWyp, PktWstaw.Y + H - dlKszt))
                                     {
                                         grot = Grot.AL,
                                         szerokoscZaslepki = szerProfilWyp
@@ -521,7 +521,7 @@ namespace ObleTix.Wzory.SodalitMD7
                     DlugoscKszt = dlKszt - zPret2.SkrocPretODlugosc(),
                     RysowacWypelnienie = true,
                     SzerokoscKszt = szerProfilWyp,
-                    XWstaw = xStartPozP - (o1 + i * rozstaw),
+                    XWstaw = xStartPozP - (o1 + i * rozstaw) - szerProfilWyp,
                     YDolnejKrawedziKszt = PktWstaw.Y + H,
                     Przekroj = ProfilWypelnienia
                 };
