@@ -42,9 +42,9 @@ namespace ObleTix.Wzory.SodalitMD7
         }
         public void PoliczRozstaw()
         {
-            // Bars that fit after a 60 allowance, plus one. Example: L = 1000 gives (940 / 100) +
-            // 1 = 10, truncated.
-            ilPret = (int)((szerWypelnienia - 60) / rozstaw) + 1;
+            // Bars that fit after the first bar's right-edge allowance (o1 + half bar width), plus
+            // one. Example: L = 1000 gives (930 / 100) + 1 = 10, truncated.
+            ilPret = (int)((szerWypelnienia - (o1 + szerProfilWyp / 2)) / rozstaw) + 1;
         }
         public override ElementKonstrukcji GetElementKonstrukcji()
         {
@@ -67,8 +67,8 @@ namespace ObleTix.Wzory.SodalitMD7
             };
             elemPrzeslo.AddToList(profilDolny);
 
-            double xLewyLukuPod = 0;
-            double xPrawyLukuPod = 0;
+            double xLewyLukuPod = PktWstaw.X;
+            double xPrawyLukuPod = CzyWyciacPrzesloPodSkrzynke ? PktWstaw.X + szerWypelnienia : PktWstaw.X;
 
 
             for (int j = 0; j < ilPret; j++)
@@ -94,7 +94,7 @@ namespace ObleTix.Wzory.SodalitMD7
 
                 // These keep the outer edges of the last whole bar before the notch and the first
                 // one after it, which bound the rail under the mailbox. If no bar matches they
-                // stay 0.
+                // stay at the panel edges.
                 if (PktWstaw.X + o1 + (j * rozstaw) + (szerProfilWyp / 2) <= XWycieciaPodSkrzynke && PktWstaw.X + o1 + ((j + 1) * rozstaw) + (szerProfilWyp / 2) >= XWycieciaPodSkrzynke)
                     xLewyLukuPod = PktWstaw.X + o1 + (j * rozstaw) + (szerProfilWyp / 2);
 
