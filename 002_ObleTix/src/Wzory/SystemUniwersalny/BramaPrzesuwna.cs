@@ -90,7 +90,7 @@ namespace ObleTix.Wzory.SystemUniwersalny
 
             PktStartBrama = WyznaczPunktStartowyBramaPrzesuwna(DRamy, DRamy);
             // Vertical leg of the brace triangle between the top rail and the bottom rail.
-            double bokH = H - wysPG - 2 * DRamy - Hn;
+            double bokH = H1 - wysPG - 2 * DRamy - Hn;
             // Brace angle from vertical leg over counterweight length, e.g. bokH 1000 and
             // Lprzeciwwaga 1000 give 45 degrees; a zero counterweight length gives an angle of 90
             // degrees.
@@ -326,7 +326,7 @@ namespace ObleTix.Wzory.SystemUniwersalny
                 SkrzynkaNaListy skrz = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
 
                 // The mailbox top is held below the top rail.
-                double minY = PktWstaw.Y + wysPG + DRamy;
+                double minY = CzyLuk ? PktWstaw.Y + wysLuku + wysPG + DRamy : PktWstaw.Y + wysPG + DRamy;
                 double dpX = WyznaczXPolozeniaSkrzynka(PktStartBrama.X + (wspKier * DRamy), skrz.GetSzerokoscSkrzynki, So, RodzajWzoru.pionowy, 0);
                 skrz.pktWstawienia = new Point(dpX, minY);
                 skrz.TekstWarstwaJezykowa = StringSkrzynkaPocztowa;
