@@ -28,12 +28,11 @@ namespace ObleTix.Wzory.SystemUniwersalny
 
         private void PoliczPrety()
         {
-            o1 = 87.5;
-            o1bis = 87.5;
-
-            // The bar count and edge offsets are fixed, not taken from the width: 8 bars at 105
-            // spacing starting 87.5 in from the post.
-            ilPret = 8;
+            // The bar count follows the opening width at the set spacing, and the remaining space
+            // is split evenly between both edges.
+            ilPret = (int)Math.Floor((So - szerProfilWyp) / (double)rozstaw);
+            o1 = (So - (ilPret - 1) * rozstaw) / 2.0;
+            o1bis = o1;
         }
 
         private void LiczParametry()
