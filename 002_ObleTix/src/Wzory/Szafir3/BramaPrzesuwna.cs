@@ -92,9 +92,9 @@ namespace ObleTix.Wzory.Szafir3
             wysPG2 = 250;
 
 
-            // The condition tests H but the lowered value uses H1. For H1 = 1280 this gives Hk =
+            // Below H1 = 1380 the lock is lowered by the shortfall. For H1 = 1280 this gives Hk =
             // 1030 - 100 = 930.
-            if (H < 1380)
+            if (H1 < 1380)
             {
                 Hk = 1030 - (1380 - H1);
             }
@@ -126,7 +126,7 @@ namespace ObleTix.Wzory.Szafir3
 
             // Hny is the vertical rise of the tension profile and Lprzeciwwaga is its horizontal
             // run. The angle is the diagonal's slope over the counterweight tail.
-            double Hny = H - wysPG - (2 * DRamy) - Hn;
+            double Hny = H1 - wysPG - (2 * DRamy) - Hn;
             KatNaciagRadiany = Math.Atan(Hny / Lprzeciwwaga);
             KatNaciagStopnie = MathUtils.RadianyNaStopnie(KatNaciagRadiany);
 
@@ -153,7 +153,7 @@ namespace ObleTix.Wzory.Szafir3
 
             // Shifts width from o1 to o1bis by the same amount, so their sum and the total width
             // stay unchanged.
-            if (o1bis < t || o1bis > o1_ZakresMax)
+            if (o1bis < t || (t > 0 && o1bis > o1_ZakresMax))
             {
                 double roznica = Math.Round(t - o1, 2);
                 o1 = Math.Round(o1 - roznica, 2);
@@ -814,7 +814,7 @@ namespace ObleTix.Wzory.Szafir3
             if (SkrzynkaPocztowa != SkrzynkaListy.brak)
             {
                 var ss = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
-                var y = PktWstaw.Y + wysPG + DRamy;
+                var y = CzyLuk ? PktWstaw.Y + wysLuku + wysPG + DRamy : PktWstaw.Y + wysPG + DRamy;
                 // The mailbox is placed across the gate opening, starting just after the front
                 // profile.
                 var x = WyznaczXPolozeniaSkrzynka(PktStartBrama.X + wspKier * DRamy, ss.GetSzerokoscSkrzynki, So, RodzajWzoru.pionowy);
