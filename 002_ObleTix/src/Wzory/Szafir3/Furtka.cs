@@ -610,8 +610,8 @@ namespace ObleTix.Wzory.Szafir3
             {
                 SkrzynkaNaListy szkrzynkaNaListy = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
                 // The letterbox is hung just below the top crossbar, at wysPG + DRamy from the top
-                // edge.
-                double y = PktWstaw.Y + wysPG + DRamy;
+                // edge, plus the arch height when there is an arch.
+                double y = (CzyLuk == true) ? PktWstaw.Y + wysLuku + wysPG + DRamy : PktWstaw.Y + wysPG + DRamy;
                 double x = WyznaczXPolozeniaSkrzynka(xWstawDlaKonstrukcji + DRamy, szkrzynkaNaListy.GetSzerokoscSkrzynki, So, RodzajWzoru.pionowy, odsTemp);
                 szkrzynkaNaListy.pktWstawienia = new Point(x, y);
                 szkrzynkaNaListy.TekstWarstwaJezykowa = StringSkrzynkaPocztowa;
