@@ -312,7 +312,7 @@ namespace ObleTix.Wzory.Szafir3
             }
             else
             {
-               Limit = PktWstaw.Y + wysPG + DRamy;
+               Limit = PktWstaw.Y + H - H1 + wysPG + DRamy;
                Ysrzynka = Limit;
             }
             Ysrzynka = Limit;
