@@ -69,8 +69,8 @@ namespace ObleTix.Wzory.Szmaragd
             wysPG2 = 235;
 
             // Gates lower than 1380 bring the lock height down by the same shortfall. For example,
-            // H1 1280 gives Hk 930. The test reads H but the formula uses H1.
-            if (H < 1380)
+            // H1 1280 gives Hk 930.
+            if (H1 < 1380)
             {
                 Hk = 1030 - (1380 - H1);
             }
@@ -105,9 +105,9 @@ namespace ObleTix.Wzory.Szmaragd
 
             // a is the vertical drop of the counterweight tie, from below the top cross bar down
             // to the carrier profile. The tie angle is the arctangent of drop over counterweight
-            // length. For example, H 1500, DRamy 60 and Hn 80 give a = 1500 − 150 − 120 − 80 =
+            // length. For example, H1 1500, DRamy 60 and Hn 80 give a = 1500 − 150 − 120 − 80 =
             // 1150.
-            double a = H - wysPG - 2 * DRamy - Hn;
+            double a = H1 - wysPG - 2 * DRamy - Hn;
             KatNaciagRadiany = Math.Atan(a / Lprzeciwwaga);
             KatNaciagStopnie = MathUtils.RadianyNaStopnie(KatNaciagRadiany);
 
@@ -138,7 +138,7 @@ namespace ObleTix.Wzory.Szmaragd
             this.o1 = (SoOdj - (ilPretOdj - 1) * this.rozstaw) / 2;
             this.o1bis = this.o1;
 
-            if (this.o1bis < t || this.o1bis > this.o1_ZakresMax)
+            if (this.o1bis < t || (t > 0 && this.o1bis > this.o1_ZakresMax))
             {
                 // Moves the difference between t and o1 from one side to the other, so the
                 // near-side margin o1bis lands exactly on t. The total width does not change.
@@ -821,9 +821,8 @@ namespace ObleTix.Wzory.Szmaragd
             if (SkrzynkaPocztowa != SkrzynkaListy.brak)
             {
                 SkrzynkaNaListy skrzynkaNaListy = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
-                // The letterbox hangs just below the top cross bar. Its Y does not take the arch
-                // height into account.
-                double YWstawieniaSkrzynki = PktWstaw.Y + wysPG + DRamy;
+                // The letterbox hangs just below the top cross bar.
+                double YWstawieniaSkrzynki = CzyLuk ? PktWstaw.Y + wysLuku + wysPG + DRamy : PktWstaw.Y + wysPG + DRamy;
                 double XWstawieniaSkrzynki = WyznaczXPolozeniaSkrzynka(PktStartBrama.X + wspKier * DRamy, skrzynkaNaListy.GetSzerokoscSkrzynki, So, RodzajWzoru.pionowy);
                 skrzynkaNaListy.pktWstawienia = new Point(XWstawieniaSkrzynki, YWstawieniaSkrzynki);
                 skrzynkaNaListy.TekstWarstwaJezykowa = StringSkrzynkaPocztowa;
