@@ -503,8 +503,8 @@ namespace ObleTix.Wzory.Szmaragd
                 SkrzynkaNaListy sk = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
 
                 // The mailbox is placed just below the top crossbar, which is wysPG plus the frame
-                // depth measured from the insertion point.
-                double y = PktWstaw.Y + wysPG + DRamy;
+                // depth measured from the insertion point, shifted down by the arch height when there is an arch.
+                double y = CzyLuk ? PktWstaw.Y + wysLuku + wysPG + DRamy : PktWstaw.Y + wysPG + DRamy;
                 double x = WyznaczXPolozeniaSkrzynka(Xmin + DRamy, sk.GetSzerokoscSkrzynki, So, RodzajWzoru.pionowy, o1F);
                 sk.pktWstawienia = new Point(x, y);
                 sk.TekstWarstwaJezykowa = StringSkrzynkaPocztowa;
