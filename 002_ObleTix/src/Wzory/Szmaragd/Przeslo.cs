@@ -366,7 +366,7 @@ namespace ObleTix.Wzory.Szmaragd
                 if (H <= 1700)
                     Yska = PktWstaw.Y + H - H1;
                 else
-                    Yska = PktWstaw.Y + wysPG + DRamy;
+                    Yska = CzyLuk ? PktWstaw.Y + wysLuku + wysPG + DRamy : PktWstaw.Y + wysPG + DRamy;
                 double Xska = WyznaczXPolozeniaSkrzynka(PktWstaw.X, skrz.GetSzerokoscSkrzynki, L, RodzajWzoru.pionowy);
                 skrz.pktWstawienia = new Point(Xska, Yska);
                 skrz.TekstWarstwaJezykowa = StringSkrzynkaPocztowa;
