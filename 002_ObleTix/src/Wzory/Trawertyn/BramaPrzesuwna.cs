@@ -347,9 +347,9 @@ namespace ObleTix.Wzory.Trawertyn
             if (ilePol > 1)
             {
                 double xx = PktStartBrama.X + (Lc + szerPola) * wspKier;
-                // The loop also places a post after the last field. With ilePol fields it draws
-                // ilePol posts, the last of them at the leaf end.
-                for (int i = 0; i < ilePol; i++)
+                // The loop places a post between adjacent fields. With ilePol fields it draws
+                // ilePol - 1 posts, since the leaf end already has its end post.
+                for (int i = 0; i < ilePol - 1; i++)
                 {
                     ProfilRamy profilPionowy = new ProfilRamyPionowyWzmacniajacy
                     {
