@@ -160,15 +160,15 @@ namespace ObleTix.Wzory.Trawertyn
                 double odStepOdGoryPierwszejTasmy = 0;
                 double ostatniaTasma = 0;
 
-                // The bottom strip is made taller by the offset, and the strips above it are
-                // shifted up by the same amount. With remainder 50 the offset is 60, giving a 260
-                // bottom strip. With remainder 150 it is 160 - 50 = 110, giving a 310 bottom
+                // The bottom strip's height changes by the offset, and the strips above it are
+                // shifted by the same amount. With remainder 50 the offset is 60, giving a 260
+                // bottom strip. With remainder 150 it is 160 - 210 = -50, giving a 150 bottom
                 // strip.
                 if (niestandardowaWysokosc)
                 {
 
                     odStepOdGoryPierwszejTasmy = (10 + modulo);
-                    odStepOdGoryPierwszejTasmy = modulo > 90 ? odStepOdGoryPierwszejTasmy - (szerProfilWyp - modulo) : odStepOdGoryPierwszejTasmy;
+                    odStepOdGoryPierwszejTasmy = modulo > 90 ? odStepOdGoryPierwszejTasmy - (rozstaw + szerProfilWyp) : odStepOdGoryPierwszejTasmy;
 
                     if (i == 0)
                     {
