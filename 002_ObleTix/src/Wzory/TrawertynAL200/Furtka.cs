@@ -80,7 +80,7 @@ namespace ObleTix.Wzory.TrawertynAL200
             }
 
             DZawias = GetPrzestrzenNaZawias();
-            if (kierunekOtwierania != KierunekOtwieraniaFurtka.L_UL ||
+            if (kierunekOtwierania != KierunekOtwieraniaFurtka.L_UL &&
                 kierunekOtwierania != KierunekOtwieraniaFurtka.P_UL)
             {
                 DZawias = 30;
@@ -306,7 +306,7 @@ namespace ObleTix.Wzory.TrawertynAL200
                 SzerokoscProfil = c,
                 RysowacWypelnienie = true,
                 YDolnejKrawedzi = PktWstaw.Y + H,
-                PrzekrojProfil = "180x40x2.5"
+                PrzekrojProfil = c == DRamy ? "180x40x2.5" : "80x40x2.0"
             };
 
             // The cap is centred on the profile at the top edge.
@@ -315,7 +315,7 @@ namespace ObleTix.Wzory.TrawertynAL200
             {
                 grot = Grot.ALParametryczne,
                 szerokoscZaslepki = c,
-                wysokoscParametryczna = wysokoscZaslepkiProfilPrawy
+                wysokoscParametryczna = wysokoscZaslepkiProfilLewy
             };
 
             lewyProfilZaslepka = lewyProfilZaslepka.WybierzZakonczeniePreta();
@@ -332,7 +332,7 @@ namespace ObleTix.Wzory.TrawertynAL200
                 SzerokoscProfil = k,
                 RysowacWypelnienie = true,
                 YDolnejKrawedzi = PktWstaw.Y + H,
-                PrzekrojProfil = "80x40x2.0"
+                PrzekrojProfil = k == DRamy ? "180x40x2.5" : "80x40x2.0"
             };
 
             var prawyProfilZaslepka = new Konstrukcje.Pozostale.ZakonczeniePreta(
@@ -340,7 +340,7 @@ namespace ObleTix.Wzory.TrawertynAL200
             {
                 grot = Grot.ALParametryczne,
                 szerokoscZaslepki = k,
-                wysokoscParametryczna = wysZaslepProfilWypel
+                wysokoscParametryczna = wysokoscZaslepkiProfilPrawy
             };
 
             prawyProfilZaslepka = prawyProfilZaslepka.WybierzZakonczeniePreta();
@@ -491,7 +491,7 @@ namespace ObleTix.Wzory.TrawertynAL200
             if (kierunekOtwierania == KierunekOtwieraniaFurtka.P_PO || kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL)
             {
                 hakPoPrawejZamek = true;
-                punktDajLitere = new Point(DZawias + k + c + So - przesuniecieZamkaX, PktWstaw.Y + H - Hk);
+                punktDajLitere = new Point(PktWstaw.X + DZawias + k + c + So - przesuniecieZamkaX, PktWstaw.Y + H - Hk);
             }
             else if (kierunekOtwierania == KierunekOtwieraniaFurtka.L_PO ||
                      kierunekOtwierania == KierunekOtwieraniaFurtka.P_UL)
@@ -518,16 +518,16 @@ namespace ObleTix.Wzory.TrawertynAL200
             {
                 var yAntaby = PktWstaw.Y;
                 // On gates taller than 1600, the handle's top moves down so that it ends 1600
-                // above the bottom. It is drawn from zero on Y.
+                // above the bottom.
                 if (H > 1600)
                 {
-                    yAntaby = H - 1600;
+                    yAntaby = PktWstaw.Y + H - 1600;
                 }
 
                 
                 if (kierunekOtwierania == KierunekOtwieraniaFurtka.P_PO || kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL)
                 {
-                    punktDajLitere = new Point(DZawias + k + c + So, yAntaby);
+                    punktDajLitere = new Point(PktWstaw.X + DZawias + k + c + So, yAntaby);
                 }
                 else if (kierunekOtwierania == KierunekOtwieraniaFurtka.L_PO ||
                          kierunekOtwierania == KierunekOtwieraniaFurtka.P_UL)
@@ -559,7 +559,7 @@ namespace ObleTix.Wzory.TrawertynAL200
                 var maskownicaZawiasow = new MaskownicaZawiasow
                 {
                     XWstaw = kierunekOtwierania == KierunekOtwieraniaFurtka.L_PO ? (PktWstaw.X + l - przesuniecieMaskownicyX) :
-                        c + k + So + DZawias + 2.0 * wstawAbs - szerokoscMaskownicyZderzaka + przesuniecieMaskownicyX,
+                        c + k + So + wstawAbs - szerokoscMaskownicyZderzaka + przesuniecieMaskownicyX,
                     YDolnejKrawedzi = PktWstaw.Y + H,
                     DlugoscCeownik = H,
                     PrzekrojCeownik = szerokoscMaskownicyZderzaka.ToString() + "x30x2.0",
@@ -595,7 +595,7 @@ namespace ObleTix.Wzory.TrawertynAL200
 
                 Ypolozenia = YPolozenieSkrzynkaPocztowaAbs;
 
-                var XpolozeniaAbs = WyznaczXPolozeniaSkrzynka(wstawAbs + DRamy, skrzynkaPocztowa.GetSzerokoscSkrzynki, So, RodzajWzoru.poziomy, 0);
+                var XpolozeniaAbs = WyznaczXPolozeniaSkrzynka(wstawAbs + c, skrzynkaPocztowa.GetSzerokoscSkrzynki, So, RodzajWzoru.poziomy, 0);
 
                 skrzynkaPocztowa.pktWstawienia = new Point(XpolozeniaAbs, Ypolozenia);
                 skrzynkaPocztowa.TekstWarstwaJezykowa = StringSkrzynkaPocztowa;
@@ -624,7 +624,7 @@ namespace ObleTix.Wzory.TrawertynAL200
                     DlugoscCeownik = H,
                     SzerokoscCeownik = slupekMurkowySzer,
                     YDolnejKrawedzi = PktWstaw.Y + H,
-                    PrzekrojCeownik = "60x20",
+                    PrzekrojCeownik = "60x40",
                     RysowacWypelnienie = true
                 };
                 elemFurtka.AddToList(ceownikPrawy);
