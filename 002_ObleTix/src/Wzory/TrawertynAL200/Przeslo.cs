@@ -85,7 +85,7 @@ namespace ObleTix.Wzory.TrawertynAL200
             elemPrzeslo.AddToList(gotowyElementLewyGora);
             CeownikWypelnieniaPionowy prawySlupek = new CeownikWypelnieniaPionowy()
                 { XWstaw = PktWstaw.X + (double)L - szerokoscProfilu, YDolnejKrawedzi = PktWstaw.Y + H, Przekroj = "Profil 40x40", SzerokoscRys = szerokoscProfilu, DlugoscRys = H, DlugoscRzeczywista = H, RysowacWypelnienie = true};
-            ZakonczeniePreta gotowyElementPrawaGora = new ZakonczeniePreta(new Point(PktWstaw.X + (double)L - szerokoscProfilu / 2, PktWstaw.Y) ) { grot = Grot.ALParametryczne, szerokoscZaslepki = szerokoscProfilu };
+            ZakonczeniePreta gotowyElementPrawaGora = new ZakonczeniePreta(new Point(PktWstaw.X + (double)L - szerokoscProfilu / 2, PktWstaw.Y) ) { grot = Grot.ALParametryczne, szerokoscZaslepki = szerokoscProfilu, wysokoscParametryczna = wysZaslepProfilWypel };
 
             gotowyElementPrawaGora = gotowyElementPrawaGora.WybierzZakonczeniePreta();
 
