@@ -57,7 +57,7 @@ namespace ObleTix.Wzory.TrawertynAL400
             }
             if (GetKierunekOtwieraniaBramyDSFurtkiDlaZawiasu180()==PozostaleKonstrukcja.Zawias.KierunkiOtwierania.NaUlice)
                 typMontazuFurtkaBrama = TypMontazuFurtkaBrama.zawiasyTrzpienioweWklejane;
-            DZawias = GetPrzestrzenNaZawias(); if (kierunekOtwierania != KierunekOtwieraniaFurtka.L_UL || kierunekOtwierania != KierunekOtwieraniaFurtka.P_UL) DZawias = 30;
+            DZawias = GetPrzestrzenNaZawias(); if (kierunekOtwierania != KierunekOtwieraniaFurtka.L_UL && kierunekOtwierania != KierunekOtwieraniaFurtka.P_UL) DZawias = 30;
             DZamek = GetPrzestrzenNaZderzakFurtka();
             // With a wall post, both side allowances grow by the 40 mm post width, so So shrinks
             // by 80 mm.
@@ -217,14 +217,14 @@ namespace ObleTix.Wzory.TrawertynAL400
                 SzerokoscProfil = d_ramy_lewy,
                 RysowacWypelnienie = true,
                 YDolnejKrawedzi = PktWstaw.Y + H,
-                PrzekrojProfil = "180x40x2.5"
+                PrzekrojProfil = d_ramy_lewy == DRamy ? "180x40x2.5" : "80x40x2.0"
             };
 
             ZakonczeniePreta zak_plewy = new ZakonczeniePreta(new Point(sb_wstaw_x + d_ramy_lewy / 2, PktWstaw.Y))
             {
                 grot = Grot.ALParametryczne,
                 szerokoscZaslepki = d_ramy_lewy,
-                wysokoscParametryczna = wysokoscZaslepkiProfilPrawy
+                wysokoscParametryczna = wysokoscZaslepkiProfilLewy
             };
             zak_plewy = zak_plewy.WybierzZakonczeniePreta();
             elemFurtka.AddToList(profil_lewy);
@@ -239,14 +239,14 @@ namespace ObleTix.Wzory.TrawertynAL400
                 SzerokoscProfil = d_ramy_prawy,
                 RysowacWypelnienie = true,
                 YDolnejKrawedzi = PktWstaw.Y + H,
-                PrzekrojProfil = "80x40x2.0"
+                PrzekrojProfil = d_ramy_prawy == DRamy ? "180x40x2.5" : "80x40x2.0"
             };
 
             ZakonczeniePreta zak_pprawy = new ZakonczeniePreta(new Point(sb_wstaw_x + d_ramy_lewy + So + d_ramy_prawy / 2, PktWstaw.Y))
             {
                 grot = Grot.ALParametryczne,
                 szerokoscZaslepki = d_ramy_prawy,
-                wysokoscParametryczna = wysZaslepProfilWypel
+                wysokoscParametryczna = wysokoscZaslepkiProfilPrawy
             };
             zak_pprawy = zak_pprawy.WybierzZakonczeniePreta();
             elemFurtka.AddToList(profil_prawy);
@@ -415,7 +415,7 @@ namespace ObleTix.Wzory.TrawertynAL400
             if ((int)kierunekOtwierania == 0 || kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL)
             {
                 czyZamekPrawe = true;
-                pktZamGorny = new Point(DZawias + d_ramy_lewy + d_ramy_prawy + So - przesuniecieZamkaX, PktWstaw.Y + H - Hk);
+                pktZamGorny = new Point(PktWstaw.X + DZawias + d_ramy_lewy + d_ramy_prawy + So - przesuniecieZamkaX, PktWstaw.Y + H - Hk);
             }
             else if (kierunekOtwierania == KierunekOtwieraniaFurtka.L_PO || kierunekOtwierania == KierunekOtwieraniaFurtka.P_UL)
             {
@@ -437,10 +437,10 @@ namespace ObleTix.Wzory.TrawertynAL400
             {
                 double y_antaba = PktWstaw.Y;
                 if (H > 1600)
-                    y_antaba = H - 1600;
+                    y_antaba = PktWstaw.Y + H - 1600;
                 if ((int)kierunekOtwierania == 0 || kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL)
                 {
-                    pktZamGorny = new Point(DZawias + d_ramy_lewy + d_ramy_prawy + So, y_antaba);
+                    pktZamGorny = new Point(PktWstaw.X + DZawias + d_ramy_lewy + d_ramy_prawy + So, y_antaba);
                 }
                 else if (kierunekOtwierania == KierunekOtwieraniaFurtka.L_PO || kierunekOtwierania == KierunekOtwieraniaFurtka.P_UL)
                 {
@@ -471,7 +471,7 @@ namespace ObleTix.Wzory.TrawertynAL400
             {
                 MaskownicaZawiasow kat_zam_tmp = new MaskownicaZawiasow
                 {
-                    XWstaw = kierunekOtwierania == KierunekOtwieraniaFurtka.L_PO ? PktWstaw.X + slp_szer - przesuniecieMaskownicyX : d_ramy_lewy + d_ramy_prawy + So + DZawias + 2 * sb_wstaw_x - szerokoscMaskownicyZderzaka + przesuniecieMaskownicyX,
+                    XWstaw = kierunekOtwierania == KierunekOtwieraniaFurtka.L_PO ? PktWstaw.X + slp_szer - przesuniecieMaskownicyX : d_ramy_lewy + d_ramy_prawy + So + sb_wstaw_x - szerokoscMaskownicyZderzaka + przesuniecieMaskownicyX,
                     YDolnejKrawedzi = PktWstaw.Y + H,
                     DlugoscCeownik = H,
                     PrzekrojCeownik = szerokoscMaskownicyZderzaka.ToString() + "x30x2.0",
@@ -506,8 +506,8 @@ namespace ObleTix.Wzory.TrawertynAL400
                 rysuj_x_start = rysuj_y_start;
 
                 // The horizontal position is worked out inside the clear width So, starting after
-                // the 180 mm hinge-side frame.
-                double skrzWstaw_x = WyznaczXPolozeniaSkrzynka(sb_wstaw_x + DRamy, skrzynka.GetSzerokoscSkrzynki, So, RodzajWzoru.poziomy, 0);
+                // the left frame profile.
+                double skrzWstaw_x = WyznaczXPolozeniaSkrzynka(sb_wstaw_x + d_ramy_lewy, skrzynka.GetSzerokoscSkrzynki, So, RodzajWzoru.poziomy, 0);
 
 
                 skrzynka.pktWstawienia = new Point(skrzWstaw_x, rysuj_x_start);
@@ -537,7 +537,7 @@ namespace ObleTix.Wzory.TrawertynAL400
                     DlugoscCeownik = H,
                     SzerokoscCeownik = slupekMurkowySzer,
                     YDolnejKrawedzi = PktWstaw.Y + H,
-                    PrzekrojCeownik = "60x20",
+                    PrzekrojCeownik = "60x40",
                     RysowacWypelnienie = true
                 };
                 elemFurtka.AddToList(ceownikPrawy);
