@@ -83,8 +83,8 @@ namespace ObleTix.Wzory.TrawertynAL400
                 szerokoscZaslepki = szerokoscProfilu,
                 wysokoscParametryczna = wysZaslepProfilWypel
             };
-            // The left cap gets wysZaslepProfilWypel as its parametric height; the right cap sets
-            // no height.
+            // The left cap gets wysZaslepProfilWypel as its parametric height; the right cap gets
+            // the same height.
             zp = zp.WybierzZakonczeniePreta();
 
             elemPrzeslo.AddToList(slupRamyL);
@@ -103,7 +103,8 @@ namespace ObleTix.Wzory.TrawertynAL400
             zp = new ZakonczeniePreta(new Point(PktWstaw.X + L - szerokoscProfilu / 2, PktWstaw.Y))
             {
                 grot = Grot.ALParametryczne,
-                szerokoscZaslepki = szerokoscProfilu
+                szerokoscZaslepki = szerokoscProfilu,
+                wysokoscParametryczna = wysZaslepProfilWypel
             };
             zp = zp.WybierzZakonczeniePreta();
             elemPrzeslo.AddToList(slupRamyL);
