@@ -719,7 +719,7 @@ namespace ObleTix.Wzory.TrawertynMX
             {
                 Rama.KatownikDomykajacyWyciety katownikDomykajacyWyciety = new Rama.KatownikDomykajacyWyciety
                 {
-                    XWstaw = AktywneSkrzydloBD == SkrzydloAktywne.L ? XpocSP + 40 - SsP : XpocSL + SsL,
+                    XWstaw = AktywneSkrzydloBD == SkrzydloAktywne.L ? XpocSP + DRamy - SsP : XpocSL + SsL,
                     YDolnejKrawedzi = PktWstaw.Y + H,
                     HKlamki = Hk,
                     DlugoscProfil = H,
