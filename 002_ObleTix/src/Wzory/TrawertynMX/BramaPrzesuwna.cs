@@ -352,12 +352,12 @@ namespace ObleTix.Wzory.TrawertynMX
             #endregion Dodanie boków bramy            
 
             #region Dodanie prostopadłych prętów wzmacniających ramę
-            // Posts start one field past Lc and repeat every szerPola + DRamy. With ilePol posts,
-            // the last one lands at the far end of So.
+            // Posts start one field past Lc and repeat every szerPola + DRamy. There are ilePol - 1
+            // posts; the far end of So is closed by the end profile.
             if (ilePol > 1)
             {
                 double wspX = PktStartBrama.X + (Lc + szerPola) * wspKier;
-                for (int o = 0; o < ilePol; o++)
+                for (int o = 0; o < ilePol - 1; o++)
                 {
                     ProfilRamyPionowy pret = new ObleTix.Konstrukcje.Rama.ProfilRamyPionowyWzmacniajacy
                     {
