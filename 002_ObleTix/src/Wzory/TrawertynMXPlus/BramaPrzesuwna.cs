@@ -360,7 +360,7 @@ namespace ObleTix.Wzory.TrawertynMXPlus
                 // The first divider stands one field width past the front profile. Each next one
                 // is a field plus a divider further on.
                 double x = PktStartBrama.X + (Lc + szerPola) * wspKier;
-                for (int i = 0; i < ilePol; i++)
+                for (int i = 0; i < ilePol - 1; i++)
                 {
                     ProfilRamyPionowy polRama = new ProfilRamyPionowyWzmacniajacy
                     {
@@ -773,9 +773,9 @@ namespace ObleTix.Wzory.TrawertynMXPlus
                         {
                             elemBP.AddToList(new KsztaltownikPoziomy
                             {
-                                XWstaw = Xtf,
+                                XWstaw = Xtf + korekta2,
                                 YDolnejKrawedzi = YProfilu,
-                                DlugoscKszt = wspKier * SzerokoscRyTF,
+                                DlugoscKszt = wspKier * SzerokoscRyTF - korekta2,
                                 DlugoscRzeczywista = DostepnaSzerTF,
                                 Przekroj = "40x20x1.5",
                                 RysowacWypelnienie = true,
