@@ -785,7 +785,7 @@ namespace ObleTix.Wzory.TrawertynPlus
             {
                 Rama.KatownikDomykajacyWyciety kdL = new Rama.KatownikDomykajacyWyciety
                 {
-                    XWstaw = AktywneSkrzydloBD == SkrzydloAktywne.L ? XWstaw + 40 - SsP : PktWstaw.X + DZawias + SsL,
+                    XWstaw = AktywneSkrzydloBD == SkrzydloAktywne.L ? XWstaw + DRamy - SsP : PktWstaw.X + DZawias + SsL,
                     YDolnejKrawedzi = PktWstaw.Y + H,
                     HKlamki = Hk,
                     DlugoscProfil = H,
