@@ -336,7 +336,7 @@ namespace ObleTix.Wzory.TrawertynPlus
             if (ilePol > 1)
             {
                 double wstaw = PktStartBrama.X + (Lc + szerPola) * wspKier;
-                for (int i = 0; i < ilePol; i++)
+                for (int i = 0; i < ilePol - 1; i++)
                 {
                     ProfilRamyPionowy rrp = new ProfilRamyPionowyWzmacniajacy()
                     {
