@@ -253,9 +253,9 @@ namespace ObleTix.Wzory.Turkus
             elemBP.AddToList(n1);
 
             double XPoczKszt = PktStartBrama.X + wspKier * DRamy;
-            // For each field, all bars, then a vertical post to the right of the field. p <=
-            // ilePol - 1 holds for every loop pass, so a post follows every field, the last one
-            // included.
+            // For each field, all bars, then a vertical post to the right of the field. p <
+            // ilePol - 1 fails on the last pass, so a post follows every field but the last, where
+            // the end profile stands.
             for (int p = 0; p < ilePol; p++)
             {
                 for (int z = 0; z < ilPret; z++)
@@ -275,7 +275,7 @@ namespace ObleTix.Wzory.Turkus
 
                 // XPoczKszt moves past the field and the post, so the post is drawn one frame
                 // depth back from the new start.
-                if ((ilePol > 1) && (p <= (ilePol - 1)))
+                if ((ilePol > 1) && (p < (ilePol - 1)))
                 {
                     XPoczKszt += wspKier * (szerPola + DRamy);
 
