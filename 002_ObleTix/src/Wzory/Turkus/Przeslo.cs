@@ -142,7 +142,7 @@ namespace ObleTix.Wzory.Turkus
 
                 }
 
-                if (ilePol > 1)
+                if (i < ilePol - 1)
                 {
                     // Moves past the field just filled and the middle post, so the next field
                     // starts right of that post.
