@@ -142,10 +142,10 @@ namespace ObleTix.Wzory
                 return;
             }
 
-            // No spacing fits: one bar more than the smallest spacing allows, spaced exactly so
-            // both margins equal the minimum; e.g. width 1000, margin 50, smallest 98 gives 10
-            // bars at 100.
-            _calculatedBars = calcBarCount(_avaliableSpacings.Min()) + 1;
+            // No spacing fits: as many bars as the smallest spacing allows (at least two), spaced
+            // exactly so both margins equal the minimum; e.g. width 1000, margin 50, smallest 98
+            // gives 10 bars at 100.
+            _calculatedBars = Math.Max(calcBarCount(_avaliableSpacings.Min()), 2);
             _calculatedSpacing = (_width - 2 * _spacingToFirstMin) / (_calculatedBars - 1);
         }
 
