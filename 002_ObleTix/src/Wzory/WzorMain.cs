@@ -1784,9 +1784,9 @@ namespace ObleTix.Wzory
 
             double xPoczatek = PktStartBrama.X;
 
-            obiektyBramyPrzesuwnejPanelowej.Add(new Linia(new Point(xPoczatek, PktWstaw.Y), new Point(xPoczatek + przesuniecie * L, PktWstaw.Y), false));
+            obiektyBramyPrzesuwnejPanelowej.Add(new Linia(new Point(xPoczatek, PktWstaw.Y), new Point(xPoczatek + przesuniecie * Ln, PktWstaw.Y), false));
 
-            obiektyBramyPrzesuwnejPanelowej.Add(new Linia(new Point(xPoczatek + przesuniecie * L, PktWstaw.Y), new Point(xPoczatek + przesuniecie * Ln, PktWstaw.Y + H), false));
+            obiektyBramyPrzesuwnejPanelowej.Add(new Linia(new Point(xPoczatek + przesuniecie * Ln, PktWstaw.Y), new Point(xPoczatek + przesuniecie * Ln, PktWstaw.Y + H), false));
 
             obiektyBramyPrzesuwnejPanelowej.Add(new Linia(new Point(xPoczatek + przesuniecie * Ln, PktWstaw.Y + H), new Point(xPoczatek, PktWstaw.Y + H), false));
 
