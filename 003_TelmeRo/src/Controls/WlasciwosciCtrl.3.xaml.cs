@@ -36,7 +36,7 @@ namespace TelmeRo.Controls
                 // Height of a "C"-prefixed element snaps to 10 mm steps, except the 1200–1250
                 // band, which snaps to the 1200/1250 pair with a step of 50; e.g. 1213 lands on
                 // 1200 or 1250 and 1237 on 10 is not used.
-                if (nazwaNm == NazwaWlasciwosciEnum.Wysokosc && prefix == "C") 
+                if (nazwaNm == NazwaWlasciwosciEnum.Wysokosc && prefix == "C" && e != null) 
                 {
                     // The returned property is not used here.
                     this.GetWlasciwosc(NazwaWlasciwosciEnum.Wysokosc);
@@ -142,7 +142,7 @@ namespace TelmeRo.Controls
                     }
                 }
             }
-            else if (wl.NazwaAplikacyjna == NazwaWlasciwosciEnum.WysokoscFundamentu && ((FrameworkElement)e.OriginalSource).IsVisible == true)
+            else if (wl.NazwaAplikacyjna == NazwaWlasciwosciEnum.WysokoscFundamentu && e != null && ((FrameworkElement)e.OriginalSource).IsVisible == true)
             {
 
                 Wlasciwosc wlWys = this.GetWlasciwosc(NazwaWlasciwosciEnum.Wysokosc);
@@ -154,7 +154,7 @@ namespace TelmeRo.Controls
                     wl.WartoscWybranaDouble -= 1200 - (wlWys.WartoscWybranaDouble - szerokoscDelta);
                 else if (wlWys.WartoscWybranaDouble - szerokoscDelta > 2000)
                     wl.WartoscWybranaDouble -= 2000 - (wlWys.WartoscWybranaDouble - szerokoscDelta);
-                wlWys.WartoscWybranaDouble -= szerokoscDelta;
+                wlWys.WartoscWybranaDouble = Math.Min(2000, Math.Max(1200, wlWys.WartoscWybranaDouble - szerokoscDelta));
                 OdswiezKontrolkeBezBazy(NazwaWlasciwosciEnum.WysokoscFundamentu);
                 OdswiezKontrolkeBezBazy(NazwaWlasciwosciEnum.Wysokosc);
             }
