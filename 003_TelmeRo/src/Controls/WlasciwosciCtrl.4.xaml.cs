@@ -729,7 +729,7 @@ namespace TelmeRo.Controls
                     // Gross width is the net width plus the clearance on both sides.
                     // DopasujJednoPrzeslo works with both clearances together (range × 2) and the
                     // result is halved back per side. For example, 1000 + 2×10 = 1020.
-                    var szerokoscFurtki = wlSzerokosc.WartoscWybranaDouble + wlLuz.WartoscWybranaDouble * 2;
+                    var szerokoscFurtki = wlSzerokosc.WartoscWybranaDouble + luz * 2;
                     var podzial = Odcinek.DopasujJednoPrzeslo(szerokoscFurtki, wlToEval.ZakresOd * 2, wlToEval.ZakresDo * 2,
                         luz);
                     // In the universal system the net width the user entered is kept and only the
