@@ -102,6 +102,7 @@ namespace TelmeRo.Controls
                     foreach (var naz in kolekcjaZaleznosci[nazwaWlasciwoscizmieniona])
                     {
                         var wl = this[naz];
+                        if (wl == null) continue;
                         // When the changed property is set to PodNaped and the previous opening
                         // method contained "Reczna", the Zamek value is reset to Brak before its
                         // allowed values are recalculated.
