@@ -33,7 +33,22 @@ namespace TelmeRo.Drawing
 
         public bool fixedPosition { get; set; }
 
-        public string Text { get; set; }
+        private TextBlock _labelBlock;
+
+        private string _text;
+
+        public string Text
+        {
+            get { return _text; }
+            set
+            {
+                _text = value;
+                if (_labelBlock != null)
+                {
+                    _labelBlock.Text = value;
+                }
+            }
+        }
 
         /// <summary>
         /// Offset from the stored point to the drawn top-left, so the triangle tip lands on the
@@ -51,7 +66,7 @@ namespace TelmeRo.Drawing
 
             // 12.5 is half of TRIANGLE_WIDTH in unscaled units; dividing by LINE_LENGTH scales it
             // to the measured width. Example: DesiredSize 40x20 gives (5, 20). With the extra
-            // reference line the triangle sits at the left edge, so no horizontal shift.
+            // reference line the anchor is the line's left end, so no horizontal shift.
             return new Vector(DesiredSize.Width * 12.5 / LINE_LENGTH, DesiredSize.Height);
         }
 
@@ -86,7 +101,7 @@ namespace TelmeRo.Drawing
                 Background = Brushes.White,
                 HorizontalAlignment = HorizontalAlignment.Right,
                 CornerRadius = new CornerRadius(5),
-                Child = GetLabel(text)
+                Child = _labelBlock = GetLabel(text)
             };
 
             panel.Children.Add(label);
