@@ -694,7 +694,7 @@ namespace TelmeRo.Drawing
 				// This assumes the previous steel post has a "return to line" property. A post
 				// that does not keep its set-back has the set-back reset to 0 here, before the
 				// wicket copies it.
-				if ((elPoprzedni.GetWlasciwosc(NazwaWlasciwosciEnum.WrocDoLinii)).WartoscWybrana != WartosciWlasciwosciEnum.Nie)
+				if ((elPoprzedni.GetWlasciwosc(NazwaWlasciwosciEnum.WrocDoLinii))?.WartoscWybrana != WartosciWlasciwosciEnum.Nie)
 				{
 					elPoprzedni.PolozenieCofnietejLiniiOgrodzenia = 0;
 				}
@@ -704,7 +704,7 @@ namespace TelmeRo.Drawing
 			}
 			else if (elNastepny != null && elNastepny is SlupStalowy)
 			{
-                if (elNastepny.GetWlasciwosc(NazwaWlasciwosciEnum.WrocDoLinii).WartoscWybrana == WartosciWlasciwosciEnum.Brak)
+                if ((elNastepny.GetWlasciwosc(NazwaWlasciwosciEnum.WrocDoLinii)?.WartoscWybrana ?? WartosciWlasciwosciEnum.Brak) == WartosciWlasciwosciEnum.Brak)
                 {
                     furtka.PolozenieCofnietejLiniiOgrodzenia = 0;
                 }
