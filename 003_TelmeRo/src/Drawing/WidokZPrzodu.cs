@@ -185,7 +185,7 @@ namespace TelmeRo.Drawing
             //dodanie etykiet wypelnienia
             if (!el.WersjaPosesja && !el.IsSlup())
             {
-                listElement.Add(canvasDrawing.GetEtykietaTekstowaWypelnieniePanela(new Point(pozycjaX + elementSzerokosc / 2, liniaGornaElementu + elementWysokosc / 2), el.GetWlasciwosc(NazwaWlasciwosciEnum.Wypelnienie).GetStringWartoscWybranaToDisplay(), widokMainSetting.FillEtykietaSymboluBrush, elementSzerokosc));
+                listElement.Add(canvasDrawing.GetEtykietaTekstowaWypelnieniePanela(new Point(pozycjaX + elementSzerokosc / 2, liniaGornaElementu + el.PolozenieY * ratioForDrawing + elementWysokosc / 2), el.GetWlasciwosc(NazwaWlasciwosciEnum.Wypelnienie).GetStringWartoscWybranaToDisplay(), widokMainSetting.FillEtykietaSymboluBrush, elementSzerokosc));
             }
 
             //dodanie etykiety slupa najazodwego
