@@ -80,8 +80,7 @@ namespace TelmeRo.Prices
                     else if (sc.nazwaWlasciwosci == NazwaWlasciwosciEnum.ListwaZebata)
                     {
                         // Only widths of exactly "4000" and "4500" are priced, at 11 and 13
-                        // pieces. Any other width leaves the computed amount from an earlier run
-                        // and adds it to the total again.
+                        // pieces. Any other width adds nothing to the total.
                         if (kolekcjaWartosci[NazwaWlasciwosciEnum.Szerokosc] == "4000")
                         {
                             sc.cenaWyliczona = sc.cenaCennik * 11;
@@ -89,6 +88,10 @@ namespace TelmeRo.Prices
                         else if (kolekcjaWartosci[NazwaWlasciwosciEnum.Szerokosc] == "4500")
                         {
                             sc.cenaWyliczona = sc.cenaCennik * 13;
+                        }
+                        else
+                        {
+                            sc.cenaWyliczona = 0;
                         }
                         cenaCalosci += sc.cenaWyliczona;
                     }
