@@ -52,9 +52,15 @@ namespace TelmeRo.Printing.ObjectsForPrint
                 top = value;
             }
 
+            PrzesunPotomne(value);
+        }
+
+        private void PrzesunPotomne(double value)
+        {
             listaObiektow.ForEach(delegate (PrintObject r)
             {
-                r.SetTop(r.top + value);
+                r.top = r.top + value;
+                r.PrzesunPotomne(value);
             });
         }
 
