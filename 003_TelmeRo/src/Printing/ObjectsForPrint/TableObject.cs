@@ -134,9 +134,9 @@ namespace TelmeRo.Printing.ObjectsForPrint
                 {
                     if (przesuniecie > 0.0)
                     {
-                        // Skip(1) leaves the first object in place, which is the title when one
-                        // was added; Skip(0) moves everything.
-                        foreach (PrintObject obiekt in base.listaObiektow.Skip(1))
+                        // The first object stays in place only when it is the title; without a
+                        // title everything moves.
+                        foreach (PrintObject obiekt in base.listaObiektow.Skip(string.IsNullOrEmpty(tytulTabeli) ? 0 : 1))
                         {
                             obiekt.top += przesuniecie;
                         }
