@@ -46,6 +46,7 @@ namespace TelmeRo.Printing.ObjectsForPrint
 			}
 
 			double hTop = top;
+			this.height = 0;
 			// Base row height of 10; rows grow to fit the taller of their two measured cells.
 			double hBottom = 10;
 			if(!string.IsNullOrEmpty(tytulTabeli)) //tabela tytul - siatka
