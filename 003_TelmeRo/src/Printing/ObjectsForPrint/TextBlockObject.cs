@@ -153,11 +153,11 @@ namespace TelmeRo.Printing.ObjectsForPrint
             else
                 Size1 = new Size(formattedText.Width, formattedText.Height);
 
-            if (Size1.Width > this.width - margin.Left - margin.Right)
+            if (formattedText.Width > this.width - margin.Left - margin.Right)
             {
                 // Estimated line count, e.g. text 250 wide in 100 of inner width gives
                 // floor(2.5)+1 = 3 lines.
-                var rows = Math.Floor(Size1.Width / (this.width - margin.Left - margin.Right)) + 1;
+                var rows = Math.Floor(formattedText.Width / (this.width - margin.Left - margin.Right)) + 1;
                 if (this.height < Size1.Height * rows)
                     this.height = (Size1.Height - margin.Top - margin.Bottom) * rows + margin.Top + margin.Bottom;
                 return new Size(this.width, this.height);
