@@ -68,7 +68,7 @@ namespace TelmeRo.Printing.ObjectsForPrint
                 // than its label can overlap the next row.
                 pozycja += tbOpis.height;
             }
-            base.height = pozycja;
+            base.height = pozycja - base.top;
             TextBlockObject tlo = new TextBlockObject
             {
                 left = base.left,
