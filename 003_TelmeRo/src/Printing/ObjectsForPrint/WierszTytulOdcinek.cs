@@ -18,6 +18,7 @@ namespace TelmeRo.Printing.ObjectsForPrint
             {
                 tekst = odcinek,
                 left = left,
+                top = top,
                 width = width * 7.0 / 10.0,
                 verticalAlignment = VerticalAlignment.Center,
                 horizontalAlignment = HorizontalAlignment.Left,
@@ -30,6 +31,7 @@ namespace TelmeRo.Printing.ObjectsForPrint
             {
                 tekst = wartoscOdcinka.ToString("N2"),
                 left = left + width * 7.0 / 10.0,
+                top = top,
                 width = width - width * 7.0 / 10.0,
                 verticalAlignment = VerticalAlignment.Center,
                 horizontalAlignment = HorizontalAlignment.Right,
