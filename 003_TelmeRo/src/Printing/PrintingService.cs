@@ -2282,7 +2282,19 @@ namespace TelmeRo.Printing
                     int LicznikWStronie = 1;
                     szerokoscTmp += szerokosc * skala;
                     int temp = -1;
+                    double poczatekStrony = szerokoscTmp - szerokosc * skala;
+                    double miejscePrzed = miejsceZlewejNaOtwartaBramePrzesuwna;
                     ElementDo = GetElementIndex(odcinek.elementy, ElementOd, ref szerokoscTmp, ref miejsceZlewejNaOtwartaBramePrzesuwna, ref temp);
+
+                    // An element wider than one slice is placed alone on its own page.
+                    if (szerokoscTmp <= poczatekStrony
+                        && ((ElementDo < 0 && miejscePrzed == miejsceZlewejNaOtwartaBramePrzesuwna)
+                            || (ElementDo >= 0 && temp == ElementOd && miejscePrzed == 0)))
+                    {
+                        ElementDo = ElementOd;
+                        szerokoscTmp = odcinek.elementy[ElementOd].Rzedna2;
+                        temp = -1;
+                    }
 
 
                     // The last slice is capped at the run length, which also ends the loop.
