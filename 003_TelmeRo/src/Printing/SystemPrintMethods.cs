@@ -20,7 +20,9 @@ namespace TelmeRo.Printing
 			}
 
 			var printServer = new LocalPrintServer();
-			return printServer.GetPrintQueues().Select(v => v.Name).ToList();
+			return printServer.GetPrintQueues(
+				new[] { EnumeratedPrintQueueTypes.Local, EnumeratedPrintQueueTypes.Connections })
+				.Select(v => v.Name).ToList();
 		}
 
 		/// <summary>
