@@ -331,7 +331,7 @@ namespace TelmeRo.ProjectClasses.Elementy
                 if(rodzajOgrodzenia.WartoscWybrana == WartosciWlasciwosciEnum.SystemUniwersalny)
                 {
                     slownik.Add("Wypełnienie:[Profil]");
-                    // GetSlupyOpis reads both neighbours without a null check, unlike GetSlupyKod.
+                    // Either neighbour may be null here, as in GetSlupyKod.
                     slownik.Add(GetSlupyOpis(elLewy, elPrawy));
                     slownik.Add("Kierunek:[Uniwersalna]");
                     slownik.Add(GetObslugaOpis());
@@ -453,7 +453,7 @@ namespace TelmeRo.ProjectClasses.Elementy
             string prawy = "";
             string lewy = "";
 
-            switch (elLewy.GetWlasciwosc(NazwaWlasciwosciEnum.Przekroj).WartoscWybrana)
+            switch (elLewy?.GetWlasciwosc(NazwaWlasciwosciEnum.Przekroj).WartoscWybrana)
             {
                 case WartosciWlasciwosciEnum._140x140x3:
                 case WartosciWlasciwosciEnum._140x140x4:
@@ -476,7 +476,7 @@ namespace TelmeRo.ProjectClasses.Elementy
                     break;
             }
 
-            switch (elPrawy.GetWlasciwosc(NazwaWlasciwosciEnum.Przekroj).WartoscWybrana)
+            switch (elPrawy?.GetWlasciwosc(NazwaWlasciwosciEnum.Przekroj).WartoscWybrana)
             {
                 case WartosciWlasciwosciEnum._140x140x3:
                 case WartosciWlasciwosciEnum._140x140x4:
@@ -512,8 +512,8 @@ namespace TelmeRo.ProjectClasses.Elementy
         }
 
         /// <summary>
-        /// Throws for any active-leaf value other than L or P. GetSkrzydloCzynneKod returns "" for
-        /// the same case.
+        /// Any active-leaf value other than L or P gives empty brackets. GetSkrzydloCzynneKod
+        /// returns "" for the same case.
         /// </summary>
         private string GetSkrzydloCzynneOpis()
         {
@@ -526,7 +526,7 @@ namespace TelmeRo.ProjectClasses.Elementy
                     case WartosciWlasciwosciEnum.P:
                         return "Prawe";
                     default:
-                        throw new NotImplementedException();
+                        return "";
                 }
             })());
             return skrzydlo;
