@@ -172,7 +172,7 @@ namespace TelmeRo.ProjectClasses.Elementy
 
         /// <summary>
         /// Maps the post section to a fixed code. With opening P the left neighbour is read,
-        /// otherwise the right one. A missing neighbour or an unmapped section on the right gives
+        /// otherwise the right one. A missing neighbour or an unmapped section gives
         /// an empty string, which still leaves the separator in the code.
         /// </summary>
         private string GetSlupyKodUniwersalne(Element elLewy, Element elPrawy)
@@ -190,7 +190,7 @@ namespace TelmeRo.ProjectClasses.Elementy
                         case WartosciWlasciwosciEnum._80x60x2__80x60x2:
                             return "8686";
                         default:
-                            return "Słup prowadzący:[" + this.GetPrzekroj(elLewy) + "] Słup najazdowy:[" + this.GetPrzekroj(elLewy) + "]";
+                            return "";
                     }
                 }
             }
