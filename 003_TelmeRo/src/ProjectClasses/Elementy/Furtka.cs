@@ -485,7 +485,7 @@ namespace TelmeRo.ProjectClasses.Elementy
 
             // The "/2" codes need a real post on both sides that is not shared with a gate and has
             // the same cross-section as the other. Anything else falls to the "/1" branch, which
-            // reads the left cross-section only.
+            // reads the left cross-section, or the right one when there is no left neighbour.
             if (elLewy != null
                 && !((SlupStalowy)elLewy).CzyZLewejStronyBramaPrzesuwnaSlupNajazdowy()
                 && !((SlupStalowy)elLewy).CzyZLewejStronyBramaDwuskrzydlowa()
@@ -510,9 +510,13 @@ namespace TelmeRo.ProjectClasses.Elementy
             }
             else
             {
-                // przekrojLewy is null here when elLewy is null, so this branch throws a
-                // NullReferenceException for a wicket with no left neighbour.
-                switch (przekrojLewy.WartoscWybrana)
+                // przekrojLewy is null here when elLewy is null, so the right cross-section is
+                // read instead; with no neighbour on either side nothing matches.
+                if (przekrojLewy == null)
+                {
+                    przekrojLewy = przekrojPrawy;
+                }
+                switch (przekrojLewy != null ? przekrojLewy.WartoscWybrana : (WartosciWlasciwosciEnum?)null)
                 {
 
                     case WartosciWlasciwosciEnum._100x100x2:
