@@ -1,5 +1,6 @@
 using TelmeRo.WlasciwosciClasses;
 using System;
+using System.Collections.Generic;
 
 namespace TelmeRo.ProjectClasses.Elementy
 {
@@ -26,6 +27,11 @@ namespace TelmeRo.ProjectClasses.Elementy
         }
 
         private static readonly string prefix = "O";
+
+        private static readonly HashSet<Element> liczoneLinieGruntu = new HashSet<Element>();
+
+        [NonSerialized]
+        private bool liczeniePolozeniaY;
 
         public static string GetPrefixStatic(bool wersjaPosesja)
         {
@@ -102,6 +108,8 @@ namespace TelmeRo.ProjectClasses.Elementy
         {
             get
             {
+                if (liczeniePolozeniaY)
+                    return base.PolozenieY;
                 // Reads neighbours from the global project outline, so this getter needs
                 // ProjektService.projekt to be loaded.
                 Element Nast = ProjektService.projekt.obrys.GetElementNastepnyRzedna(this);
@@ -109,7 +117,15 @@ namespace TelmeRo.ProjectClasses.Elementy
 
                 // Subtracting moves the post up, since the protrusion is taken off the base
                 // vertical position.
-                return base.PolozenieY - IleWystajeNadOgrodzenie(Poprz, this, Nast);
+                liczeniePolozeniaY = true;
+                try
+                {
+                    return base.PolozenieY - IleWystajeNadOgrodzenie(Poprz, this, Nast);
+                }
+                finally
+                {
+                    liczeniePolozeniaY = false;
+                }
             }
         }
 
@@ -136,33 +152,35 @@ namespace TelmeRo.ProjectClasses.Elementy
             else
             {
                 // MaxValue is a sentinel so Math.Min takes the first real neighbour value; it is
-                // overwritten when both sides are missing or PortaLux.
+                // overwritten when no side gives a usable value.
                 PoziomLiniiGruntu = Double.MaxValue;
+                liczoneLinieGruntu.Add(el);
                 Element poprzedni = odcinek.GetElementPoprzedniRzedna(el);
                 Element nastepny = odcinek.GetElementNastepnyRzedna(el);
                 // sprawdzenie czy poprzedni element jest nie porta lux i wywolanie rekurencyjne z zasadą min
                 // sprawdzenie czy element nastepmy nie jest portaluxem i przypisani przez porownanie mniejszej wartosci
-                if (poprzedni != null && !(poprzedni is PortaLux))
+                if (poprzedni != null && !(poprzedni is PortaLux) && !liczoneLinieGruntu.Contains(poprzedni))
                 {
                     // Recursion only follows non-PortaLux neighbours, so two adjacent PortaLux
                     // posts never call each other here.
                     PoziomLiniiGruntu = GetPoziomLiniiGruntuDlaPortalux(poprzedni);
                 }
-                if (nastepny != null && !(nastepny is PortaLux))
+                if (nastepny != null && !(nastepny is PortaLux) && !liczoneLinieGruntu.Contains(nastepny))
                 {
                     PoziomLiniiGruntu = Math.Min(PoziomLiniiGruntu, GetPoziomLiniiGruntuDlaPortalux(nastepny));
                 }
                 // końcowe sprawdzenie czy dalej poziom lini gruntu nie wyznczony
                 // jeżeli tak to wykorzystanie wysokosci linii ogrodzenia. 
-                if (poprzedni == null || poprzedni is PortaLux)
+                if (poprzedni == null || poprzedni is PortaLux || liczoneLinieGruntu.Contains(poprzedni))
                 {
-                    if (nastepny == null || nastepny is PortaLux)
+                    if (nastepny == null || nastepny is PortaLux || liczoneLinieGruntu.Contains(nastepny))
                     {
                         // Neither side gives a ground line, so the segment's default fence height
                         // above this element is used.
                         PoziomLiniiGruntu = el.PolozenieY + ProjektService.projekt.obrys.GetAktywnyOdcinek().wlasciwosciDomyslne.GetWlasciwosc(NazwaWlasciwosciEnum.Wysokosc,"").WartoscWybranaDouble;
                     }
                 }
+                liczoneLinieGruntu.Remove(el);
 
             }
             return PoziomLiniiGruntu;
