@@ -467,7 +467,7 @@ namespace TelmeRo.ProjectClasses.Elementy
                 {
                     where.Add(string.Format("wypelnienie='{0}'", GetWartoscWybrana(NazwaWlasciwosciEnum.Wzor).ToString()));
                 }
-                else if (GetPrefix() == "P_Panelowe")
+                else if (GetPrefix() == prefix + prefixPanelowe)
                 {
                     where.Add(string.Format("Rodzaj_ogrodzenia='{0}'", GetWartoscWybrana(NazwaWlasciwosciEnum.RodzajOgrodzenia).ToString()));
                 }
