@@ -82,8 +82,11 @@ namespace TelmeRo.ProjectClasses.OldVersion
 						Wlasciwosc wysokosc = odcinek.wlasciwosciDomyslne.GetWlasciwosc(NazwaWlasciwosciEnum.Wysokosc);
 						// The old Wysokosc property is hidden because the new
 						// WysokoscOgrodzeniaPosesja entry takes over showing the height.
-						wysokosc.Widoczna = 0;
-						wysokosc.WidocznaWstaw = 0;
+						if (wysokosc != null)
+						{
+							wysokosc.Widoczna = 0;
+							wysokosc.WidocznaWstaw = 0;
+						}
 
 						WlasciwoscDomyslna wlasciwoscDomyslna = new WlasciwoscDomyslna(
 						    WlasciwosciService.GetWlasciwoscCopy(
