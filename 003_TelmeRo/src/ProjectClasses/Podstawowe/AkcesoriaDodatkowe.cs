@@ -36,7 +36,7 @@ namespace TelmeRo.ProjectClasses.Podstawowe
                 // Custom items (Nazwa 0) merge only when both the language-layer name and the
                 // converted unit price match. The same name at a different price stays a separate
                 // line.
-                pasujaceAkcesoria = akcesoria.Where(r => r.NazwaWarstwaJezykowa.Equals(akcesoriumToAdd.NazwaWarstwaJezykowa) && r.Nazwa == 0 && r.CenaPoKursie.Equals(akcesoriumToAdd.CenaPoKursie));
+                pasujaceAkcesoria = akcesoria.Where(r => object.Equals(r.NazwaWarstwaJezykowa, akcesoriumToAdd.NazwaWarstwaJezykowa) && r.Nazwa == 0 && r.CenaPoKursie.Equals(akcesoriumToAdd.CenaPoKursie));
                 if (pasujaceAkcesoria.Any())
                 {
                     pasujaceAkcesoria.First().ZwiekszIlosc(akcesoriumToAdd.Ilosc);
@@ -66,7 +66,7 @@ namespace TelmeRo.ProjectClasses.Podstawowe
         public void SetNowaIlosc(Akcesorium akcesorium, int nowaIlosc)
         {
             // Only the first match is updated. Its total is recomputed from the new quantity.
-            IEnumerable<Akcesorium> pasujaceAkcesoria = akcesoria.Where(r => r.Nazwa.Equals(akcesorium.Nazwa) && r.NazwaWarstwaJezykowa == akcesorium.NazwaWarstwaJezykowa);
+            IEnumerable<Akcesorium> pasujaceAkcesoria = akcesoria.Where(r => r.Nazwa.Equals(akcesorium.Nazwa) && r.NazwaWarstwaJezykowa == akcesorium.NazwaWarstwaJezykowa && (r.Nazwa != 0 || r.CenaPoKursie.Equals(akcesorium.CenaPoKursie)));
             if (pasujaceAkcesoria.Any())
             {
                 pasujaceAkcesoria.First().Ilosc = nowaIlosc;
