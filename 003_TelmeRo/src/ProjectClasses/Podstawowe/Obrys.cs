@@ -480,11 +480,15 @@ namespace TelmeRo.ProjectClasses.Podstawowe
             if (odcinek == null)
                 return false;
             Point pktStart = odcinek.pktStart;
+            List<Odcinek> przejrzane = new List<Odcinek>();
             while (odcinek != null)
             {
                 if (odcinek.pktEnd == pktStart)
                     return true;
+                przejrzane.Add(odcinek);
                 odcinek = GetOdcinekNastepny(odcinek.pktEnd);
+                if (odcinek != null && przejrzane.Contains(odcinek))
+                    return false;
             }
             return false;
         }
@@ -615,7 +619,7 @@ namespace TelmeRo.ProjectClasses.Podstawowe
         /// <summary>
         /// Reports whether the new segment lies on the same line as a run and shares part of it.
         /// Lines are compared by exact slope and intercept. A vertical segment's infinite slope is
-        /// replaced by 0, so its intercept becomes its endpoint's Y.
+        /// replaced by 0, and its X is used as its intercept.
         /// </summary>
         public bool CzyOdcinkiLezaWJednejLinii(Point StartPt, Point EndPt)
         {
@@ -624,7 +628,7 @@ namespace TelmeRo.ProjectClasses.Podstawowe
                 m1 = 0;
 
             double tempm1 = m1;
-            double b1 = EndPt.Y - (m1 * EndPt.X);
+            double b1 = StartPt.X - EndPt.X == 0 ? EndPt.X : EndPt.Y - (m1 * EndPt.X);
 
 
             foreach (Odcinek o in odcinki)
@@ -632,7 +636,7 @@ namespace TelmeRo.ProjectClasses.Podstawowe
                 double m2 = (o.pktStart.Y - o.pktEnd.Y) / (o.pktStart.X - o.pktEnd.X);
                 if (double.IsInfinity(m2) && o.pktStart.X - o.pktEnd.X == 0)
                     m2 = 0;
-                double b2 = o.pktEnd.Y - (m2 * o.pktEnd.X);
+                double b2 = o.pktStart.X - o.pktEnd.X == 0 ? o.pktEnd.X : o.pktEnd.Y - (m2 * o.pktEnd.X);
 
                 if (m2 == tempm1 && b2 == b1)
                 {
