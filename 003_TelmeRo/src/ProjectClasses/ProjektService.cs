@@ -80,7 +80,9 @@ namespace TelmeRo.ProjectClasses
                 // many times autosave is started.
                 _autoSaveWorker.DoWork -= AutoSaveWorker_DoWork;
                 _autoSaveWorker.DoWork += AutoSaveWorker_DoWork;
-                _autoSaveWorker.RunWorkerAsync();
+                // The project is serialised here, on the thread that changes it; the worker only
+                // encrypts and writes the sections.
+                _autoSaveWorker.RunWorkerAsync(GetSekcje());
             } catch {
                 return false;
             }
@@ -89,9 +91,7 @@ namespace TelmeRo.ProjectClasses
 
         private static void AutoSaveWorker_DoWork(object sender, DoWorkEventArgs e)
         {
-            // This runs on a worker thread and serialises the shared project object while the UI
-            // may still be changing it.
-            SaveToFile(_autoSavePath);
+            SaveToFile(_autoSavePath, (string[])e.Argument);
         }
 
         public static string GetAutoSaveFile()
@@ -146,6 +146,11 @@ namespace TelmeRo.ProjectClasses
         /// <param name="filePath"></param>
         private static void SaveToFile(string filePath)
         {
+            SaveToFile(filePath, GetSekcje());
+        }
+
+        private static void SaveToFile(string filePath, string[] sekcje)
+        {
             // A relative bare file name gives an empty directory here, so the existence check and
             // CreateDirectory rely on a full path, as the autosave path always is.
             string dirPath = Path.GetDirectoryName(filePath);
@@ -158,6 +163,20 @@ namespace TelmeRo.ProjectClasses
             // is Base64 of the XML and then encrypted. ReadNaglowek depends on the first two
             // sections coming first and Read on the project coming last.
             StringBuilder sb = new StringBuilder();
+            sb.Append(CryptClass.encrypt(sekcje[0]));
+            sb.Append(wyroznikNaglownka);
+            sb.Append(CryptClass.encrypt(sekcje[1]));
+            sb.Append(wyroznikNaglownka);
+            sb.Append(CryptClass.encrypt(sekcje[2]));
+            File.WriteAllText(filePath, sb.ToString());
+        }
+
+        /// <summary>
+        /// Base64 of the XML of the customer data, the file information and the project.
+        /// </summary>
+        private static string[] GetSekcje()
+        {
+            string[] sekcje = new string[3];
 
             // The distributor from the settings is stamped into the project on every save,
             // including autosave.
@@ -167,32 +186,26 @@ namespace TelmeRo.ProjectClasses
             {
                 XmlSerializer xmlz = new XmlSerializer(typeof(DaneInwestycji));
                 xmlz.Serialize(ms, projekt.daneInwestycji);
-                string c = Convert.ToBase64String(ms.ToArray());
+                sekcje[0] = Convert.ToBase64String(ms.ToArray());
                 ms.Close();
-                sb.Append(CryptClass.encrypt(c));
-                sb.Append(wyroznikNaglownka);
             }
 
             using (MemoryStream ms = new MemoryStream())
             {
                 XmlSerializer xmlz = new XmlSerializer(typeof(PlikInfo));
                 xmlz.Serialize(ms, projekt.plikInfo);
-                string c = Convert.ToBase64String(ms.ToArray());
+                sekcje[1] = Convert.ToBase64String(ms.ToArray());
                 ms.Close();
-                sb.Append(CryptClass.encrypt(c));
-                sb.Append(wyroznikNaglownka);
             }
 
             using (MemoryStream ms = new MemoryStream())
             {
                 XmlSerializer serializer = new XmlSerializer(typeof(Projekt));
                 serializer.Serialize(ms, projekt);
-                string c = Convert.ToBase64String(ms.ToArray());
+                sekcje[2] = Convert.ToBase64String(ms.ToArray());
                 ms.Close();
-
-                sb.Append(CryptClass.encrypt(c));
             }
-            File.WriteAllText(filePath, sb.ToString());
+            return sekcje;
         }
  
 
