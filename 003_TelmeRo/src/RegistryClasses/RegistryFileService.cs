@@ -83,7 +83,7 @@ namespace TelmeRo.RegistryClasses
                 SaveValue(subKeyPathInformacjeDodatkowe + "\\" + subKeyNameLastFile + i, valueNameNazwa, listaMRU[i].Nazwa ?? "");
                 SaveValue(subKeyPathInformacjeDodatkowe + "\\" + subKeyNameLastFile + i, valueNameAdres, listaMRU[i].Adres ?? "");
                 // The date is written with the current culture's ToString and parsed back with
-                // DateTime.Parse, so a culture change between runs can make the read fail.
+                // DateTime.TryParse, so a culture change between runs can leave the date unreadable (read as null).
                 SaveValue(subKeyPathInformacjeDodatkowe + "\\" + subKeyNameLastFile + i, valueNameData, listaMRU[i].Data != null ? listaMRU[i].Data.ToString() : "");
                 SaveValue(subKeyPathInformacjeDodatkowe + "\\" + subKeyNameLastFile + i, valueNameNazwaProjektu, listaMRU[i].NazwaProjektu ?? "");
             }
@@ -111,9 +111,10 @@ namespace TelmeRo.RegistryClasses
                     fileStats.AdresInwestycji = GetStringValue(subKeyPathInformacjeDodatkowe + "\\" + subKeyNameLastFile + i, valueNameAdresInwestycji);
                     fileStats.Adres = GetStringValue(subKeyPathInformacjeDodatkowe + "\\" + subKeyNameLastFile + i, valueNameAdres);
                     var data = GetStringValue(subKeyPathInformacjeDodatkowe + "\\" + subKeyNameLastFile + i, valueNameData);
-                    if (!string.IsNullOrEmpty(data))
+                    DateTime parsedData;
+                    if (!string.IsNullOrEmpty(data) && DateTime.TryParse(data, out parsedData))
                     {
-                        fileStats.Data = DateTime.Parse(data);
+                        fileStats.Data = parsedData;
                     }
                     else
                     {
