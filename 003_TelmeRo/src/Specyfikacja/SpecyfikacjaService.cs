@@ -770,7 +770,7 @@ namespace TelmeRo.Specyfikacja
 
                     nazwa = "Listwa zębata [uniwersalna] L-400mm";
                     editRal = "";
-                    element = new AkcesoriaDodatkowe(nazwa, dane, listwy, editRal);
+                    element = new AkcesoriaDodatkowe(nazwa, dane, listwy * ilosc, editRal);
                     AkcesoriaHandloweLista.Add(element);
 
                     nazwa = "Zaślepka zamka hakowego bramy przesuwnej";
@@ -796,7 +796,7 @@ namespace TelmeRo.Specyfikacja
 
 
             // samozamykacz
-            if (el is Furtka && el.GetWartoscWybrana(NazwaWlasciwosciEnum.Samozamykacz) != WartosciWlasciwosciEnum.Brak)
+            if (el is Furtka && (el.GetWartoscWybrana(NazwaWlasciwosciEnum.Samozamykacz) == WartosciWlasciwosciEnum.Mammoth || el.GetWartoscWybrana(NazwaWlasciwosciEnum.Samozamykacz) == WartosciWlasciwosciEnum.Tiger))
             {
                 if (el.GetWartoscWybrana(NazwaWlasciwosciEnum.Samozamykacz) == WartosciWlasciwosciEnum.Mammoth)
                 {
