@@ -1,5 +1,6 @@
 using System;
 using System.Threading;
+using System.Globalization;
 
 namespace TelmeRo.SystemMethods
 {
@@ -11,15 +12,19 @@ namespace TelmeRo.SystemMethods
         }
         public static bool GetDouble(string input, out double d)
         {
-            if (double.TryParse(input, out d))
+            if (double.TryParse(input, NumberStyles.Float, CultureInfo.CurrentCulture, out d))
             {
                 return true;
             }
-            else if (double.TryParse(input.Replace(",", ".").Replace(" ", "").Replace('\u00a0'.ToString(), string.Empty), out d))
+            else if (double.TryParse(input.Replace(",", ".").Replace(" ", "").Replace('\u00a0'.ToString(), string.Empty), NumberStyles.Float, CultureInfo.CurrentCulture, out d))
             {
                 return true;
             }
-            else if (double.TryParse(input.Replace(".", ",").Replace(" ", "").Replace('\u00a0'.ToString(), string.Empty), out d))
+            else if (double.TryParse(input.Replace(".", ",").Replace(" ", "").Replace('\u00a0'.ToString(), string.Empty), NumberStyles.Float, CultureInfo.CurrentCulture, out d))
+            {
+                return true;
+            }
+            else if (double.TryParse(input, out d))
             {
                 return true;
             }
