@@ -66,7 +66,7 @@ namespace TelmeRo.WlasciwosciClasses
 
                 klauzule.AddRange(kl.ToArray());
             }
-            else if (Warunek.Replace(" ", string.Empty).Contains(") and (".Replace(" ", string.Empty)))
+            else if (Warunek.Replace(" ", string.Empty).Contains(") and (".Replace(" ", string.Empty)) || Warunek.Contains(" and "))
             {
                 string[] kl = Warunek.Split(new[] { " and " }, StringSplitOptions.RemoveEmptyEntries);
                 if (kl != null && kl.Length > 0)
