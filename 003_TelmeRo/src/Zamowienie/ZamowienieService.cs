@@ -915,12 +915,13 @@ namespace TelmeRo.Zamowienie
                 {
                     // An automatic universal sliding gate has all its price components removed,
                     // leaving only what remains of cenaCalosci. The drive, base, rack and cap are
-                    // listed separately. These amounts are subtracted as stored, without
-                    // exchange-rate conversion.
+                    // listed separately. These amounts are converted by the exchange rate before
+                    // they are subtracted.
                     foreach (SkladnikCeny wylacz in el.cena.skladniki)
                     {
-                        ret = ret - wylacz.cenaWyliczona;
+                        ret = ret - el.cena.GetCenaPoKursie(wylacz.cenaWyliczona);
                     }
+                    return ret;
                 }
 
                 //odjęcie ceny katownika dla recznych i uniwersalnych
@@ -1299,7 +1300,9 @@ namespace TelmeRo.Zamowienie
             if (el is Przeslo && el.HasWlasciwosc(NazwaWlasciwosciEnum.RodzajPodmurowki) && el.GetWartoscWybrana(NazwaWlasciwosciEnum.RodzajPodmurowki) != WartosciWlasciwosciEnum.BezPodmurowki)
             {
                 // Base plate for panels with a base wall. Sizes missing from this switch leave kod
-                // and opis as set by an earlier section, or empty.
+                // and opis empty.
+                kod = string.Empty;
+                opis = string.Empty;
                 var wymiar = el.GetWartoscWybrana(NazwaWlasciwosciEnum.WymiarPodmurowki);
                 switch (wymiar)
                 {
@@ -1462,9 +1465,9 @@ namespace TelmeRo.Zamowienie
                 sb.AppendLine(string.Format("{0};{1};{2};{3};{4};{5};{6};;;;;;;", licznik++, kod, opis, ilosc.ToString(), "szt.", cena.ToString("N2"), string.Empty));
             }
 
-            // Closers other than Mammoth and Tiger still write a line, with the previous kod and
-            // opis but the closer price.
-            if (el is Furtka && el.GetWartoscWybrana(NazwaWlasciwosciEnum.Samozamykacz) != WartosciWlasciwosciEnum.Brak)
+            // Only Mammoth and Tiger closers write a line, matching the deduction in
+            // GetCenaElementu.
+            if (el is Furtka && (el.GetWartoscWybrana(NazwaWlasciwosciEnum.Samozamykacz) == WartosciWlasciwosciEnum.Mammoth || el.GetWartoscWybrana(NazwaWlasciwosciEnum.Samozamykacz) == WartosciWlasciwosciEnum.Tiger))
             {
                 if (el.GetWartoscWybrana(NazwaWlasciwosciEnum.Samozamykacz) == WartosciWlasciwosciEnum.Mammoth)
                 {
@@ -1869,7 +1872,7 @@ namespace TelmeRo.Zamowienie
                 if (el.GetWartoscWybranaDouble(NazwaWlasciwosciEnum.PilotyDodatkoweIlosc) > 0)
                 {
                     // The remote model follows the drive. With no listed drive, the Marantec
-                    // transmitter is used. The quantity is the remote count, not multiplied by
+                    // transmitter is used. The quantity is the remote count multiplied by
                     // ilosc.
                     if (el.GetWartoscWybrana(NazwaWlasciwosciEnum.Naped) == WartosciWlasciwosciEnum.ROGER_TW90_600_HS)
                     {
@@ -1889,7 +1892,7 @@ namespace TelmeRo.Zamowienie
                     }
                     cena = el.cena.GetCenaPoKursie(el.cena.GetCenaSkladnika(NazwaWlasciwosciEnum.PilotyDodatkoweIlosc));
                     // The remote count is truncated to int.
-                    int ile = (int)el.GetWartoscWybranaDouble(NazwaWlasciwosciEnum.PilotyDodatkoweIlosc);
+                    int ile = (int)el.GetWartoscWybranaDouble(NazwaWlasciwosciEnum.PilotyDodatkoweIlosc) * ilosc;
                     sb.AppendLine(string.Format("{0};{1};{2};{3};szt;{4};;;;;;;;", licznik, kod, opis, ile, cena.ToString("N2")));
                 }
             }
