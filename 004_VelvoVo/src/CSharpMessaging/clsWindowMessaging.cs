@@ -16,6 +16,8 @@ namespace CSharpMessaging
 
         private string tempMessage = "";
 
+        private System.Collections.Generic.List<byte> tempBytes = new System.Collections.Generic.List<byte>();
+
         private IntPtr CSHARP_TO_CSHARPMessageId = new IntPtr();
 
         private bool disposed = false;
@@ -73,12 +75,15 @@ namespace CSharpMessaging
             if (!zero.Equals(b))
             {
                 // Only the low 8 bits of LParam are kept.
-                byte[] bytes = new byte[1] { (byte)(int)b };
-                this.tempMessage = this.tempMessage + System.Text.Encoding.Default.GetString(bytes);
+                this.tempBytes.Add((byte)(int)b);
             }
             else
             {
-                this.GetMessage(this, this.tempMessage);
+                this.tempMessage = System.Text.Encoding.Default.GetString(this.tempBytes.ToArray());
+                this.tempBytes.Clear();
+                GetMessageDelegate handler = this.GetMessage;
+                if (handler != null)
+                    handler(this, this.tempMessage);
                 this.tempMessage = "";
             }
         }
