@@ -51,7 +51,7 @@ namespace VelvoVo.Controls
             set
             {
                 // Steel posts never become the active element; choosing one clears the selection.
-                if (value is SlupStalowy)
+                if (value == null || value is SlupStalowy)
                 {
                     _activeElement = null;
                     return;
