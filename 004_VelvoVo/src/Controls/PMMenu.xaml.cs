@@ -260,9 +260,11 @@ namespace VelvoVo.Controls
 
         private void SaveFileWithDialog(string defaultPath)
         {
-            // The dialog result replaces the project path; the save below runs only when
+            // A non-empty dialog result replaces the project path; the save below runs only when
             // CzyPlikJestZapisany accepts that path.
-            ProjektService.projekt.plikInfo.sciezkaDoPliku = SystemDialogs.SaveFileDialog(defaultPath, ApplicationSettings.rozszerzeniePlikuProjektu);
+            String wybranaSciezka = SystemDialogs.SaveFileDialog(defaultPath, ApplicationSettings.rozszerzeniePlikuProjektu);
+            if (String.IsNullOrEmpty(wybranaSciezka)) return;
+            ProjektService.projekt.plikInfo.sciezkaDoPliku = wybranaSciezka;
 
             if (!ProjektService.projekt.plikInfo.CzyPlikJestZapisany()) return;
 
