@@ -62,8 +62,8 @@ namespace VelvoVo.Controls
 
             double dpi = 96;
             RenderTargetBitmap bmp = new RenderTargetBitmap(
-                  (int)rtBounds.Width,
-                  (int)rtBounds.Height,
+                  Math.Max(1, (int)rtBounds.Width),
+                  Math.Max(1, (int)rtBounds.Height),
                   dpi,
                   dpi,
                   PixelFormats.Default);
@@ -85,6 +85,7 @@ namespace VelvoVo.Controls
                 MemoryStream ms = new MemoryStream();
 
                 enc.Save(ms);
+                ms.Position = 0;
 
                 BitmapImage bi = new BitmapImage();
                 bi.BeginInit();
