@@ -293,8 +293,8 @@ namespace VelvoVo.Controls
                 // The unit price is rounded to 2 places in the chosen currency before VAT. For
                 // example, 100.004 becomes 100.00 and then 123.00 at 23% VAT.
                 double cenaJednostkowa = Math.Round(tmpEl.cena.GetCenaCalosciPoKursie(ApplicationSettings.waluta, ApplicationSettings.kursWalutowy), 2);
-                // The quantity box must hold a valid integer, or int.Parse throws here.
-                int liczbaSzt = int.Parse(this.txbSztuk.Text);
+                // A quantity box that does not hold a valid integer counts as zero.
+                int.TryParse(this.txbSztuk.Text, out int liczbaSzt);
 
                 if (CzyCenyJakoBrutto)
                     cenaJednostkowa = cenaJednostkowa.WithVat(ProjektService.projekt.pricesGlobal.vat);
