@@ -399,7 +399,7 @@ namespace VelvoVo.Controls
             {
                 // Clicks on the apply button or on the text box keep the user-control flag set.
                 // Any other click clears it.
-                if ((e.OriginalSource as FrameworkElement).Name != "btnSzczegolyWprowadzZmiany" && (e.OriginalSource as FrameworkElement).Name != "txb")
+                if ((e.OriginalSource as FrameworkElement)?.Name != "btnSzczegolyWprowadzZmiany" && (e.OriginalSource as FrameworkElement)?.Name != "txb")
                 {
                     WlasciwosciCtrl.CzyUserControl = false;
                 }
