@@ -197,7 +197,8 @@ namespace VelvoVo.Controls
                 }
             }
 
-            // This runs outside the null check above, so it throws when no section is active.
+            // Marking and repricing run only when a section is active.
+            if (odcinekAktywny != null)
             foreach (string uid in odcinekAktywny.OznaczWyjatekDodatkowaPoprzeczkaWFurtce())
             {
                 FillCenyElementu(odcinekAktywny.GetElementUID(uid));
@@ -522,11 +523,13 @@ namespace VelvoVo.Controls
 
             if (SzczegolyWlasciwosciWrocDoLiniiPrzeslo != null)
             {
+                SzczegolyWlasciwosciWrocDoLiniiPrzeslo.WlasciwoscChanged -= SzczegolyWlasciwosci_WlasciwoscChanged;
                 SzczegolyWlasciwosciWrocDoLiniiPrzeslo.WlasciwoscChanged += SzczegolyWlasciwosci_WlasciwoscChanged;
             }
 
             if (SzczegolyWlasciwosciWrocDoLiniiSlup != null)
             {
+                SzczegolyWlasciwosciWrocDoLiniiSlup.WlasciwoscChanged -= SzczegolyWlasciwosci_WlasciwoscChanged;
                 SzczegolyWlasciwosciWrocDoLiniiSlup.WlasciwoscChanged += SzczegolyWlasciwosci_WlasciwoscChanged;
             }
 
