@@ -466,7 +466,7 @@ namespace VelvoVo.Controls
         // ustawianie domyślnej właściwości, gdy obok furtki jest słup murowany
         if (element is Furtka
           && ProjektService.projekt.SystemOgrodzen == TelmeRo.SystemOgrodzen.Stal
-          && element.GetWlasciwosc(NazwaWlasciwosciEnum.BramaPrzesuwnaSMDomyslne) is var bramaPrzesuwnaSMDomyslne)
+          && element.GetWlasciwosc(NazwaWlasciwosciEnum.BramaPrzesuwnaSMDomyslne) is Wlasciwosc bramaPrzesuwnaSMDomyslne)
         {
           if (elementPoprzedni is SlupMurowany
             || elementNastepny is SlupMurowany)
