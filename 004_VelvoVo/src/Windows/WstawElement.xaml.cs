@@ -147,7 +147,7 @@ namespace VelvoVo.Windows
         }
 
         /// <summary>
-        /// Requires an active segment, because odcinek is dereferenced without a null check.
+        /// Without an active segment, only the gate-top defaults are applied.
         /// </summary>
         private void UstawBrakujaceDomyslneBramyPrzesuwnej(ref Element el)
         {
@@ -171,7 +171,7 @@ namespace VelvoVo.Windows
             // Zmienna, overriding Stala. The tilt is Lewy for a sliding gate and Prawy for a
             // wicket. Run defaults without a transport kind (the steel defaults hold none) set none
             // of these.
-            if (odcinek.WersjaPosesja)
+            if (odcinek != null && odcinek.WersjaPosesja)
             {
                 if (odcinek.wlasciwosciDomyslne.GetWlasciwosc(NazwaWlasciwosciEnum.wlRodzajTransportu)?.WartoscWybrana == WartosciWlasciwosciEnum.PosesjaWewnatrz)
                 {
