@@ -204,14 +204,14 @@ namespace ObleTix.Wzory.Agat
                 }
                 else
                 {
-                    height = PktWstaw.Y + wysPG + DRamy;
+                    height = CzyLuk ? PktWstaw.Y + wysLuku + wysPG + DRamy : PktWstaw.Y + wysPG + DRamy;
                 }
 
                 double xSkrzynki = WyznaczXPolozeniaSkrzynka(PktWstaw.X, sl.GetSzerokoscSkrzynki, L, RodzajWzoru.pionowy, 0);
 
                 if (CzyZakonczenieZamkniete)
                 {
-                    height = PktWstaw.Y + wysPG + DRamy;
+                    height = CzyLuk ? PktWstaw.Y + wysLuku + wysPG + DRamy : PktWstaw.Y + wysPG + DRamy;
                     if (H > 1500 && H <= 1600)
                     {
                         height = PktWstaw.Y + H - 1450;

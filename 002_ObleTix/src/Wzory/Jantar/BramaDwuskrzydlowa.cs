@@ -44,7 +44,7 @@ namespace ObleTix.Wzory.Jantar
         private void LiczParametry()
         {
             szerProfilWyp = 15;
-            ProfilWypelnienia = ZakonczeniePretow == Grot.P0 ? "15x15x1.0" : "15x15.1.2";
+            ProfilWypelnienia = ZakonczeniePretow == Grot.P0 ? "15x15x1.0" : "15x15x1.2";
             ProfilPoprzeczki = "40x40x2.0";
             PrzekrojKonstrukcji = "40x40x2.0";
             DRamy = 40;
@@ -98,9 +98,9 @@ namespace ObleTix.Wzory.Jantar
             wysPG2 = DRamy + 97; //wyokość górnej poreczki pośredniej
 
             #region Ustawienia dla Wzorów Bram
-            // The test is on H but the formula uses H1. For low gates the lock drops by the
-            // shortfall below 1410: H1 = 1200 gives Hk = 1030 - 210 = 820.
-            if (H < 1410)
+            // For low gates the lock drops by the shortfall of H1 below 1410: H1 = 1200 gives
+            // Hk = 1030 - 210 = 820.
+            if (H1 < 1410)
             {
                 Hk = 1030 - (1410 - H1); //pow zamka od gory konstrukcji
             }
@@ -909,7 +909,7 @@ namespace ObleTix.Wzory.Jantar
             {
                 SkrzynkaNaListy skrzynka = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
 
-                double y = PktWstaw.Y + wysPG + DRamy;
+                double y = CzyLuk ? PktWstaw.Y + wysLuku + wysPG + DRamy : PktWstaw.Y + wysPG + DRamy;
                 double xPolozenia = 0;
                 double xSkrzynki = 0;
                 double szerSkrzynki = 0;

@@ -38,9 +38,8 @@ namespace ObleTix.Wzory.Jantar
         private void LiczParametry()
         {
             this.szerProfilWyp = 15.0;
-            // Only the P0 bar end uses the 1.0 wall profile; every other end gets the 1.2 wall
-            // string as written.
-            this.ProfilWypelnienia = this.ZakonczeniePretow == Grot.P0 ? "15x15x1.0" : "15x15.1.2";
+            // Only the P0 bar end uses the 1.0 wall profile; every other end gets the 1.2 wall.
+            this.ProfilWypelnienia = this.ZakonczeniePretow == Grot.P0 ? "15x15x1.0" : "15x15x1.2";
             this.ProfilPoprzeczki = "40x40x2.0";
             this.PrzekrojKonstrukcji = "40x40x2.0";
             this.DRamy = 40;
@@ -619,9 +618,8 @@ namespace ObleTix.Wzory.Jantar
             if (this.SkrzynkaPocztowa != SkrzynkaListy.brak)
             {
                 SkrzynkaNaListy skrzynka_na_listy = new ObleTix.Konstrukcje.Pozostale.SkrzynkaNaListy(this.SkrzynkaPocztowa, this.SkrzynkaPocztowaInnaWymiary);
-                // The letter box sits just below the top rail. Unlike the rails, this height is
-                // not raised by wysLuku when there is an arch.
-                double Y_do_ustawienia_SkrzynkaNaListy = this.PktWstaw.Y + this.wysPG + this.DRamy;
+                // The letter box sits just below the top rail.
+                double Y_do_ustawienia_SkrzynkaNaListy = this.CzyLuk ? this.PktWstaw.Y + this.wysLuku + this.wysPG + this.DRamy : this.PktWstaw.Y + this.wysPG + this.DRamy;
                 double X_do_ustawienia_SkrzynkaNaListy = this.WyznaczXPolozeniaSkrzynka(XPocWstaw + this.DRamy, skrzynka_na_listy.GetSzerokoscSkrzynki, this.So, RodzajWzoru.pionowy, o1Rysowanie);
                 skrzynka_na_listy.pktWstawienia = new Point(X_do_ustawienia_SkrzynkaNaListy, Y_do_ustawienia_SkrzynkaNaListy);
                 skrzynka_na_listy.TekstWarstwaJezykowa = this.StringSkrzynkaPocztowa;

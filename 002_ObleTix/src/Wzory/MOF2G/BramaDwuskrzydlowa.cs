@@ -297,7 +297,7 @@ namespace ObleTix.Wzory.MOF2G
             {
                 KatownikDomykajacyWyciety kat = new KatownikDomykajacyWyciety()
                 {
-                    XWstaw = (AktywneSkrzydloBD == SkrzydloAktywne.L) ? XW + 40 - SsP : Xr + SsL,
+                    XWstaw = (AktywneSkrzydloBD == SkrzydloAktywne.L) ? XW + DRamy - SsP : Xr + SsL,
                     YDolnejKrawedzi = PktWstaw.Y + H,
                     HKlamki = Hk,
                     DlugoscProfil = H,

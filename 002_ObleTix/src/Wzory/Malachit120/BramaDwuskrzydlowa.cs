@@ -225,7 +225,7 @@ namespace ObleTix.Wzory.Malachit120
             {
                 XWstaw = Xstawy + DRamy,
                 DlugoscProfil = SoL,
-                PrzekrojProfil = "40x40x2.0",
+                PrzekrojProfil = PrzekrojKonstrukcji,
                 RysowacWypelnienie = true,
                 SzerokoscProfil = DRamy,
                 YDolnejKrawedzi = PktWstaw.Y + odsunYGora + DRamy,
@@ -236,7 +236,7 @@ namespace ObleTix.Wzory.Malachit120
             {
                 XWstaw = Xstawy + DRamy,
                 DlugoscProfil = SoL,
-                PrzekrojProfil = "40x40x2.0",
+                PrzekrojProfil = PrzekrojKonstrukcji,
                 RysowacWypelnienie = true,
                 SzerokoscProfil = DRamyDol,
                 YDolnejKrawedzi = PktWstaw.Y + H - odsunYDol,
@@ -509,7 +509,7 @@ namespace ObleTix.Wzory.Malachit120
             {
                 XWstaw = Xstawz,
                 DlugoscProfil = -SoP,
-                PrzekrojProfil = "40x40x2.0",
+                PrzekrojProfil = PrzekrojKonstrukcji,
                 RysowacWypelnienie = true,
                 SzerokoscProfil = DRamy,
                 YDolnejKrawedzi = PktWstaw.Y + odsunYGora + DRamy,
@@ -520,7 +520,7 @@ namespace ObleTix.Wzory.Malachit120
             {
                 XWstaw = Xstawz,
                 DlugoscProfil = -SoP,
-                PrzekrojProfil = "40x40x2.0",
+                PrzekrojProfil = PrzekrojKonstrukcji,
                 RysowacWypelnienie = true,
                 SzerokoscProfil = DRamyDol,
                 YDolnejKrawedzi = PktWstaw.Y + H - odsunYDol,
@@ -782,7 +782,7 @@ namespace ObleTix.Wzory.Malachit120
             {
                 KatownikDomykajacyWyciety katownikDomykajacyWyciety = new KatownikDomykajacyWyciety()
                 {
-                    XWstaw = AktywneSkrzydloBD == SkrzydloAktywne.L ? Xstawz + 40 - SsP : Xstawy + SsL,
+                    XWstaw = AktywneSkrzydloBD == SkrzydloAktywne.L ? Xstawz + DRamy - SsP : Xstawy + SsL,
                     YDolnejKrawedzi = PktWstaw.Y + H,
                     HKlamki = Hk,
                     DlugoscProfil = H,

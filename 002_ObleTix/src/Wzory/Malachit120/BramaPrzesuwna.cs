@@ -157,12 +157,7 @@ namespace ObleTix.Wzory.Malachit120
             else
             {
                 ilPretNiestandardowych = ilPret + 1;
-                // A remainder above 120 adds a second extra profile to the non-standard count.
                 // With remainder 90 and ilPret 6 the non-standard count is 7.
-                if (reszta > 120)
-                {
-                    ilPretNiestandardowych += 1; ;
-                }
                 ilPret = 0;
             }
 

@@ -103,6 +103,7 @@ namespace ObleTix.Wzory.MalachitAL140
             {
                 grot = Grot.ALParametryczne,
                 szerokoscZaslepki = szerokoscProfilu,
+                wysokoscParametryczna = wysZaslepProfilWypel,
             };
             prawaZaslepka = prawaZaslepka.WybierzZakonczeniePreta();
             elemPrzeslo.AddToList(ceownikPrawy);

@@ -42,10 +42,10 @@ namespace ObleTix.Wzory.SodalitMD8
 
         public void PoliczRozstaw()
         {
-            // One bar per 120 mm after keeping 80 mm, e.g. L = 2000 gives (int)(1920 / 120) + 1 =
-            // 17; a width under 80 cannot reach the zero-bar error because the cast truncates
-            // towards zero.
-            ilPret = (int)((szerWypelnienia - 80) / rozstaw) + 1;
+            // One bar per 120 mm with 40 mm kept clear at each end, e.g. L = 2000 gives
+            // (int)(1880 / 120) + 1 = 16; a width under 120 cannot reach the zero-bar error because
+            // the cast truncates towards zero.
+            ilPret = (int)((szerWypelnienia - 2 * o1) / rozstaw) + 1;
         }
 
         public override ElementKonstrukcji GetElementKonstrukcji()
@@ -70,8 +70,8 @@ namespace ObleTix.Wzory.SodalitMD8
             };
             elemPrzeslo.AddToList(L6);
 
-            double roznXWycieciaPoczatek = 0;
-            double roznXWycieciaKoniec = 0;  
+            double roznXWycieciaPoczatek = PktWstaw.X;
+            double roznXWycieciaKoniec = CzyWyciacPrzesloPodSkrzynke ? PktWstaw.X + szerWypelnienia : PktWstaw.X;
             for (int i = 0; i < ilPret; i++)
             {
                 // KsztaltownikPionowy jest to nazwa wyjatkowo niefortunna, bo tego uzywam na zrobienie wypelnien nieza√≥lezie od
@@ -104,7 +104,7 @@ namespace ObleTix.Wzory.SodalitMD8
                 }
 
                 // Records the left edge of the next bar past the cut-out end as the end of the
-                // rail; if no bar matches, both stay 0 and the rail has zero length.
+                // rail; if no bar matches, the rail runs to the panel edge.
                 if ((PktWstaw.X + o1 + (i * rozstaw) - ((double)szerProfilWyp / 2) < XWycieciaPodSkrzynke + (double)SzerWycieciaPodSkrzynke) &&
                     (PktWstaw.X + o1 + ((i + 1) * rozstaw) + ((double)szerProfilWyp / 2) >= XWycieciaPodSkrzynke + SzerWycieciaPodSkrzynke))
                 {

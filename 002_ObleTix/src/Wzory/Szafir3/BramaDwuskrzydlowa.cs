@@ -914,7 +914,7 @@ namespace ObleTix.Wzory.Szafir3
                 SkrzynkaNaListy skr = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
 
                 // The mailbox sits just under the top crossbar.
-                double yWstawienia = PktWstaw.Y + wysPG + DRamy;
+                double yWstawienia = CzyLuk ? PktWstaw.Y + wysLuku + wysPG + DRamy : PktWstaw.Y + wysPG + DRamy;
                 double xWstawienia = 0;
                 double pocz_SoX = 0;
                 double So_skrz = 0;

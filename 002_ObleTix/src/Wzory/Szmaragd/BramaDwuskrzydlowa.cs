@@ -856,9 +856,8 @@ namespace ObleTix.Wzory.Szmaragd
             if (SkrzynkaPocztowa != SkrzynkaListy.brak)
             {
                 SkrzynkaNaListy skp = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
-                // The letterbox hangs below the top crossbar. The arch height is not added here,
-                // unlike for the crossbars.
-                double paslike = PktWstaw.Y + wysPG + (DRamy);
+                // The letterbox hangs below the top crossbar.
+                double paslike = CzyLuk ? PktWstaw.Y + wysLuku + wysPG + (DRamy) : PktWstaw.Y + wysPG + (DRamy);
                 double yx = 0;
                 double pws = 0;
                 double sirma = 0;

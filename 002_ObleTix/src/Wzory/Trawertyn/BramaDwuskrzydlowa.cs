@@ -704,7 +704,7 @@ namespace ObleTix.Wzory.Trawertyn
             {
                 KatownikDomykajacyWyciety katownik = new KatownikDomykajacyWyciety
                 {
-                    XWstaw = AktywneSkrzydloBD == SkrzydloAktywne.L ? XS1 + 40 - SsP : XS + SsL,
+                    XWstaw = AktywneSkrzydloBD == SkrzydloAktywne.L ? XS1 + DRamy - SsP : XS + SsL,
                     YDolnejKrawedzi = PktWstaw.Y + H,
                     HKlamki = Hk,
                     DlugoscProfil = H,

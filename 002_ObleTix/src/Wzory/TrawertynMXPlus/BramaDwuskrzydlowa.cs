@@ -807,7 +807,7 @@ namespace ObleTix.Wzory.TrawertynMXPlus
             {
                 KatownikDomykajacyWyciety kd = new KatownikDomykajacyWyciety()
                 {
-                    XWstaw = AktywneSkrzydloBD == SkrzydloAktywne.L ? (XWstawP + 40 - SsP) : (XWstawL + SsL),
+                    XWstaw = AktywneSkrzydloBD == SkrzydloAktywne.L ? (XWstawP + DRamy - SsP) : (XWstawL + SsL),
                     YDolnejKrawedzi = PktWstaw.Y + H,
                     HKlamki = Hk,
                     DlugoscProfil = H,
