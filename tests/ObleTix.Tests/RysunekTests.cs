@@ -57,6 +57,71 @@ namespace ObleTix.Tests
             });
         }
 
+        /// <summary>
+        /// The front view and the DXF export each read a pattern's primitives; a second read
+        /// draws the end caps and connectors once, as the first.
+        /// </summary>
+        [Fact]
+        public void APatternReadTwiceDrawsItsPartsOnce()
+        {
+            program.Wykonaj(() =>
+            {
+                program.NowyProjektZOdcinkiem();
+                foreach (var (element, wzor) in new (TelmeRo.ProjectClasses.Elementy.Element, string)[]
+                         { (new Przeslo(true), "Trawertyn Plus"), (new Furtka(true), "Trawertyn Plus"), (new Furtka(true), "Szmaragd") })
+                {
+                    var xml = (XElement)program.NowyElement(element).ZwrocKonstruktorRysowaniaXML();
+                    xml.Element("Wzor").Value = wzor;
+                    xml.Element("RodzajOgrodzenia").Value = "NOFpionowe";
+                    var ek = new SerwisOgrodzen().GetElementKonstrukcji(xml, wzor);
+                    int ile = ek.GetListaPrymitywow().Count;
+                    Assert.True(ile > 0, wzor);
+                    Assert.Equal(ile, ek.GetListaPrymitywow().Count);
+                }
+            });
+        }
+
+        /// <summary>
+        /// A custom letterbox is sent as "width;height" of the element's two sizes; a size with
+        /// a fraction draws the wicket rather than throwing.
+        /// </summary>
+        [Fact]
+        public void AWicketWithACustomLetterboxOfFractionalSizeDraws()
+        {
+            program.Wykonaj(() =>
+            {
+                program.NowyProjektZOdcinkiem();
+                var xml = (XElement)program.NowyElement(new Furtka(true)).ZwrocKonstruktorRysowaniaXML();
+                xml.Element("Wzor").Value = "Rubin 2";
+                xml.Element("RodzajOgrodzenia").Value = "NOFpionowe";
+                xml.Element("SkrzynkaNaListy").Value = "Inna";
+                xml.Element("SkrzynkaNaListyInnaWymiary").Value = 300.5 + ";" + 400;
+                var ek = new SerwisOgrodzen().GetElementKonstrukcji(xml, "Rubin 2");
+                Assert.NotEmpty(ek.GetListaPrymitywow());
+            });
+        }
+
+        /// <summary>
+        /// An aluminium wicket's material list holds each stile and infill post once.
+        /// </summary>
+        [Fact]
+        public void AluminiumWicketsListEachPartOnce()
+        {
+            program.Wykonaj(() =>
+            {
+                program.NowyProjektZOdcinkiem();
+                var xml = (XElement)program.NowyElement(new Furtka(true)).ZwrocKonstruktorRysowaniaXML();
+                foreach (string wzor in new[] { "MalachitAL100", "MalachitAL140" })
+                {
+                    xml.Element("Wzor").Value = wzor;
+                    var czesci = new SerwisOgrodzen().GetElementKonstrukcji(xml, wzor).ListaElementowKonstrukcji;
+                    Assert.Single(czesci, r => r.GetType().Name == "ProfilLewy");
+                    Assert.Single(czesci, r => r.GetType().Name == "ProfilPrawy");
+                    Assert.Equal(czesci.Count, czesci.Distinct().Count());
+                }
+            });
+        }
+
         private static Ksztalt Prostokat(double x1, double y1, double x2, double y2)
         {
             var k = new Ksztalt(true);

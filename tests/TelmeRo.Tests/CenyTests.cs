@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using TelmeRo.Prices;
@@ -68,6 +69,21 @@ namespace TelmeRo.Tests
                 }
                 Assert.Equal(pakowanie.ToString("N2"), Wiersz(netto, "OfertaKosztorysPakowania"));
                 Assert.Equal((pakowanie * 1.23).ToString("N2"), Wiersz(brutto, "OfertaKosztorysPakowania"));
+            });
+        }
+
+        [Fact]
+        public void ARecountAfterTheWidthChangesDropsTheRackPricedForTheOldWidth()
+        {
+            program.Wykonaj(() =>
+            {
+                // SzczegolyCtrl.FillCenyElementu recounts an element's price after an edit.
+                var cena = new Cena { cenaPodstawowa = 1000 };
+                cena.skladniki.Add(new SkladnikCeny { nazwaWlasciwosci = NazwaWlasciwosciEnum.ListwaZebata, typDoplaty = TypDoplaty.sztuka, cenaCennik = 10 });
+                cena.FillCenaCalosci(new Dictionary<NazwaWlasciwosciEnum, string> { [NazwaWlasciwosciEnum.Szerokosc] = "4000" });
+                Assert.Equal(1110, cena.cenaCalosci, 6);
+                cena.FillCenaCalosci(new Dictionary<NazwaWlasciwosciEnum, string> { [NazwaWlasciwosciEnum.Szerokosc] = "4200" });
+                Assert.Equal(1000, cena.cenaCalosci, 6);
             });
         }
     }

@@ -1,4 +1,10 @@
+using System;
+using System.Collections.Generic;
 using System.Diagnostics;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.CompilerServices;
+using System.Threading.Tasks;
 using System.Windows.Documents;
 using TelmeRo.Printing;
 using TelmeRo.ProjectClasses.Elementy;
@@ -39,6 +45,28 @@ namespace TelmeRo.Tests
 
                 Assert.Null(druk.GetDocument(false, false, false, false, false, ref blad));
                 Assert.Equal("OfertaBrakSkladnikowWydruku", blad);
+            });
+        }
+
+        [Fact]
+        public void PanelsWiderThanAPageSliceEachGetTheirOwnFrontViewPage()
+        {
+            program.Wykonaj(() =>
+            {
+                Odcinek odcinek = Budowa.NowyOdcinek(10);
+                Budowa.Wypelnij(odcinek);
+
+                // The front-view pages are cut without a printer: slices of 1000 mm at scale 1
+                // (as after a manual zoom), narrower than a panel.
+                var druk = (PrintingService)RuntimeHelpers.GetUninitializedObject(typeof(PrintingService));
+                MethodInfo podziel = typeof(PrintingService).GetMethod("PodzielOdcinkiWgSkali_2", BindingFlags.NonPublic | BindingFlags.Instance);
+                var zadanie = Task.Run(() => (List<PageWidokElementy>)podziel.Invoke(druk, new object[] { 1, 1000 / 0.26458333 }));
+                Assert.True(zadanie.Wait(TimeSpan.FromSeconds(30)), "the cutting into pages does not end");
+
+                List<PageWidokElementy> strony = zadanie.Result;
+                var naStronach = strony.Where(s => s.ElementDo >= 0).SelectMany(s => Enumerable.Range(s.ElementOd, s.ElementDo - s.ElementOd + 1)).ToList();
+                Assert.Equal(Enumerable.Range(0, odcinek.elementy.Count), naStronach.Distinct().OrderBy(i => i));
+                Assert.Equal(odcinek.Dlugosc * 1000, strony.Last().SzerokoscCalkowita, 6);
             });
         }
     }

@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Security.Cryptography;
@@ -148,6 +149,40 @@ namespace TelmeRo.Tests
             });
             if (!odczytano)
                 Assert.Skip("DES is not available (Wine): the .pmo sections cannot be encrypted or read back.");
+        }
+
+        [Fact]
+        public void TheRecentFilesListStillLoadsAfterTheDateFormatChanged()
+        {
+            program.Wykonaj(() =>
+            {
+                CultureInfo kultura = CultureInfo.CurrentCulture;
+                // The recent file's date is stored with the date format of the day: a day first
+                // one, then read back under a month first one (the user changed the region).
+                CultureInfo dzienNajpierw = (CultureInfo)CultureInfo.InvariantCulture.Clone();
+                dzienNajpierw.DateTimeFormat.ShortDatePattern = "dd.MM.yyyy";
+                CultureInfo miesiacNajpierw = (CultureInfo)CultureInfo.InvariantCulture.Clone();
+                miesiacNajpierw.DateTimeFormat.ShortDatePattern = "MM/dd/yyyy";
+                string plik = NowyPlik("teltest-ostatni.pmo");
+                try
+                {
+                    CultureInfo.CurrentCulture = dzienNajpierw;
+                    var info = new PlikInfo { sciezkaDoPliku = plik, dataEdycji = new DateTime(2024, 5, 24, 10, 30, 0) };
+                    RegistryFileService.AddRecentFile(plik, new DaneInwestycji { Nazwa = "Jan Kowalski" }, info, "Ogrodzenie Kowalskich");
+
+                    // MainWindow's start reads the list
+                    CultureInfo.CurrentCulture = miesiacNajpierw;
+                    RegistryFileService.WypelnijDtNaglowki();
+                    DataRow ostatni = RegistryFileService.dtNaglowki.Rows[0];
+                    Assert.Equal(plik, ostatni["sciezka"]);
+                    Assert.Equal("Jan Kowalski", ostatni["nazwa"]);
+                }
+                finally
+                {
+                    CultureInfo.CurrentCulture = kultura;
+                    RegistryFileService.RemoveMRU(plik);
+                }
+            });
         }
 
         [Fact]
