@@ -265,7 +265,7 @@ namespace ObleTix.Wzory.SodalitMD1
                 ceownikPrawy.DlugoscCeownik = H1;
                 ceownikPrawy.SzerokoscCeownik = 40;
                 ceownikPrawy.YDolnejKrawedzi = PktWstaw.Y + H;
-                ceownikPrawy.PrzekrojCeownik = "60x20";
+                ceownikPrawy.PrzekrojCeownik = "60x40";
                 ceownikPrawy.RysowacWypelnienie = true;
                 elemFurtka.AddToList(ceownikPrawy);
             }

@@ -39,9 +39,9 @@ namespace ObleTix.Wzory.SodalitMD1
 
         public void PoliczRozstaw()
         {
-            // Profiles that fit after an 80 mm margin, e.g. L = 1000 gives (920 / 120) + 1 = 8.
-            // The cast truncates toward zero.
-            ilPret = (int)((szerWypelnienia - 80) / rozstaw) + 1;
+            // Profiles that fit after the first profile's right-edge allowance (o1 + half profile
+            // width), e.g. L = 1000 gives (910 / 120) + 1 = 8. The cast truncates toward zero.
+            ilPret = (int)((szerWypelnienia - (o1 + szerProfilWyp / 2)) / rozstaw) + 1;
         }
 
         public override ElementKonstrukcji GetElementKonstrukcji()

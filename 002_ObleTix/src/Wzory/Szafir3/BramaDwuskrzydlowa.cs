@@ -199,7 +199,7 @@ namespace ObleTix.Wzory.Szafir3
 
             // Below 1290 mm the lock height drops by the same amount the gate is lower. For
             // example, H1 = 1190 gives Hk = 1030 − 100 = 930.
-            if (H < 1290)
+            if (H1 < 1290)
                 Hk = 1030 - (1290 - H1);
             else
                 Hk = 1030d;

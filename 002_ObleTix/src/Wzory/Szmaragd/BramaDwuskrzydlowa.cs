@@ -97,9 +97,8 @@ namespace ObleTix.Wzory.Szmaragd
             wysPD = 100 + DRamy;
             wysPG2 = 235;
 
-            // Low gates lower the lock by the amount they fall short of 1290. The comparison uses
-            // H but the reduction uses H1, so with an arch the two differ.
-            if (H < 1290)
+            // Low gates lower the lock by the amount H1 falls short of 1290.
+            if (H1 < 1290)
             {
                 Hk = 1030 - (1290 - H1);
             }
