@@ -18,7 +18,7 @@ namespace ObleTix.Konstrukcje.PozostaleKonstrukcja
             // have bit-identical endpoints. The strip edge ends at 18.4040820578011, but the arc
             // starts at 18.4040820577707. Any code that joins entries into contours, snaps points
             // or merges duplicates has to compare within a tolerance, not with ==.
-            var rr = new List<ObiektRysunku>()
+            return new List<ObiektRysunku>()
             {
                 new Linia(new System.Windows.Point(8.99999999999272, -9.99999999999909), new System.Windows.Point(18.4040820578011, -9.99999999999909), false),
                 new Linia(new System.Windows.Point(17.0000000000655, -9.99999999999864), new System.Windows.Point(17.0000000000655, 10.0000000000014), false),
@@ -99,7 +99,6 @@ namespace ObleTix.Konstrukcje.PozostaleKonstrukcja
             // A new list is built on every call, so a caller can add, remove or transform entries
             // without affecting later calls. This holds only if the ObiektRysunku objects are not
             // shared elsewhere, and within this method they never are.
-            return rr;
         }
     }
 }

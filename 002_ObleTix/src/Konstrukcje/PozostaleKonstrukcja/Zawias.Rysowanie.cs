@@ -193,7 +193,7 @@ namespace ObleTix.Konstrukcje.PozostaleKonstrukcja
         /// </summary>
         private List<ObiektRysunku> GetObiektyGraficzne_M16_90_Stopa_57_5()
         {
-            var obiekty = new List<ObiektRysunku>()
+            return new List<ObiektRysunku>()
             {
                 new Linia(new Point(10.9999999999709, 8), new Point(19.6435935394111, 8), false),
                 new Linia(new Point(19.6435935394111, 8), new Point(19.6435935394111, -8), false),
@@ -269,8 +269,6 @@ namespace ObleTix.Konstrukcje.PozostaleKonstrukcja
                 new Linia(new Point(61.3999999999942, -1.36424205265939e-12), new Point(-24.3999999999796, 4.54747350886464e-13), false),
                 new Linia(new Point(12.6999999998807, 8), new Point(12.6999999998807, -8), false)
             };
-
-            return obiekty;
         }
 
         #region Enumy
