@@ -44,32 +44,32 @@ namespace ObleTix.Wzory
         protected double Policz_ilPret_Trawertyn400(double odsuniecieMiedzyKolejnymi, TypElementu typEl)
         {
             int x = 0;
-            int sreds = 0;
+            int ileOdstepow = 0;
             if (typEl == TypElementu.Furtka || typEl == TypElementu.BramaDwuskrzydlowa || typEl == TypElementu.BramaPrzesuwna)
             {
                 x = 0;
-                var mod33 = (Hprofile - odsuniecieMiedzyKolejnymi) / this.szerProfilWyp;
-                sreds = (int)(mod33 / 2);
-                if (mod33 % 2 < 1)
+                var ileSzerokosciProfilu = (Hprofile - odsuniecieMiedzyKolejnymi) / this.szerProfilWyp;
+                ileOdstepow = (int)(ileSzerokosciProfilu / 2);
+                if (ileSzerokosciProfilu % 2 < 1)
                 {
-                    sreds--;
+                    ileOdstepow--;
                     x = 20;
                 }
-                // When mod33 is even (or odd-free below 1), one spacing is dropped and 20 is
-                // reserved, so the result shifts from the plain count; a whole-number result is
+                // When ileSzerokosciProfilu is even (or odd-free below 1), one spacing is dropped and
+                // 20 is reserved, so the result shifts from the plain count; a whole-number result is
                 // what callers treat as a standard fit.
-                double rrrr = (Hprofile - x - sreds * odsuniecieMiedzyKolejnymi) / this.szerProfilWyp;
+                double rrrr = (Hprofile - x - ileOdstepow * odsuniecieMiedzyKolejnymi) / this.szerProfilWyp;
                 return rrrr;
             }
             else
             {
-                var mod33 = Hprofile / this.szerProfilWyp;
-                sreds = (int)(mod33 / 2);
-                if (mod33 % 2 < 1)
+                var ileSzerokosciProfilu = Hprofile / this.szerProfilWyp;
+                ileOdstepow = (int)(ileSzerokosciProfilu / 2);
+                if (ileSzerokosciProfilu % 2 < 1)
                 {
-                    sreds--;
+                    ileOdstepow--;
                 }
-                double rrrr = (Hprofile - sreds * odsuniecieMiedzyKolejnymi) / this.szerProfilWyp;
+                double rrrr = (Hprofile - ileOdstepow * odsuniecieMiedzyKolejnymi) / this.szerProfilWyp;
                 return rrrr;
             }
         }
@@ -188,18 +188,18 @@ namespace ObleTix.Wzory
             // Adding one spacing to the numerator counts n profiles with n-1 gaps between them.
             // Example: Hprofile 1000, offset 50, spacing 20, profile 100 gives (1000-100+20)/120 =
             // 7.67, so 7 non-standard profiles and 0 standard.
-            var myskoMaybe = (Hprofile - 2 * odsuniecieDoPierwszego + odsuniecieMiedzyKolejnymi) / (szerProfilWyp + odsuniecieMiedzyKolejnymi);
+            var ileProfiliWyliczone = (Hprofile - 2 * odsuniecieDoPierwszego + odsuniecieMiedzyKolejnymi) / (szerProfilWyp + odsuniecieMiedzyKolejnymi);
             // Only an exact whole quotient counts as a standard fit; any fraction routes the
             // truncated count to the non-standard slot, so the caller gets exactly one non-zero
             // value (or both zero when the height fits no profile).
-            if (myskoMaybe == Math.Round(myskoMaybe))
+            if (ileProfiliWyliczone == Math.Round(ileProfiliWyliczone))
             {
-                ileProfili = (int)myskoMaybe;
+                ileProfili = (int)ileProfiliWyliczone;
                 ileProfiliNiestandardowych = 0;
             }
             else
             {
-                ileProfiliNiestandardowych = (int)myskoMaybe;
+                ileProfiliNiestandardowych = (int)ileProfiliWyliczone;
                 ileProfili = 0;
             }
             return (ilProfili: ileProfili, ilProfiliNiestandardowych: ileProfiliNiestandardowych);
@@ -210,15 +210,15 @@ namespace ObleTix.Wzory
             int wymaganaWartoscModuloDla60 = ZwrocOczekiwanaWartoscModulo(typElementu);
             Hprofile = Policz_HprofileAL(typElementu);
 
-            var myskoMaybe = Hprofile / this.szerProfilWyp;
-            if (myskoMaybe == Math.Round(myskoMaybe))
+            var ileProfiliWyliczone = Hprofile / this.szerProfilWyp;
+            if (ileProfiliWyliczone == Math.Round(ileProfiliWyliczone))
             {
-                ileProfili = (int)myskoMaybe;
+                ileProfili = (int)ileProfiliWyliczone;
                 ileProfiliNiestandardowych = 0;
             }
             else
             {
-                ileProfiliNiestandardowych = (int)myskoMaybe;
+                ileProfiliNiestandardowych = (int)ileProfiliWyliczone;
                 ileProfili = 0;
             }
             return (ilProfili: ileProfili, ilProfiliNiestandardowych: ileProfiliNiestandardowych);
@@ -253,15 +253,15 @@ namespace ObleTix.Wzory
         protected (int ilProfili, int ilProfiliNiestandardowych) PoliczTrawertynALU(double odsuniecieMiedzyKolejnymi, TypElementu typElementu)
         {
             Hprofile = Policz_HprofileAL(typElementu);
-            var myskoMaybe = Policz_ilPret(odsuniecieMiedzyKolejnymi, typElementu);
-            if (myskoMaybe == Math.Round(myskoMaybe))
+            var ileProfiliWyliczone = Policz_ilPret(odsuniecieMiedzyKolejnymi, typElementu);
+            if (ileProfiliWyliczone == Math.Round(ileProfiliWyliczone))
             {
-                ileProfili = (int)myskoMaybe;
+                ileProfili = (int)ileProfiliWyliczone;
                 ileProfiliNiestandardowych = 0;
             }
             else
             {
-                ileProfiliNiestandardowych = (int)myskoMaybe;
+                ileProfiliNiestandardowych = (int)ileProfiliWyliczone;
                 ileProfili = 0;
             }
             return (ilProfili: ileProfili, ilProfiliNiestandardowych: ileProfiliNiestandardowych);
@@ -270,15 +270,15 @@ namespace ObleTix.Wzory
         protected (int ilProfili, int ilProfiliNiestandardowych) PoliczTrawertyn400ALU(double odsuniecieMiedzyKolejnymi, TypElementu typElementu)
         {
             Hprofile = Policz_HprofileAL(typElementu);
-            var myskoMaybe = Policz_ilPret_Trawertyn400(odsuniecieMiedzyKolejnymi, typElementu);
-            if (myskoMaybe == Math.Round(myskoMaybe))
+            var ileProfiliWyliczone = Policz_ilPret_Trawertyn400(odsuniecieMiedzyKolejnymi, typElementu);
+            if (ileProfiliWyliczone == Math.Round(ileProfiliWyliczone))
             {
-                ileProfili = (int)myskoMaybe;
+                ileProfili = (int)ileProfiliWyliczone;
                 ileProfiliNiestandardowych = 0;
             }
             else
             {
-                ileProfiliNiestandardowych = (int)myskoMaybe;
+                ileProfiliNiestandardowych = (int)ileProfiliWyliczone;
                 ileProfili = 0;
             }
             return (ilProfili: ileProfili, ilProfiliNiestandardowych: ileProfiliNiestandardowych);
@@ -351,29 +351,29 @@ namespace ObleTix.Wzory
         private int ZwrocWysokoscProfiluNaKtoryPomienicDolnyProfilRamyPrzesla()
         {
             var nazwa = Wzor.ToLower();
-            int bb = 0;
+            int wysokoscProfilu = 0;
             if (nazwa.Contains("malachit"))
             {
                 // Unlike the expected-remainder lookup, 140 is not matched here and falls through
                 // to whichever other size the name contains, or 0.
                 if (nazwa.Contains("100"))
                 {
-                    bb = 100;
+                    wysokoscProfilu = 100;
                 }
                 else if (nazwa.Contains("120"))
                 {
-                    bb = 120;
+                    wysokoscProfilu = 120;
                 }
                 else if (nazwa.Contains("80"))
                 {
-                    bb = 80;
+                    wysokoscProfilu = 80;
                 }
                 else if (nazwa.Contains("60"))
                 {
-                    bb = 60;
+                    wysokoscProfilu = 60;
                 }
             }
-            return bb;
+            return wysokoscProfilu;
         }
 
         public RodzajAntaba ZwrocRodzajAntabyAL(RodzajKlamki rodzajKlamki)
