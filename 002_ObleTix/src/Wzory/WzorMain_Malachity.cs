@@ -58,8 +58,7 @@ namespace ObleTix.Wzory
                 // When ileSzerokosciProfilu is even (or odd-free below 1), one spacing is dropped and
                 // 20 is reserved, so the result shifts from the plain count; a whole-number result is
                 // what callers treat as a standard fit.
-                double rrrr = (Hprofile - x - ileOdstepow * odsuniecieMiedzyKolejnymi) / this.szerProfilWyp;
-                return rrrr;
+                return (Hprofile - x - ileOdstepow * odsuniecieMiedzyKolejnymi) / this.szerProfilWyp;
             }
             else
             {
@@ -69,8 +68,7 @@ namespace ObleTix.Wzory
                 {
                     ileOdstepow--;
                 }
-                double rrrr = (Hprofile - ileOdstepow * odsuniecieMiedzyKolejnymi) / this.szerProfilWyp;
-                return rrrr;
+                return (Hprofile - ileOdstepow * odsuniecieMiedzyKolejnymi) / this.szerProfilWyp;
             }
         }
         protected double Policz_modulo(double odsuniecieDoPierwszego, double odsuniecieMiedzyKolejnymi)
@@ -98,7 +96,7 @@ namespace ObleTix.Wzory
             }
             else
             {
-                return H - (odsunYGora) - odsunYDol - DRamy - DRamyDol;
+                return H - odsunYGora - odsunYDol - DRamy - DRamyDol;
             }
         }
         protected int Policz_HprofileAL(TypElementu typElementu)
