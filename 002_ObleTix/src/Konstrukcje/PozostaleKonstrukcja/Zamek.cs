@@ -77,9 +77,9 @@ namespace ObleTix.Konstrukcje.PozostaleKonstrukcja
             {
                 // The insert list is created fresh by the call, so appending the pull blocks to it
                 // changes no shared state.
-                List<ObiektRysunku> wykonczenian = RysujGNS_BezKlamkiUNI();
-                wykonczenian.AddRange(RysujPochwytUNI());
-                return wykonczenian;
+                List<ObiektRysunku> elementyZamka = RysujGNS_BezKlamkiUNI();
+                elementyZamka.AddRange(RysujPochwytUNI());
+                return elementyZamka;
             }
             else if ((rodzajZamka == RodzajZamka.GNS) && rodzajKlamki == RodzajKlamki.brak)
             {
@@ -95,7 +95,7 @@ namespace ObleTix.Konstrukcje.PozostaleKonstrukcja
         }
         private List<ObiektRysunku> RysujOrnamentowy_Klamka()
         {
-            List<ObiektRysunku> konstrukcaja = new List<ObiektRysunku>
+            List<ObiektRysunku> elementyZamka = new List<ObiektRysunku>
             {
 
                 new Linia(new Point(0, 160), new Point(0, 0), false),
@@ -174,7 +174,7 @@ namespace ObleTix.Konstrukcje.PozostaleKonstrukcja
             // The steps run in a fixed order: mirror about the X axis, optionally mirror about the
             // Y axis, then translate. Both mirrors act on the local coordinates around the origin,
             // so translating first would throw the shape away from the insertion point.
-            foreach (ObiektRysunku obiekt in konstrukcaja)
+            foreach (ObiektRysunku obiekt in elementyZamka)
             {
                 // The X-axis mirror is applied unconditionally. The shapes are authored with Y
                 // pointing one way and flipped once here for every hand.
@@ -188,7 +188,7 @@ namespace ObleTix.Konstrukcje.PozostaleKonstrukcja
             }
             // The shapes are mirrored and translated in place before they are grouped. The block
             // name identifies this lock and handle combination in the export.
-            Obrazek zamekORN = new Obrazek(konstrukcaja, "zamek Locinox z klamka widok")
+            Obrazek zamekORN = new Obrazek(elementyZamka, "zamek Locinox z klamka widok")
             {
                 OdbicieLustrzaneWDXF = !zamekPoPrawej,
                 PunktWstawienia = new Point(pktWstawienia.X, -(pktWstawienia.Y + deltaY) + 10),
@@ -199,7 +199,7 @@ namespace ObleTix.Konstrukcje.PozostaleKonstrukcja
         }
         private List<ObiektRysunku> RysujAluminiowy_Klamka()
         {
-            List<ObiektRysunku> konstrukcaja = new List<ObiektRysunku>
+            List<ObiektRysunku> elementyZamka = new List<ObiektRysunku>
             {
                 new Linia(new Point(33, 34.6261364575621), new Point(33, 22), false),
                 new Linia(new Point(23, 34.6261364575621), new Point(23, 22), false),
@@ -237,7 +237,7 @@ namespace ObleTix.Konstrukcje.PozostaleKonstrukcja
 
             // This body is drawn on the positive X side, unlike the others, and it takes the
             // Y-axis mirror when zamekPoPrawej is true.
-            foreach (ObiektRysunku obiekt in konstrukcaja)
+            foreach (ObiektRysunku obiekt in elementyZamka)
             {
                 obiekt.OdbicieLustrzaneWzdluzOsiX();
                 // The condition here is zamekPoPrawej itself, mirroring the usual convention
@@ -247,7 +247,7 @@ namespace ObleTix.Konstrukcje.PozostaleKonstrukcja
                 obiekt.TranslacjaOWektor(pktWstawienia.X, pktWstawienia.Y + deltaY);
             }
 
-            Obrazek zamekALU = new Obrazek(konstrukcaja, "zamek Locinox przemysłowy widok")
+            Obrazek zamekALU = new Obrazek(elementyZamka, "zamek Locinox przemysłowy widok")
             {
                 OdbicieLustrzaneWDXF = zamekPoPrawej,
                 PunktWstawienia = new Point(pktWstawienia.X, -(pktWstawienia.Y + deltaY) + 10),
@@ -262,7 +262,7 @@ namespace ObleTix.Konstrukcje.PozostaleKonstrukcja
         /// </summary>
         private List<ObiektRysunku> RysujOrnamentowy_Pochwyt()
         {
-            List<ObiektRysunku> konstrukcaja = new List<ObiektRysunku>
+            List<ObiektRysunku> elementyZamka = new List<ObiektRysunku>
             {
                 new Linia(new Point(0, 160), new Point(0, 0), false),
                 new Linia(new Point(-5, 155), new Point(-5, 5), false),
@@ -306,14 +306,14 @@ namespace ObleTix.Konstrukcje.PozostaleKonstrukcja
             };
 
 
-            foreach (ObiektRysunku obiekt in konstrukcaja)
+            foreach (ObiektRysunku obiekt in elementyZamka)
             {
                 obiekt.OdbicieLustrzaneWzdluzOsiX();
                 if (!zamekPoPrawej)
                     obiekt.OdbicieLustrzaneWzdluzOsiY();
                 obiekt.TranslacjaOWektor(pktWstawienia.X, pktWstawienia.Y + deltaY);
             }
-            Obrazek zamekORN = new Obrazek(konstrukcaja, "zamek Locinox LAKY 4040 F2 widok z elektrozaczepem")
+            Obrazek zamekORN = new Obrazek(elementyZamka, "zamek Locinox LAKY 4040 F2 widok z elektrozaczepem")
             {
                 OdbicieLustrzaneWDXF = !zamekPoPrawej,
                 PunktWstawienia = new Point(pktWstawienia.X, -(pktWstawienia.Y + deltaY) + 10),
@@ -329,7 +329,7 @@ namespace ObleTix.Konstrukcje.PozostaleKonstrukcja
         /// </summary>
         private List<ObiektRysunku> RysujAluminiowy_Pochwyt()
         {
-            List<ObiektRysunku> konstrukcaja = new List<ObiektRysunku>
+            List<ObiektRysunku> elementyZamka = new List<ObiektRysunku>
             {
                 new Linia(new Point(-33, 34.6261364575621), new Point(-33, 22), false),
                 new Linia(new Point(-23, 34.6261364575621), new Point(-23, 22), false),
@@ -357,7 +357,7 @@ namespace ObleTix.Konstrukcje.PozostaleKonstrukcja
                 new Luk(new Point(-20.5, 100), 7.5, true)
             };
 
-            foreach (ObiektRysunku obiekt in konstrukcaja)
+            foreach (ObiektRysunku obiekt in elementyZamka)
             {
                 obiekt.OdbicieLustrzaneWzdluzOsiX();
                 if (!zamekPoPrawej)
@@ -365,7 +365,7 @@ namespace ObleTix.Konstrukcje.PozostaleKonstrukcja
                 obiekt.TranslacjaOWektor(pktWstawienia.X, pktWstawienia.Y + deltaY);
             }
 
-            Obrazek zamekALU = new Obrazek(konstrukcaja, "zamek przemyslowy z pochwytem")
+            Obrazek zamekALU = new Obrazek(elementyZamka, "zamek przemyslowy z pochwytem")
             {
                 OdbicieLustrzaneWDXF = !zamekPoPrawej,
                 PunktWstawienia = new Point(pktWstawienia.X, -(pktWstawienia.Y + deltaY) + 10),
@@ -379,7 +379,7 @@ namespace ObleTix.Konstrukcje.PozostaleKonstrukcja
         {
             // The handle and cylinder are authored around the origin at the handle spindle. The
             // cylinder sits below it at negative Y.
-            List<ObiektRysunku> wykonczenian = new List<ObiektRysunku>
+            List<ObiektRysunku> elementyZamka = new List<ObiektRysunku>
             {
                 new Linia(new Point(5.00000000011642, -96.8738635423069), new Point(5.00000000011642, -109.5), false),
                 new Luk(new Point(5.82085490918871e-11, -109.5), new Point(-5, -109.5), new Point(5.00000000011642, -109.5), 5.00000000005821, 3.14159265358979, 0, 3.14159265358979),
@@ -404,7 +404,7 @@ namespace ObleTix.Konstrukcje.PozostaleKonstrukcja
                 new Linia(new Point(-107.556986094569, 7.49999999994179), new Point(-107.556986094569, -7.49999999985448), false)
             };
 
-            foreach (ObiektRysunku obiekt in wykonczenian)
+            foreach (ObiektRysunku obiekt in elementyZamka)
             {
                 obiekt.OdbicieLustrzaneWzdluzOsiX();
                 if (!zamekPoPrawej)
@@ -414,7 +414,7 @@ namespace ObleTix.Konstrukcje.PozostaleKonstrukcja
                 obiekt.TranslacjaOWektor(pktWstawienia.X, pktWstawienia.Y);
             }
 
-            Obrazek zamekGNS = new Obrazek(wykonczenian, "zamek GNS z klamką widok")
+            Obrazek zamekGNS = new Obrazek(elementyZamka, "zamek GNS z klamką widok")
             {
                 OdbicieLustrzaneWDXF = !zamekPoPrawej,
                 PunktWstawienia = new Point(pktWstawienia.X, -pktWstawienia.Y),
@@ -428,7 +428,7 @@ namespace ObleTix.Konstrukcje.PozostaleKonstrukcja
             // The vertical offset for this insert is 87.75, not the shared deltaY of 100. The UNI
             // variant uses 90, and the UNI pull uses 0.
             double deltaYZamka = 87.75;
-            List<ObiektRysunku> wykonczenian = new List<ObiektRysunku>
+            List<ObiektRysunku> elementyZamka = new List<ObiektRysunku>
             {
                 new Linia(new Point(5.00000000023101, -8.87386354230671), new Point(5.00000000023101, -21.4999999999998), false),
                 new Luk(new Point(1.14596332423389e-10, -21.4999999999998), new Point(-5.00000000000182, -21.4999999999998), new Point(5.00000000023101, -21.4999999999998), 5.00000000011642, 3.14159265358979, 0, 3.14159265358979),
@@ -454,9 +454,9 @@ namespace ObleTix.Konstrukcje.PozostaleKonstrukcja
             {
                 // Math.Round uses banker's rounding, so a width of exactly x.5 rounds to the even
                 // neighbour.
-                delta = Math.Round(GET_szerokoscWkladki(wykonczenian));
+                delta = Math.Round(GET_szerokoscWkladki(elementyZamka));
             }
-            foreach (ObiektRysunku obiekt in wykonczenian)
+            foreach (ObiektRysunku obiekt in elementyZamka)
             {
                 obiekt.OdbicieLustrzaneWzdluzOsiX();
                 if (!zamekPoPrawej)
@@ -465,7 +465,7 @@ namespace ObleTix.Konstrukcje.PozostaleKonstrukcja
                 // unshifted X, so the block's insertion point and its geometry differ by delta.
                 obiekt.TranslacjaOWektor(pktWstawienia.X - delta, pktWstawienia.Y + deltaYZamka);
             }
-            Obrazek ob = new Obrazek(wykonczenian, "wkładka GNS")
+            Obrazek ob = new Obrazek(elementyZamka, "wkładka GNS")
             {
                 OdbicieLustrzaneWDXF = !zamekPoPrawej,
                 PunktWstawienia = new Point(pktWstawienia.X, -(pktWstawienia.Y + deltaYZamka)),
@@ -524,7 +524,7 @@ namespace ObleTix.Konstrukcje.PozostaleKonstrukcja
         private List<ObiektRysunku> RysujGNS_BezKlamkiUNI()
         {
             double deltaYZamka = 90;
-            List<ObiektRysunku> wykonczenian = new List<ObiektRysunku>
+            List<ObiektRysunku> elementyZamka = new List<ObiektRysunku>
             {
                 new Linia(new Point(5.00000000023101, -8.87386354230671), new Point(5.00000000023101, -21.4999999999998), false),
                 new Luk(new Point(1.14596332423389e-10, -21.4999999999998), new Point(-5.00000000000182, -21.4999999999998), new Point(5.00000000023101, -21.4999999999998), 5.00000000011642, 3.14159265358979, 0, 3.14159265358979),
@@ -543,14 +543,14 @@ namespace ObleTix.Konstrukcje.PozostaleKonstrukcja
                 new Linia(new Point(-3.06383258127789, 11.4312945518179), new Point(2.75252286600698, 11.4312945516142), false),
                 new Luk(new Point(2.75252286593422, 2.85986598017939), new Point(11.323951437369, 2.85986598010664), new Point(2.75252286600698, 11.4312945516142), 8.57142857143481, 6.2831853071711, 1.57079632678641, 1.5707963267949),
             };
-            foreach (ObiektRysunku obiekt in wykonczenian)
+            foreach (ObiektRysunku obiekt in elementyZamka)
             {
                 obiekt.OdbicieLustrzaneWzdluzOsiX();
                 if (!zamekPoPrawej)
                     obiekt.OdbicieLustrzaneWzdluzOsiY();
                 obiekt.TranslacjaOWektor(pktWstawienia.X, pktWstawienia.Y + deltaYZamka);
             }
-            Obrazek ob = new Obrazek(wykonczenian, "wkładka GNS UNI")
+            Obrazek ob = new Obrazek(elementyZamka, "wkładka GNS UNI")
             {
                 OdbicieLustrzaneWDXF = !zamekPoPrawej,
                 PunktWstawienia = new Point(pktWstawienia.X, -(pktWstawienia.Y + deltaYZamka)),
@@ -565,7 +565,7 @@ namespace ObleTix.Konstrukcje.PozostaleKonstrukcja
         /// </summary>
         private List<ObiektRysunku> RysujZamekBramyPrzesuwnejAluminiowy()
         {
-            List<ObiektRysunku> konstrukcaja = new List<ObiektRysunku>
+            List<ObiektRysunku> elementyZamka = new List<ObiektRysunku>
             {
                 new Linia(new Point(-33, 34.6261364575475), new Point(-33, 22), false),
                 new Linia(new Point(-23, 34.6261364575475), new Point(-23, 22), false),
@@ -601,7 +601,7 @@ namespace ObleTix.Konstrukcje.PozostaleKonstrukcja
                 new Linia(new Point(-90.9999999999987, 26.0217160636093), new Point(-91.0000000000218, 134.880897927622), false)
             };
 
-            foreach (ObiektRysunku obiekt in konstrukcaja)
+            foreach (ObiektRysunku obiekt in elementyZamka)
             {
                 obiekt.OdbicieLustrzaneWzdluzOsiX();
                 if (!zamekPoPrawej)
@@ -609,7 +609,7 @@ namespace ObleTix.Konstrukcje.PozostaleKonstrukcja
                 obiekt.TranslacjaOWektor(pktWstawienia.X, pktWstawienia.Y + deltaY);
             }
 
-            Obrazek zamekALU = new Obrazek(konstrukcaja, "zamek LSKZ 4040 U2")
+            Obrazek zamekALU = new Obrazek(elementyZamka, "zamek LSKZ 4040 U2")
             {
                 OdbicieLustrzaneWDXF = !zamekPoPrawej,
                 PunktWstawienia = new Point(pktWstawienia.X, -(pktWstawienia.Y + deltaY) + 10),
@@ -625,7 +625,7 @@ namespace ObleTix.Konstrukcje.PozostaleKonstrukcja
         private List<ObiektRysunku> RysujPochwytUNI()
         {
             double deltaYZamka = 0;
-            List<ObiektRysunku> wykonczenian = new List<ObiektRysunku>
+            List<ObiektRysunku> elementyZamka = new List<ObiektRysunku>
             {
                 new Linia(new Point(-67.5, 15), new Point(-67.5, -15), false),
                 new Linia(new Point(-8.36252700898331, 12.5), new Point(0, 12.5), false),
@@ -643,7 +643,7 @@ namespace ObleTix.Konstrukcje.PozostaleKonstrukcja
                 new Luk(new Point(-7.93126350448915, -33.4717923779227), new Point(-7.5, -12.5), new Point(-23.3995144443179, -19.3036846491013), 20.9762261561273, 1.55023524543234, 2.40003624946787, 0.849801004035528),
                 new Luk(new Point(-37.497119632766, -11.2795714855205), new Point(-37.6601009751612, -27.5), new Point(-23.3995144443179, -19.3036846491013), 16.2212473044248, 4.7023414124247, 5.76573386278815, 1.06339245036345)
             };
-            foreach (ObiektRysunku obiekt in wykonczenian)
+            foreach (ObiektRysunku obiekt in elementyZamka)
             {
                 obiekt.OdbicieLustrzaneWzdluzOsiX();
                 if (!zamekPoPrawej)
@@ -652,7 +652,7 @@ namespace ObleTix.Konstrukcje.PozostaleKonstrukcja
             }
             // The block uses the same name as the UNI insert, so the two blocks returned together
             // for Pochwyt_Pochwyt share one name.
-            Obrazek ob = new Obrazek(wykonczenian, "wkładka GNS UNI")
+            Obrazek ob = new Obrazek(elementyZamka, "wkładka GNS UNI")
             {
                 OdbicieLustrzaneWDXF = !zamekPoPrawej,
                 PunktWstawienia = new Point(pktWstawienia.X, -(pktWstawienia.Y + deltaYZamka)),
