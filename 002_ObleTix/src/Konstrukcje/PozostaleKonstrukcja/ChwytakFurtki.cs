@@ -93,7 +93,7 @@ namespace ObleTix.Konstrukcje.PozostaleKonstrukcja
             // X -48 splits off a 10-wide strip.
             deltaY = 90;
 
-            List<ObiektRysunku> listaZdarzak = new List<ObiektRysunku>
+            List<ObiektRysunku> listaZderzak = new List<ObiektRysunku>
             {
                 new Linia(new Point(0, 152.5), new Point(0, -37.5)),
                 new Linia(new Point(0, 152.5), new Point(-58, 152.5)),
@@ -108,7 +108,7 @@ namespace ObleTix.Konstrukcje.PozostaleKonstrukcja
             // The order matters. Mirroring first and translating last keeps the shift by
             // pktWstawienia out of the mirror. Translating first would flip the insertion offset
             // as well.
-            foreach (ObiektRysunku obiekt in listaZdarzak)
+            foreach (ObiektRysunku obiekt in listaZderzak)
             {
                 obiekt.OdbicieLustrzaneWzdluzOsiX();
                 if (!zamekPoPrawej)
@@ -120,7 +120,7 @@ namespace ObleTix.Konstrukcje.PozostaleKonstrukcja
 
             // The block's insertion point Y is negated to match the mirror applied to every
             // element above. OdbicieLustrzaneWDXF repeats the left-hand mirror for the DXF block.
-            Obrazek zderzak = new Obrazek(listaZdarzak, "zderzak Locinox SHKL QF")
+            Obrazek zderzak = new Obrazek(listaZderzak, "zderzak Locinox SHKL QF")
             {
                 OdbicieLustrzaneWDXF = !zamekPoPrawej,
                 PunktWstawienia = new Point(pktWstawienia.X, -(pktWstawienia.Y + deltaY)),
@@ -145,7 +145,7 @@ namespace ObleTix.Konstrukcje.PozostaleKonstrukcja
             profilZderzaka.NazwaWarstwyDXF = "PROFILE";
 
 
-            List<ObiektRysunku> listaZdarzak = new List<ObiektRysunku>
+            List<ObiektRysunku> listaZderzak = new List<ObiektRysunku>
             {
 
                 new Luk(new Point(-33.5000000000291, -9.99999999999636), 4, true),
@@ -170,9 +170,9 @@ namespace ObleTix.Konstrukcje.PozostaleKonstrukcja
 
             // The profile outline is put at the front of the list, so it comes before the catch
             // lines in the block.
-            listaZdarzak.Insert(0, profilZderzaka);
+            listaZderzak.Insert(0, profilZderzaka);
 
-            foreach (ObiektRysunku obiekt in listaZdarzak)
+            foreach (ObiektRysunku obiekt in listaZderzak)
             {
                 obiekt.OdbicieLustrzaneWzdluzOsiX();
                 if (!zamekPoPrawej)
@@ -182,7 +182,7 @@ namespace ObleTix.Konstrukcje.PozostaleKonstrukcja
 
             // Each variant gives its block its own name, so the manual and electric GNS catches
             // stay distinct blocks.
-            Obrazek zderzak = new Obrazek(listaZdarzak, "zderzak ElneFen do furtki widok")
+            Obrazek zderzak = new Obrazek(listaZderzak, "zderzak ElneFen do furtki widok")
             {
                 OdbicieLustrzaneWDXF = !zamekPoPrawej,
                 PunktWstawienia = new Point(pktWstawienia.X, -(pktWstawienia.Y + deltaY)),
@@ -240,7 +240,7 @@ namespace ObleTix.Konstrukcje.PozostaleKonstrukcja
             profilZderzaka.DodajDoObwiedni(new Linia(new Point(profilXMin, profilYMax), new Point(profilXMin, profilYMin)));
             profilZderzaka.NazwaWarstwyDXF = "PROFILE";
 
-            List<ObiektRysunku> listaZdarzak = new List<ObiektRysunku>
+            List<ObiektRysunku> listaZderzak = new List<ObiektRysunku>
             {
                 new Linia(new Point(-32, -56.5), new Point(-32, 269)),
                 new Linia(new Point(0, -56.5), new Point(0, 273.5)),
@@ -278,10 +278,10 @@ namespace ObleTix.Konstrukcje.PozostaleKonstrukcja
 
             // These two inserts both go to index 0, so profilZderzaka ends up first and
             // profilElektrozaczepa second. Swapping the lines swaps their order.
-            listaZdarzak.Insert(0, profilElektrozaczepa);
-            listaZdarzak.Insert(0, profilZderzaka);
+            listaZderzak.Insert(0, profilElektrozaczepa);
+            listaZderzak.Insert(0, profilZderzaka);
 
-            foreach (ObiektRysunku obiekt in listaZdarzak)
+            foreach (ObiektRysunku obiekt in listaZderzak)
             {
                 obiekt.OdbicieLustrzaneWzdluzOsiX();
                 if (!zamekPoPrawej)
@@ -289,7 +289,7 @@ namespace ObleTix.Konstrukcje.PozostaleKonstrukcja
                 obiekt.TranslacjaOWektor(pktWstawienia.X, pktWstawienia.Y + deltaY);
             }
 
-            Obrazek zderzak = new Obrazek(listaZdarzak, "zderzak ElneFen z elektrozaczepem widok")
+            Obrazek zderzak = new Obrazek(listaZderzak, "zderzak ElneFen z elektrozaczepem widok")
             {
                 OdbicieLustrzaneWDXF = !zamekPoPrawej,
                 PunktWstawienia = new Point(pktWstawienia.X, -(pktWstawienia.Y + deltaY)),
@@ -302,7 +302,7 @@ namespace ObleTix.Konstrukcje.PozostaleKonstrukcja
 
         private List<ObiektRysunku> RysujChwytakLocinoxElektro()
         {
-            List<ObiektRysunku> listaZdarzak = new List<ObiektRysunku>
+            List<ObiektRysunku> listaZderzak = new List<ObiektRysunku>
             {
                 new Linia(new Point(0, 295), new Point(-32, 295)),
                 new Linia(new Point(0, -15), new Point(-32, -15)),
@@ -320,7 +320,7 @@ namespace ObleTix.Konstrukcje.PozostaleKonstrukcja
                 new Luk(new Point(-42.5, 280), 4.5, true),
             };
 
-            foreach (ObiektRysunku obiekt in listaZdarzak)
+            foreach (ObiektRysunku obiekt in listaZderzak)
             {
                 obiekt.OdbicieLustrzaneWzdluzOsiX();
                 if (!zamekPoPrawej)
@@ -328,7 +328,7 @@ namespace ObleTix.Konstrukcje.PozostaleKonstrukcja
                 obiekt.TranslacjaOWektor(pktWstawienia.X, pktWstawienia.Y + deltaY);
             }
 
-            Obrazek zderzak = new Obrazek(listaZdarzak, "zderzak Locinox elektrozaczep")
+            Obrazek zderzak = new Obrazek(listaZderzak, "zderzak Locinox elektrozaczep")
             {
                 OdbicieLustrzaneWDXF = !zamekPoPrawej,
                 PunktWstawienia = new Point(pktWstawienia.X, -(pktWstawienia.Y + deltaY)),
@@ -346,7 +346,7 @@ namespace ObleTix.Konstrukcje.PozostaleKonstrukcja
             // deltaY, so -45 still moves the block 45 up. For example, with pktWstawienia.Y = 1000
             // the block goes to Y 1045 and is inserted at (X, -1045).
             deltaY = -45;
-            List<ObiektRysunku> listaZdarzak = new List<ObiektRysunku>();
+            List<ObiektRysunku> listaZderzak = new List<ObiektRysunku>();
 
             Ksztalt antaba = new Ksztalt(true);
             // The top edge sits at wysokoscAntabySodalit - wysokoscWstawieniaKlamkiSodalit -
@@ -358,7 +358,7 @@ namespace ObleTix.Konstrukcje.PozostaleKonstrukcja
             antaba.DodajDoObwiedni(new Linia(new Point(65,wysokoscAntabySodalit-wysokoscWstawieniaKlamkiSodalit - deltaY), new Point(65,-wysokoscWstawieniaKlamkiSodalit + 45)));
             antaba.DodajDoObwiedni(new Linia(new Point(65,-wysokoscWstawieniaKlamkiSodalit + 45), new Point(0,-wysokoscWstawieniaKlamkiSodalit + 45)));
             antaba.DodajDoObwiedni(new Linia(new Point(0,-wysokoscWstawieniaKlamkiSodalit + 45), new Point(0,-100)));
-            listaZdarzak.Add(antaba);
+            listaZderzak.Add(antaba);
 
 
             // This outline repeats antaba point for point, so both closed shapes go into the block
@@ -369,19 +369,19 @@ namespace ObleTix.Konstrukcje.PozostaleKonstrukcja
             plytka.DodajDoObwiedni(new Linia(new Point(65, wysokoscAntabySodalit - wysokoscWstawieniaKlamkiSodalit - deltaY), new Point(65, -wysokoscWstawieniaKlamkiSodalit + 45)));
             plytka.DodajDoObwiedni(new Linia(new Point(65, -wysokoscWstawieniaKlamkiSodalit + 45), new Point(0, -wysokoscWstawieniaKlamkiSodalit + 45)));
             plytka.DodajDoObwiedni(new Linia(new Point(0, -wysokoscWstawieniaKlamkiSodalit + 45), new Point(0, -100)));
-            listaZdarzak.Add(plytka);
+            listaZderzak.Add(plytka);
 
             // The two arcs join the contour's ends, near Y -100 and Y 0, to the vertical edge at X
             // 0. Between them the straight parts run at X 20 from about -90.2 to -10.2.
-            listaZdarzak.Add(new Luk(new Point(5.25921077118274, -100.322105849122), new Point(3.99999999995213, -95.2147372322475), new Point(5.83018078259556E-11, -100.214737232187), 5.26030664077806, 1.81252328136472, 3.12118014138183, 1.30865686001711));
-            listaZdarzak.Add(new Linia(new Point(3.99999999994198, -95.2147372322333), new Point(15.0000000000584, -95.2147372322078)));
-            listaZdarzak.Add(new Luk(((new Point(15.0000000000584, -90.2147372322078))), new Point(15.0000000000584, -95.2147372322078), new Point(20.0000000000584, -90.2147372322078), 5, MathUtils.StopnieNaRadiany(270), MathUtils.StopnieNaRadiany(0), MathUtils.StopnieNaRadiany(90)));
-            listaZdarzak.Add(new Linia(((new Point(20.0000000000584, -90.2147372322078))), new Point(20.0000000000584, -10.2147372322078)));
-            listaZdarzak.Add(new Luk(((new Point(15.0000000000584, -10.2147372322078))), new Point(20.0000000000584, -10.2147372322078), new Point(15.0000000000584, -5.2147372322078), 5, MathUtils.StopnieNaRadiany(0), MathUtils.StopnieNaRadiany(90), MathUtils.StopnieNaRadiany(90)));
-            listaZdarzak.Add(new Linia(((new Point(15.0000000000584, -5.2147372322078))), new Point(4.00000000005841, -5.2147372322078)));
-            listaZdarzak.Add(new Luk(new Point(5.25921077124096, -0.10736861523938), new Point(3.71658259723517E-11, -0.214737232209213), new Point(3.99999999999564, -5.21473723219232), 5.26030664085812, 3.16200516580412, 4.47066202581574, 1.30865686001162));
+            listaZderzak.Add(new Luk(new Point(5.25921077118274, -100.322105849122), new Point(3.99999999995213, -95.2147372322475), new Point(5.83018078259556E-11, -100.214737232187), 5.26030664077806, 1.81252328136472, 3.12118014138183, 1.30865686001711));
+            listaZderzak.Add(new Linia(new Point(3.99999999994198, -95.2147372322333), new Point(15.0000000000584, -95.2147372322078)));
+            listaZderzak.Add(new Luk(((new Point(15.0000000000584, -90.2147372322078))), new Point(15.0000000000584, -95.2147372322078), new Point(20.0000000000584, -90.2147372322078), 5, MathUtils.StopnieNaRadiany(270), MathUtils.StopnieNaRadiany(0), MathUtils.StopnieNaRadiany(90)));
+            listaZderzak.Add(new Linia(((new Point(20.0000000000584, -90.2147372322078))), new Point(20.0000000000584, -10.2147372322078)));
+            listaZderzak.Add(new Luk(((new Point(15.0000000000584, -10.2147372322078))), new Point(20.0000000000584, -10.2147372322078), new Point(15.0000000000584, -5.2147372322078), 5, MathUtils.StopnieNaRadiany(0), MathUtils.StopnieNaRadiany(90), MathUtils.StopnieNaRadiany(90)));
+            listaZderzak.Add(new Linia(((new Point(15.0000000000584, -5.2147372322078))), new Point(4.00000000005841, -5.2147372322078)));
+            listaZderzak.Add(new Luk(new Point(5.25921077124096, -0.10736861523938), new Point(3.71658259723517E-11, -0.214737232209213), new Point(3.99999999999564, -5.21473723219232), 5.26030664085812, 3.16200516580412, 4.47066202581574, 1.30865686001162));
 
-            foreach (ObiektRysunku obiekt in listaZdarzak)
+            foreach (ObiektRysunku obiekt in listaZderzak)
             {
                 obiekt.OdbicieLustrzaneWzdluzOsiX();
                 if (!zamekPoPrawej)
@@ -389,7 +389,7 @@ namespace ObleTix.Konstrukcje.PozostaleKonstrukcja
                 obiekt.TranslacjaOWektor(pktWstawienia.X, pktWstawienia.Y - deltaY);
             }
 
-            Obrazek zderzak = new Obrazek(listaZdarzak, "antaba sodalit widok")
+            Obrazek zderzak = new Obrazek(listaZderzak, "antaba sodalit widok")
             {
                 OdbicieLustrzaneWDXF = !zamekPoPrawej,
                 PunktWstawienia = new Point(pktWstawienia.X, -(pktWstawienia.Y - deltaY)),

@@ -22,12 +22,12 @@ namespace ObleTix.Konstrukcje.PozostaleKonstrukcja
         private List<ObiektRysunku> RysujKotwice()
         {
             
-            var obiektyRyunku = GetObiektyRysunku();
+            var obiektyRysunku = GetObiektyRysunku();
 
             // Mirroring comes before translation so it acts about the anchor's local origin at the
             // rod end. The lists are built fresh on each call, so the in-place transforms never
             // build up across calls.
-            foreach (var det in obiektyRyunku)
+            foreach (var det in obiektyRysunku)
             {
                 det.OdbicieLustrzaneWzdluzOsiX();
                 // Opposite sense to the gate catch: here the Y-axis flip happens when ZawiasyPrawe
@@ -43,7 +43,7 @@ namespace ObleTix.Konstrukcje.PozostaleKonstrukcja
 
             var grupaDetalow = new List<ObiektRysunku>
             {
-                new Rysunek.Obrazek(obiektyRyunku,GetNazwaBloku())
+                new Rysunek.Obrazek(obiektyRysunku,GetNazwaBloku())
                 {
                     // Block insertion Y is negated relative to the on-screen translation. Example:
                     // PktWstawienia (50, 80) gives insertion (50, -80). No layer name is set here,

@@ -222,14 +222,14 @@ namespace ObleTix.Konstrukcje.Wypelnienie
         }
         private List<ObiektRysunku> RysujNadGornaPoprzeczka()
         {
-            List<ObiektRysunku> obiektysRysunku = new List<ObiektRysunku>();
+            List<ObiektRysunku> obiektyRysunku = new List<ObiektRysunku>();
             // Each entry holds the bar length above the profile bottom (Item1) and the bar X
             // (Item2), so arched tops end at different heights; a null list throws.
             foreach (var pret in DlugoscPretowWynikajacaZLuku)
             {
-                obiektysRysunku.AddRange(RysujFragmentPretaPomiedzy(PoprzeczkiUporzadkowane[PoprzeczkiUporzadkowane.Count - 1].YgornaKrawedz, YDolnejKrawedziKszt - pret.Item1, pret.Item2));
+                obiektyRysunku.AddRange(RysujFragmentPretaPomiedzy(PoprzeczkiUporzadkowane[PoprzeczkiUporzadkowane.Count - 1].YgornaKrawedz, YDolnejKrawedziKszt - pret.Item1, pret.Item2));
             }
-            return obiektysRysunku;
+            return obiektyRysunku;
         }
     }
 }
