@@ -19,29 +19,29 @@ namespace ObleTix.Konstrukcje.Pozostale
         /// <returns></returns>
         private double WyznaczWysokosc()
         {
-            double czyste = 0;
+            double elewacja = 0;
             // The returned height is the apex Y of each outline: 33, 35 and 40 match the top point
             // (0, y) drawn in D2_60, D2_80 and D2_100/120/140. Any other section returns 0.
             switch (przekroj)
             {
                 case PrzekrojSlupa.x60:
-                    czyste = 33;
+                    elewacja = 33;
                     break;
                 case PrzekrojSlupa.x80:
-                    czyste = 35;
+                    elewacja = 35;
                     break;
                 case PrzekrojSlupa.x100:
-                    czyste = 40;
+                    elewacja = 40;
                     break;
                 case PrzekrojSlupa.x120:
-                    czyste = 40;
+                    elewacja = 40;
                     break;
                 case PrzekrojSlupa.x140:
-                    czyste = 40;
+                    elewacja = 40;
                     break;
 
             }
-            return czyste;
+            return elewacja;
         }
 
         public D2Koperta(PrzekrojSlupa przekrojSlupa, Point pktWstaw) : base(przekrojSlupa, pktWstaw)
@@ -228,30 +228,30 @@ namespace ObleTix.Konstrukcje.Pozostale
         /// <returns></returns>
         private double WyznaczWysokosc()
         {
-            double czyste = 0;
+            double elewacja = 0;
             // This switch has entries for x120 and x140, but the constructor below draws no
             // outline for those sections. Height and geometry are therefore defined for different
             // sets of sections.
             switch (przekroj)
             {
                 case PrzekrojSlupa.x60:
-                    czyste = 22;
+                    elewacja = 22;
                     break;
                 case PrzekrojSlupa.x80:
-                    czyste = 30;
+                    elewacja = 30;
                     break;
                 case PrzekrojSlupa.x100:
-                    czyste = 35;
+                    elewacja = 35;
                     break;
                 case PrzekrojSlupa.x120:
-                    czyste = 6.5;
+                    elewacja = 6.5;
                     break;
                 case PrzekrojSlupa.x140:
-                    czyste = 7;
+                    elewacja = 7;
                     break;
 
             }
-            return czyste;
+            return elewacja;
         }
 
         public D6Zaslepka(PrzekrojSlupa przekrojSlupa, Point pktWstaw) : base(przekrojSlupa, pktWstaw)
@@ -347,27 +347,27 @@ namespace ObleTix.Konstrukcje.Pozostale
         /// <returns></returns>
         private double WyznaczWysokosc()
         {
-            double czyste = 0;
+            double elewacja = 0;
             switch (przekroj)
             {
                 case PrzekrojSlupa.x60:
-                    czyste = 22;
+                    elewacja = 22;
                     break;
                 case PrzekrojSlupa.x80:
-                    czyste = 30;
+                    elewacja = 30;
                     break;
                 case PrzekrojSlupa.x100:
-                    czyste = 35;
+                    elewacja = 35;
                     break;
                 case PrzekrojSlupa.x120:
-                    czyste = 6.5;
+                    elewacja = 6.5;
                     break;
                 case PrzekrojSlupa.x140:
-                    czyste = 7;
+                    elewacja = 7;
                     break;
 
             }
-            return czyste;
+            return elewacja;
         }
 
         public ALUZaslepka(PrzekrojSlupa przekrojSlupa, Point pktWstaw) : base(przekrojSlupa, pktWstaw)
