@@ -777,11 +777,11 @@ namespace ObleTix.Wzory
 
             if (wynikPoprawny)
             {
-                double temporaryFix = (rozstawKsiazkowy2 - rozstawKsiazkowy);
+                double roznicaRozstawow = (rozstawKsiazkowy2 - rozstawKsiazkowy);
 
                 double iloscPrzestrzeniCalkowita = (ilePol - 1) * (rozstaw + rozstawKsiazkowy2 - rozstawKsiazkowy + szerokoscPretaWzmocnieniowego - szerokoscPreta);
                 odlegloscDoOsiOstatniegoPreta = (So - ((iloscPretow - 1) * rozstaw) 
-                    - (ZwrocIleGrupDwupretowych(iloscPretow, dodatkowyDrugiOgranicznik) + 1) * temporaryFix 
+                    - (ZwrocIleGrupDwupretowych(iloscPretow, dodatkowyDrugiOgranicznik) + 1) * roznicaRozstawow 
                     - iloscPrzestrzeniCalkowita) 
                     / 2;
 
@@ -793,7 +793,7 @@ namespace ObleTix.Wzory
 
                     odlegloscDoOsiPierszegoPreta = So
                     - (iloscPretow - 1) * rozstaw
-                    - (ZwrocIleGrupDwupretowych(iloscPretow, dodatkowyDrugiOgranicznik) + 1) * temporaryFix 
+                    - (ZwrocIleGrupDwupretowych(iloscPretow, dodatkowyDrugiOgranicznik) + 1) * roznicaRozstawow 
                     - iloscPrzestrzeniCalkowita
                     - odlegloscDoOsiOstatniegoPreta;
 
