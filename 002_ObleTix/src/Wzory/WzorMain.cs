@@ -2187,15 +2187,15 @@ namespace ObleTix.Wzory
         /// Metoda zwraca całkowitą długość dla bramy przesuwnej
         /// </summary>
         /// <param name="aluminium"></param>
-        /// <param name="rodzajOrodzenia"></param>
+        /// <param name="rodzajOgrodzenia"></param>
         /// <returns></returns>
-        public int PoliczCalkowitaDlugoscBramyPrzesuwnej(bool aluminium = false, string rodzajOrodzenia = "")
+        public int PoliczCalkowitaDlugoscBramyPrzesuwnej(bool aluminium = false, string rodzajOgrodzenia = "")
         {
             // An empty argument falls back to the field. A null field is not string.Empty, so it
             // also takes this branch and passes null on.
-            if (rodzajOrodzenia == string.Empty && RodzajOgrodzenia != string.Empty)
+            if (rodzajOgrodzenia == string.Empty && RodzajOgrodzenia != string.Empty)
             {
-                rodzajOrodzenia = RodzajOgrodzenia;
+                rodzajOgrodzenia = RodzajOgrodzenia;
             }
 
             if (Wzor.ToLower() == "kwarc")
@@ -2206,7 +2206,7 @@ namespace ObleTix.Wzory
             }
             else
             {
-                return (int)So + DRamy + Lc + WyznaczDlugoscPrzeciwwagi(L, Wzor, aluminium, rodzajOrodzenia);
+                return (int)So + DRamy + Lc + WyznaczDlugoscPrzeciwwagi(L, Wzor, aluminium, rodzajOgrodzenia);
 
             }
         }
