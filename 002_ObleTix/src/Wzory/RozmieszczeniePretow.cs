@@ -291,7 +291,7 @@ namespace ObleTix.Wzory
                                 iloscPretow = iloscPretowA;
                             }
 
-                            o1  = (double)(ilePol -1) * (szerokoscPretaWzmocnieniowego - szerokoscPreta);
+                            o1  = (ilePol -1) * (szerokoscPretaWzmocnieniowego - szerokoscPreta);
                         }
                         else
                         {
@@ -570,8 +570,8 @@ namespace ObleTix.Wzory
             }
             // Allowance for the joints between fields at the minimum and maximum spacing; it is
             // zero for one field.
-            double iloscPrzestrzeni = (double)(ilePol - 1) * (rozstawKsiazkowyMin + rozstawKsiazkowy2 - rozstawKsiazkowy + szerokoscPretaWzmocnieniowego - szerokoscPreta);
-            double iloscPrzestrzeniMax = (double)(ilePol - 1) * (rozstawKsiazkowyMax + rozstawKsiazkowy2 - rozstawKsiazkowy + szerokoscPretaWzmocnieniowego - szerokoscPreta);
+            double iloscPrzestrzeni = (ilePol - 1) * (rozstawKsiazkowyMin + rozstawKsiazkowy2 - rozstawKsiazkowy + szerokoscPretaWzmocnieniowego - szerokoscPreta);
+            double iloscPrzestrzeniMax = (ilePol - 1) * (rozstawKsiazkowyMax + rozstawKsiazkowy2 - rozstawKsiazkowy + szerokoscPretaWzmocnieniowego - szerokoscPreta);
 
             double przedzialDostepnyA = So - o1_ZakresMin - o2_ZakresMin - iloscPrzestrzeni;
             double przedzialDostepnyC = So - o1_ZakresMax - o2_ZakresMax - iloscPrzestrzeniMax;
@@ -691,21 +691,21 @@ namespace ObleTix.Wzory
 
 
               
-                double przedzialA_Start = (double)(rozstawKsiazkowy2 - rozstawKsiazkowy);
+                double przedzialA_Start = rozstawKsiazkowy2 - rozstawKsiazkowy;
                 // Plain spacing interval after removing the extra pair widths; groups count -1 for
                 // two bars, so only the edge widths are removed.
-                przedzialA_KoniecOpozniony = (double)(przedzialDostepnyC - ( ZwrocIleGrupDwupretowych(iloscPretowC, dodatkowyDrugiOgranicznik) + 1) * przedzialA_Start) / (iloscPretowC - 1);
-                przedzialA_Koniec = (double)(przedzialDostepnyA - ( ZwrocIleGrupDwupretowych(iloscPretowC, dodatkowyDrugiOgranicznik) + 1) * przedzialA_Start) / (iloscPretowC - 1);
+                przedzialA_KoniecOpozniony = (przedzialDostepnyC - ( ZwrocIleGrupDwupretowych(iloscPretowC, dodatkowyDrugiOgranicznik) + 1) * przedzialA_Start) / (iloscPretowC - 1);
+                przedzialA_Koniec = (przedzialDostepnyA - ( ZwrocIleGrupDwupretowych(iloscPretowC, dodatkowyDrugiOgranicznik) + 1) * przedzialA_Start) / (iloscPretowC - 1);
                 
 
-                double przedzialB_Start = (double)(rozstawKsiazkowy2 - rozstawKsiazkowy);
-                przedzialB_KoniecOpozniony = (double)(przedzialDostepnyC - (ZwrocIleGrupDwupretowych(iloscPretowB, dodatkowyDrugiOgranicznik) + 1) * przedzialB_Start) / (iloscPretowB - 1);
-                przedzialB_Koniec = (double)(przedzialDostepnyA - (ZwrocIleGrupDwupretowych(iloscPretowB, dodatkowyDrugiOgranicznik) + 1) * przedzialB_Start) / (iloscPretowB - 1);
+                double przedzialB_Start = rozstawKsiazkowy2 - rozstawKsiazkowy;
+                przedzialB_KoniecOpozniony = (przedzialDostepnyC - (ZwrocIleGrupDwupretowych(iloscPretowB, dodatkowyDrugiOgranicznik) + 1) * przedzialB_Start) / (iloscPretowB - 1);
+                przedzialB_Koniec = (przedzialDostepnyA - (ZwrocIleGrupDwupretowych(iloscPretowB, dodatkowyDrugiOgranicznik) + 1) * przedzialB_Start) / (iloscPretowB - 1);
               
 
-                double przedzialC_Start = (double)(rozstawKsiazkowy2 - rozstawKsiazkowy);
-                przedzialC_KoniecOpozniony = (double)(przedzialDostepnyC - (ZwrocIleGrupDwupretowych(iloscPretowD, dodatkowyDrugiOgranicznik) + 1) * przedzialC_Start) / (iloscPretowD - 1);
-                przedzialC_Koniec = (double)(przedzialDostepnyA - (ZwrocIleGrupDwupretowych(iloscPretowD, dodatkowyDrugiOgranicznik) + 1) * przedzialC_Start) / (iloscPretowD - 1);
+                double przedzialC_Start = rozstawKsiazkowy2 - rozstawKsiazkowy;
+                przedzialC_KoniecOpozniony = (przedzialDostepnyC - (ZwrocIleGrupDwupretowych(iloscPretowD, dodatkowyDrugiOgranicznik) + 1) * przedzialC_Start) / (iloscPretowD - 1);
+                przedzialC_Koniec = (przedzialDostepnyA - (ZwrocIleGrupDwupretowych(iloscPretowD, dodatkowyDrugiOgranicznik) + 1) * przedzialC_Start) / (iloscPretowD - 1);
 
 
 
