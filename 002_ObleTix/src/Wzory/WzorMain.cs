@@ -1677,7 +1677,7 @@ namespace ObleTix.Wzory
 
             // With an arched top, the straight sides are 150 shorter, because the arch rise of 150
             // takes up the rest of H.
-            H1 = (CzyLuk) ? H - 150 : H;
+            H1 = CzyLuk ? H - 150 : H;
 
             if (CzyLuk)
             {

@@ -22,14 +22,14 @@ namespace ObleTix.Konstrukcje.PozostaleKonstrukcja
             var detalePodstawowy = new Ksztalt(true);
             // WysChwytak is a float, so the half height is computed in float and widened when
             // added. Example: WysChwytak 60 at Y 100 gives edges at 130 and 70.
-            detalePodstawowy.DodajDoObwiedni(new Linia(new Point(pktWstawienia.X, pktWstawienia.Y + (WysChwytak) / 2),
-                new Point(pktWstawienia.X, pktWstawienia.Y - (WysChwytak) / 2), false));
-            detalePodstawowy.DodajDoObwiedni(new Linia(new Point(pktWstawienia.X, pktWstawienia.Y - (WysChwytak) / 2),
-                new Point(pktWstawienia.X + SzerChwytak, pktWstawienia.Y - (WysChwytak) / 2), false));
-            detalePodstawowy.DodajDoObwiedni(new Linia(new Point(pktWstawienia.X + SzerChwytak, pktWstawienia.Y - (WysChwytak) / 2),
-                new Point(pktWstawienia.X + SzerChwytak, pktWstawienia.Y + (WysChwytak) / 2), false));
-            detalePodstawowy.DodajDoObwiedni(new Linia(new Point(pktWstawienia.X + SzerChwytak, pktWstawienia.Y + (WysChwytak) / 2),
-                new Point(pktWstawienia.X, pktWstawienia.Y + (WysChwytak) / 2), false));
+            detalePodstawowy.DodajDoObwiedni(new Linia(new Point(pktWstawienia.X, pktWstawienia.Y + WysChwytak / 2),
+                new Point(pktWstawienia.X, pktWstawienia.Y - WysChwytak / 2), false));
+            detalePodstawowy.DodajDoObwiedni(new Linia(new Point(pktWstawienia.X, pktWstawienia.Y - WysChwytak / 2),
+                new Point(pktWstawienia.X + SzerChwytak, pktWstawienia.Y - WysChwytak / 2), false));
+            detalePodstawowy.DodajDoObwiedni(new Linia(new Point(pktWstawienia.X + SzerChwytak, pktWstawienia.Y - WysChwytak / 2),
+                new Point(pktWstawienia.X + SzerChwytak, pktWstawienia.Y + WysChwytak / 2), false));
+            detalePodstawowy.DodajDoObwiedni(new Linia(new Point(pktWstawienia.X + SzerChwytak, pktWstawienia.Y + WysChwytak / 2),
+                new Point(pktWstawienia.X, pktWstawienia.Y + WysChwytak / 2), false));
             detalePodstawowy.NazwaWarstwyDXF = nazwaWarstwy;
 
             // The returned list always holds exactly this one shape.
