@@ -1876,24 +1876,24 @@ namespace ObleTix.Wzory
             // does an unparsable number.
             try
             {
-                int maxWysokoscOgrodzenia = Utils.ConvertStringToInt(minWysokoscOgrodzeniem.ToArray()[0]);
+                int minWysokoscOgrodzenia = Utils.ConvertStringToInt(minWysokoscOgrodzeniem.ToArray()[0]);
                 // Only gates with the "Naped" drive use the HminTop lower bound. "PodNaped" and
                 // manual gates keep Hmin.
                 if (typElementu == TypElementu.BramaDwuskrzydlowa || typElementu == TypElementu.BramaPrzesuwna)
                 {
                     if (NapedBramy == RodzajNapeduBramy.Naped)
                     {
-                        maxWysokoscOgrodzenia = Utils.ConvertStringToInt(wysokoscMinimalnaNaped.ToArray()[0]);
+                        minWysokoscOgrodzenia = Utils.ConvertStringToInt(wysokoscMinimalnaNaped.ToArray()[0]);
                     }
                 }
-                int minWysokoscOgrodzenia = Utils.ConvertStringToInt(maxWysokoscOgrodzeniemDlaSuwaczkow.ToArray()[0]);
+                int maxWysokoscOgrodzenia = Utils.ConvertStringToInt(maxWysokoscOgrodzeniemDlaSuwaczkow.ToArray()[0]);
                 int minSzerokoscOgrodzenia = Utils.ConvertStringToInt(minSzerokoscOgrodzeniaMinimalna.ToArray()[0]);
                 int maxSzerokoscOgrodzenia = Utils.ConvertStringToInt(maxSzerokoscOgrodzeniaMinimalna.ToArray()[0]);
 
                 // The value read from Hmin (or from HminTop for powered gates) serves as the lower
                 // height bound, and the one from Hmax as the upper bound. The limits are
                 // inclusive: H equal to a limit passes.
-                if ((H < maxWysokoscOgrodzenia) || (H > minWysokoscOgrodzenia) || (L < minSzerokoscOgrodzenia) || (L > maxSzerokoscOgrodzenia))
+                if ((H < minWysokoscOgrodzenia) || (H > maxWysokoscOgrodzenia) || (L < minSzerokoscOgrodzenia) || (L > maxSzerokoscOgrodzenia))
                 {
                     return false;
                 }
