@@ -1585,8 +1585,7 @@ namespace ObleTix.Wzory
             {
                 // Leftward slide: the start is the right end, L plus the front profile width. For
                 // a front approach without a guide post it is L minus the correction.
-                var korektaPlus = szerokoscKsztaltownikaCzolowego;
-                punktStartowy = new Point(PktWstaw.X + L + korektaPlus, PktWstaw.Y);
+                punktStartowy = new Point(PktWstaw.X + L + szerokoscKsztaltownikaCzolowego, PktWstaw.Y);
                 if (NajazdBP == Najazd.OdCzola)
                 {
                     if (SlupNajazdowy != "0")
