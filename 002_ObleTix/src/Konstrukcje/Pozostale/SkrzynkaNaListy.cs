@@ -83,15 +83,15 @@ namespace ObleTix.Konstrukcje.Pozostale
 
             // The integer division happens before the conversion to double. Example: Typ3 gives
             // (395 - 30) / 2 = 182, not 182.5.
-            double polowaTego = (SzerSkrzynka - 30) / 2;
+            double polowaSzerokosciSzyby = (SzerSkrzynka - 30) / 2;
             // The glass pane is inset 15 from each side and spans y 20 to 57. The 37 mm height is
             // the same for every type.
             List<ObiektRysunku> Szyba = new List<ObiektRysunku>()
             {
-                new Linia(new Point(-polowaTego, 20), new Point(polowaTego, 20), false),
-                new Linia(new Point(polowaTego, 20), new Point(polowaTego, 57), false),
-                new Linia(new Point(polowaTego, 57), new Point(-polowaTego, 57), false),
-                new Linia(new Point(-polowaTego, 57), new Point(-polowaTego, 20), false)
+                new Linia(new Point(-polowaSzerokosciSzyby, 20), new Point(polowaSzerokosciSzyby, 20), false),
+                new Linia(new Point(polowaSzerokosciSzyby, 20), new Point(polowaSzerokosciSzyby, 57), false),
+                new Linia(new Point(polowaSzerokosciSzyby, 57), new Point(-polowaSzerokosciSzyby, 57), false),
+                new Linia(new Point(-polowaSzerokosciSzyby, 57), new Point(-polowaSzerokosciSzyby, 20), false)
             };
 
             foreach (ObiektRysunku obiektr in Szyba)
@@ -108,7 +108,7 @@ namespace ObleTix.Konstrukcje.Pozostale
 
             // Label sits at 70% of the height, offset right by one sixth of the pane half-width.
             // Example: Typ3 gives x + 30.33, y + 214.2.
-            Skrzynka.Add(new Napis(new Point(pktWstawienia.X + (polowaTego / 6), pktWstawienia.Y + 0.7 * WysSkrzynka),
+            Skrzynka.Add(new Napis(new Point(pktWstawienia.X + (polowaSzerokosciSzyby / 6), pktWstawienia.Y + 0.7 * WysSkrzynka),
                 skrzynkaOpis, 50, skrzynka.ToString()));
 
             return Skrzynka;
