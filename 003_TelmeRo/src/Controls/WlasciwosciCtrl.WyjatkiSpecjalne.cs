@@ -358,8 +358,8 @@ namespace TelmeRo.Controls
                     // The temporary Przeslo shares this control's property list, so
                     // WysokoscPodmurowki sees the height just changed.
                     var przeslo = new Przeslo() { ListaWlasciwosci = this.listaWlasciwosci };
-                    double wyoskoscPodmurowki = przeslo.WysokoscPodmurowki();
-                    if (wlGlWkopaniaPodmurowki.WartoscWybranaDouble + numericValueChanged <= wyoskoscPodmurowki && wlGlWkopaniaPodmurowki.WartoscWybranaDouble + numericValueChanged >= 0)
+                    double wysokoscPodmurowki = przeslo.WysokoscPodmurowki();
+                    if (wlGlWkopaniaPodmurowki.WartoscWybranaDouble + numericValueChanged <= wysokoscPodmurowki && wlGlWkopaniaPodmurowki.WartoscWybranaDouble + numericValueChanged >= 0)
                     {
                         wlGlWkopaniaPodmurowki.WartoscWybranaDouble += numericValueChanged;
                         OdswiezKontrolke(wlGlWkopaniaPodmurowki);
@@ -573,7 +573,7 @@ namespace TelmeRo.Controls
                         wl.NazwaAplikacyjna == NazwaWlasciwosciEnum.SposobOtwierania)
                     {
                         Wlasciwosc drzwiPrzesuwneSterowanieKoniec = GetWlasciwosc(NazwaWlasciwosciEnum.SlupProwadzacyZakonczenie);
-                        Wlasciwosc sposobot = GetWlasciwosc(NazwaWlasciwosciEnum.SposobOtwierania);
+                        Wlasciwosc sposobOtwierania = GetWlasciwosc(NazwaWlasciwosciEnum.SposobOtwierania);
                         Wlasciwosc slupProwadzacyKolor = GetWlasciwosc(NazwaWlasciwosciEnum.SlupProwadzacyKolorLed);
 
                         if (drzwiPrzesuwneSterowanieKoniec != null &&
@@ -582,7 +582,7 @@ namespace TelmeRo.Controls
                         {
                             // Automatic opening forces orange. Otherwise orange is used if
                             // allowed, else white-orange, else the colour is left as it is.
-                            if (sposobot.WartoscWybrana == WartosciWlasciwosciEnum.Automatyczny)
+                            if (sposobOtwierania.WartoscWybrana == WartosciWlasciwosciEnum.Automatyczny)
                             {
                                 slupProwadzacyKolor.WartoscWybrana = 
                                     WartosciWlasciwosciEnum.Pomaranczowy;
@@ -623,38 +623,38 @@ namespace TelmeRo.Controls
             if (wl.NazwaAplikacyjna == NazwaWlasciwosciEnum.RodzajOgrodzenia && lancuchValueChanged &&
                 wl.WartoscWybrana == WartosciWlasciwosciEnum.NOFpionowe)
             {
-                Wlasciwosc wluchwytMontazowy = GetWlasciwosc(NazwaWlasciwosciEnum.UchwytMontazowy);
-                if (wluchwytMontazowy != null)
+                Wlasciwosc wlUchwytMontazowy = GetWlasciwosc(NazwaWlasciwosciEnum.UchwytMontazowy);
+                if (wlUchwytMontazowy != null)
                 {
-                    wluchwytMontazowy.WartoscWybrana = WartosciWlasciwosciEnum.U2;
+                    wlUchwytMontazowy.WartoscWybrana = WartosciWlasciwosciEnum.U2;
 
-                    OdswiezKontrolke(wluchwytMontazowy);
+                    OdswiezKontrolke(wlUchwytMontazowy);
                 }
             }
             else if (wl.NazwaAplikacyjna == NazwaWlasciwosciEnum.RodzajOgrodzenia && lancuchValueChanged &&
                      wl.WartoscWybrana == WartosciWlasciwosciEnum.NOFpoziome)
             {
-                Wlasciwosc wluchwytMontazowy = GetWlasciwosc(NazwaWlasciwosciEnum.UchwytMontazowy);
-                if (wluchwytMontazowy != null)
+                Wlasciwosc wlUchwytMontazowy = GetWlasciwosc(NazwaWlasciwosciEnum.UchwytMontazowy);
+                if (wlUchwytMontazowy != null)
                 {
-                    wluchwytMontazowy.WartoscWybrana = WartosciWlasciwosciEnum.U6;
-                    OdswiezKontrolke(wluchwytMontazowy);
+                    wlUchwytMontazowy.WartoscWybrana = WartosciWlasciwosciEnum.U6;
+                    OdswiezKontrolke(wlUchwytMontazowy);
                     // A recursive call so that the clearance and width fitting for the new bracket
                     // runs at once, as it would for a user pick. It stops because the bracket
                     // rules do not set the fence type again.
                     WyjatkiSpecjalne(GetWlasciwosc(NazwaWlasciwosciEnum.UchwytMontazowy), true);
                 }
 
-                Wlasciwosc wluchwytLuzMontazowy = GetWlasciwosc(NazwaWlasciwosciEnum.LuzMontazowy);
-                if (wluchwytLuzMontazowy != null)
+                Wlasciwosc wlLuzMontazowy = GetWlasciwosc(NazwaWlasciwosciEnum.LuzMontazowy);
+                if (wlLuzMontazowy != null)
                 {
-                    double poprednaWartoscLuz = wluchwytLuzMontazowy.WartoscWybranaDouble;
+                    double poprzedniaWartoscLuz = wlLuzMontazowy.WartoscWybranaDouble;
                     // TryParse writes 0 into the field on failure, so the earlier clearance is
                     // restored when the default value is not numeric.
-                    if (!double.TryParse(wluchwytLuzMontazowy.WartoscDomyslna,
-                            out wluchwytLuzMontazowy.WartoscWybranaDouble))
+                    if (!double.TryParse(wlLuzMontazowy.WartoscDomyslna,
+                            out wlLuzMontazowy.WartoscWybranaDouble))
                     {
-                        wluchwytLuzMontazowy.WartoscWybranaDouble = poprednaWartoscLuz;
+                        wlLuzMontazowy.WartoscWybranaDouble = poprzedniaWartoscLuz;
                     }
                 }
             }
@@ -665,11 +665,11 @@ namespace TelmeRo.Controls
                 if (lancuchValueChanged || wersjaWstaw)
                 {
                     Wlasciwosc wlTypMontazu = GetWlasciwosc(NazwaWlasciwosciEnum.TypMontazu);
-                    var poprzedniaWartosc = GetWlasciwosc(NazwaWlasciwosciEnum.Wzor).WartoscWybrana;
+                    var wybranyWzor = GetWlasciwosc(NazwaWlasciwosciEnum.Wzor).WartoscWybrana;
                     // Applies only to patterns whose name starts with Sodalit. Inward openings
                     // (LPO/PPO) take 180° hinges and the rest take 90°, in each case only if that
                     // option is currently allowed.
-                    if (poprzedniaWartosc.ToString().IndexOf("Sodalit", StringComparison.OrdinalIgnoreCase) == 0 && wlTypMontazu != null)
+                    if (wybranyWzor.ToString().IndexOf("Sodalit", StringComparison.OrdinalIgnoreCase) == 0 && wlTypMontazu != null)
                     {
                         if (wl.WartoscWybrana == WartosciWlasciwosciEnum.LPO ||
                             wl.WartoscWybrana == WartosciWlasciwosciEnum.PPO)
@@ -699,13 +699,13 @@ namespace TelmeRo.Controls
                 if ((wl.NazwaAplikacyjna == NazwaWlasciwosciEnum.Wzor && lancuchValueChanged && GetWlasciwosc(NazwaWlasciwosciEnum.RodzajOgrodzenia).WartoscWybrana == WartosciWlasciwosciEnum.NOFpionowe) ||
                     (wl.NazwaAplikacyjna == NazwaWlasciwosciEnum.WariantWypelnienia && lancuchValueChanged && wl.WartoscWybrana == WartosciWlasciwosciEnum._25x25_15x15))
                 {
-                    var wluchwytMontazowy = GetWlasciwosc(NazwaWlasciwosciEnum.UchwytMontazowy);
-                    if (wluchwytMontazowy != null)
+                    var wlUchwytMontazowy = GetWlasciwosc(NazwaWlasciwosciEnum.UchwytMontazowy);
+                    if (wlUchwytMontazowy != null)
                     {
-                        if (wluchwytMontazowy.listaWartosci.Find(r => r.NazwaAplikacyjna == WartosciWlasciwosciEnum.U2).WarunekSpelniony)
+                        if (wlUchwytMontazowy.listaWartosci.Find(r => r.NazwaAplikacyjna == WartosciWlasciwosciEnum.U2).WarunekSpelniony)
                         {
-                            wluchwytMontazowy.WartoscWybrana = WartosciWlasciwosciEnum.U2;
-                            OdswiezKontrolke(wluchwytMontazowy);
+                            wlUchwytMontazowy.WartoscWybrana = WartosciWlasciwosciEnum.U2;
+                            OdswiezKontrolke(wlUchwytMontazowy);
                         }
                     }
                 }
@@ -979,66 +979,66 @@ namespace TelmeRo.Controls
             if (wl.NazwaAplikacyjna == NazwaWlasciwosciEnum.KolorCeownikow ||
                 wl.NazwaAplikacyjna == NazwaWlasciwosciEnum.RodzajOgrodzenia)
             {
-                var wlKColorCeownikow = GetWlasciwosc(NazwaWlasciwosciEnum.KolorCeownikow);
+                var wlKolorCeownikow = GetWlasciwosc(NazwaWlasciwosciEnum.KolorCeownikow);
                 var wlWzor = GetWlasciwosc(NazwaWlasciwosciEnum.Wzor);
                 var wlKolor = GetWlasciwosc(NazwaWlasciwosciEnum.Kolor);
-                var wlworStalych = GetWlasciwosc(NazwaWlasciwosciEnum.IloscCeownikow);
+                var wlIloscCeownikow = GetWlasciwosc(NazwaWlasciwosciEnum.IloscCeownikow);
 
-                if (wlworStalych != null)
+                if (wlIloscCeownikow != null)
                 {
                     {
                         // Patterns with a profile count turn on the channel count when a channel
                         // colour is chosen: 1 for Trawertyn, 2 for the others, with the range
                         // widened to 2 if needed.
-                        if (wlKColorCeownikow != null && wlWzor != null && wlKolor != null &&
+                        if (wlKolorCeownikow != null && wlWzor != null && wlKolor != null &&
                             GlobalneListy.ListaWzorowKtoraPosiadaIloscProfili.Contains(wlWzor.WartoscWybrana) &&
-                            wlKColorCeownikow.WartoscWybrana != WartosciWlasciwosciEnum.Brak)
+                            wlKolorCeownikow.WartoscWybrana != WartosciWlasciwosciEnum.Brak)
                         {
-                            if (wlworStalych.listaWartosci.ElementAtOrDefault(0).WarunekSpelniony == false)
+                            if (wlIloscCeownikow.listaWartosci.ElementAtOrDefault(0).WarunekSpelniony == false)
                             {
-                                wlworStalych.listaWartosci.ElementAtOrDefault(0)
+                                wlIloscCeownikow.listaWartosci.ElementAtOrDefault(0)
                                     .WarunekSpelniony = true;
                                 if (wlWzor.WartoscWybrana ==
                                     WartosciWlasciwosciEnum.Trawertyn)
                                 {
-                                    wlworStalych.WartoscWybranaDouble = 1;
+                                    wlIloscCeownikow.WartoscWybranaDouble = 1;
                                 }
                                 else
                                 {
-                                    if (wlworStalych.listaWartosci.ElementAtOrDefault(0).ZakresDo < 2)
-                                        wlworStalych.listaWartosci.ElementAtOrDefault(0).ZakresDo = 2;
-                                    wlworStalych.WartoscWybranaDouble = 2;
+                                    if (wlIloscCeownikow.listaWartosci.ElementAtOrDefault(0).ZakresDo < 2)
+                                        wlIloscCeownikow.listaWartosci.ElementAtOrDefault(0).ZakresDo = 2;
+                                    wlIloscCeownikow.WartoscWybranaDouble = 2;
                                 }
                             }
                         }
                         else
                         {
-                            // wlWzor and wlKColorCeownikow are dereferenced here although the
+                            // wlWzor and wlKolorCeownikow are dereferenced here although the
                             // first condition allowed them to be null.
                             if (GlobalneListy.ListaWzorowONiezmiennejIloscProfiliCeownikow.Contains(
                                     wlWzor.WartoscWybrana) &&
-                                wlKColorCeownikow.WartoscWybrana != WartosciWlasciwosciEnum.Brak &&
-                                wlKColorCeownikow != wlKolor)
+                                wlKolorCeownikow.WartoscWybrana != WartosciWlasciwosciEnum.Brak &&
+                                wlKolorCeownikow != wlKolor)
                             {
                                 if (this.aktywnyElement != null || wersjaWlasciwosciDomyslne)
                                 {
-                                    wlworStalych.WartoscWybranaDouble =
-                                        int.Parse(wlworStalych.WartoscDomyslna);
-                                    wlworStalych.listaWartosci.ElementAtOrDefault(0)
+                                    wlIloscCeownikow.WartoscWybranaDouble =
+                                        int.Parse(wlIloscCeownikow.WartoscDomyslna);
+                                    wlIloscCeownikow.listaWartosci.ElementAtOrDefault(0)
                                         .WarunekSpelniony = false;
                                 }
                             }
                             else
                             {
-                                wlworStalych.WartoscWybranaDouble = 0;
-                                if (wlworStalych.listaWartosci.Count > 0)
-                                    wlworStalych.listaWartosci.ElementAtOrDefault(0)
+                                wlIloscCeownikow.WartoscWybranaDouble = 0;
+                                if (wlIloscCeownikow.listaWartosci.Count > 0)
+                                    wlIloscCeownikow.listaWartosci.ElementAtOrDefault(0)
                                         .WarunekSpelniony = false;
                             }
 
                             if (aktywnyElement != null)
                             {
-                                if (wlworStalych.listaWartosci.Count > 0)
+                                if (wlIloscCeownikow.listaWartosci.Count > 0)
                                     aktywnyElement.GetWlasciwosc(NazwaWlasciwosciEnum.IloscCeownikow).listaWartosci
                                         .ElementAtOrDefault(0)
                                         .WarunekSpelniony = false;
@@ -1049,30 +1049,30 @@ namespace TelmeRo.Controls
                         {
                             // The live element on the plan is found by UID, and its channel count
                             // limit is taken from the computed construction value.
-                            Element temp = ProjektService.projekt.obrys.GetAktywnyOdcinek()
+                            Element elementNaObrysie = ProjektService.projekt.obrys.GetAktywnyOdcinek()
                                 .GetElementUID(this.UIDAktywnegoElementu);
-                            if (temp != null)
+                            if (elementNaObrysie != null)
                             {
-                                if (temp.GetWlasciwosc(NazwaWlasciwosciEnum.IloscCeownikow) != null)
+                                if (elementNaObrysie.GetWlasciwosc(NazwaWlasciwosciEnum.IloscCeownikow) != null)
                                 {
-                                    if (temp.GetWlasciwosc(NazwaWlasciwosciEnum.IloscCeownikow)
+                                    if (elementNaObrysie.GetWlasciwosc(NazwaWlasciwosciEnum.IloscCeownikow)
                                             .WartoscWybranaDouble > 0 &&
-                                        temp.GetWlasciwosc(NazwaWlasciwosciEnum.IloscCeownikow).listaWartosci
+                                        elementNaObrysie.GetWlasciwosc(NazwaWlasciwosciEnum.IloscCeownikow).listaWartosci
                                             .ElementAtOrDefault(0).ZakresDo <=
-                                        temp.GetWlasciwosc(NazwaWlasciwosciEnum.IloscCeownikow)
+                                        elementNaObrysie.GetWlasciwosc(NazwaWlasciwosciEnum.IloscCeownikow)
                                             .WartoscWybranaDouble)
                                     {
-                                        if (temp.GetZmiennyElement(ZmienneElementy.IloscCeownikow1) is int)
-                                            temp.GetWlasciwosc(NazwaWlasciwosciEnum.IloscCeownikow).listaWartosci
+                                        if (elementNaObrysie.GetZmiennyElement(ZmienneElementy.IloscCeownikow1) is int)
+                                            elementNaObrysie.GetWlasciwosc(NazwaWlasciwosciEnum.IloscCeownikow).listaWartosci
                                                 .ElementAtOrDefault(0).ZakresDo =
-                                                (int)temp.GetZmiennyElement(ZmienneElementy.IloscCeownikow1);
+                                                (int)elementNaObrysie.GetZmiennyElement(ZmienneElementy.IloscCeownikow1);
                                     }
                                 }
                             }
                         }
 
 
-                        this.OdswiezKontrolke(wlworStalych);
+                        this.OdswiezKontrolke(wlIloscCeownikow);
                         PrzywrocFocusWprowadzZmiany = true;
                     }
                 }
@@ -1085,18 +1085,18 @@ namespace TelmeRo.Controls
                 wl.NazwaAplikacyjna == NazwaWlasciwosciEnum.KolorCeownikow ||
                 wl.NazwaAplikacyjna == NazwaWlasciwosciEnum.Kolor)
             {
-                var wlKColorCeownikow = GetWlasciwosc(NazwaWlasciwosciEnum.IloscCeownikow);
+                var wlIloscCeownikow = GetWlasciwosc(NazwaWlasciwosciEnum.IloscCeownikow);
 
                 var kolorCeownika = GetWlasciwosc(NazwaWlasciwosciEnum.KolorCeownikow);
                 var kolor = GetWlasciwosc(NazwaWlasciwosciEnum.Kolor);
-                if (wlKColorCeownikow != null)
+                if (wlIloscCeownikow != null)
                 {
                     // A channel count only makes sense for a colour that differs from the main
                     // colour. Otherwise the range is left unchanged.
                     if (kolorCeownika.WartoscWybrana != WartosciWlasciwosciEnum.Brak &&
                         kolorCeownika.WartoscWybrana != kolor.WartoscWybrana)
                     {
-                        var logikaKon = new ObleTix.SerwisOgrodzen();
+                        var serwisOgrodzen = new ObleTix.SerwisOgrodzen();
                         var el = element;
                         // Limits are computed on a copy of the active element, or in defaults mode
                         // on a temporary panel, so the plan is not changed.
@@ -1132,50 +1132,50 @@ namespace TelmeRo.Controls
 
                             // The construction is built from the drawing XML so that the channel
                             // counts C and D reflect the current dimensions.
-                            var temp = logikaKon.GetElementKonstrukcji(el.ZwrocKonstruktorRysowaniaXML(),
+                            var elementKonstrukcji = serwisOgrodzen.GetElementKonstrukcji(el.ZwrocKonstruktorRysowaniaXML(),
                                 el.GetWzorParser());
 
-                            el.ZmienneElementy = temp.ZmienneElementy;
+                            el.ZmienneElementy = elementKonstrukcji.ZmienneElementy;
 
                             if (el.GetZmiennyElement(ZmienneElementy.IloscCeownikow1) is int) //ilosc ceowników
                             {
                                 // The maximum count is the sum of C and D channels, and the
                                 // selected value is clamped to it.
-                                wlKColorCeownikow.listaWartosci
+                                wlIloscCeownikow.listaWartosci
                                     .ElementAtOrDefault(0).ZakresDo =
                                     (int)el.GetZmiennyElement(ZmienneElementy.IloscCeownikow1);
 
                                 if (el.GetZmiennyElement(ZmienneElementy.IloscCeownikow2) is int)
-                                    wlKColorCeownikow.listaWartosci.ElementAtOrDefault(0)
+                                    wlIloscCeownikow.listaWartosci.ElementAtOrDefault(0)
                                         .ZakresDo +=
                                         (int)el.GetZmiennyElement(ZmienneElementy.IloscCeownikow2);
 
-                                if (wlKColorCeownikow.WartoscWybranaDouble >
-                                    wlKColorCeownikow.listaWartosci.ElementAtOrDefault(0).ZakresDo)
+                                if (wlIloscCeownikow.WartoscWybranaDouble >
+                                    wlIloscCeownikow.listaWartosci.ElementAtOrDefault(0).ZakresDo)
                                 {
-                                    wlKColorCeownikow.WartoscWybranaDouble =
-                                        wlKColorCeownikow
+                                    wlIloscCeownikow.WartoscWybranaDouble =
+                                        wlIloscCeownikow
                                             .listaWartosci.ElementAtOrDefault(0).ZakresDo;
                                 }
 
                                 if (GlobalneListy.ListaWzorowONiezmiennejIloscProfiliCeownikow.Contains(
                                         this.GetWlasciwosc(NazwaWlasciwosciEnum.Wzor).WartoscWybrana))
                                 {
-                                    wlKColorCeownikow.WartoscDomyslna = wlKColorCeownikow.listaWartosci
+                                    wlIloscCeownikow.WartoscDomyslna = wlIloscCeownikow.listaWartosci
                                         .ElementAtOrDefault(0)
                                         .ZakresDo.ToString();
-                                    wlKColorCeownikow.WartoscWybranaDouble =
-                                        int.Parse(wlKColorCeownikow.WartoscDomyslna);
+                                    wlIloscCeownikow.WartoscWybranaDouble =
+                                        int.Parse(wlIloscCeownikow.WartoscDomyslna);
                                 }
 
                                 // A maximum of 0 means no channels fit, so the range is disabled
                                 // with a lower bound of 0. Otherwise the lower bound is 1. The
                                 // active element is kept in sync.
-                                if (wlKColorCeownikow.listaWartosci.ElementAtOrDefault(0).ZakresDo == 0)
+                                if (wlIloscCeownikow.listaWartosci.ElementAtOrDefault(0).ZakresDo == 0)
                                 {
-                                    wlKColorCeownikow.listaWartosci.ElementAtOrDefault(0)
+                                    wlIloscCeownikow.listaWartosci.ElementAtOrDefault(0)
                                         .WarunekSpelniony = false;
-                                    wlKColorCeownikow.listaWartosci.ElementAtOrDefault(0).ZakresOd = 0;
+                                    wlIloscCeownikow.listaWartosci.ElementAtOrDefault(0).ZakresOd = 0;
                                     if (aktywnyElement != null)
                                     {
                                         aktywnyElement.GetWlasciwosc(NazwaWlasciwosciEnum.IloscCeownikow)
@@ -1186,7 +1186,7 @@ namespace TelmeRo.Controls
                                 }
                                 else
                                 {
-                                    wlKColorCeownikow.listaWartosci.ElementAtOrDefault(0).ZakresOd =
+                                    wlIloscCeownikow.listaWartosci.ElementAtOrDefault(0).ZakresOd =
                                         1;
                                     if (aktywnyElement != null)
                                         aktywnyElement.GetWlasciwosc(NazwaWlasciwosciEnum.IloscCeownikow)
@@ -1194,18 +1194,18 @@ namespace TelmeRo.Controls
                                             1;
                                 }
 
-                                OdswiezKontrolke(wlKColorCeownikow);
+                                OdswiezKontrolke(wlIloscCeownikow);
                             }
-                            else if (wlKColorCeownikow.listaWartosci.Count > 0)
+                            else if (wlIloscCeownikow.listaWartosci.Count > 0)
                             {
-                                wlKColorCeownikow.listaWartosci.ElementAtOrDefault(0).ZakresOd = 0;
-                                wlKColorCeownikow.listaWartosci.ElementAtOrDefault(0).ZakresDo = 0;
-                                wlKColorCeownikow.WartoscDomyslna = wlKColorCeownikow.listaWartosci
+                                wlIloscCeownikow.listaWartosci.ElementAtOrDefault(0).ZakresOd = 0;
+                                wlIloscCeownikow.listaWartosci.ElementAtOrDefault(0).ZakresDo = 0;
+                                wlIloscCeownikow.WartoscDomyslna = wlIloscCeownikow.listaWartosci
                                     .ElementAtOrDefault(0)
                                     .ZakresDo.ToString();
-                                wlKColorCeownikow.WartoscWybranaDouble =
-                                    int.Parse(wlKColorCeownikow.WartoscDomyslna);
-                                wlKColorCeownikow.listaWartosci.ElementAtOrDefault(0)
+                                wlIloscCeownikow.WartoscWybranaDouble =
+                                    int.Parse(wlIloscCeownikow.WartoscDomyslna);
+                                wlIloscCeownikow.listaWartosci.ElementAtOrDefault(0)
                                     .WarunekSpelniony = false;
                                 if (aktywnyElement != null)
                                 {
@@ -1215,7 +1215,7 @@ namespace TelmeRo.Controls
                                         .listaWartosci.ElementAtOrDefault(0).ZakresDo = 0;
                                     aktywnyElement.GetWlasciwosc(NazwaWlasciwosciEnum.IloscCeownikow)
                                             .WartoscDomyslna =
-                                        wlKColorCeownikow.listaWartosci.ElementAtOrDefault(0).ZakresDo
+                                        wlIloscCeownikow.listaWartosci.ElementAtOrDefault(0).ZakresDo
                                             .ToString();
                                     aktywnyElement.GetWlasciwosc(NazwaWlasciwosciEnum.IloscCeownikow)
                                             .WartoscWybranaDouble =
@@ -1229,7 +1229,7 @@ namespace TelmeRo.Controls
                                         false;
                                 }
 
-                                OdswiezKontrolke(wlKColorCeownikow);
+                                OdswiezKontrolke(wlIloscCeownikow);
                             }
                         }
                     }
