@@ -69,12 +69,12 @@ namespace TelmeRo.Controls
             // Derived values are filled in before the changed properties are colour-marked. This
             // way the marking and the event use the updated values.
             FillWyjatkiWlasciwosci();
-            bool warunekspelnionyniekompletnavartosc = OznaczKoloremZmienioneNiezapisaneWlasciwosci();
+            bool zaszlyZmiany = OznaczKoloremZmienioneNiezapisaneWlasciwosci();
             if (WlasciwoscChanged != null)
             {
                 // The flag passed on is the result of
                 // OznaczKoloremZmienioneNiezapisaneWlasciwosci.
-                WlasciwoscChanged(warunekspelnionyniekompletnavartosc, false);
+                WlasciwoscChanged(zaszlyZmiany, false);
             }
         }
 

@@ -234,30 +234,30 @@ namespace TelmeRo.Controls
                     }
                 }
                 int skokWysokosci = 0;
-                int skok_do_opisu_max = 0;
+                int skokSzerokosci = 0;
                 int Hmin = 0;
                 using (SQLLiteServiceDaneApp SQLLiteServiceDaneApp = new SQLLiteServiceDaneApp())
                 {
                     // The query is lazy, so Count() and each ElementAt(0) below run it again
                     // against the same table.
-                    var nm = SQLLiteServiceDaneApp.GetDataTable("SkokWymiary").AsEnumerable().Where(myRow =>
+                    var wiersze = SQLLiteServiceDaneApp.GetDataTable("SkokWymiary").AsEnumerable().Where(myRow =>
                       myRow.Field<string>("SymbolElementu") == element.GetPrefix() &&
                       myRow.Field<string>("Wzor") == wzor);
                     {
-                        if (nm.Count() > 0)
+                        if (wiersze.Count() > 0)
                         {
                             try
                             {
-                                skokWysokosci = (int)nm.ElementAt(0).Field<Int64>("Hskok_standard");
-                                skok_do_opisu_max = (int)nm.ElementAt(0).Field<Int64>("Lskok");
-                                Hmin = (int)nm.ElementAt(0).Field<Int64>("Hmin");
+                                skokWysokosci = (int)wiersze.ElementAt(0).Field<Int64>("Hskok_standard");
+                                skokSzerokosci = (int)wiersze.ElementAt(0).Field<Int64>("Lskok");
+                                Hmin = (int)wiersze.ElementAt(0).Field<Int64>("Hmin");
                                 double Hnaobrysie = (element.GetWlasciwosc(NazwaWlasciwosciEnum.Wysokosc).GetWartoscWybranaDouble());
                                 double Lnaobrysie = (element.GetWlasciwosc(NazwaWlasciwosciEnum.Szerokosc).GetWartoscWybranaDouble());
-                                bool poliSzerokoscEnabled_ = element.GetWlasciwosc(NazwaWlasciwosciEnum.Szerokosc).IsEnabled;
+                                bool szerokoscEnabled = element.GetWlasciwosc(NazwaWlasciwosciEnum.Szerokosc).IsEnabled;
                                 // Because && binds tighter than ||, the width test only applies
                                 // when width is enabled. The inner check then decides by height
                                 // alone, so the width result never changes the outcome.
-                                if ((Hnaobrysie - Hmin) % skokWysokosci != 0 || (Lnaobrysie > 0 && skok_do_opisu_max > 0 && (Lnaobrysie % skok_do_opisu_max != 0)) && poliSzerokoscEnabled_)
+                                if ((Hnaobrysie - Hmin) % skokWysokosci != 0 || (Lnaobrysie > 0 && skokSzerokosci > 0 && (Lnaobrysie % skokSzerokosci != 0)) && szerokoscEnabled)
                                 {
                                     // A zero step gives NaN from the modulo in the outer test, so
                                     // this guard keeps a zero step from being reported as

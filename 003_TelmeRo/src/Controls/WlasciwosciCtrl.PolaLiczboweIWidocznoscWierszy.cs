@@ -31,7 +31,7 @@ namespace TelmeRo.Controls
                     return;
                 String prefix = en.GetPrefix();
 
-               double wartoscDodatWysokosc = 0.0;
+               double wysokoscPoKorekcie = 0.0;
 
                 // Height of a "C"-prefixed element snaps to 10 mm steps, except the 1200–1250
                 // band, which snaps to the 1200/1250 pair with a step of 50; e.g. 1213 lands on
@@ -45,21 +45,21 @@ namespace TelmeRo.Controls
 
                    if ((wysokoscCenterboxa > 1200) && (wysokoscCenterboxa < 1250))
                     {
-                        wartoscDodatWysokosc = WyliczWpisanaWartoscWlasciwosci(wysokoscCenterboxa, 50, 1250);
+                        wysokoscPoKorekcie = WyliczWpisanaWartoscWlasciwosci(wysokoscCenterboxa, 50, 1250);
 
                     }
                     else if ((wysokoscCenterboxa % skokWysCenterboxa) != 0)
                     {
-                        wartoscDodatWysokosc = WyliczWpisanaWartoscWlasciwosci(wysokoscCenterboxa, skokWysCenterboxa);
+                        wysokoscPoKorekcie = WyliczWpisanaWartoscWlasciwosci(wysokoscCenterboxa, skokWysCenterboxa);
                     }
                     
                     
                     // A zero result means the typed value was already valid and nothing is
                     // rewritten; otherwise the field is set to the snapped value, the event is
                     // marked handled, and the rest of the handler is skipped.
-                    if ((e.NewValue != wartoscDodatWysokosc) && (wartoscDodatWysokosc != 0))
+                    if ((e.NewValue != wysokoscPoKorekcie) && (wysokoscPoKorekcie != 0))
                     {
-                        (sender as NumericUpDown).Value = wartoscDodatWysokosc;
+                        (sender as NumericUpDown).Value = wysokoscPoKorekcie;
                         e.Handled = true;
 
 
@@ -99,11 +99,11 @@ namespace TelmeRo.Controls
             }
             // Difference between the new and old value, e.g. 1400 → 1500 gives 100; it stays 0
             // when the event args are null, as when SetNumericUpDown calls this handler directly.
-            double szerokoscDelta = 0;
+            double zmianaWartosci = 0;
             try
             {
                 if (e != null)
-                    szerokoscDelta = e.NewValue - e.OldValue;
+                    zmianaWartosci = e.NewValue - e.OldValue;
             }
             catch
             { }
@@ -150,17 +150,17 @@ namespace TelmeRo.Controls
                 // same delta; if that would leave the 1200–2000 range, the foundation value is
                 // corrected by the overshoot. For example, total 1300 and delta +200 gives 1100,
                 // so the foundation is raised by 100.
-                if (wlWys.WartoscWybranaDouble - szerokoscDelta < 1200)
-                    wl.WartoscWybranaDouble -= 1200 - (wlWys.WartoscWybranaDouble - szerokoscDelta);
-                else if (wlWys.WartoscWybranaDouble - szerokoscDelta > 2000)
-                    wl.WartoscWybranaDouble -= 2000 - (wlWys.WartoscWybranaDouble - szerokoscDelta);
-                wlWys.WartoscWybranaDouble = Math.Min(2000, Math.Max(1200, wlWys.WartoscWybranaDouble - szerokoscDelta));
+                if (wlWys.WartoscWybranaDouble - zmianaWartosci < 1200)
+                    wl.WartoscWybranaDouble -= 1200 - (wlWys.WartoscWybranaDouble - zmianaWartosci);
+                else if (wlWys.WartoscWybranaDouble - zmianaWartosci > 2000)
+                    wl.WartoscWybranaDouble -= 2000 - (wlWys.WartoscWybranaDouble - zmianaWartosci);
+                wlWys.WartoscWybranaDouble = Math.Min(2000, Math.Max(1200, wlWys.WartoscWybranaDouble - zmianaWartosci));
                 OdswiezKontrolkeBezBazy(NazwaWlasciwosciEnum.WysokoscFundamentu);
                 OdswiezKontrolkeBezBazy(NazwaWlasciwosciEnum.Wysokosc);
             }
             // Runs after all the dependent refreshes so that the special cases see the final
             // values; FireEvent then notifies listeners once.
-            this.WyjatkiSpecjalne(wl, false, szerokoscDelta);
+            this.WyjatkiSpecjalne(wl, false, zmianaWartosci);
 
             FireEvent();
         }
@@ -295,20 +295,20 @@ namespace TelmeRo.Controls
             var ParentWindow = this.Parent;
             double wart = wl.WartoscWybranaDouble;
             WartosciWlasciwosci wartosc = wl.GetWartoscPojedynczaForZakres();
-            bool WartoscNim = false;
-            // WartoscNim becomes true when a positive width from a stepped range does not hit any
-            // step; a step of zero stops the loop after its first pass so that it cannot spin
-            // forever.
+            bool szerokoscPozaSkokiem = false;
+            // szerokoscPozaSkokiem becomes true when a positive width from a stepped range does not
+            // hit any step; a step of zero stops the loop after its first pass so that it cannot
+            // spin forever.
             if ((wartosc != null) && (wl.NazwaAplikacyjna == NazwaWlasciwosciEnum.Szerokosc) && (wart > 0) && (ParentWindow != null)) 
             {
-                WartoscNim = true;
+                szerokoscPozaSkokiem = true;
                 if (wartosc.ZakresDo != wartosc.ZakresOd)
                 {
                     for (int i = wartosc.ZakresOd; i <= wartosc.ZakresDo; i += wartosc.skok)
                     {
                         if (i == wart)
                         {
-                            WartoscNim = false;
+                            szerokoscPozaSkokiem = false;
                         }
                         if (wartosc.skok == 0)
                         {
@@ -329,7 +329,7 @@ namespace TelmeRo.Controls
             nm.ValueChanging += new NumericUpDown.ValueChangingDelegate(this.Nm_ValueChanging);
             nm.LostFocus += Nm_LostFocus;
 
-            if (WartoscNim == true && (this.GetWlasciwosc(NazwaWlasciwosciEnum.RodzajOgrodzenia) != null) && (this.GetWlasciwosc(NazwaWlasciwosciEnum.RodzajOgrodzenia).WartoscWybrana == WartosciWlasciwosciEnum.SystemUniwersalny))
+            if (szerokoscPozaSkokiem == true && (this.GetWlasciwosc(NazwaWlasciwosciEnum.RodzajOgrodzenia) != null) && (this.GetWlasciwosc(NazwaWlasciwosciEnum.RodzajOgrodzenia).WartoscWybrana == WartosciWlasciwosciEnum.SystemUniwersalny))
             {
                 nm.MinValue = 0;
                 wl.IsEnabled = false;
@@ -376,7 +376,7 @@ namespace TelmeRo.Controls
             {
                 // For the universal system the field is enabled only if there is a range to choose
                 // from and the width is not off-step.
-                wl.IsEnabled = nm.MinValue != nm.MaxValue && !WartoscNim;
+                wl.IsEnabled = nm.MinValue != nm.MaxValue && !szerokoscPozaSkokiem;
             }
 
             // A disabled field runs the change logic once with null args, so its value still
@@ -430,11 +430,11 @@ namespace TelmeRo.Controls
 
             // A step of zero or a missing range falls back to 5.
             numericUpDown.Increment = wart == null ? 5 : (wart.skok == 0 ? 5 : wart.skok);
-            Wlasciwosc Montaz1 = this.GetWlasciwosc(NazwaWlasciwosciEnum.Montaz);
+            Wlasciwosc wlMontaz = this.GetWlasciwosc(NazwaWlasciwosciEnum.Montaz);
             if (SlupPrzeslowy == true)
             {
-                // Montaz1 is dereferenced without a null check when SlupPrzeslowy is set.
-                if (wlasciwosc.NazwaAplikacyjna == NazwaWlasciwosciEnum.Wysokosc && Montaz1.WartoscWybrana == WartosciWlasciwosciEnum.DoZabetonowania)
+                // wlMontaz is dereferenced without a null check when SlupPrzeslowy is set.
+                if (wlasciwosc.NazwaAplikacyjna == NazwaWlasciwosciEnum.Wysokosc && wlMontaz.WartoscWybrana == WartosciWlasciwosciEnum.DoZabetonowania)
                     numericUpDown.Increment = 200;
             }
 

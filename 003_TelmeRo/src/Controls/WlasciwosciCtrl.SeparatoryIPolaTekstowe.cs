@@ -251,7 +251,7 @@ namespace TelmeRo.Controls
                 tb.PreviewKeyDown += Tb_NazwaUlicyPreviewKeyDown;
                 tb.PreviewTextInput += Tb_NazwaUlicy_PreviewTextInput;
                 tb.CharacterCasing = CharacterCasing.Upper;
-                tb.MaxLength = NazwaUlicyaksymalnaIloscZnakow;
+                tb.MaxLength = NazwaUlicyMaksymalnaIloscZnakow;
             }
             ShowGridRow(wl);
         }
@@ -268,7 +268,7 @@ namespace TelmeRo.Controls
                 // Space is not delivered through PreviewTextInput, so its length is checked here.
                 // The selected text will be replaced, so it is subtracted. Example: with 10
                 // characters and 3 selected, a space gives 10 - 3 + 1 = 8.
-                if (tb.Text.Length - tb.SelectedText.Length + 1 > NazwaUlicyaksymalnaIloscZnakow)
+                if (tb.Text.Length - tb.SelectedText.Length + 1 > NazwaUlicyMaksymalnaIloscZnakow)
                 {
                     e.Handled = true;
                     BladWalidacjiPola("OsiagnietoMaksymalnaLiczbeZnakow");
@@ -284,7 +284,7 @@ namespace TelmeRo.Controls
 
             // Once the limit is reached, input is blocked only when nothing is selected. If text
             // is selected, the typed character replaces it and the length does not grow.
-            if (tb.Text.Length >= NazwaUlicyaksymalnaIloscZnakow && tb.SelectedText.Length == 0)
+            if (tb.Text.Length >= NazwaUlicyMaksymalnaIloscZnakow && tb.SelectedText.Length == 0)
             {
                 e.Handled = true;
                 BladWalidacjiPola("OsiagnietoMaksymalnaLiczbeZnakow");

@@ -115,15 +115,15 @@ namespace TelmeRo.Controls
                     try
                     {
                         Wlasciwosc wlWysokosc = this.GetWlasciwosc(NazwaWlasciwosciEnum.Wysokosc);
-                        var wznWysokosciisGTE650 = ZwrocListeWysokosci(wlWysokosc.GetWartoscPojedynczaForZakres());
+                        var listaWysokosci = ZwrocListeWysokosci(wlWysokosc.GetWartoscPojedynczaForZakres());
 
 
                             // If the current height is not in the allowed list, it is replaced by
                             // the nearest listed height. OrderBy is stable, so on a tie the height
                             // listed first wins.
-                            if (wznWysokosciisGTE650!=null && !wznWysokosciisGTE650.Contains(wlWysokosc.WartoscWybranaDouble))
+                            if (listaWysokosci!=null && !listaWysokosci.Contains(wlWysokosc.WartoscWybranaDouble))
                             {
-                                var c = wznWysokosciisGTE650.OrderBy(x => Math.Abs(x -wlWysokosc.WartoscWybranaDouble));
+                                var c = listaWysokosci.OrderBy(x => Math.Abs(x -wlWysokosc.WartoscWybranaDouble));
                                 var closest = c.First();
                                 wlWysokosc.WartoscWybranaDouble = closest;
                                 this.OdswiezKontrolke(this.GetWlasciwosc(NazwaWlasciwosciEnum.Wysokosc));

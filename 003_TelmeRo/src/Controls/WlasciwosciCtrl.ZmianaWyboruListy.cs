@@ -129,9 +129,9 @@ namespace TelmeRo.Controls
             {
                 if (wlasciwosc.NazwaAplikacyjna == NazwaWlasciwosciEnum.Wzor || wlasciwosc.NazwaAplikacyjna == NazwaWlasciwosciEnum.RodzajOgrodzenia)
                 {
-                    var sodalit = this[NazwaWlasciwosciEnum.Wzor].WartoscWybrana;
+                    var wzor = this[NazwaWlasciwosciEnum.Wzor].WartoscWybrana;
 
-                    if (sodalit.ToString().ToUpper().Contains("SODALIT"))
+                    if (wzor.ToString().ToUpper().Contains("SODALIT"))
                     {
                         this[NazwaWlasciwosciEnum.Szerokosc].IsEnabled = false;
 
@@ -242,36 +242,36 @@ namespace TelmeRo.Controls
 
             if (wersjaSzczegoly && !wersjaWlasciwosciDomyslne)
             {
-                Element sasdedz1 = null;
-                Element sasdedz2 = null;
-                GetSasiadowAktywnegoElementu(ref sasdedz1, ref sasdedz2);
+                Element elPoprzedni = null;
+                Element elNastepny = null;
+                GetSasiadowAktywnegoElementu(ref elPoprzedni, ref elNastepny);
 
                 var wlDaszek = GetWlasciwosc(listaWlasciwosci, NazwaWlasciwosciEnum.Daszek);
                 var wlPrzekroj = GetWlasciwosc(listaWlasciwosci, NazwaWlasciwosciEnum.Przekroj);
 
                 if (aktywnyElement is SlupStalowy)
                 {
-                    bool czyWyswietlicCokonkEBlesk = false;
+                    bool czyDomofonDostepny = false;
 
-                    string rodzajSlupa = (aktywnyElement as SlupStalowy).RodzajSlupaZeWzgleduNaSasiada(sasdedz1, sasdedz2);
+                    string rodzajSlupa = (aktywnyElement as SlupStalowy).RodzajSlupaZeWzgleduNaSasiada(elPoprzedni, elNastepny);
 
                     // The intercom option stays available only for these post kinds and only when
                     // at least one neighbour uses the universal system. In every other case, the
                     // value Tak is blocked.
                     if (rodzajSlupa == "F" || rodzajSlupa == "B" || rodzajSlupa == "N" || rodzajSlupa == "W")
                     {
-                        if (sasdedz1 != null)
-                            if (sasdedz1.GetWlasciwosc(NazwaWlasciwosciEnum.RodzajOgrodzenia) != null)
-                                if (sasdedz1.GetWartoscWybrana(NazwaWlasciwosciEnum.RodzajOgrodzenia) == WartosciWlasciwosciEnum.SystemUniwersalny)
-                                    czyWyswietlicCokonkEBlesk = true;
+                        if (elPoprzedni != null)
+                            if (elPoprzedni.GetWlasciwosc(NazwaWlasciwosciEnum.RodzajOgrodzenia) != null)
+                                if (elPoprzedni.GetWartoscWybrana(NazwaWlasciwosciEnum.RodzajOgrodzenia) == WartosciWlasciwosciEnum.SystemUniwersalny)
+                                    czyDomofonDostepny = true;
 
-                        if (sasdedz2 != null)
-                            if (sasdedz2.GetWlasciwosc(NazwaWlasciwosciEnum.RodzajOgrodzenia) != null)
-                                if (sasdedz2.GetWartoscWybrana(NazwaWlasciwosciEnum.RodzajOgrodzenia) == WartosciWlasciwosciEnum.SystemUniwersalny)
-                                    czyWyswietlicCokonkEBlesk = true;
+                        if (elNastepny != null)
+                            if (elNastepny.GetWlasciwosc(NazwaWlasciwosciEnum.RodzajOgrodzenia) != null)
+                                if (elNastepny.GetWartoscWybrana(NazwaWlasciwosciEnum.RodzajOgrodzenia) == WartosciWlasciwosciEnum.SystemUniwersalny)
+                                    czyDomofonDostepny = true;
                     }
 
-                    if (!czyWyswietlicCokonkEBlesk)
+                    if (!czyDomofonDostepny)
                     {
                         var wlDomofon = GetWlasciwosc(listaWlasciwosci, NazwaWlasciwosciEnum.DomofonACO);
 
@@ -379,9 +379,9 @@ namespace TelmeRo.Controls
                     if (GlobalneListy.ListaWzorowKtorymKopiowacKolor.Contains((WartosciWlasciwosciEnum)((ComboBox)sender).SelectedValue))
                     {
                         KopiujKolorNaKolorCeownikow();
-                        var odczyt3 = ((ComboBox)sender).SelectedValue as WartosciWlasciwosciEnum?;
+                        var wybranyWzor = ((ComboBox)sender).SelectedValue as WartosciWlasciwosciEnum?;
 
-                        if (!GlobalneListy.ListaWzorowKtorymKopiowacKolor.Contains(odczyt3.Value))
+                        if (!GlobalneListy.ListaWzorowKtorymKopiowacKolor.Contains(wybranyWzor.Value))
                             ZmianaKoloruCeownikow = true;
                     }
                 }

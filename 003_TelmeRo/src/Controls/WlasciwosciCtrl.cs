@@ -21,7 +21,7 @@ namespace TelmeRo.Controls
         /// </summary>
         private const int NumerDomuMaksymalnaIloscZnakow = 3;
         private const int NumerDomuMaksymalnaIloscZnakowPortalux = 4;
-        private const int NazwaUlicyaksymalnaIloscZnakow = 12;
+        private const int NazwaUlicyMaksymalnaIloscZnakow = 12;
         private bool wersjaSzczegoly;
         private bool wersjaWstaw;
         private bool wersjaWlasciwosciDomyslne;
