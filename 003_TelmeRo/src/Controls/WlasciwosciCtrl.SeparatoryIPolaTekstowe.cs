@@ -34,23 +34,23 @@ namespace TelmeRo.Controls
                         return;
                     // Each separator takes a row of its own, named "gridRow_<property>_Sep", so it
                     // can be found again by name and hidden together with its group.
-                    RowDefinition rowDefinitionWlasciwosc1Sep = new RowDefinition();
-                    SetRowVisibility(rowDefinitionWlasciwosc1Sep, rowVisibility);
-                    rowDefinitionWlasciwosc1Sep.Name = nazwa;
-                    gridMain.RowDefinitions.Add(rowDefinitionWlasciwosc1Sep);
+                    RowDefinition wierszSeparatora = new RowDefinition();
+                    SetRowVisibility(wierszSeparatora, rowVisibility);
+                    wierszSeparatora.Name = nazwa;
+                    gridMain.RowDefinitions.Add(wierszSeparatora);
                     // One Separator goes in each of the two columns so the line spans both the
                     // label and the value side.
-                    Separator sepIloscCeownikow1 = new Separator();
-                    gridMain.Children.Add(sepIloscCeownikow1);
+                    Separator separatorLewy = new Separator();
+                    gridMain.Children.Add(separatorLewy);
                     // The separator is placed at rowIndex, so the caller must pass the index of
                     // the row just added. The increment below then points the next property at the
                     // row after it.
-                    Grid.SetRow(sepIloscCeownikow1, rowIndex);
-                    Grid.SetColumn(sepIloscCeownikow1, 0);
-                    Separator sepIloscCeownikow2 = new Separator();
-                    gridMain.Children.Add(sepIloscCeownikow2);
-                    Grid.SetRow(sepIloscCeownikow2, rowIndex);
-                    Grid.SetColumn(sepIloscCeownikow2, 1);
+                    Grid.SetRow(separatorLewy, rowIndex);
+                    Grid.SetColumn(separatorLewy, 0);
+                    Separator separatorPrawy = new Separator();
+                    gridMain.Children.Add(separatorPrawy);
+                    Grid.SetRow(separatorPrawy, rowIndex);
+                    Grid.SetColumn(separatorPrawy, 1);
                     rowIndex++;
                     return;
                 }
@@ -67,18 +67,18 @@ namespace TelmeRo.Controls
                 {
                     if (wierszeSeparator.Count() > 0 && wierszeSeparator.ElementAt(wierszeSeparator.Count() - 1).Name.Contains("Sep"))
                         return;
-                    RowDefinition rowDefinitionWlasciwosc1Sep = new RowDefinition();
-                    SetRowVisibility(rowDefinitionWlasciwosc1Sep, rowVisibility);
-                    rowDefinitionWlasciwosc1Sep.Name = nazwa;
-                    gridMain.RowDefinitions.Add(rowDefinitionWlasciwosc1Sep);
-                    Separator sepIloscCeownikow1 = new Separator();
-                    gridMain.Children.Add(sepIloscCeownikow1);
-                    Grid.SetRow(sepIloscCeownikow1, rowIndex);
-                    Grid.SetColumn(sepIloscCeownikow1, 0);
-                    Separator sepIloscCeownikow2 = new Separator();
-                    gridMain.Children.Add(sepIloscCeownikow2);
-                    Grid.SetRow(sepIloscCeownikow2, rowIndex);
-                    Grid.SetColumn(sepIloscCeownikow2, 1);
+                    RowDefinition wierszSeparatora = new RowDefinition();
+                    SetRowVisibility(wierszSeparatora, rowVisibility);
+                    wierszSeparatora.Name = nazwa;
+                    gridMain.RowDefinitions.Add(wierszSeparatora);
+                    Separator separatorLewy = new Separator();
+                    gridMain.Children.Add(separatorLewy);
+                    Grid.SetRow(separatorLewy, rowIndex);
+                    Grid.SetColumn(separatorLewy, 0);
+                    Separator separatorPrawy = new Separator();
+                    gridMain.Children.Add(separatorPrawy);
+                    Grid.SetRow(separatorPrawy, rowIndex);
+                    Grid.SetColumn(separatorPrawy, 1);
                     rowIndex++;
                     return;
                 }
@@ -94,18 +94,18 @@ namespace TelmeRo.Controls
                 {
                     if (wierszeSeparator.Count() > 0 && wierszeSeparator.ElementAt(wierszeSeparator.Count() - 1).Name.Contains("Sep"))
                         return;
-                    RowDefinition rowDefinitionWlasciwosc1Sep = new RowDefinition();
-                    SetRowVisibility(rowDefinitionWlasciwosc1Sep, rowVisibility);
-                    rowDefinitionWlasciwosc1Sep.Name = nazwa;
-                    gridMain.RowDefinitions.Add(rowDefinitionWlasciwosc1Sep);
-                    Separator sepIloscCeownikow1 = new Separator();
-                    gridMain.Children.Add(sepIloscCeownikow1);
-                    Grid.SetRow(sepIloscCeownikow1, rowIndex);
-                    Grid.SetColumn(sepIloscCeownikow1, 0);
-                    Separator sepIloscCeownikow2 = new Separator();
-                    gridMain.Children.Add(sepIloscCeownikow2);
-                    Grid.SetRow(sepIloscCeownikow2, rowIndex);
-                    Grid.SetColumn(sepIloscCeownikow2, 1);
+                    RowDefinition wierszSeparatora = new RowDefinition();
+                    SetRowVisibility(wierszSeparatora, rowVisibility);
+                    wierszSeparatora.Name = nazwa;
+                    gridMain.RowDefinitions.Add(wierszSeparatora);
+                    Separator separatorLewy = new Separator();
+                    gridMain.Children.Add(separatorLewy);
+                    Grid.SetRow(separatorLewy, rowIndex);
+                    Grid.SetColumn(separatorLewy, 0);
+                    Separator separatorPrawy = new Separator();
+                    gridMain.Children.Add(separatorPrawy);
+                    Grid.SetRow(separatorPrawy, rowIndex);
+                    Grid.SetColumn(separatorPrawy, 1);
                     rowIndex++;
                     return;
                 }
@@ -116,18 +116,18 @@ namespace TelmeRo.Controls
                 {
                     if (wierszeSeparator.Count() > 0 && wierszeSeparator.ElementAt(wierszeSeparator.Count() - 1).Name.Contains("Sep"))
                         return;
-                    RowDefinition rowDefinitionWlasciwosc1Sep = new RowDefinition();
-                    SetRowVisibility(rowDefinitionWlasciwosc1Sep, rowVisibility);
-                    rowDefinitionWlasciwosc1Sep.Name = nazwa;
-                    gridMain.RowDefinitions.Add(rowDefinitionWlasciwosc1Sep);
-                    Separator sepIloscCeownikow1 = new Separator();
-                    gridMain.Children.Add(sepIloscCeownikow1);
-                    Grid.SetRow(sepIloscCeownikow1, rowIndex);
-                    Grid.SetColumn(sepIloscCeownikow1, 0);
-                    Separator sepIloscCeownikow2 = new Separator();
-                    gridMain.Children.Add(sepIloscCeownikow2);
-                    Grid.SetRow(sepIloscCeownikow2, rowIndex);
-                    Grid.SetColumn(sepIloscCeownikow2, 1);
+                    RowDefinition wierszSeparatora = new RowDefinition();
+                    SetRowVisibility(wierszSeparatora, rowVisibility);
+                    wierszSeparatora.Name = nazwa;
+                    gridMain.RowDefinitions.Add(wierszSeparatora);
+                    Separator separatorLewy = new Separator();
+                    gridMain.Children.Add(separatorLewy);
+                    Grid.SetRow(separatorLewy, rowIndex);
+                    Grid.SetColumn(separatorLewy, 0);
+                    Separator separatorPrawy = new Separator();
+                    gridMain.Children.Add(separatorPrawy);
+                    Grid.SetRow(separatorPrawy, rowIndex);
+                    Grid.SetColumn(separatorPrawy, 1);
                     rowIndex++;
                     return;
                 }
@@ -138,18 +138,18 @@ namespace TelmeRo.Controls
                 {
                     if (wierszeSeparator.Count() > 0 && wierszeSeparator.ElementAt(wierszeSeparator.Count() - 1).Name.Contains("Sep"))
                         return;
-                    RowDefinition rowDefinitionWlasciwosc1Sep = new RowDefinition();
-                    SetRowVisibility(rowDefinitionWlasciwosc1Sep, rowVisibility);
-                    rowDefinitionWlasciwosc1Sep.Name = nazwa;
-                    gridMain.RowDefinitions.Add(rowDefinitionWlasciwosc1Sep);
-                    Separator sepIloscCeownikow1 = new Separator();
-                    gridMain.Children.Add(sepIloscCeownikow1);
-                    Grid.SetRow(sepIloscCeownikow1, rowIndex);
-                    Grid.SetColumn(sepIloscCeownikow1, 0);
-                    Separator sepIloscCeownikow2 = new Separator();
-                    gridMain.Children.Add(sepIloscCeownikow2);
-                    Grid.SetRow(sepIloscCeownikow2, rowIndex);
-                    Grid.SetColumn(sepIloscCeownikow2, 1);
+                    RowDefinition wierszSeparatora = new RowDefinition();
+                    SetRowVisibility(wierszSeparatora, rowVisibility);
+                    wierszSeparatora.Name = nazwa;
+                    gridMain.RowDefinitions.Add(wierszSeparatora);
+                    Separator separatorLewy = new Separator();
+                    gridMain.Children.Add(separatorLewy);
+                    Grid.SetRow(separatorLewy, rowIndex);
+                    Grid.SetColumn(separatorLewy, 0);
+                    Separator separatorPrawy = new Separator();
+                    gridMain.Children.Add(separatorPrawy);
+                    Grid.SetRow(separatorPrawy, rowIndex);
+                    Grid.SetColumn(separatorPrawy, 1);
                     rowIndex++;
                     return;
                 }
@@ -163,18 +163,18 @@ namespace TelmeRo.Controls
                 {
                     if (wierszeSeparator.Count() > 0 && wierszeSeparator.ElementAt(wierszeSeparator.Count() - 1).Name.Contains("Sep"))
                         return;
-                    RowDefinition rowDefinitionWlasciwosc1Sep = new RowDefinition();
-                    SetRowVisibility(rowDefinitionWlasciwosc1Sep, rowVisibility);
-                    rowDefinitionWlasciwosc1Sep.Name = nazwa;
-                    gridMain.RowDefinitions.Add(rowDefinitionWlasciwosc1Sep);
-                    Separator sepIloscCeownikow1 = new Separator();
-                    gridMain.Children.Add(sepIloscCeownikow1);
-                    Grid.SetRow(sepIloscCeownikow1, rowIndex);
-                    Grid.SetColumn(sepIloscCeownikow1, 0);
-                    Separator sepIloscCeownikow2 = new Separator();
-                    gridMain.Children.Add(sepIloscCeownikow2);
-                    Grid.SetRow(sepIloscCeownikow2, rowIndex);
-                    Grid.SetColumn(sepIloscCeownikow2, 1);
+                    RowDefinition wierszSeparatora = new RowDefinition();
+                    SetRowVisibility(wierszSeparatora, rowVisibility);
+                    wierszSeparatora.Name = nazwa;
+                    gridMain.RowDefinitions.Add(wierszSeparatora);
+                    Separator separatorLewy = new Separator();
+                    gridMain.Children.Add(separatorLewy);
+                    Grid.SetRow(separatorLewy, rowIndex);
+                    Grid.SetColumn(separatorLewy, 0);
+                    Separator separatorPrawy = new Separator();
+                    gridMain.Children.Add(separatorPrawy);
+                    Grid.SetRow(separatorPrawy, rowIndex);
+                    Grid.SetColumn(separatorPrawy, 1);
                     rowIndex++;
                     return;
                 }
@@ -189,18 +189,18 @@ namespace TelmeRo.Controls
                 {
                     if (wierszeSeparator.Count() > 0 && wierszeSeparator.ElementAt(wierszeSeparator.Count() - 1).Name.Contains("Sep"))
                         return;
-                    RowDefinition rowDefinitionWlasciwosc1Sep = new RowDefinition();
-                    SetRowVisibility(rowDefinitionWlasciwosc1Sep, rowVisibility);
-                    rowDefinitionWlasciwosc1Sep.Name = nazwa;
-                    gridMain.RowDefinitions.Add(rowDefinitionWlasciwosc1Sep);
-                    Separator sepIloscCeownikow1 = new Separator();
-                    gridMain.Children.Add(sepIloscCeownikow1);
-                    Grid.SetRow(sepIloscCeownikow1, rowIndex);
-                    Grid.SetColumn(sepIloscCeownikow1, 0);
-                    Separator sepIloscCeownikow2 = new Separator();
-                    gridMain.Children.Add(sepIloscCeownikow2);
-                    Grid.SetRow(sepIloscCeownikow2, rowIndex);
-                    Grid.SetColumn(sepIloscCeownikow2, 1);
+                    RowDefinition wierszSeparatora = new RowDefinition();
+                    SetRowVisibility(wierszSeparatora, rowVisibility);
+                    wierszSeparatora.Name = nazwa;
+                    gridMain.RowDefinitions.Add(wierszSeparatora);
+                    Separator separatorLewy = new Separator();
+                    gridMain.Children.Add(separatorLewy);
+                    Grid.SetRow(separatorLewy, rowIndex);
+                    Grid.SetColumn(separatorLewy, 0);
+                    Separator separatorPrawy = new Separator();
+                    gridMain.Children.Add(separatorPrawy);
+                    Grid.SetRow(separatorPrawy, rowIndex);
+                    Grid.SetColumn(separatorPrawy, 1);
                     rowIndex++;
                 }
             }
