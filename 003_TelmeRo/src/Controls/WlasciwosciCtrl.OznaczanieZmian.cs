@@ -251,8 +251,8 @@ namespace TelmeRo.Controls
                                 skokWysokosci = (int)wiersze.ElementAt(0).Field<Int64>("Hskok_standard");
                                 skokSzerokosci = (int)wiersze.ElementAt(0).Field<Int64>("Lskok");
                                 Hmin = (int)wiersze.ElementAt(0).Field<Int64>("Hmin");
-                                double Hnaobrysie = (element.GetWlasciwosc(NazwaWlasciwosciEnum.Wysokosc).GetWartoscWybranaDouble());
-                                double Lnaobrysie = (element.GetWlasciwosc(NazwaWlasciwosciEnum.Szerokosc).GetWartoscWybranaDouble());
+                                double Hnaobrysie = element.GetWlasciwosc(NazwaWlasciwosciEnum.Wysokosc).GetWartoscWybranaDouble();
+                                double Lnaobrysie = element.GetWlasciwosc(NazwaWlasciwosciEnum.Szerokosc).GetWartoscWybranaDouble();
                                 bool szerokoscEnabled = element.GetWlasciwosc(NazwaWlasciwosciEnum.Szerokosc).IsEnabled;
                                 // Because && binds tighter than ||, the width test only applies
                                 // when width is enabled. The inner check then decides by height

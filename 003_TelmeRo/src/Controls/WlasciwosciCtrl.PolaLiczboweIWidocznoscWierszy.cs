@@ -322,8 +322,8 @@ namespace TelmeRo.Controls
             // without removing them, so those handlers pile up on repeated calls.
             nm.ValueChanged -= Nm_ValueChanged; //usuwam przypisanie do eventu - nie chcę żeby wszystko przy każdej aktualizacji nm wykonywało funkcje z powodu przypisywania min i max
 
-            nm.MinValue = wartosc == null ? 0 : (int)wartosc.ZakresOd;//ustawiam wartości kontrolki
-            nm.MaxValue = wartosc == null ? 10000 : (int)wartosc.ZakresDo;//jeżeli wartość się nie spełniła nie ustawiaj zakresu
+            nm.MinValue = wartosc == null ? 0 : wartosc.ZakresOd;//ustawiam wartości kontrolki
+            nm.MaxValue = wartosc == null ? 10000 : wartosc.ZakresDo;//jeżeli wartość się nie spełniła nie ustawiaj zakresu
             UstawSkoki(nm, wl);
             nm.ValueChanged += Nm_ValueChanged;//przypisuje tak jak w konstruktorze podczas ładowania kontrolki
             nm.ValueChanging += new NumericUpDown.ValueChangingDelegate(this.Nm_ValueChanging);

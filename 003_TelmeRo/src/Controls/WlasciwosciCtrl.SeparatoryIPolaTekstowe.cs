@@ -307,7 +307,7 @@ namespace TelmeRo.Controls
                 isText = wklejonyTekst.Length < 4;
                 var regex = new Regex("^[a-zA-Z0-9]+$");
                 isText = regex.IsMatch(wklejonyTekst) && isText;
-                isText = tb.Text.Length - tb.SelectedText.Length + wklejonyTekst.Length <= 3 && isText;
+                isText = tb.Text.Length - tb.SelectedText.Length + wklejonyTekst.Length <= NumerDomuMaksymalnaIloscZnakow && isText;
                 if (!isText)
                 {
                     // Cancelling the command leaves the existing text unchanged.
@@ -336,12 +336,12 @@ namespace TelmeRo.Controls
             else
             {
                 TextBox tb = sender as TextBox;
-                double maksLiczbaZnakow = 3;
+                double maksLiczbaZnakow = NumerDomuMaksymalnaIloscZnakow;
                 // The character limit depends on the active element: a PortaLux allows 4
                 // characters, any other element or no element allows 3.
                 Element element = ProjektService.projekt.obrys.GetAktywnyOdcinek().GetElementUID(UIDAktywnegoElementu);
                 if (element != null && element is PortaLux)
-                    maksLiczbaZnakow = 4;
+                    maksLiczbaZnakow = NumerDomuMaksymalnaIloscZnakowPortalux;
                 if (tb.Text.Length >= maksLiczbaZnakow && tb.SelectedText.Length == 0)
                 {
                     e.Handled = true;

@@ -123,8 +123,7 @@ namespace TelmeRo.Controls
                             // listed first wins.
                             if (listaWysokosci!=null && !listaWysokosci.Contains(wlWysokosc.WartoscWybranaDouble))
                             {
-                                var c = listaWysokosci.OrderBy(x => Math.Abs(x -wlWysokosc.WartoscWybranaDouble));
-                                var closest = c.First();
+                                var closest = listaWysokosci.OrderBy(x => Math.Abs(x -wlWysokosc.WartoscWybranaDouble)).First();
                                 wlWysokosc.WartoscWybranaDouble = closest;
                                 this.OdswiezKontrolke(this.GetWlasciwosc(NazwaWlasciwosciEnum.Wysokosc));
 

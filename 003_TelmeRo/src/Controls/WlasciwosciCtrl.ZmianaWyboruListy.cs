@@ -186,11 +186,10 @@ namespace TelmeRo.Controls
 
                 if (wysOgrodzenia != null)
                 {
-                    var odczyt1 = wlasciwosc.WartoscWybrana;
                     // The height is encoded in the enum name. For example, "wysOgro_180" becomes
                     // 180. double.Parse follows the current culture and throws if the remainder is
                     // not a number.
-                    var val = double.Parse(odczyt1.ToString().Replace("wysOgro_", string.Empty));
+                    var val = double.Parse(wlasciwosc.WartoscWybrana.ToString().Replace("wysOgro_", string.Empty));
 
                     wysOgrodzenia.WartoscWybranaDouble = val;
                 }
@@ -199,10 +198,9 @@ namespace TelmeRo.Controls
             {
                 var wysOgrodzenia = this.GetWlasciwosc(NazwaWlasciwosciEnum.WysokoscOgrodzenia);
 
-                var odczyt1 = wlasciwosc.WartoscWybrana;
                 // In the same way, "_180" becomes 180. Here there is no try/catch, so a value that
                 // is not numeric throws from the handler.
-                wysOgrodzenia.WartoscWybranaDouble = double.Parse(odczyt1.ToString().Replace("_", string.Empty));
+                wysOgrodzenia.WartoscWybranaDouble = double.Parse(wlasciwosc.WartoscWybrana.ToString().Replace("_", string.Empty));
             }
 
             // CenterBox height is set only when the element kind has just changed to CenterBox in

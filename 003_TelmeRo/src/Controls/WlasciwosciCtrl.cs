@@ -462,7 +462,7 @@ namespace TelmeRo.Controls
                     Grid.SetRow(TextBlockLabel, licznik);
                     Grid.SetColumn(TextBlockLabel, 0);
 
-                    if ((wl.Typ == TypWlasciwosci.Lancuch))
+                    if (wl.Typ == TypWlasciwosci.Lancuch)
                     {
                         var CbToAdd = GetComboBox(wl);
                         SetComboBox(ref CbToAdd, wl);
