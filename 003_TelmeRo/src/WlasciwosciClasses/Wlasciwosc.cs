@@ -493,7 +493,6 @@ namespace TelmeRo.WlasciwosciClasses {
         // For Kolor and KolorCeownikow, RAL9011SM returns a fixed office text instead of the
         // stored one.
         if (prawidlowoscKoloru.WartoscWybrana == WartosciWlasciwosciEnum.RAL9011SM) {
-          // patrz SERVICE-344
           return "RAL 9011 SM 401165";
         }
       }
