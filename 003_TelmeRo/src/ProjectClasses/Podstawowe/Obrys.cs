@@ -1028,10 +1028,10 @@ namespace TelmeRo.ProjectClasses.Podstawowe
             // method. It keeps -100 unless the Sodalit panel branch below changes it.
             double dodajDouble = -100;
             bool czyMaPodmurowke = false;
-            Wlasciwosc domPD = this[this.aktywnyOdcinek].wlasciwosciDomyslne.GetWlasciwosc(NazwaWlasciwosciEnum.RodzajPodmurowki, "");
-            if (domPD != null)
+            Wlasciwosc wlRodzajPodmurowkiDomyslny = this[this.aktywnyOdcinek].wlasciwosciDomyslne.GetWlasciwosc(NazwaWlasciwosciEnum.RodzajPodmurowki, "");
+            if (wlRodzajPodmurowkiDomyslny != null)
             {
-                if (domPD.WartoscWybrana != WartosciWlasciwosciEnum.BezPodmurowki && domPD.WartoscWybrana != WartosciWlasciwosciEnum.Brak)
+                if (wlRodzajPodmurowkiDomyslny.WartoscWybrana != WartosciWlasciwosciEnum.BezPodmurowki && wlRodzajPodmurowkiDomyslny.WartoscWybrana != WartosciWlasciwosciEnum.Brak)
                     czyMaPodmurowke = true;
             }
 
@@ -1118,15 +1118,15 @@ namespace TelmeRo.ProjectClasses.Podstawowe
                                         }
                                     }
                                     double skokWysokosci = 0;
-                                    Wlasciwosc wlaWysByc = wl.Copy();
+                                    Wlasciwosc wlWysokosc = wl.Copy();
                                     if (el.WersjaPosesja)
                                     {
-                                        wlaWysByc.WartoscWybranaDouble = this[this.aktywnyOdcinek].wlasciwosciDomyslne.GetWlasciwosc(NazwaWlasciwosciEnum.Wysokosc, "").WartoscWybranaDouble;
+                                        wlWysokosc.WartoscWybranaDouble = this[this.aktywnyOdcinek].wlasciwosciDomyslne.GetWlasciwosc(NazwaWlasciwosciEnum.Wysokosc, "").WartoscWybranaDouble;
                                         string warunekWysokosci = "Wzor = '" + el.GetWzor() + "'";
                                         // For the property version, the height step of the current
                                         // pattern comes from the value list entry whose condition
                                         // names that pattern.
-                                        foreach (WartosciWlasciwosci wrWys in wlaWysByc.listaWartosci)
+                                        foreach (WartosciWlasciwosci wrWys in wlWysokosc.listaWartosci)
                                         {
                                             if (wrWys.Warunek == warunekWysokosci)
                                             {
@@ -1136,8 +1136,8 @@ namespace TelmeRo.ProjectClasses.Podstawowe
                                     }
                                     else
                                     {
-                                        wlaWysByc.Typ = TypWlasciwosci.Zakres;
-                                        wlaWysByc.WartoscWybranaDouble = this[this.aktywnyOdcinek].wlasciwosciDomyslne.GetWlasciwosc(NazwaWlasciwosciEnum.WysokoscOgrodzenia, "").WartoscWybranaDouble;
+                                        wlWysokosc.Typ = TypWlasciwosci.Zakres;
+                                        wlWysokosc.WartoscWybranaDouble = this[this.aktywnyOdcinek].wlasciwosciDomyslne.GetWlasciwosc(NazwaWlasciwosciEnum.WysokoscOgrodzenia, "").WartoscWybranaDouble;
                                     }
 
                                     double glebokoscWkopania = 30;
@@ -1147,14 +1147,14 @@ namespace TelmeRo.ProjectClasses.Podstawowe
                                     // taken off the height offset.
                                     UstalGlebokoscPodmorowki(ref glebokoscWkopania, ref daSieUstawic, ref addWysokosci, el, wysPodmurowki, skokWysokosci);
 
-                                    Wlasciwosc wlaGPodm = el.GetWlasciwosc(NazwaWlasciwosciEnum.GlebokoscWkopaniaPodmurowki);
-                                    if (wlaGPodm != null)
-                                        wlaGPodm.WartoscWybranaDouble = glebokoscWkopania;
+                                    Wlasciwosc wlGlebokoscWkopaniaPodmurowki = el.GetWlasciwosc(NazwaWlasciwosciEnum.GlebokoscWkopaniaPodmurowki);
+                                    if (wlGlebokoscWkopaniaPodmurowki != null)
+                                        wlGlebokoscWkopaniaPodmurowki.WartoscWybranaDouble = glebokoscWkopania;
 
                                     if (daSieUstawic)
                                     {
                                         double przes = 30;
-                                        UstalPrzeswit(ref przes, wysPodmurowki, wlaWysByc, el, centerbox);
+                                        UstalPrzeswit(ref przes, wysPodmurowki, wlWysokosc, el, centerbox);
 
                                         double glebWkopaniaBL = 50;
 
@@ -1184,18 +1184,18 @@ namespace TelmeRo.ProjectClasses.Podstawowe
                         {
                             if (el is Przeslo)
                             {
-                                Wlasciwosc wlaWysByc = wl.Copy();
+                                Wlasciwosc wlWysokosc = wl.Copy();
                                 if (el.WersjaPosesja)
                                 {
-                                    wlaWysByc.WartoscWybranaDouble = this[this.aktywnyOdcinek].wlasciwosciDomyslne.GetWlasciwosc(NazwaWlasciwosciEnum.Wysokosc, "").WartoscWybranaDouble;
+                                    wlWysokosc.WartoscWybranaDouble = this[this.aktywnyOdcinek].wlasciwosciDomyslne.GetWlasciwosc(NazwaWlasciwosciEnum.Wysokosc, "").WartoscWybranaDouble;
                                 }
                                 else
                                 {
-                                    wlaWysByc.Typ = TypWlasciwosci.Zakres;
-                                    wlaWysByc.WartoscWybranaDouble = this[this.aktywnyOdcinek].wlasciwosciDomyslne.GetWlasciwosc(NazwaWlasciwosciEnum.WysokoscOgrodzenia, "").WartoscWybranaDouble;
+                                    wlWysokosc.Typ = TypWlasciwosci.Zakres;
+                                    wlWysokosc.WartoscWybranaDouble = this[this.aktywnyOdcinek].wlasciwosciDomyslne.GetWlasciwosc(NazwaWlasciwosciEnum.WysokoscOgrodzenia, "").WartoscWybranaDouble;
                                 }
 
-                                double wysokoscOgrodzenia = wlaWysByc.WartoscWybranaDouble;
+                                double wysokoscOgrodzenia = wlWysokosc.WartoscWybranaDouble;
 
 
                                 // Sodalit panel: the fence height less 80 sets a negative
@@ -1250,10 +1250,10 @@ namespace TelmeRo.ProjectClasses.Podstawowe
 
                         }
 
-                        Wlasciwosc wWy = this[this.aktywnyOdcinek].wlasciwosciDomyslne.GetWlasciwosc(NazwaWlasciwosciEnum.Wersja, "");
-                        if (wWy != null)
+                        Wlasciwosc wlWersja = this[this.aktywnyOdcinek].wlasciwosciDomyslne.GetWlasciwosc(NazwaWlasciwosciEnum.Wersja, "");
+                        if (wlWersja != null)
                         {
-                            if (wWy.WartoscWybrana == WartosciWlasciwosciEnum.Wypukla)
+                            if (wlWersja.WartoscWybrana == WartosciWlasciwosciEnum.Wypukla)
                             {
                                 // With the convex version, posts and boxes are lowered by the arc
                                 // height of a default panel. The selected arc height is used, or
@@ -1324,10 +1324,10 @@ namespace TelmeRo.ProjectClasses.Podstawowe
                     // height default when one exists.
                     if (wl.NazwaAplikacyjna == NazwaWlasciwosciEnum.Wysokosc && wl.Typ == TypWlasciwosci.Zakres)
                     {
-                        Wlasciwosc wlk;
-                        if ((wlk = this[this.aktywnyOdcinek].wlasciwosciDomyslne.GetWlasciwosc(NazwaWlasciwosciEnum.WysokoscOgrodzenia, "")) != null)
+                        Wlasciwosc wlWysokoscOgrodzenia;
+                        if ((wlWysokoscOgrodzenia = this[this.aktywnyOdcinek].wlasciwosciDomyslne.GetWlasciwosc(NazwaWlasciwosciEnum.WysokoscOgrodzenia, "")) != null)
                         {
-                            wlDomKopia = wlk;
+                            wlDomKopia = wlWysokoscOgrodzenia;
                         }
                     }
                     else if (wl.Typ != wlDomKopia.Typ)
@@ -1511,8 +1511,8 @@ namespace TelmeRo.ProjectClasses.Podstawowe
                 {
 
                     Wlasciwosc wl = el.GetWlasciwosc(NazwaWlasciwosciEnum.Wysokosc);
-                    Wlasciwosc wlPM01 = el.GetWlasciwosc(NazwaWlasciwosciEnum.RodzajPodmurowki);
-                    WlasciwosciCtrl.ZmienWysokoscUniwersalny(wl, wlPM01);
+                    Wlasciwosc wlRodzajPodmurowki = el.GetWlasciwosc(NazwaWlasciwosciEnum.RodzajPodmurowki);
+                    WlasciwosciCtrl.ZmienWysokoscUniwersalny(wl, wlRodzajPodmurowki);
                 }
             }
             if (el is Przeslo)
@@ -1564,9 +1564,9 @@ namespace TelmeRo.ProjectClasses.Podstawowe
                         else
                             dodajDouble = dodajDouble + przPom.GetPrzeswit();
 
-                        Wlasciwosc wlProgr = this[this.aktywnyOdcinek].wlasciwosciDomyslne.GetWlasciwosc(NazwaWlasciwosciEnum.WysokoscOgrodzenia, "");
-                        if (wlProgr != null)
-                            wlDomKopia = wlProgr;
+                        Wlasciwosc wlWysokoscOgrodzenia = this[this.aktywnyOdcinek].wlasciwosciDomyslne.GetWlasciwosc(NazwaWlasciwosciEnum.WysokoscOgrodzenia, "");
+                        if (wlWysokoscOgrodzenia != null)
+                            wlDomKopia = wlWysokoscOgrodzenia;
                         result = wlDomKopia.WartoscWybranaDouble + dodajDouble;
                     }
                 }
