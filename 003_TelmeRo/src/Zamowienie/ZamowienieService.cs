@@ -1667,7 +1667,7 @@ namespace TelmeRo.Zamowienie
                 // parts collected below.
                 string odbiornik = string.Empty;
                 string odbiornikkt = string.Empty;
-                string wlUgiAlu = string.Empty;
+                string nazwaZestawu = string.Empty;
                 string panelOpis = string.Empty;
                 string panel = string.Empty;
                 string modelOdbiornik = string.Empty;
@@ -1702,7 +1702,7 @@ namespace TelmeRo.Zamowienie
                 {
                     case WartosciWlasciwosciEnum.ZestawBrazowy:
                         odbiornikkt = "BRAZ";
-                        wlUgiAlu = "BRĄZOWY";
+                        nazwaZestawu = "BRĄZOWY";
                         odbiornik = "DOMO";
                         modelOdbiornik = "Domofon";
                         if (odbiornikTyp == WartosciWlasciwosciEnum.OdbiornikBezsluchawkowy)
@@ -1718,7 +1718,7 @@ namespace TelmeRo.Zamowienie
                         break;
                     case WartosciWlasciwosciEnum.ZestawSrebrny:
                         odbiornikkt = "SREB";
-                        wlUgiAlu = "SREBRNY";
+                        nazwaZestawu = "SREBRNY";
                         odbiornik = "VIDE";
                         modelOdbiornik = "Wideodomofon";
                         if (odbiornikTyp == WartosciWlasciwosciEnum.WideomonitorBezsluchawkowy3_5)
@@ -1734,7 +1734,7 @@ namespace TelmeRo.Zamowienie
                         break;
                     case WartosciWlasciwosciEnum.ZestawHikvision:
                         odbiornikkt = "HIKV";
-                        wlUgiAlu = "HIKVISION";
+                        nazwaZestawu = "HIKVISION";
                         odbiornik = "MAKE_PLAS_MET^";
                         modelOdbiornik = "Zestaw wideodomofonowy ELNEFEN";
                         if (odbiornikTyp == WartosciWlasciwosciEnum.WideomonitorCzarny7_0)
@@ -1750,7 +1750,7 @@ namespace TelmeRo.Zamowienie
                         break;
                     case WartosciWlasciwosciEnum.ZestawZloty:
                         odbiornikkt = "ZŁOT";
-                        wlUgiAlu = "ZŁOTY";
+                        nazwaZestawu = "ZŁOTY";
                         odbiornik = "VIDE";
                         modelOdbiornik = "Wideodomofon";
                         if (odbiornikTyp == WartosciWlasciwosciEnum.WideomonitorCzarny7_0)
@@ -1773,13 +1773,13 @@ namespace TelmeRo.Zamowienie
                 // "MAUE_ACO^_DOMO_ZEST_BRAZ_P^1P_UP80_ZEST". Any unmatched part stays empty,
                 // leaving "__" in the code.
                 string id = "MAUE_ACO^_" + odbiornik + "_ZEST_" + odbiornikkt + "_" + panel + "_" + idOdbiornik + "_ZEST";
-                string opis333 = modelOdbiornik + " ACO ZESTAW " + wlUgiAlu + " /  Panel [" + panelOpis + "] /" + opisOdbiornik;
+                string opisZestawu = modelOdbiornik + " ACO ZESTAW " + nazwaZestawu + " /  Panel [" + panelOpis + "] /" + opisOdbiornik;
                 // Hikvision codes do not use the ACO prefix and use a different description
                 // layout.
                 if (odbiornikkt == "HIKV")
                 {
                     id = odbiornik + "_" + odbiornikkt + "_" + panel + "_" + idOdbiornik + "_ZEST";
-                    opis333 = modelOdbiornik + " - " + wlUgiAlu + " /  Panel [" + panelOpis + "] / " + opisOdbiornik;
+                    opisZestawu = modelOdbiornik + " - " + nazwaZestawu + " /  Panel [" + panelOpis + "] / " + opisOdbiornik;
                 }
 
 
@@ -1787,7 +1787,7 @@ namespace TelmeRo.Zamowienie
                 // Intercom, control unit, power supply, controller, remote, strike, gate-kit and
                 // post-intercom lines reuse licznik without advancing it. Lp is reassigned when
                 // the lines are written.
-                sb.AppendLine(string.Format("{0};{1};{2};{3};szt.;{4};;;;;;;;", licznik, id, opis333, ilosc, cena.ToString("N2")));
+                sb.AppendLine(string.Format("{0};{1};{2};{3};szt.;{4};;;;;;;;", licznik, id, opisZestawu, ilosc, cena.ToString("N2")));
             }
 
 
@@ -2464,7 +2464,7 @@ namespace TelmeRo.Zamowienie
 
                 string odbiornik = string.Empty;
                 string odbiornikkt = string.Empty;
-                string wlUgiAlu = string.Empty;
+                string nazwaZestawu = string.Empty;
                 string panelOpis = string.Empty;
                 string panel = string.Empty;
                 string modelOdbiornik = string.Empty;
@@ -2499,7 +2499,7 @@ namespace TelmeRo.Zamowienie
                 {
                     case WartosciWlasciwosciEnum.ZestawBrazowy:
                         odbiornikkt = "BRAZ";
-                        wlUgiAlu = "BRĄZOWY";
+                        nazwaZestawu = "BRĄZOWY";
                         odbiornik = "DOMO";
                         modelOdbiornik = "Domofon";
                         if (odbiornikTyp == WartosciWlasciwosciEnum.OdbiornikBezsluchawkowy)
@@ -2516,7 +2516,7 @@ namespace TelmeRo.Zamowienie
                         break;
                     case WartosciWlasciwosciEnum.ZestawSrebrny:
                         odbiornikkt = "SREB";
-                        wlUgiAlu = "SREBRNY";
+                        nazwaZestawu = "SREBRNY";
                         odbiornik = "VIDE";
                         modelOdbiornik = "Wideodomofon";
                         if (odbiornikTyp == WartosciWlasciwosciEnum.WideomonitorBezsluchawkowy3_5)
@@ -2532,7 +2532,7 @@ namespace TelmeRo.Zamowienie
                         break;
                     case WartosciWlasciwosciEnum.ZestawZloty:
                         odbiornikkt = "ZŁOT";
-                        wlUgiAlu = "ZŁOTY";
+                        nazwaZestawu = "ZŁOTY";
                         odbiornik = "VIDE";
                         modelOdbiornik = "Wideodomofon";
                         if (odbiornikTyp == WartosciWlasciwosciEnum.WideomonitorCzarny7_0)
@@ -2555,11 +2555,11 @@ namespace TelmeRo.Zamowienie
 
                 // Without the Hikvision branch, every set uses the ACO code layout.
                 string id = "MAUE_ACO^_" + odbiornik + "_ZEST_" + odbiornikkt + "_" + panel + "_" + idOdbiornik + "_ZEST";
-                string opis333 = modelOdbiornik + " ACO ZESTAW " + wlUgiAlu + " /  Panel [" + panelOpis + "] / " + opisOdbiornik;
+                string opisZestawu = modelOdbiornik + " ACO ZESTAW " + nazwaZestawu + " /  Panel [" + panelOpis + "] / " + opisOdbiornik;
 
 
                 cena = el.cena.GetCenaPoKursie(el.cena.GetCenaSkladnika(NazwaWlasciwosciEnum.Domofon));
-                sb.AppendLine(string.Format("{0};{1};{2};{3};szt.;{4};;;;;;;;", licznik, id, opis333, ilosc, cena.ToString("N2")));
+                sb.AppendLine(string.Format("{0};{1};{2};{3};szt.;{4};;;;;;;;", licznik, id, opisZestawu, ilosc, cena.ToString("N2")));
             }
 
 
