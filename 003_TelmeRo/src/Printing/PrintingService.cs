@@ -2158,8 +2158,8 @@ namespace TelmeRo.Printing
 
             while (!spr)
             {
-                double tmmmmmd = max / licznik;
-                if (l_wysokosc > tmmmmmd)
+                double rozmiarWSkali = max / licznik;
+                if (l_wysokosc > rozmiarWSkali)
                 {
                     spr = true;
                 }
@@ -2180,8 +2180,8 @@ namespace TelmeRo.Printing
             spr = false;
             while (!spr)
             {
-                double tmmmmmd = maxWidth / licznik;
-                if (l_szerokosc > tmmmmmd)
+                double rozmiarWSkali = maxWidth / licznik;
+                if (l_szerokosc > rozmiarWSkali)
                 {
                     spr = true;
                 }
@@ -2207,8 +2207,8 @@ namespace TelmeRo.Printing
 
             while (!spr)
             {
-                double tmmmmmd = oMaxTmp / licznik;
-                if (l_szerokosc > tmmmmmd)
+                double rozmiarWSkali = oMaxTmp / licznik;
+                if (l_szerokosc > rozmiarWSkali)
                 {
                     spr = true;
                 }
