@@ -627,7 +627,6 @@ namespace TelmeRo.ProjectClasses.Podstawowe
             if (double.IsInfinity(m1) && StartPt.X - EndPt.X == 0)
                 m1 = 0;
 
-            double tempm1 = m1;
             double b1 = StartPt.X - EndPt.X == 0 ? EndPt.X : EndPt.Y - (m1 * EndPt.X);
 
 
@@ -638,7 +637,7 @@ namespace TelmeRo.ProjectClasses.Podstawowe
                     m2 = 0;
                 double b2 = o.pktStart.X - o.pktEnd.X == 0 ? o.pktEnd.X : o.pktEnd.Y - (m2 * o.pktEnd.X);
 
-                if (m2 == tempm1 && b2 == b1)
+                if (m2 == m1 && b2 == b1)
                 {
                     // The dot product of the two direction vectors. Zero means the segments are
                     // perpendicular, and they are not checked for overlap.
