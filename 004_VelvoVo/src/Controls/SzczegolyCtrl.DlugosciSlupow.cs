@@ -104,8 +104,8 @@ namespace VelvoVo.Controls
                         {
                             bool zmianaSzerokosciPowodujeNaruszeniePozostalychRzednych = false;
                             bool wykonanoZmianeDlugosciSlupa = false;
-                            string motykaTFS_opisy = string.Empty;
-                            string[] motykaTFS_wartosci = null;
+                            string blad = string.Empty;
+                            string[] parametryBledu = null;
 
                             foreach (var itm in resultSprawdzPrzekrojeSlupow)
                             {
@@ -184,14 +184,14 @@ namespace VelvoVo.Controls
                                         rzeczywateWlasciwosciPrzekroju.First().SetWartoscWybranaLancuch(listaWartosciEx.First().NazwaAplikacyjna);
                                     }
 
-                                    bool rozmiarSlupaZmieniony = false;
-                                    bool KFNadpisaneRecznie = false;
+                                    bool czyZmianaSzerokosciBramyPrzesuwnej = false;
+                                    bool czyElementMozeMiecZawias180 = false;
 
                                     // A false result marks the whole batch as having a rejected
                                     // width change. Its description, if any, builds up in
-                                    // motykaTFS_opisy through the ref parameters across all posts
+                                    // blad through the ref parameters across all posts
                                     // in the loop.
-                                    if (odcinekAktywny.ZaktualizujSzczegolyElementu(ref motykaTFS_opisy, ref motykaTFS_wartosci, slup.UID, listaWlasciwosciCopy, slup.Uwagi, ref rozmiarSlupaZmieniony, ref KFNadpisaneRecznie))
+                                    if (odcinekAktywny.ZaktualizujSzczegolyElementu(ref blad, ref parametryBledu, slup.UID, listaWlasciwosciCopy, slup.Uwagi, ref czyZmianaSzerokosciBramyPrzesuwnej, ref czyElementMozeMiecZawias180))
                                     {
                                         wykonanoZmianeDlugosciSlupa = true;
                                     }
@@ -208,13 +208,13 @@ namespace VelvoVo.Controls
                             // supplied no description of its own.
                             if (zmianaSzerokosciPowodujeNaruszeniePozostalychRzednych && !silentMode)
                             {
-                                if (motykaTFS_opisy == "")
+                                if (blad == "")
                                 {
                                     ErrorService.WyswietlKomunikat(LanguageService.GetString("SzczegolyMsgZmianaSzerokosciPowodujeNaruszenieRzednychPozostalychElementow"));
                                 }
                                 else
                                 {
-                                    ErrorService.WyswietlKomunikat(motykaTFS_opisy, motykaTFS_wartosci);
+                                    ErrorService.WyswietlKomunikat(blad, parametryBledu);
                                 }
                             }
                             // The drawing is redrawn here only if at least one section change was
@@ -410,8 +410,8 @@ namespace VelvoVo.Controls
         /// </summary>
         void ZmienSlupCzolowyBramyPSnaDomyslny(Elementy.BramaPrzesuwna brama)
         {
-            String motykaTFS_opisy = String.Empty;
-            String[] motykaTFS_wartosci = null;
+            String blad = String.Empty;
+            String[] parametryBledu = null;
 
             Elementy.SlupStalowy slupZPrzeciwnejStrony;
             if (brama.KierunekOtwieraniaLewy())
@@ -438,13 +438,13 @@ namespace VelvoVo.Controls
 
                 rzeczywateWlasciwosciPrzekroju.First().SetWartoscWybranaLancuch(WlasciwosciClasses.WartosciWlasciwosciEnum._100x100x2);
 
-                bool rozmiarSlupaZmieniony = false;
-                bool KFNadpisaneRecznie = false;
+                bool czyZmianaSzerokosciBramyPrzesuwnej = false;
+                bool czyElementMozeMiecZawias180 = false;
 
-                odcinekAktywny.ZaktualizujSzczegolyElementu(ref motykaTFS_opisy, ref motykaTFS_wartosci, slupZPrzeciwnejStrony.UID, listaWlasciwosciCopy, txbUwagii.Text, ref rozmiarSlupaZmieniony, ref KFNadpisaneRecznie);
+                odcinekAktywny.ZaktualizujSzczegolyElementu(ref blad, ref parametryBledu, slupZPrzeciwnejStrony.UID, listaWlasciwosciCopy, txbUwagii.Text, ref czyZmianaSzerokosciBramyPrzesuwnej, ref czyElementMozeMiecZawias180);
                 // The first description returned by the update is shown as a message key, and the
                 // method stops there.
-                if (motykaTFS_opisy != "") { ErrorService.WyswietlKomunikat(LanguageService.GetString(motykaTFS_opisy)); return; }
+                if (blad != "") { ErrorService.WyswietlKomunikat(LanguageService.GetString(blad)); return; }
             }
 
         }

@@ -459,12 +459,12 @@ namespace VelvoVo.Controls
 
                 bool naruszony = false;
                 bool czyZostalyZmianyDokoknane = false;
-                bool czySaCenyCennika = false;
+                bool czyKtorasZmianaWprowadzona = false;
                 bool czyZmianaSzerokosciBramyPrzesuwnej = false;
                 bool czyElementMozeMiecZawias180 = false;
 
 
-                string[] saCeny = null;
+                string[] parametryBledu = null;
                 string errMsg = string.Empty;
 
                 Element? elAktywny = odcinekAktywny.GetElementUID(UIDAktywnegoElementu);
@@ -482,12 +482,12 @@ namespace VelvoVo.Controls
                             odcinekAktywny.ZaktualizujSzczegolyPodElementow(UIDTmp, SzczegolyWlasciwosciWrocDoLiniiPrzeslo.GetListaWlasciwosci(), SzczegolyWlasciwosciWrocDoLiniiSlup.GetListaWlasciwosci());
                         }
 
-                        // errMsg, saCeny and the two flags are overwritten on each pass. After the
+                        // errMsg, parametryBledu and the two flags are overwritten on each pass. After the
                         // loop they reflect only the last element.
-                        czyZostalyZmianyDokoknane = odcinekAktywny.ZaktualizujSzczegolyElementu(ref errMsg, ref saCeny, UIDTmp, SzczegolyWlasciwosci.GetListaWlasciwosci(), txbUwagii.Text, ref czyZmianaSzerokosciBramyPrzesuwnej, ref czyElementMozeMiecZawias180);
+                        czyZostalyZmianyDokoknane = odcinekAktywny.ZaktualizujSzczegolyElementu(ref errMsg, ref parametryBledu, UIDTmp, SzczegolyWlasciwosci.GetListaWlasciwosci(), txbUwagii.Text, ref czyZmianaSzerokosciBramyPrzesuwnej, ref czyElementMozeMiecZawias180);
                         if (czyZostalyZmianyDokoknane)
                         {
-                            czySaCenyCennika = true;
+                            czyKtorasZmianaWprowadzona = true;
                         }
                         else
                         {
@@ -497,10 +497,10 @@ namespace VelvoVo.Controls
                 }
                 else
                 {
-                    czyZostalyZmianyDokoknane = odcinekAktywny.ZaktualizujSzczegolyElementu(ref errMsg, ref saCeny, UIDAktywnegoElementu, SzczegolyWlasciwosci.GetListaWlasciwosci(), txbUwagii.Text, ref czyZmianaSzerokosciBramyPrzesuwnej, ref czyElementMozeMiecZawias180);
+                    czyZostalyZmianyDokoknane = odcinekAktywny.ZaktualizujSzczegolyElementu(ref errMsg, ref parametryBledu, UIDAktywnegoElementu, SzczegolyWlasciwosci.GetListaWlasciwosci(), txbUwagii.Text, ref czyZmianaSzerokosciBramyPrzesuwnej, ref czyElementMozeMiecZawias180);
                     if (czyZostalyZmianyDokoknane)
                     {
-                        czySaCenyCennika = true;
+                        czyKtorasZmianaWprowadzona = true;
                     }
                     else
                     {
@@ -513,14 +513,14 @@ namespace VelvoVo.Controls
                 // changes violating other elements' ordinates appears only when no text came back.
                 if (!czyZostalyZmianyDokoknane && errMsg != "")
                 {
-                    ErrorService.WyswietlKomunikat(errMsg, saCeny);
+                    ErrorService.WyswietlKomunikat(errMsg, parametryBledu);
                 }
                 else if (naruszony)
                 {
                     ErrorService.WyswietlKomunikat(LanguageService.GetString("SzczegolyMsgZmianaSzerokosciPowodujeNaruszenieRzednychPozostalychElementow"));
                 }
 
-                if (czySaCenyCennika)
+                if (czyKtorasZmianaWprowadzona)
                 {
                     Element? elTmp = odcinekAktywny.GetElementUID(UIDAktywnegoElementu);
 

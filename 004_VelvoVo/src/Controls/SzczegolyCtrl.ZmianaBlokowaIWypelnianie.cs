@@ -392,7 +392,7 @@ namespace VelvoVo.Controls
             {
                 Element elementPrzed = odcinek.GetElementPoprzedniRzedna(el);
                 Element elementPo = odcinek.GetElementNastepnyRzedna(el);
-                string[] podstawowe2 = null;
+                string[] parametryBledu = null;
                 // Rzedna1 of 0 means the element starts the segment, so no post is needed on its
                 // left.
                 if (elementPrzed == null && el.Rzedna1 != 0) // wstaw słup obok
@@ -405,7 +405,7 @@ namespace VelvoVo.Controls
                     var dozajetosic1 = odcinek.GetElementsCopy();
                     if (odcinek.CzyMoznaWstawicElement(ref dozajetosic1, ref messKey, ref parametry, slup, el.UID))
                     {
-                        ProjektService.projekt.obrys.WstawElement(ref messageId, ref podstawowe2, odcinek.Symbol, slup, el.UID, odcinek.GetPrzedzialZajetosciDlaElementu(el.UID));
+                        ProjektService.projekt.obrys.WstawElement(ref messageId, ref parametryBledu, odcinek.Symbol, slup, el.UID, odcinek.GetPrzedzialZajetosciDlaElementu(el.UID));
 
                         // A sliding gate beside the new post gets its default head post when the
                         // post sits on its opening side. That is a gate after a post when it does
@@ -429,7 +429,7 @@ namespace VelvoVo.Controls
                     var dozajetosic2 = odcinek.GetElementsCopy();
                     if (odcinek.CzyMoznaWstawicElement(ref dozajetosic2, ref messKey, ref parametry, slup, el.UID))
                     {
-                        ProjektService.projekt.obrys.WstawElement(ref messageId, ref podstawowe2, odcinek.Symbol, slup, el.UID, odcinek.GetPrzedzialZajetosciDlaElementu(el.UID));
+                        ProjektService.projekt.obrys.WstawElement(ref messageId, ref parametryBledu, odcinek.Symbol, slup, el.UID, odcinek.GetPrzedzialZajetosciDlaElementu(el.UID));
                         BramaPrzesuwna brama2 = odcinek.GetElementNastepnyRzedna(slup) as BramaPrzesuwna;
                         if (brama2 != null && !brama2.KierunekOtwieraniaLewy())
                             ZmienSlupCzolowyBramyPSnaDomyslny(brama2);
