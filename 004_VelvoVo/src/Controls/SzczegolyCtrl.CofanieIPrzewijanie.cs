@@ -283,28 +283,28 @@ namespace VelvoVo.Controls
             }
             // Ctrl+wheel zooms by changing only the canvas height; the width follows from the
             // current aspect ratio. Plain wheel scrolling is left to the ScrollViewer.
-            double actualHeight = this.canvas.ActualHeight + (double)e.Delta;
+            double nowaWysokosc = this.canvas.ActualHeight + (double)e.Delta;
             // Width-to-height ratio of the drawing, e.g. 1200 / 400 = 3. A zero ActualHeight would
             // make this infinite or NaN.
-            double actualWidth = canvas.ActualWidth / canvas.ActualHeight;
+            double proporcjaRysunku = canvas.ActualWidth / canvas.ActualHeight;
             // When the zoomed drawing would fit inside the viewport in both directions, it is
             // sized so it just fits with about 10% margin. Otherwise the height is capped at 2500.
-            if (actualHeight * actualWidth < ScrollCanvas.ActualWidth && actualHeight < ScrollCanvas.ActualHeight)
+            if (nowaWysokosc * proporcjaRysunku < ScrollCanvas.ActualWidth && nowaWysokosc < ScrollCanvas.ActualHeight)
             {
                 // Example: viewport 900 x 500, ratio 3 gives min(900 / 3 / 1.1, 500 / 1.1) =
                 // min(272.7, 454.5) = 272.7.
-                actualHeight = Math.Min(ScrollCanvas.ActualWidth / actualWidth / 1.1, ScrollCanvas.ActualHeight / 1.1);
+                nowaWysokosc = Math.Min(ScrollCanvas.ActualWidth / proporcjaRysunku / 1.1, ScrollCanvas.ActualHeight / 1.1);
             }
-            else if (actualHeight > 2500)
+            else if (nowaWysokosc > 2500)
             {
-                actualHeight = 2500;
+                nowaWysokosc = 2500;
             }
             // The 150 floor is applied last, so it also overrides the fit-to-viewport size.
-            if (actualHeight < 150)
+            if (nowaWysokosc < 150)
             {
-                actualHeight = 150;
+                nowaWysokosc = 150;
             }
-            canvas.Height = actualHeight;
+            canvas.Height = nowaWysokosc;
             // Layout is updated before and after Refresh so that the redraw uses the new size and
             // the extents checked below are current.
             canvas.UpdateLayout();

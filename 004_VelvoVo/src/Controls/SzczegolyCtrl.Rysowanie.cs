@@ -76,15 +76,15 @@ namespace VelvoVo.Controls
                 {
                     if (ell is IEtykieta)
                     {
-                        IEtykieta elll = ell as IEtykieta;
-                        Canvas.SetLeft(ell, elll.pktWstawienia.X);
-                        Canvas.SetTop(ell, elll.pktWstawienia.Y);
+                        IEtykieta etykieta = ell as IEtykieta;
+                        Canvas.SetLeft(ell, etykieta.pktWstawienia.X);
+                        Canvas.SetTop(ell, etykieta.pktWstawienia.Y);
                         // Labels use z-index 99 to stay above shapes on the same canvas.
                         Panel.SetZIndex(ell, 99);
 
-                        if (elll is TextBlock)
+                        if (etykieta is TextBlock)
                         {
-                            (elll as TextBlock).PreviewMouseDown += new MouseButtonEventHandler(EtykietaSymbolu_PreviewMouseLeftButtonDown);
+                            (etykieta as TextBlock).PreviewMouseDown += new MouseButtonEventHandler(EtykietaSymbolu_PreviewMouseLeftButtonDown);
                         }
 
                         if (ell is EtykietaWysokosci)
@@ -397,8 +397,8 @@ namespace VelvoVo.Controls
 
             // When the fence line is not aligned, the top view centre moves down by half of
             // dimension B of the first steel or masonry post.
-            ElementSlup slErr = (ElementSlup)odcinekAktywny.elementy.Find(r => (r.GetType() == typeof(SlupStalowy) || r.GetType() == typeof(SlupMurowany)));
-            if (!ProjektService.projekt.WyrownanieLiniiOgrodzenia && slErr != null) widokZGory.PozycjaYSrodekWidokuZGory += slErr.GetWymiarB() / 2 * ratioForDrawing;
+            ElementSlup pierwszySlup = (ElementSlup)odcinekAktywny.elementy.Find(r => (r.GetType() == typeof(SlupStalowy) || r.GetType() == typeof(SlupMurowany)));
+            if (!ProjektService.projekt.WyrownanieLiniiOgrodzenia && pierwszySlup != null) widokZGory.PozycjaYSrodekWidokuZGory += pierwszySlup.GetWymiarB() / 2 * ratioForDrawing;
 
             // Without a post of RodzajID 216, all three top view lines shift by fixed millimetre
             // amounts, scaled to pixels.

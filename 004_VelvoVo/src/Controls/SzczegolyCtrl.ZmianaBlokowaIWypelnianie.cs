@@ -125,17 +125,17 @@ namespace VelvoVo.Controls
                     {
                         int suma = 0;
 
-                        var kostka = el.GetZmiennyElement(ZmienneElementy.IloscCeownikow1);
-                        if (kostka is int)
+                        var iloscCeownikow = el.GetZmiennyElement(ZmienneElementy.IloscCeownikow1);
+                        if (iloscCeownikow is int)
                         {
-                            int val1 = (int)kostka;
+                            int val1 = (int)iloscCeownikow;
                             suma = val1;
                         }
 
-                        kostka = el.GetZmiennyElement(ZmienneElementy.IloscCeownikow2);
-                        if (kostka is int)
+                        iloscCeownikow = el.GetZmiennyElement(ZmienneElementy.IloscCeownikow2);
+                        if (iloscCeownikow is int)
                         {
-                            int val1 = (int)kostka;
+                            int val1 = (int)iloscCeownikow;
                             suma += val1;
                         }
 
