@@ -283,7 +283,7 @@ namespace VelvoVo.Controls
             }
             // Ctrl+wheel zooms by changing only the canvas height; the width follows from the
             // current aspect ratio. Plain wheel scrolling is left to the ScrollViewer.
-            double nowaWysokosc = this.canvas.ActualHeight + (double)e.Delta;
+            double nowaWysokosc = this.canvas.ActualHeight + e.Delta;
             // Width-to-height ratio of the drawing, e.g. 1200 / 400 = 3. A zero ActualHeight would
             // make this infinite or NaN.
             double proporcjaRysunku = canvas.ActualWidth / canvas.ActualHeight;
@@ -425,10 +425,10 @@ namespace VelvoVo.Controls
 
         public void UstawWyrownanie()
         {
-            ctxMenuRbWOsi.IsChecked = new bool?(ProjektService.projekt.WyrownanieLiniiOgrodzenia);
-            ctxMenuRbDoUlicy.IsChecked = new bool?(!ProjektService.projekt.WyrownanieLiniiOgrodzenia);
-            ctxMenuRbWGornejLiniiElementu.IsChecked = new bool?(ProjektService.projekt.obrys.PoziomOdniesieniaWGornejLinii);
-            ctxMenuRbWLiniiGruntu.IsChecked = new bool?(!ProjektService.projekt.obrys.PoziomOdniesieniaWGornejLinii);
+            ctxMenuRbWOsi.IsChecked = ProjektService.projekt.WyrownanieLiniiOgrodzenia;
+            ctxMenuRbDoUlicy.IsChecked = !ProjektService.projekt.WyrownanieLiniiOgrodzenia;
+            ctxMenuRbWGornejLiniiElementu.IsChecked = ProjektService.projekt.obrys.PoziomOdniesieniaWGornejLinii;
+            ctxMenuRbWLiniiGruntu.IsChecked = !ProjektService.projekt.obrys.PoziomOdniesieniaWGornejLinii;
         }
 
         private void ctxMenuLORb_Checked(object sender, RoutedEventArgs e)

@@ -353,11 +353,11 @@ namespace VelvoVo.Controls
                         // A horizontally mounted post whose horizontal option is no longer allowed
                         // drops from the 3 mm to the 2 mm wall of the same 140x200 thin-walled
                         // section. No other section is changed here.
-                        if ((int)itm.GetWartoscWybrana(WlasciwosciClasses.NazwaWlasciwosciEnum.SposobMontazu) == (int)WlasciwosciClasses.WartosciWlasciwosciEnum.SposobMontazuWPoziomie)
+                        if (itm.GetWartoscWybrana(WlasciwosciClasses.NazwaWlasciwosciEnum.SposobMontazu) == WlasciwosciClasses.WartosciWlasciwosciEnum.SposobMontazuWPoziomie)
                         {
-                            if (!itm.GetWlasciwosc(WlasciwosciClasses.NazwaWlasciwosciEnum.SposobMontazu).listaWartosci.Find(r => (int)r.NazwaAplikacyjna == (int)WlasciwosciClasses.WartosciWlasciwosciEnum.SposobMontazuWPoziomie).WarunekSpelniony)
+                            if (!itm.GetWlasciwosc(WlasciwosciClasses.NazwaWlasciwosciEnum.SposobMontazu).listaWartosci.Find(r => r.NazwaAplikacyjna == WlasciwosciClasses.WartosciWlasciwosciEnum.SposobMontazuWPoziomie).WarunekSpelniony)
                             {
-                                if ((int)itm.GetWartoscWybrana(WlasciwosciClasses.NazwaWlasciwosciEnum.Przekroj) == (int)WlasciwosciClasses.WartosciWlasciwosciEnum.PrzekrojSlupaCienkościenny140x200x3)
+                                if (itm.GetWartoscWybrana(WlasciwosciClasses.NazwaWlasciwosciEnum.Przekroj) == WlasciwosciClasses.WartosciWlasciwosciEnum.PrzekrojSlupaCienkościenny140x200x3)
                                 {
                                     itm.GetWlasciwosc(WlasciwosciClasses.NazwaWlasciwosciEnum.Przekroj).WartoscWybrana = WlasciwosciClasses.WartosciWlasciwosciEnum.PrzekrojSlupaCienkościenny140x200x2;
                                 }
@@ -426,7 +426,7 @@ namespace VelvoVo.Controls
             // is mounted in two rows. It is also skipped when its section already compares at or
             // above 100x100x2.
             if (slupZPrzeciwnejStrony != null && !slupZPrzeciwnejStrony.IsSlupZSasiedniejStrony() &&
-                (int)brama.GetWartoscWybrana(WlasciwosciClasses.NazwaWlasciwosciEnum.BramaSystemUniwersalnyFTS60SposóbMontażu) != (int)WlasciwosciClasses.WartosciWlasciwosciEnum.BramaSystemUniwersalnyFTS60SposóbMontażuDwaSzeregi
+                brama.GetWartoscWybrana(WlasciwosciClasses.NazwaWlasciwosciEnum.BramaSystemUniwersalnyFTS60SposóbMontażu) != WlasciwosciClasses.WartosciWlasciwosciEnum.BramaSystemUniwersalnyFTS60SposóbMontażuDwaSzeregi
                              &&
                 (new WlasciwosciClasses.PrzekrojSlupa(slupZPrzeciwnejStrony.GetWartoscWybrana(WlasciwosciClasses.NazwaWlasciwosciEnum.Przekroj)) < new WlasciwosciClasses.PrzekrojSlupa(100, 100, 2, false)
                 )

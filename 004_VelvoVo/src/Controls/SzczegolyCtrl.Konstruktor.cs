@@ -369,11 +369,11 @@ namespace VelvoVo.Controls
         // follows.
         if (element is CenterBox && element.GetWlasciwosc(NazwaWlasciwosciEnum.Slup1) is Wlasciwosc slup1)
         {
-          if ((int)slup1.WartoscWybrana == (int)WartosciWlasciwosciEnum.SlupStalowyTypId_PType2)
+          if (slup1.WartoscWybrana == WartosciWlasciwosciEnum.SlupStalowyTypId_PType2)
           {
             element = new PaxBox();
             ProjektService.projekt.obrys.FillWithDefaults(element, false);
-            okno.ZamienNaPaxBox(element as Element);
+            okno.ZamienNaPaxBox(element);
           }
         }
 
@@ -456,7 +456,7 @@ namespace VelvoVo.Controls
         if (element is PortaLux
           && elementNastepny != null && elementNastepny is Furtka
           && element.GetWlasciwosc(NazwaWlasciwosciEnum.Lux_PSDWW) != null
-          && (int)element.GetWlasciwosc(NazwaWlasciwosciEnum.Lux_PSDWW).WartoscWybrana == (int)WartosciWlasciwosciEnum.Lux_PSDWW_PLux226
+          && element.GetWlasciwosc(NazwaWlasciwosciEnum.Lux_PSDWW).WartoscWybrana == WartosciWlasciwosciEnum.Lux_PSDWW_PLux226
           && elementNastepny.GetWlasciwosc(NazwaWlasciwosciEnum.Wzor_PlaskiFurtkowy) != null)
         {
           elementNastepny.GetWlasciwosc(NazwaWlasciwosciEnum.Wzor_PlaskiFurtkowy).WartoscWybrana = WartosciWlasciwosciEnum.Wzor_PlaskiFurtkowy_SolidJFurtką;

@@ -271,7 +271,7 @@ namespace VelvoVo.Controls
                 // and a section without one keeps the button enabled.
                 ictrl.SetDefaultOdcinekWartosciDomyslne();
                 Wlasciwosc w = odcinek.wlasciwosciDomyslne.GetWlasciwosc(NazwaWlasciwosciEnum.WejscieCenter);
-                if (w != null && (int)w.WartoscWybrana == (int)WartosciWlasciwosciEnum.TakNaSzerokoscFurtki)
+                if (w != null && w.WartoscWybrana == WartosciWlasciwosciEnum.TakNaSzerokoscFurtki)
                 {
                     btnWstawCenterBox.IsEnabled = false;
                 }
@@ -492,7 +492,7 @@ namespace VelvoVo.Controls
             // The extra span and post panels appear only for a steel post whose exception value is
             // the extra-fitting rule set in ObslugaWrocDoLinii_WszystkieSlupy.
             if (el is SlupStalowy && el.GetWlasciwosc(NazwaWlasciwosciEnum.Wyj_PrzeslonoZastalowe) != null &&
-                (int)el.GetWartoscWybrana(NazwaWlasciwosciEnum.Wyj_PrzeslonoZastalowe) == (int)WartosciWlasciwosciEnum.Ogniowy1Dodatkowe)
+                el.GetWartoscWybrana(NazwaWlasciwosciEnum.Wyj_PrzeslonoZastalowe) == WartosciWlasciwosciEnum.Ogniowy1Dodatkowe)
             {
                 SzczegolyWlasciwosciWrocDoLiniiPrzeslo.Visibility = Visibility.Visible;
                 SzczegolyWlasciwosciWrocDoLiniiSlup.Visibility = Visibility.Visible;
@@ -576,7 +576,7 @@ namespace VelvoVo.Controls
         {
             if (el is BramaDwuskrzydlowa)
             {
-                if ((int)el.GetWlasciwosc(NazwaWlasciwosciEnum.RodzajBramy).WartoscWybrana == (int)WartosciWlasciwosciEnum.Asymetryczna)
+                if (el.GetWlasciwosc(NazwaWlasciwosciEnum.RodzajBramy).WartoscWybrana == WartosciWlasciwosciEnum.Asymetryczna)
                 {
                     double szerPrawego = el.GetWartoscWybranaDouble(NazwaWlasciwosciEnum.SkrzydloCzynneSzerokosc);
                     double szerLewego = el.GetWartoscWybranaDouble(NazwaWlasciwosciEnum.Szerokosc) - el.GetWartoscWybranaDouble(NazwaWlasciwosciEnum.SkrzydloCzynneSzerokosc);
