@@ -312,7 +312,7 @@ namespace VelvoVo.Controls
         Przeslo przeslo = new Przeslo(element.WersjaPosesja);
         ProjektService.projekt.obrys.FillWithDefaults(przeslo, false);
 
-        if ((int)przeslo.GetWartoscWybrana(NazwaWlasciwosciEnum.RodzajOgrodzenia) == 286) //Sodalit
+        if (przeslo.GetWartoscWybrana(NazwaWlasciwosciEnum.RodzajOgrodzenia) == WartosciWlasciwosciEnum.SystemUniwersalny) //Sodalit
         {
           WlasciwosciCtrl.ZmienWysokoscUniwersalny(przeslo.GetWlasciwosc(NazwaWlasciwosciEnum.Wysokosc), przeslo.GetWlasciwosc(NazwaWlasciwosciEnum.Wzor));
         }

@@ -105,10 +105,9 @@ namespace VelvoVo.Controls
                 }
                 else if (!el.IsSlup())
                 {
-                    // Elements whose Jednokierunkowa value is 431 are collected separately so they
-                    // are drawn after everything else. The property existence check comes first
-                    // because the cast to int would fail if the property is absent.
-                    if (el.GetWlasciwosc(NazwaWlasciwosciEnum.Jednokierunkowa) != null && (int)el.GetWartoscWybrana(NazwaWlasciwosciEnum.Jednokierunkowa) == 431)
+                    // Elements whose Jednokierunkowa value is Zawiasy180 are collected separately so they
+                    // are drawn after everything else. The property existence check comes first.
+                    if (el.GetWlasciwosc(NazwaWlasciwosciEnum.Jednokierunkowa) != null && el.GetWartoscWybrana(NazwaWlasciwosciEnum.Jednokierunkowa) == WartosciWlasciwosciEnum.Zawiasy180)
                         ElementDrawing.ForEach(r => elementyMajaceZawias180Stopni.Add(r));
                     else
                         ElementDrawing.ForEach(r => ElementyOproczBramyPrzesuwnejOrazSlupowDoWyrysowaniaNaKoncuOrazElementowMajacychZawias180.Add(r));
@@ -150,7 +149,7 @@ namespace VelvoVo.Controls
             
             // The add order sets the stacking: foundation parts of posts first, then sliding
             // gates, then other non-post elements, then the rest of the post shapes, and last the
-            // elements with the 431 value of Jednokierunkowa. Reordering these calls changes what
+            // elements with the Zawiasy180 value of Jednokierunkowa. Reordering these calls changes what
             // covers what.
             if (PolyLinePrzedBramaPrzesuwna.Count > 0) DodajListeUiElementowJakoCanvasGlownejCanvas(PolyLinePrzedBramaPrzesuwna);
 
