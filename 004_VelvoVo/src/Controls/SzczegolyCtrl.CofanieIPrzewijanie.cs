@@ -412,8 +412,7 @@ namespace VelvoVo.Controls
             // discarding them, and a cancelled or closed dialog counts as No.
             if (btnSzczegolyWprowadzZmiany.Foreground == Brushes.Red)
             {
-                bool? nullable = ErrorService.WyswietlPytanieTak(LanguageService.GetString("ErrMsgCzyChceszPorzucicZmiany"));
-                if (!nullable.GetValueOrDefault())
+                if (!ErrorService.WyswietlPytanieTak(LanguageService.GetString("ErrMsgCzyChceszPorzucicZmiany")))
                 {
                     return false;
                 }

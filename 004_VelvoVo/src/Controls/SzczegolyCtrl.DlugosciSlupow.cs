@@ -109,11 +109,10 @@ namespace VelvoVo.Controls
 
                             foreach (var itm in resultSprawdzPrzekrojeSlupow)
                             {
-                                var itemSlup = itm.Item1;
                                 var itemPrzekroj = itm.Item2;
                                 var loopFlag = itm.Item3;
 
-                                Element slup = itemSlup;
+                                Element slup = itm.Item1;
                                 WalidacjaSzczegolow.OgraniczListeWyboruWartosciWlasciwosci(slup);
                                 // A post that belongs to a neighbouring side is not edited from
                                 // this section. Its symbol is collected so one summary message can

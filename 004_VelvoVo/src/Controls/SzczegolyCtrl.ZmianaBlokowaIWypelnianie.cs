@@ -128,15 +128,13 @@ namespace VelvoVo.Controls
                         var iloscCeownikow = el.GetZmiennyElement(ZmienneElementy.IloscCeownikow1);
                         if (iloscCeownikow is int)
                         {
-                            int val1 = (int)iloscCeownikow;
-                            suma = val1;
+                            suma = (int)iloscCeownikow;
                         }
 
                         iloscCeownikow = el.GetZmiennyElement(ZmienneElementy.IloscCeownikow2);
                         if (iloscCeownikow is int)
                         {
-                            int val1 = (int)iloscCeownikow;
-                            suma += val1;
+                            suma += (int)iloscCeownikow;
                         }
 
                         // The shift is capped by the total removed from the anchor on the left and
@@ -231,9 +229,7 @@ namespace VelvoVo.Controls
             // Each rejected pair adds one line to the caller's description.
             foreach (var nie in listaElementow)
             {
-                String output =
-                    string.Format(LanguageService.GetString("ElementXNieMozePrzyjacWartosciY"), nie.Key, nie.Value) + Environment.NewLine;
-                desc = desc + output;
+                desc = desc + string.Format(LanguageService.GetString("ElementXNieMozePrzyjacWartosciY"), nie.Key, nie.Value) + Environment.NewLine;
             }
         }
 
