@@ -36,7 +36,7 @@ namespace TelmeRo.Tests
                     odcinek.UsunElement(furtka.UID);
                     Assert.Empty(odcinek.elementy);
 
-                    // undo (SzczegolyCtrl.5): the wicket is back where it was, and the run stays selected
+                    // undo (SzczegolyCtrl.CofanieIPrzewijanie): the wicket is back where it was, and the run stays selected
                     Obrys zapisany = historia.previousObrys;
                     ProjektService.projekt.obrys.LoadFromCopy(zapisany);
                     Element przywrocona = ProjektService.projekt.obrys["A"].GetElementUID(furtka.UID);
