@@ -505,7 +505,7 @@ namespace ObleTix.Wzory.Malachit120
                 };
                 elemFurtka.AddToList(maskFurtka);
             }
-            if ((int)SkrzynkaPocztowa != 0)
+            if (SkrzynkaPocztowa != SkrzynkaListy.brak)
             {
                 SkrzynkaNaListy skrzynka = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
 

@@ -217,7 +217,7 @@ namespace ObleTix.Wzory.Malachit120
             };
             elemPrzeslo.AddToList(wyc);
 
-            if ((int)SkrzynkaPocztowa != 0)
+            if (SkrzynkaPocztowa != SkrzynkaListy.brak)
             {
                 SkrzynkaNaListy skrzynka = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
 

@@ -145,7 +145,7 @@ namespace ObleTix.Wzory.Malachit60
             double TempH = H - DRamy;
             // Brace angle from the vertical drop (H minus one frame thickness) over the
             // counterweight length; Lprzeciwwaga must be non-zero or the ratio becomes infinite.
-            KatNaciagRadiany = Math.Atan(TempH / (double)Lprzeciwwaga);
+            KatNaciagRadiany = Math.Atan(TempH / Lprzeciwwaga);
             KatNaciagStopnie = MathUtils.RadianyNaStopnie(KatNaciagRadiany);
 
             ilePol = 1;
@@ -162,7 +162,7 @@ namespace ObleTix.Wzory.Malachit60
             if(L > 3500)
             {
                 ilPolMalych = 4;
-                szerPolaMalego = ((double)szerPola - DRamy) / (double)2;
+                szerPolaMalego = (szerPola - DRamy) / 2;
             }
         }
 

@@ -17,7 +17,7 @@ namespace ObleTix.Wzory.Malachit60
       // Item1 is the standard slat count and Item2 the non-standard one. Each call resets o1 and
       // the spacing to 40.
       ilPret = PoliczProfileWypelnienia().Item1;
-      ilPretNiestandardowych = (int)PoliczProfileWypelnienia().Item2;
+      ilPretNiestandardowych = PoliczProfileWypelnienia().Item2;
     }
     /// <summary>
     /// Metoda zwraca parametry wzoru zależne od wymiarów

@@ -138,7 +138,7 @@ namespace ObleTix.Wzory.Malachit80
                 // Above 3500 each field is halved again by a dashed reinforcing channel: (szerPola
                 // - DRamy)/2. Example: 1700 and 60 give 820. Below that ilPolMalych stays 0 and no
                 // channels are drawn.
-                szerPolaMalego = ((double)szerPola - DRamy) / 2;
+                szerPolaMalego = (szerPola - DRamy) / 2;
             }
 
         }

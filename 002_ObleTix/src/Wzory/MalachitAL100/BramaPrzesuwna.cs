@@ -63,7 +63,7 @@ namespace ObleTix.Wzory.MalachitAL100
                 {
                     // Below 1211 mm the handle height drops one-for-one with the gate height. For
                     // example, H = 1000 gives Hk = 940 - 210 = 730.
-                    this.Hk = 940 - ((int)1210 - this.H);
+                    this.Hk = 940 - (1210 - this.H);
                 }
                 else if (this.H > 1210 && this.H < 1690)
                 {
@@ -148,12 +148,12 @@ namespace ObleTix.Wzory.MalachitAL100
             if (this.L > 4990)
             {
                 this.ilPolMalych = 4;
-                this.szerPolaMalego = ((double)this.szerPola - DRamy) / 4;
+                this.szerPolaMalego = (this.szerPola - DRamy) / 4;
             }
             else
             {
                 this.ilPolMalych = 3;
-                this.szerPolaMalego = ((double)this.szerPola - DRamy) / 3;
+                this.szerPolaMalego = (this.szerPola - DRamy) / 3;
 
             }
         }

@@ -235,9 +235,9 @@ namespace ObleTix.Wzory.Rubin2
         // The middle bar (1-based) becomes the vertical divider between the two panels. Example:
         // 17 bars gives bar 9 and 18 bars gives bar 10; the bars before it form the side panel.
         if (ilPret % 2 != 0)
-          ktoryPretSrodkowy = (int)((ilPret + 1) / 2);
+          ktoryPretSrodkowy = (ilPret + 1) / 2;
         else
-          ktoryPretSrodkowy = (int)(ilPret / 2) + 1;
+          ktoryPretSrodkowy = (ilPret / 2) + 1;
 
         ilePretowPolaBoczne = ktoryPretSrodkowy - 1;
         // 224.4 is twice the 112.2 book spacing. Half of DRamy is taken off because the divider
@@ -254,17 +254,17 @@ namespace ObleTix.Wzory.Rubin2
 
         if (modulo == 0)
         {
-          ilePretowPoleSrodkowe = (int)((ilPret - 2) / 3);
+          ilePretowPoleSrodkowe = (ilPret - 2) / 3;
           ilePretowPolaBoczne = ilePretowPoleSrodkowe;
         }
         else if (modulo == 1)
         {
-          ilePretowPoleSrodkowe = (int)((ilPret - 2) / 3) + 1;
-          ilePretowPolaBoczne = (int)((ilPret - 2 - ilePretowPoleSrodkowe) / 2);
+          ilePretowPoleSrodkowe = (ilPret - 2) / 3 + 1;
+          ilePretowPolaBoczne = (ilPret - 2 - ilePretowPoleSrodkowe) / 2;
         }
         else if (modulo == 2)
         {
-          ilePretowPoleSrodkowe =(int)((ilPret - 2) / 3);
+          ilePretowPoleSrodkowe = (ilPret - 2) / 3;
           ilePretowPolaBoczne = ilePretowPoleSrodkowe + 1;
         }
 
@@ -564,7 +564,7 @@ namespace ObleTix.Wzory.Rubin2
         // middle bars.
         int przes = ilPretow % 2 == 0 ? 1 : 0;
 
-        if (biezacyIndexPreta == (int)(ilPretow / 2) - 1 - przes)
+        if (biezacyIndexPreta == (ilPretow / 2) - 1 - przes)
           return true;
       }
       else if (ilePrzedzialow == 2 && ileElemOzdobnych == 1)
@@ -573,12 +573,12 @@ namespace ObleTix.Wzory.Rubin2
         {
           if (ktoryPretSrodkowy % 2 == 0)
           {
-            if (biezacyIndexPreta == (int)(ktoryPretSrodkowy - 3) / 2)
+            if (biezacyIndexPreta == (ktoryPretSrodkowy - 3) / 2)
               return true;
           }
           else
           {
-            if (biezacyIndexPreta == (int)(ktoryPretSrodkowy - 3) / 2)
+            if (biezacyIndexPreta == (ktoryPretSrodkowy - 3) / 2)
               return true;
           }
         }
@@ -586,15 +586,15 @@ namespace ObleTix.Wzory.Rubin2
         {
           // tmp is the number of bars from the divider onward, and the insert is placed near the
           // middle of that second panel.
-          int tmp = (int)ilPretow - ktoryPretSrodkowy;
+          int tmp = ilPretow - ktoryPretSrodkowy;
           if (tmp % 2 == 0)
           {
-            if (biezacyIndexPreta == (int)ktoryPretSrodkowy + (tmp - 3) / 2)
+            if (biezacyIndexPreta == ktoryPretSrodkowy + (tmp - 3) / 2)
               return true;
           }
           else
           {
-            if (biezacyIndexPreta == (int)ktoryPretSrodkowy + (tmp - 3) / 2)
+            if (biezacyIndexPreta == ktoryPretSrodkowy + (tmp - 3) / 2)
               return true;
           }
         }
@@ -602,13 +602,13 @@ namespace ObleTix.Wzory.Rubin2
       else if (ilePrzedzialow == 3 && ileElemOzdobnych == 1)
       {
 
-        if (biezacyIndexPreta == ((int)ilePretowPolaBoczne / 2) - 1)
+        if (biezacyIndexPreta == (ilePretowPolaBoczne / 2) - 1)
           return true;
 
-        if (biezacyIndexPreta == (int)ilPretow - ilePretowPolaBoczne - ((int)(ilePretowPoleSrodkowe / 2) + 2) - 1)
+        if (biezacyIndexPreta == ilPretow - ilePretowPolaBoczne - ((ilePretowPoleSrodkowe / 2) + 2) - 1)
           return true;
 
-        if (biezacyIndexPreta == (int)(ilPretow - (ilePretowPolaBoczne / 2)) - 2)
+        if (biezacyIndexPreta == (ilPretow - (ilePretowPolaBoczne / 2)) - 2)
           return true;
       }
       return false;

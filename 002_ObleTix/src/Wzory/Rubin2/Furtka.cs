@@ -227,7 +227,7 @@ namespace ObleTix.Wzory.Rubin2
             // depending on the opening direction.
             double odsuniecieRamyWzgledemListwyMontazowej = PktWstaw.X;
             // P_PO is drawn the same as L_UL.
-            if (kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL || (int)kierunekOtwierania == (int)KierunekOtwieraniaFurtka.P_PO)
+            if (kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL || kierunekOtwierania == KierunekOtwieraniaFurtka.P_PO)
             {
                 odsuniecieRamyWzgledemListwyMontazowej = PktWstaw.X + DZawias;
             }
@@ -304,7 +304,7 @@ namespace ObleTix.Wzory.Rubin2
             int kierunekRozstawuZDanegoPunktu = 1;
             double XPunktuPoczatkowyFurtki = 0;
 
-            if (kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL || (int)kierunekOtwierania == (int)KierunekOtwieraniaFurtka.P_PO)
+            if (kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL || kierunekOtwierania == KierunekOtwieraniaFurtka.P_PO)
             {
                 kierunekRozstawuZDanegoPunktu = -1;
                 XPunktuPoczatkowyFurtki = odsuniecieRamyWzgledemListwyMontazowej + DRamy + So;
@@ -422,7 +422,7 @@ namespace ObleTix.Wzory.Rubin2
             // strip or by the 180-degree hinge space.
             bool zawiasyPrawe = false; //UWAGA - zawiasy w moim rozumieniu, to nie fizyczny punkt zawiasu, ale wskazuje, po ktorej stronie furtki sa zawiasy
             double odsuniecieXOdKrawediciFurki = PktWstaw.X;
-            if (kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL || (int)kierunekOtwierania == (int)KierunekOtwieraniaFurtka.P_PO)
+            if (kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL || kierunekOtwierania == KierunekOtwieraniaFurtka.P_PO)
             {
                 //zawiasy lewe, furtka lewa krawedz
                 if (typMontazuFurtkaBrama == TypMontazuFurtkaBrama.listwyCeownikowe)
@@ -502,7 +502,7 @@ namespace ObleTix.Wzory.Rubin2
             // The catch sits outside the lock-side frame by the space reserved for the stop.
             double offsetZderzaka = GetPrzestrzenNaZderzakFurtka();
 
-            if (kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL || (int)kierunekOtwierania == (int)KierunekOtwieraniaFurtka.P_PO)
+            if (kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL || kierunekOtwierania == KierunekOtwieraniaFurtka.P_PO)
             {
                 //zamek prawy
                 zamekPrawe = true;

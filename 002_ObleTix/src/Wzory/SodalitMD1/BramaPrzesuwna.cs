@@ -66,7 +66,7 @@ namespace ObleTix.Wzory.SodalitMD1
             Lz = 200;
             wysPG = 150; //przeniesienie profilu podłużnego
             wysPD = 100 + DRamy; //przeniesienie profilu dolnego
-            wysPG2 = (int)WariantAgat == 0 ? 235 : 250; //przeniesienie profilu podłużnego
+            wysPG2 = WariantAgat == WariantWypelnieniaAgat.v15_15 ? 235 : 250; //przeniesienie profilu podłużnego
 
             // Below 1380 the lock height drops by the same shortfall. For example, H = 1200 gives
             // Hk = 1030 - 180 = 850.
