@@ -137,11 +137,11 @@ namespace ObleTix.Wzory.Malachit100
                 wspKier = -1;
             }
 
-            double H14byLewook = H - DRamy;
+            double bokTrojkataPrzeciwwaga = H - DRamy;
             // Brace angle from the rise (height less one frame depth) over the counterweight
             // length. Lprzeciwwaga must be non-zero, or the division yields infinity and Atan
             // returns π/2.
-            KatNaciagRadiany = Math.Atan(H14byLewook / Lprzeciwwaga);
+            KatNaciagRadiany = Math.Atan(bokTrojkataPrzeciwwaga / Lprzeciwwaga);
             KatNaciagStopnie = MathUtils.RadianyNaStopnie(KatNaciagRadiany);
 
             ilePol = 1;

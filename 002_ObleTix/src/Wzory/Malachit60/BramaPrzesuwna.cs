@@ -142,10 +142,10 @@ namespace ObleTix.Wzory.Malachit60
                 wspKier = -1;
             }
 
-            double TempH = H - DRamy;
+            double bokTrojkataPrzeciwwaga = H - DRamy;
             // Brace angle from the vertical drop (H minus one frame thickness) over the
             // counterweight length; Lprzeciwwaga must be non-zero or the ratio becomes infinite.
-            KatNaciagRadiany = Math.Atan(TempH / Lprzeciwwaga);
+            KatNaciagRadiany = Math.Atan(bokTrojkataPrzeciwwaga / Lprzeciwwaga);
             KatNaciagStopnie = MathUtils.RadianyNaStopnie(KatNaciagRadiany);
 
             ilePol = 1;

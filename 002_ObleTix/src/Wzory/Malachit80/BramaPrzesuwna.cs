@@ -116,9 +116,9 @@ namespace ObleTix.Wzory.Malachit80
             {
                 wspKier = -1;
             }
-            double aa = H - DRamy;//przerwa pomiędzy dolnym poprzecznym profilem ramy a naciągiem
+            double bokTrojkataPrzeciwwaga = H - DRamy;//przerwa pomiędzy dolnym poprzecznym profilem ramy a naciągiem
             //liczymy kąt w którym znajduje się naciąg do ramy
-            KatNaciagRadiany = Math.Atan(aa / Lprzeciwwaga);
+            KatNaciagRadiany = Math.Atan(bokTrojkataPrzeciwwaga / Lprzeciwwaga);
             KatNaciagStopnie = MathUtils.RadianyNaStopnie(KatNaciagRadiany);
 
             ilePol = 1;

@@ -132,8 +132,8 @@ namespace ObleTix.Wzory.MalachitAL140
             // The tension bar runs from the bottom frame to the top over the counterweight length.
             // For example, H = 1500, DRamy = 60 and Lprzeciwwaga = 1440 give atan(1), which is 45
             // degrees.
-            double rH = H - DRamy;
-            KatNaciagRadiany = Math.Atan(rH / Lprzeciwwaga);
+            double bokTrojkataPrzeciwwaga = H - DRamy;
+            KatNaciagRadiany = Math.Atan(bokTrojkataPrzeciwwaga / Lprzeciwwaga);
             KatNaciagStopnie = MathUtils.RadianyNaStopnie(KatNaciagRadiany);
             ilePol = 1;
             szerPola = (int)So;

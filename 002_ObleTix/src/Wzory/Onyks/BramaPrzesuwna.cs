@@ -149,10 +149,10 @@ namespace ObleTix.Wzory.Onyks
                 wspKier = -1;
             }
 
-            // h is the vertical run of the counterweight brace. The angle is atan(h /
-            // Lprzeciwwaga), kept in both radians and degrees.
-            double h = H - wysPG - 2 * DRamy - Hn;
-            KatNaciagRadiany = Math.Atan(h / Lprzeciwwaga);
+            // bokTrojkataPrzeciwwaga is the vertical run of the counterweight brace. The angle is
+            // atan(bokTrojkataPrzeciwwaga / Lprzeciwwaga), kept in both radians and degrees.
+            double bokTrojkataPrzeciwwaga = H - wysPG - 2 * DRamy - Hn;
+            KatNaciagRadiany = Math.Atan(bokTrojkataPrzeciwwaga / Lprzeciwwaga);
             KatNaciagStopnie = MathUtils.RadianyNaStopnie(KatNaciagRadiany);
         }
 

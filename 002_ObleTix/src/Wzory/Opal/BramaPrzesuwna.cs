@@ -134,9 +134,9 @@ namespace ObleTix.Wzory.Opal
 
             // The brace angle is atan(vertical leg / counterweight length), with the vertical leg
             // running from the top rail down to the bottom rail. Lprzeciwwaga must not be zero.
-            double bokC = H - Hn - Hd - DRamy - odsunYGora;
+            double bokTrojkataPrzeciwwaga = H - Hn - Hd - DRamy - odsunYGora;
 
-            KatNaciagRadiany = Math.Atan(bokC / Lprzeciwwaga);
+            KatNaciagRadiany = Math.Atan(bokTrojkataPrzeciwwaga / Lprzeciwwaga);
 
             KatNaciagStopnie = MathUtils.RadianyNaStopnie(KatNaciagRadiany);
 

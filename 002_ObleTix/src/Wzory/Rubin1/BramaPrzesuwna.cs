@@ -107,8 +107,8 @@ namespace ObleTix.Wzory.Rubin1
 
             // The tension brace runs from the frame corner to the end of the counterweight. Its
             // angle comes from the rise above the carrier profile over the counterweight length.
-            double KatNaciagStart = H1 - wysPG - 2 * DRamy - Hn;
-            KatNaciagRadiany = Math.Atan(KatNaciagStart / Lprzeciwwaga);
+            double bokTrojkataPrzeciwwaga = H1 - wysPG - 2 * DRamy - Hn;
+            KatNaciagRadiany = Math.Atan(bokTrojkataPrzeciwwaga / Lprzeciwwaga);
             KatNaciagStopnie = MathUtils.RadianyNaStopnie(KatNaciagRadiany);
 
             LiczPolozenieElementuOzdobnego();

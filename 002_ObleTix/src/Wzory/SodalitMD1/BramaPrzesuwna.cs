@@ -109,8 +109,8 @@ namespace ObleTix.Wzory.SodalitMD1
                 wspKier = -1;
             }
 
-            double tanA = H - Hd - Hn;
-            KatNaciagRadiany = Math.Atan(tanA / Lprzeciwwaga);
+            double bokTrojkataPrzeciwwaga = H - Hd - Hn;
+            KatNaciagRadiany = Math.Atan(bokTrojkataPrzeciwwaga / Lprzeciwwaga);
             KatNaciagStopnie = MathUtils.RadianyNaStopnie(KatNaciagRadiany);
         }
 
