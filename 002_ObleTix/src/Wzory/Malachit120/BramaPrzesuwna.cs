@@ -614,7 +614,7 @@ namespace ObleTix.Wzory.Malachit120
             #region Zamek
             if (BramaZKlamka)
             {
-                Zamek regMizar = new Zamek
+                Zamek zamekBramy = new Zamek
                 {
                     czyElektrozaczep = CzyElektrozaczep,
                     rodzajKlamki = klamka,
@@ -623,7 +623,7 @@ namespace ObleTix.Wzory.Malachit120
                     pktWstawienia = new Point(xKlamki, yKlamki - 250 + 105),
                     ZamekBramyPrzesuwnej = true
                 };
-                elemBP.AddToList(regMizar);
+                elemBP.AddToList(zamekBramy);
             }
             #endregion
 

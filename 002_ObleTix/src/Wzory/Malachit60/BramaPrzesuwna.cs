@@ -681,7 +681,7 @@ namespace ObleTix.Wzory.Malachit60
 
             if (BramaZKlamka)
             {
-                Konstrukcje.PozostaleKonstrukcja.Zamek klamka = new Zamek()
+                Konstrukcje.PozostaleKonstrukcja.Zamek zamekBramy = new Zamek()
                 {
                     czyElektrozaczep = CzyElektrozaczep,
                     rodzajKlamki = this.klamka,
@@ -691,7 +691,7 @@ namespace ObleTix.Wzory.Malachit60
                     ZamekBramyPrzesuwnej = true
                 };
 
-                elemBP.AddToList(klamka);
+                elemBP.AddToList(zamekBramy);
 
             }
 

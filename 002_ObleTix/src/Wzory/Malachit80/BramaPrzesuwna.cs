@@ -645,7 +645,7 @@ namespace ObleTix.Wzory.Malachit80
             #region "Zamek + Klamka Bramy Przesuwnej"
             if (BramaZKlamka)
             {
-                Zamek zBramy = new Zamek()
+                Zamek zamekBramy = new Zamek()
                 {
                     czyElektrozaczep = CzyElektrozaczep,
                     rodzajKlamki = klamka,
@@ -654,7 +654,7 @@ namespace ObleTix.Wzory.Malachit80
                     pktWstawienia = new Point(XklPoziomeProf, YklPoziomeProf - 250 + 105),
                     ZamekBramyPrzesuwnej = true
                 };
-                elemBP.AddToList(zBramy);
+                elemBP.AddToList(zamekBramy);
             }
             #endregion
 

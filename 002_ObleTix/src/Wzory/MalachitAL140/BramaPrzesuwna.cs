@@ -540,7 +540,7 @@ namespace ObleTix.Wzory.MalachitAL140
                 XProfilWyp = PktStartBrama.X + wspKier * Lc / 2;
                 YProfilWyp = PktStartBrama.Y + H - Hk;
 
-                Zamek zamb = new Zamek
+                Zamek zamekBramy = new Zamek
                 {
                     czyElektrozaczep = CzyElektrozaczep,
                     rodzajKlamki = klamka,
@@ -550,7 +550,7 @@ namespace ObleTix.Wzory.MalachitAL140
                     ZamekBramyPrzesuwnej = true,
                     bezKlamki = true
                 };
-                elemBP.AddToList(zamb);
+                elemBP.AddToList(zamekBramy);
             }
 
             if (SkrzynkaPocztowa != SkrzynkaListy.brak)

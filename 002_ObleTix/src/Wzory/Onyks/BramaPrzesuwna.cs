@@ -632,7 +632,7 @@ namespace ObleTix.Wzory.Onyks
             // right side when wspKier is -1.
             if (CzyRysowacZamekKlamkaBramyPrzesuwnej())
             {
-                Zamek zamek = new Zamek
+                Zamek zamekBramy = new Zamek
                 {
                     czyElektrozaczep = CzyElektrozaczep,
                     rodzajKlamki = this.klamka,
@@ -642,7 +642,7 @@ namespace ObleTix.Wzory.Onyks
                     ZamekBramyPrzesuwnej = true
                 };
 
-                elemBP.AddToList(zamek);
+                elemBP.AddToList(zamekBramy);
             }
 
             if (SkrzynkaPocztowa != SkrzynkaListy.brak)

@@ -736,7 +736,7 @@ namespace ObleTix.Wzory.Opal
             //ZAMEK I KLAMKA
             if (CzyRysowacZamekKlamkaBramyPrzesuwnej())
             {
-                Zamek zamekBP = new Zamek
+                Zamek zamekBramy = new Zamek
                 {
                     czyElektrozaczep = CzyElektrozaczep,
                     rodzajKlamki = klamka,
@@ -745,7 +745,7 @@ namespace ObleTix.Wzory.Opal
                     pktWstawienia = new Point(PktStartBrama.X + wspKier * DRamy, PktWstaw.Y + H - Hk),
                     ZamekBramyPrzesuwnej = true
                 };
-                elemBP.AddToList(zamekBP);
+                elemBP.AddToList(zamekBramy);
             }
 
             //SKRZYNKA NA LISTY

@@ -631,7 +631,7 @@ namespace ObleTix.Wzory.Rubin1
                 }
                 if (CzyRysowacZamekKlamkaBramyPrzesuwnej())
                 {
-                    Zamek zamek = new Zamek
+                    Zamek zamekBramy = new Zamek
                     {
                         czyElektrozaczep = CzyElektrozaczep,
                         rodzajKlamki = klamka,
@@ -640,7 +640,7 @@ namespace ObleTix.Wzory.Rubin1
                         pktWstawienia = new Point(PktStartBrama.X + wspKier * DRamy, (PktWstaw.Y + H - Hk)),
                         ZamekBramyPrzesuwnej = true
                     };
-                    elemBP.AddToList(zamek);
+                    elemBP.AddToList(zamekBramy);
                 }
                 if (SkrzynkaPocztowa != SkrzynkaListy.brak)
                 {

@@ -522,7 +522,7 @@ namespace ObleTix.Wzory.Rubin2
       }
       if (CzyRysowacZamekKlamkaBramyPrzesuwnej())
       {
-        Zamek zamek = new Zamek
+        Zamek zamekBramy = new Zamek
         {
           czyElektrozaczep = CzyElektrozaczep,
           rodzajKlamki = klamka,
@@ -531,7 +531,7 @@ namespace ObleTix.Wzory.Rubin2
           pktWstawienia = new Point(PktStartBrama.X + wspKier * DRamy, PktWstaw.Y + H - Hk),
           ZamekBramyPrzesuwnej = true
         };
-        elemBP.AddToList(zamek);
+        elemBP.AddToList(zamekBramy);
       }
 
       #region skrzynka

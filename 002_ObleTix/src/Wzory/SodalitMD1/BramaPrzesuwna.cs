@@ -425,7 +425,7 @@ namespace ObleTix.Wzory.SodalitMD1
             // the drawing width and start point.
             if (CzyRysowacZamekKlamkaBramyPrzesuwnej())
             {
-                Zamek zameczek = new Zamek
+                Zamek zamekBramy = new Zamek
                 {
                     czyElektrozaczep = CzyElektrozaczep,
                     rodzajKlamki = klamka,
@@ -435,7 +435,7 @@ namespace ObleTix.Wzory.SodalitMD1
                     ZamekBramyPrzesuwnej = true
                 };
 
-                elemBP.AddToList(zameczek);
+                elemBP.AddToList(zamekBramy);
             }
 
             if (SkrzynkaPocztowa != SkrzynkaListy.brak)
