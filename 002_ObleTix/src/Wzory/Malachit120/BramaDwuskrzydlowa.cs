@@ -836,7 +836,7 @@ namespace ObleTix.Wzory.Malachit120
                     zamekPoPrawej = false;
                 }
                 //rysowanie zamka
-                Zamek zamekWstaw = new Zamek()
+                Zamek zamekBramy = new Zamek()
                 {
                     czyElektrozaczep = false,
                     rodzajKlamki = klamka,
@@ -844,7 +844,7 @@ namespace ObleTix.Wzory.Malachit120
                     zamekPoPrawej = zamekPoPrawej,
                     pktWstawienia = ptZamek
                 };
-                elemBD.AddToList(zamekWstaw);
+                elemBD.AddToList(zamekBramy);
 
                 if (klamka == RodzajKlamki.Antaba)
                 {

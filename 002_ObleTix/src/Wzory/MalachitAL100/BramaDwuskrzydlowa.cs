@@ -775,7 +775,7 @@ namespace ObleTix.Wzory.MalachitAL100
                     pWstawZamek = new Point((PktWstaw.X + L / 2 + SMiedzySkrzydl / 2) + 24.54, (PktWstaw.Y + H) - Hk);
                     czyZamekNaPrawymSkrzydle = false;
                 }
-                Zamek zamekbd = new Zamek
+                Zamek zamekBramy = new Zamek
                 {
                     czyElektrozaczep = false,
                     rodzajKlamki = this.klamka,
@@ -783,7 +783,7 @@ namespace ObleTix.Wzory.MalachitAL100
                     zamekPoPrawej = czyZamekNaPrawymSkrzydle,
                     pktWstawienia = pWstawZamek
                 };
-                elemBD.AddToList(zamekbd);
+                elemBD.AddToList(zamekBramy);
 
                 if (this.klamka == RodzajKlamki.Antaba)
                 {

@@ -545,7 +545,7 @@ namespace ObleTix.Wzory.MalachitAL100
             }
 
 
-            var zamekAl = new Zamek
+            var zamekFurtki = new Zamek
             {
                 czyElektrozaczep = CzyElektrozaczep,
                 rodzajKlamki = klamka,
@@ -555,7 +555,7 @@ namespace ObleTix.Wzory.MalachitAL100
                 aluminium = true
             };
 
-            elemFurtka.AddToList(zamekAl);
+            elemFurtka.AddToList(zamekFurtki);
 
             // Pull handles are drawn from the top of the gate downwards. Above H = 1600 the start
             // drops by the excess, for example H = 1800 gives 200.

@@ -792,7 +792,7 @@ namespace ObleTix.Wzory.MalachitAL140
                     pt = new Point(PktWstaw.X + L / 2 + SMiedzySkrzydl / 2.0 + 24.54, PktWstaw.Y + H - Hk);
                     czyZamekPoPrawej = false;
                 }
-                Zamek z = new Zamek()
+                Zamek zamekBramy = new Zamek()
                 {
                     czyElektrozaczep = false,
                     rodzajKlamki = klamka,
@@ -800,7 +800,7 @@ namespace ObleTix.Wzory.MalachitAL140
                     zamekPoPrawej = czyZamekPoPrawej,
                     pktWstawienia = pt,
                 };
-                elemBD.AddToList(z);
+                elemBD.AddToList(zamekBramy);
                 // The pull handle shares the lock point and is drawn on the side opposite the
                 // lock.
                 if (klamka == RodzajKlamki.Antaba) {

@@ -1065,7 +1065,7 @@ namespace ObleTix.Wzory.Opal
                     zamekPoPrawej = false;
                 }
 
-                Zamek z = new Zamek()
+                Zamek zamekBramy = new Zamek()
                 {
                     czyElektrozaczep = false,
                     rodzajKlamki = klamka,
@@ -1075,7 +1075,7 @@ namespace ObleTix.Wzory.Opal
 
                 };
 
-                elemBD.AddToList(z);
+                elemBD.AddToList(zamekBramy);
 
             }
 

@@ -528,7 +528,7 @@ namespace ObleTix.Wzory.Opal
 
            
 
-            Zamek zamek = new Zamek()
+            Zamek zamekFurtki = new Zamek()
             {
                 czyElektrozaczep = CzyElektrozaczep,
                 rodzajKlamki = this.klamka,
@@ -536,7 +536,7 @@ namespace ObleTix.Wzory.Opal
                 zamekPoPrawej = czyZamekPrawy,
                 pktWstawienia = pktWstawienia3
             };
-            elemFurtka.AddToList(zamek);
+            elemFurtka.AddToList(zamekFurtki);
 
             ChwytakFurtki chwytakFurtki = new ChwytakFurtki()
             {

@@ -606,7 +606,7 @@ namespace ObleTix.Wzory.Rubin1
                 pktWstChwytakDolFurtka = new Point(X - ileDodac, pktWstZamGoraFurtka.Y);
             }
 
-            var zamek = new Zamek
+            var zamekFurtki = new Zamek
             {
                 czyElektrozaczep = this.CzyElektrozaczep,
                 rodzajKlamki = this.klamka,
@@ -614,7 +614,7 @@ namespace ObleTix.Wzory.Rubin1
                 zamekPoPrawej = zawiasyPrawe,
                 pktWstawienia = pktWstZamGoraFurtka
             };
-            elemFurtka.AddToList(zamek);
+            elemFurtka.AddToList(zamekFurtki);
 
             var chwytak = new ChwytakFurtki
             {

@@ -528,7 +528,7 @@ namespace ObleTix.Wzory.Rubin2
                     );
             }
 
-            Zamek zamekFurtka = new Zamek()
+            Zamek zamekFurtki = new Zamek()
             {
                 czyElektrozaczep = CzyElektrozaczep,
                 rodzajKlamki = klamka,
@@ -536,7 +536,7 @@ namespace ObleTix.Wzory.Rubin2
                 zamekPoPrawej = zamekPrawe,
                 pktWstawienia = zderzakPkt
             };
-            elemFurtka.AddToList(zamekFurtka);
+            elemFurtka.AddToList(zamekFurtki);
 
             ChwytakFurtki chwytakFurtki = new ChwytakFurtki()
             {

@@ -375,13 +375,13 @@ namespace ObleTix.Wzory.SodalitMD1
             chwytak.wysokoscWstawieniaKlamkiSodalit = Hk;
             elemFurtka.AddToList(chwytak);
 
-            Zamek zamekZew = new Zamek();
-            zamekZew.czyElektrozaczep = CzyElektrozaczep;
-            zamekZew.rodzajKlamki = klamka;
-            zamekZew.rodzajZamka = zamek;
-            zamekZew.zamekPoPrawej = UchwytPrawy;
-            zamekZew.pktWstawienia = uchwytWstawienie;
-            elemFurtka.AddToList(zamekZew);
+            Zamek zamekFurtki = new Zamek();
+            zamekFurtki.czyElektrozaczep = CzyElektrozaczep;
+            zamekFurtki.rodzajKlamki = klamka;
+            zamekFurtki.rodzajZamka = zamek;
+            zamekFurtki.zamekPoPrawej = UchwytPrawy;
+            zamekFurtki.pktWstawienia = uchwytWstawienie;
+            elemFurtka.AddToList(zamekFurtki);
 
             if (SkrzynkaPocztowa != SkrzynkaListy.brak)
             {
