@@ -955,7 +955,7 @@ namespace ObleTix.Wzory.Malachit100
             //skrzynka pocztowa
             if (SkrzynkaPocztowa != SkrzynkaListy.brak)
             {
-                SkrzynkaNaListy skrzynkaNaListy = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
+                SkrzynkaNaListy skrzynka = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
 
                 //punkt montazu skrzynki dla niskich bram i domyslnie
                 double ppy1,ppy2;
@@ -969,7 +969,7 @@ namespace ObleTix.Wzory.Malachit100
                 }
                 else
                 {
-                    ppy1 = PktWstaw.Y + H - odsunYDol - DRamy - o1 - 8 * rozstaw - 9 * szerProfilWyp - skrzynkaNaListy.GetWysokoscSkrzynki;
+                    ppy1 = PktWstaw.Y + H - odsunYDol - DRamy - o1 - 8 * rozstaw - 9 * szerProfilWyp - skrzynka.GetWysokoscSkrzynki;
                     ppy2 = ppy1;
                 }
                 ppy2 = ppy1;
@@ -991,11 +991,11 @@ namespace ObleTix.Wzory.Malachit100
                 }
 
                 //punkt montazu skrzynki dla skrzydel, ilosci pionowcow i pol
-                ppx = WyznaczXPolozeniaSkrzynka(ppx1, skrzynkaNaListy.GetSzerokoscSkrzynki, szerPolePionowe, RodzajWzoru.poziomy);
+                ppx = WyznaczXPolozeniaSkrzynka(ppx1, skrzynka.GetSzerokoscSkrzynki, szerPolePionowe, RodzajWzoru.poziomy);
 
-                skrzynkaNaListy.pktWstawienia = new Point(ppx, ppy2);
-                skrzynkaNaListy.TekstWarstwaJezykowa = StringSkrzynkaPocztowa;
-                elemBD.AddToList(skrzynkaNaListy);
+                skrzynka.pktWstawienia = new Point(ppx, ppy2);
+                skrzynka.TekstWarstwaJezykowa = StringSkrzynkaPocztowa;
+                elemBD.AddToList(skrzynka);
             }
 
 

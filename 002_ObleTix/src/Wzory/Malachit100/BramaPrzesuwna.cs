@@ -699,7 +699,7 @@ namespace ObleTix.Wzory.Malachit100
 
             if (SkrzynkaPocztowa != SkrzynkaListy.brak)
             {
-                var skrzynkaNaListy = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
+                var skrzynka = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
                 var HDoProfiliPionowych = CzyFalbana ? PktStartBrama.Y + H - Hn - HDolZFalbana : PktStartBrama.Y + H - Hn - Hd;
                 var yPolSkrzynka = 0d;
                 // Up to 1600 mm the mailbox is placed near the top frame. On taller gates it goes
@@ -711,14 +711,14 @@ namespace ObleTix.Wzory.Malachit100
                 }
                 else
                 {
-                    yPolSkrzynka = HDoProfiliPionowych - o1 - 8 * rozstaw - 9 * szerProfilWyp - skrzynkaNaListy.GetWysokoscSkrzynki;
+                    yPolSkrzynka = HDoProfiliPionowych - o1 - 8 * rozstaw - 9 * szerProfilWyp - skrzynka.GetWysokoscSkrzynki;
                 }
 
-                var xPolSkrzynka = WyznaczXPolozeniaSkrzynka(PktStartBrama.X + wspKier*DRamy, skrzynkaNaListy.GetSzerokoscSkrzynki, So, RodzajWzoru.poziomy, 0);
-                skrzynkaNaListy.pktWstawienia = new System.Windows.Point(xPolSkrzynka, yPolSkrzynka);
+                var xPolSkrzynka = WyznaczXPolozeniaSkrzynka(PktStartBrama.X + wspKier*DRamy, skrzynka.GetSzerokoscSkrzynki, So, RodzajWzoru.poziomy, 0);
+                skrzynka.pktWstawienia = new System.Windows.Point(xPolSkrzynka, yPolSkrzynka);
 
-                skrzynkaNaListy.TekstWarstwaJezykowa = StringSkrzynkaPocztowa;
-                elemBP.AddToList(skrzynkaNaListy);
+                skrzynka.TekstWarstwaJezykowa = StringSkrzynkaPocztowa;
+                elemBP.AddToList(skrzynka);
             }
 
             return elemBP;

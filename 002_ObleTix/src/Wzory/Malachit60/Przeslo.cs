@@ -208,7 +208,7 @@ namespace ObleTix.Wzory.Malachit60
       elemPrzeslo.AddToList(skwskrz);
       if (SkrzynkaPocztowa != SkrzynkaListy.brak)
       {
-        var skrzskrz = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
+        var skrzynka = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
         double xWstawieniaSkrzynki;
         double yWstawieniaSkrzynki;
         if (H <= 1600)
@@ -223,14 +223,14 @@ namespace ObleTix.Wzory.Malachit60
           // Above 1600 mm the box sits just above the ninth slat from the bottom: 5 + 40 + 40 +
           // 8·40 + 9·60 = 945 mm up from the panel bottom, minus the box height. The resulting
           // value is used as the vertical coordinate of the insertion point.
-          yWstawieniaSkrzynki = PktWstaw.Y + H - odsunYDol - DRamy - o1 - 8 * rozstaw - 9 * szerProfilWyp - skrzskrz.GetWysokoscSkrzynki;
+          yWstawieniaSkrzynki = PktWstaw.Y + H - odsunYDol - DRamy - o1 - 8 * rozstaw - 9 * szerProfilWyp - skrzynka.GetWysokoscSkrzynki;
           xWstawieniaSkrzynki = yWstawieniaSkrzynki;
         }
         xWstawieniaSkrzynki = yWstawieniaSkrzynki;
-        double xSkrzynka = WyznaczXPolozeniaSkrzynka(PktWstaw.X, skrzskrz.GetSzerokoscSkrzynki, So, RodzajWzoru.poziomy, 0);
-        skrzskrz.pktWstawienia = new Point(xSkrzynka, xWstawieniaSkrzynki);
-        skrzskrz.TekstWarstwaJezykowa = StringSkrzynkaPocztowa;
-        elemPrzeslo.AddToList(skrzskrz);
+        double xSkrzynka = WyznaczXPolozeniaSkrzynka(PktWstaw.X, skrzynka.GetSzerokoscSkrzynki, So, RodzajWzoru.poziomy, 0);
+        skrzynka.pktWstawienia = new Point(xSkrzynka, xWstawieniaSkrzynki);
+        skrzynka.TekstWarstwaJezykowa = StringSkrzynkaPocztowa;
+        elemPrzeslo.AddToList(skrzynka);
       }
       return elemPrzeslo;
     }

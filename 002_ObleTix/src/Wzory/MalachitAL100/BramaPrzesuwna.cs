@@ -549,7 +549,7 @@ namespace ObleTix.Wzory.MalachitAL100
 
             if (this.SkrzynkaPocztowa != SkrzynkaListy.brak)
             {
-                SkrzynkaNaListy snl = new SkrzynkaNaListy(this.SkrzynkaPocztowa, this.SkrzynkaPocztowaInnaWymiary);
+                SkrzynkaNaListy skrzynka = new SkrzynkaNaListy(this.SkrzynkaPocztowa, this.SkrzynkaPocztowaInnaWymiary);
                 double yOdniesienia = !CzyFalbana ? PktStartBrama.Y + H - Hn - Hd : PktStartBrama.Y + H - Hn - HDolZFalbana;
                 double skyWyst;
                 // Gates up to 1600 mm take the mailbox just below the top frame. Taller gates
@@ -561,15 +561,15 @@ namespace ObleTix.Wzory.MalachitAL100
                 }
                 else
                 {
-                    skyWyst = yOdniesienia - o1 - 8 * rozstaw - 9 * szerProfilWyp - snl.GetWysokoscSkrzynki;
+                    skyWyst = yOdniesienia - o1 - 8 * rozstaw - 9 * szerProfilWyp - skrzynka.GetWysokoscSkrzynki;
                 }
 
-                double skyXWyst = WyznaczXPolozeniaSkrzynka(PktStartBrama.X + wspKier * DRamy, snl.GetSzerokoscSkrzynki,
+                double skyXWyst = WyznaczXPolozeniaSkrzynka(PktStartBrama.X + wspKier * DRamy, skrzynka.GetSzerokoscSkrzynki,
                     So, RodzajWzoru.poziomy, 0);
 
-                snl.pktWstawienia = new Point(skyXWyst, skyWyst);
-                snl.TekstWarstwaJezykowa = this.StringSkrzynkaPocztowa;
-                elemBP.AddToList(snl);
+                skrzynka.pktWstawienia = new Point(skyXWyst, skyWyst);
+                skrzynka.TekstWarstwaJezykowa = this.StringSkrzynkaPocztowa;
+                elemBP.AddToList(skrzynka);
             }
             return elemBP;
         }

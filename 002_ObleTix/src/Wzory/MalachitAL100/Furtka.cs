@@ -610,7 +610,7 @@ namespace ObleTix.Wzory.MalachitAL100
 
             if (SkrzynkaPocztowa != SkrzynkaListy.brak)
             {
-                var skrzynkaPiosenczki = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
+                var skrzynka = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
 
 
                 // podstawa 
@@ -626,17 +626,17 @@ namespace ObleTix.Wzory.MalachitAL100
                 else
                 {
                     poczatekPionowyCzopa = PktWstaw.Y + H - odsunYDol - DRamy - o1 - 8 * rozstaw - 9 * szerProfilWyp;
-                    poczatekPionowyCzopa = poczatekPionowyCzopa - skrzynkaPiosenczki.GetWysokoscSkrzynki;
+                    poczatekPionowyCzopa = poczatekPionowyCzopa - skrzynka.GetWysokoscSkrzynki;
                     poczatekPionowy = poczatekPionowyCzopa;
                 }
                 poczatekPionowy = poczatekPionowyCzopa;
 
                // The horizontal position is taken within the infill width So.
-               double offset = WyznaczXPolozeniaSkrzynka(odsunLewaStrona + DRamyLewy, skrzynkaPiosenczki.GetSzerokoscSkrzynki, So, RodzajWzoru.poziomy, 0);
+               double offset = WyznaczXPolozeniaSkrzynka(odsunLewaStrona + DRamyLewy, skrzynka.GetSzerokoscSkrzynki, So, RodzajWzoru.poziomy, 0);
 
-                skrzynkaPiosenczki.pktWstawienia = new Point(offset, poczatekPionowy);
-                skrzynkaPiosenczki.TekstWarstwaJezykowa = StringSkrzynkaPocztowa;
-                elemFurtka.AddToList(skrzynkaPiosenczki);
+                skrzynka.pktWstawienia = new Point(offset, poczatekPionowy);
+                skrzynka.TekstWarstwaJezykowa = StringSkrzynkaPocztowa;
+                elemFurtka.AddToList(skrzynka);
             }
 
             //Slupek murkowy

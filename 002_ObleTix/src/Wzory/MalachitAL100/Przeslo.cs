@@ -219,7 +219,7 @@ namespace ObleTix.Wzory.MalachitAL100
 
             if (SkrzynkaPocztowa != SkrzynkaListy.brak)
             {
-                SkrzynkaNaListy skrzynkaNaListy = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
+                SkrzynkaNaListy skrzynka = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
 
                 double ypoz;
                 // A panel up to 1600 high puts the letterbox at the top, just under the 5 mm
@@ -232,15 +232,15 @@ namespace ObleTix.Wzory.MalachitAL100
                 {
                     // Taller panels place the box above the bottom rail and nine slats: 5 + 40 +
                     // 30 + 8·20 + 9·100 = 1135 above the bottom, minus the box height.
-                    ypoz = PktWstaw.Y + H - odsunYDol - DRamy - o1 - 8 * rozstaw - 9 * szerProfilWyp - skrzynkaNaListy.GetWysokoscSkrzynki;
+                    ypoz = PktWstaw.Y + H - odsunYDol - DRamy - o1 - 8 * rozstaw - 9 * szerProfilWyp - skrzynka.GetWysokoscSkrzynki;
                 }
 
                 // The box is placed horizontally within the clear width So.
-                double xpoz = WyznaczXPolozeniaSkrzynka(PktWstaw.X, skrzynkaNaListy.GetSzerokoscSkrzynki, So, RodzajWzoru.poziomy, new double());
+                double xpoz = WyznaczXPolozeniaSkrzynka(PktWstaw.X, skrzynka.GetSzerokoscSkrzynki, So, RodzajWzoru.poziomy, new double());
 
-                skrzynkaNaListy.pktWstawienia = new Point(xpoz, ypoz);
-                skrzynkaNaListy.TekstWarstwaJezykowa = StringSkrzynkaPocztowa;
-                elemPrzeslo.AddToList(skrzynkaNaListy);
+                skrzynka.pktWstawienia = new Point(xpoz, ypoz);
+                skrzynka.TekstWarstwaJezykowa = StringSkrzynkaPocztowa;
+                elemPrzeslo.AddToList(skrzynka);
             }
 
             return elemPrzeslo;

@@ -555,7 +555,7 @@ namespace ObleTix.Wzory.MalachitAL140
 
             if (SkrzynkaPocztowa != SkrzynkaListy.brak)
             {
-                SkrzynkaNaListy SN = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
+                SkrzynkaNaListy skrzynka = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
                 double YskrzynkaPocztowaPrzyNajezdzieBezFalbany = PktStartBrama.Y + H - Hn - Hd;
                 double YskrzynkaPocztowaPrzyNajezdzieZFalbana = PktStartBrama.Y + H - Hn - HDolZFalbana;
 
@@ -571,7 +571,7 @@ namespace ObleTix.Wzory.MalachitAL140
                 }
                 else
                 {
-                    YskrzynkaPocztowaPrzyNajezdzie = YskrzynkaPocztowa - o1 - 8 * rozstaw - 9 * szerProfilWyp - SN.GetWysokoscSkrzynki;
+                    YskrzynkaPocztowaPrzyNajezdzie = YskrzynkaPocztowa - o1 - 8 * rozstaw - 9 * szerProfilWyp - skrzynka.GetWysokoscSkrzynki;
                     YskrzynkaPocztowa = YskrzynkaPocztowaPrzyNajezdzie;
                 }
                 // Both branches already assign this, so the mailbox Y is always the value computed
@@ -579,13 +579,13 @@ namespace ObleTix.Wzory.MalachitAL140
                 YskrzynkaPocztowa = YskrzynkaPocztowaPrzyNajezdzie;
 
                 double XskrzynkaPocztowa = WyznaczXPolozeniaSkrzynka(PktStartBrama.X + wspKier * DRamy
-                                                                                        , SN.GetSzerokoscSkrzynki
+                                                                                        , skrzynka.GetSzerokoscSkrzynki
                                                                                         , So, RodzajWzoru.poziomy
                                                                                         , 0);
 
-                SN.pktWstawienia = new Point(XskrzynkaPocztowa, YskrzynkaPocztowa);
-                SN.TekstWarstwaJezykowa = StringSkrzynkaPocztowa;
-                elemBP.AddToList(SN);
+                skrzynka.pktWstawienia = new Point(XskrzynkaPocztowa, YskrzynkaPocztowa);
+                skrzynka.TekstWarstwaJezykowa = StringSkrzynkaPocztowa;
+                elemBP.AddToList(skrzynka);
             }
 
             return elemBP;

@@ -189,7 +189,7 @@ namespace ObleTix.Wzory.MalachitAL140
             elemPrzeslo.AddToList(wyciecieSkrzynki);
             if (SkrzynkaPocztowa != SkrzynkaListy.brak)
             {
-                SkrzynkaNaListy skrzynkaTmp = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
+                SkrzynkaNaListy skrzynka = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
                 double tmpx, tmpy;
                 // Up to 1600 mm high, the box is placed 45 mm (5 + 40) from PktWstaw.Y.
                 if (H <= 1600)
@@ -201,15 +201,15 @@ namespace ObleTix.Wzory.MalachitAL140
                 {
                     // The offset is 5 + 40 + 30 + 8·20 + 9·140 = 1495 mm plus the box height,
                     // taken from the bottom edge.
-                    tmpy = PktWstaw.Y + H - odsunYDol - DRamy - o1 - (8 * rozstaw) - (9 * szerProfilWyp) - skrzynkaTmp.GetWysokoscSkrzynki;
+                    tmpy = PktWstaw.Y + H - odsunYDol - DRamy - o1 - (8 * rozstaw) - (9 * szerProfilWyp) - skrzynka.GetWysokoscSkrzynki;
                     tmpx = tmpy;
                 }
                 tmpy = tmpx;
                 // Horizontal placement uses the clear span So and the horizontal pattern type.
-                double sLeftCorn = WyznaczXPolozeniaSkrzynka(PktWstaw.X, skrzynkaTmp.GetSzerokoscSkrzynki, So, RodzajWzoru.poziomy, 0);
-                skrzynkaTmp.pktWstawienia = new Point(sLeftCorn, tmpy);
-                skrzynkaTmp.TekstWarstwaJezykowa = StringSkrzynkaPocztowa;
-                elemPrzeslo.AddToList(skrzynkaTmp);
+                double sLeftCorn = WyznaczXPolozeniaSkrzynka(PktWstaw.X, skrzynka.GetSzerokoscSkrzynki, So, RodzajWzoru.poziomy, 0);
+                skrzynka.pktWstawienia = new Point(sLeftCorn, tmpy);
+                skrzynka.TekstWarstwaJezykowa = StringSkrzynkaPocztowa;
+                elemPrzeslo.AddToList(skrzynka);
             }
             return elemPrzeslo;
         }

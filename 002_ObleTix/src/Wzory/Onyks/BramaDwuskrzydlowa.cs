@@ -744,7 +744,7 @@ namespace ObleTix.Wzory.Onyks
             #region RysowaniePojemniczkaNaListy
             if (SkrzynkaPocztowa != SkrzynkaListy.brak)
             {
-                SkrzynkaNaListy sl = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
+                SkrzynkaNaListy skrzynka = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
                 // The mailbox sits just below the top crossbar, shifted by the arch height like the crossbar.
                 double Y = CzyLuk ? PktWstaw.Y + wysLuku + wysPG + DRamy : PktWstaw.Y + wysPG + DRamy;
                 double xSkrzynki = 0;
@@ -763,11 +763,11 @@ namespace ObleTix.Wzory.Onyks
                     szer = SoP;
                 }
 
-                xSkrzynki = WyznaczXPolozeniaSkrzynka(pozyc, sl.GetSzerokoscSkrzynki, szer, RodzajWzoru.pionowy);
+                xSkrzynki = WyznaczXPolozeniaSkrzynka(pozyc, skrzynka.GetSzerokoscSkrzynki, szer, RodzajWzoru.pionowy);
 
-                sl.pktWstawienia = new Point(xSkrzynki, Y);
-                sl.TekstWarstwaJezykowa = StringSkrzynkaPocztowa;
-                elemBD.AddToList(sl);
+                skrzynka.pktWstawienia = new Point(xSkrzynki, Y);
+                skrzynka.TekstWarstwaJezykowa = StringSkrzynkaPocztowa;
+                elemBD.AddToList(skrzynka);
             }
             #endregion
 

@@ -647,20 +647,20 @@ namespace ObleTix.Wzory.Onyks
 
             if (SkrzynkaPocztowa != SkrzynkaListy.brak)
             {
-                SkrzynkaNaListy skrzynkaNaListy = new SkrzynkaNaListy(this.SkrzynkaPocztowa, this.SkrzynkaPocztowaInnaWymiary);
+                SkrzynkaNaListy skrzynka = new SkrzynkaNaListy(this.SkrzynkaPocztowa, this.SkrzynkaPocztowaInnaWymiary);
                 // The mailbox is placed just under the top crossbar. Its x position is found
                 // within the infill width So.
                 double y = (CzyLuk) ? PktWstaw.Y + wysLuku + wysPG + DRamy : PktWstaw.Y + wysPG + DRamy;
                 double x = WyznaczXPolozeniaSkrzynka(
                     PktStartBrama.X + wspKier * DRamy,
-                    skrzynkaNaListy.GetSzerokoscSkrzynki,
+                    skrzynka.GetSzerokoscSkrzynki,
                     So,
                     RodzajWzoru.pionowy,
                     0);
 
-                skrzynkaNaListy.pktWstawienia = new Point(x, y);
-                skrzynkaNaListy.TekstWarstwaJezykowa = StringSkrzynkaPocztowa;
-                elemBP.AddToList(skrzynkaNaListy);
+                skrzynka.pktWstawienia = new Point(x, y);
+                skrzynka.TekstWarstwaJezykowa = StringSkrzynkaPocztowa;
+                elemBP.AddToList(skrzynka);
             }
             return elemBP;
         }

@@ -1128,7 +1128,7 @@ namespace ObleTix.Wzory.Opal
 
             if (SkrzynkaPocztowa != SkrzynkaListy.brak)
             {
-                SkrzynkaNaListy sp = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
+                SkrzynkaNaListy skrzynka = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
 
                 double _yPolozeniaSkrzynki = (PktWstaw.Y) + (DRamy) + odsunYGora;
                 double _xPocztowa = 0;
@@ -1147,13 +1147,13 @@ namespace ObleTix.Wzory.Opal
                     dl = SoP;
                 }
 
-                _xPocztowa = WyznaczXPolozeniaSkrzynka(wstawX, sp.GetSzerokoscSkrzynki, dl, RodzajWzoru.pionowy, 0);
+                _xPocztowa = WyznaczXPolozeniaSkrzynka(wstawX, skrzynka.GetSzerokoscSkrzynki, dl, RodzajWzoru.pionowy, 0);
 
 
-                sp.pktWstawienia = new Point(_xPocztowa, _yPolozeniaSkrzynki);
-                sp.TekstWarstwaJezykowa = StringSkrzynkaPocztowa;
+                skrzynka.pktWstawienia = new Point(_xPocztowa, _yPolozeniaSkrzynki);
+                skrzynka.TekstWarstwaJezykowa = StringSkrzynkaPocztowa;
 
-                elemBD.AddToList(sp);
+                elemBD.AddToList(skrzynka);
             }
 
 

@@ -549,16 +549,16 @@ namespace ObleTix.Wzory.Opal
 
             if (SkrzynkaPocztowa != SkrzynkaListy.brak)
             {
-                SkrzynkaNaListy skrzynkaNaListy = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
+                SkrzynkaNaListy skrzynka = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
                 // The mailbox hangs from the underside of the top frame profile and is positioned
                 // horizontally within the inner width So.
                 double wysokoscMontazuSkrzynki = PktWstaw.Y + DRamy + odsunYGora;
-                double XSkrzynki = WyznaczXPolozeniaSkrzynka(X + DRamy, skrzynkaNaListy.GetSzerokoscSkrzynki, So, RodzajWzoru.pionowy);
+                double XSkrzynki = WyznaczXPolozeniaSkrzynka(X + DRamy, skrzynka.GetSzerokoscSkrzynki, So, RodzajWzoru.pionowy);
 
-                skrzynkaNaListy.pktWstawienia = new System.Windows.Point(XSkrzynki, wysokoscMontazuSkrzynki);
-                skrzynkaNaListy.TekstWarstwaJezykowa = StringSkrzynkaPocztowa;
+                skrzynka.pktWstawienia = new System.Windows.Point(XSkrzynki, wysokoscMontazuSkrzynki);
+                skrzynka.TekstWarstwaJezykowa = StringSkrzynkaPocztowa;
 
-                elemFurtka.AddToList(skrzynkaNaListy);
+                elemFurtka.AddToList(skrzynka);
             }
             
 

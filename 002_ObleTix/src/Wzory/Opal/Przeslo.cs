@@ -205,7 +205,7 @@ namespace ObleTix.Wzory.Opal
 
             if (SkrzynkaPocztowa != SkrzynkaListy.brak)
             {
-                SkrzynkaNaListy skrzynkaNaListy = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
+                SkrzynkaNaListy skrzynka = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
                 double wysokoscMontazuSkrzynki = PktWstaw.Y + DRamy;
 
                 // Panels taller than 1700 mm get the mailbox below the ornament area and crossbar.
@@ -220,11 +220,11 @@ namespace ObleTix.Wzory.Opal
 
                 }
 
-                double XSkrzynki = WyznaczXPolozeniaSkrzynka(PktWstaw.X, skrzynkaNaListy.GetSzerokoscSkrzynki, L, RodzajWzoru.pionowy);
+                double XSkrzynki = WyznaczXPolozeniaSkrzynka(PktWstaw.X, skrzynka.GetSzerokoscSkrzynki, L, RodzajWzoru.pionowy);
 
-                skrzynkaNaListy.pktWstawienia = new Point(XSkrzynki, wysokoscMontazuSkrzynki);
-                skrzynkaNaListy.TekstWarstwaJezykowa = StringSkrzynkaPocztowa;
-                elemPrzeslo.AddToList(skrzynkaNaListy);
+                skrzynka.pktWstawienia = new Point(XSkrzynki, wysokoscMontazuSkrzynki);
+                skrzynka.TekstWarstwaJezykowa = StringSkrzynkaPocztowa;
+                elemPrzeslo.AddToList(skrzynka);
             }
 
             return elemPrzeslo;

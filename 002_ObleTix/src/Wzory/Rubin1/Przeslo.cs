@@ -267,7 +267,7 @@ namespace ObleTix.Wzory.Rubin1
 
             if (SkrzynkaPocztowa != SkrzynkaListy.brak)
             {
-                var skrz = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
+                var skrzynka = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
 
                 double yRubina, yPold;
                 // Spans up to 1700 place the mailbox at the top of the fill height. Taller spans
@@ -284,10 +284,10 @@ namespace ObleTix.Wzory.Rubin1
                     yRubina = CzyLuk ? PktWstaw.Y + wysLuku + wysPG + DRamy : PktWstaw.Y + wysPG + DRamy;
                 }
 
-                var xPol = WyznaczXPolozeniaSkrzynka(PktWstaw.X, skrz.GetSzerokoscSkrzynki, L, RodzajWzoru.pionowy, 0);
-                skrz.pktWstawienia = new Point(xPol, yRubina);
-                skrz.TekstWarstwaJezykowa = StringSkrzynkaPocztowa;
-                elemPrzeslo.AddToList(skrz);
+                var xPol = WyznaczXPolozeniaSkrzynka(PktWstaw.X, skrzynka.GetSzerokoscSkrzynki, L, RodzajWzoru.pionowy, 0);
+                skrzynka.pktWstawienia = new Point(xPol, yRubina);
+                skrzynka.TekstWarstwaJezykowa = StringSkrzynkaPocztowa;
+                elemPrzeslo.AddToList(skrzynka);
             }
             return elemPrzeslo;
         }

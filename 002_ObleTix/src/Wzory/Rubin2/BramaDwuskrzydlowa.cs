@@ -816,10 +816,10 @@ namespace ObleTix.Wzory.Rubin2
             // Rysuję skrzynkę pocztową
             if (this.SkrzynkaPocztowa != SkrzynkaListy.brak)
             {
-                SkrzynkaNaListy skrzynkaPocztowa = new SkrzynkaNaListy(this.SkrzynkaPocztowa, this.SkrzynkaPocztowaInnaWymiary);
+                SkrzynkaNaListy skrzynka = new SkrzynkaNaListy(this.SkrzynkaPocztowa, this.SkrzynkaPocztowaInnaWymiary);
                 // Taller gates get the mailbox 1250 above the bottom edge of the box; lower ones
                 // place it just under the top frame.
-                double wysSkrzynki = this.H > 1700 ? PktWstaw.Y + this.H - skrzynkaPocztowa.GetWysokoscSkrzynki - 1250 : PktWstaw.Y + odsunYGora + DRamy;
+                double wysSkrzynki = this.H > 1700 ? PktWstaw.Y + this.H - skrzynka.GetWysokoscSkrzynki - 1250 : PktWstaw.Y + odsunYGora + DRamy;
                 double wspXSkrzynkaPocztowa = 0,
                     xVarSkrzynkaPocztowa = 0,
                     soVar = 0;
@@ -837,14 +837,14 @@ namespace ObleTix.Wzory.Rubin2
                 }
 
                 wspXSkrzynkaPocztowa = this.WyznaczXPolozeniaSkrzynka(xVarSkrzynkaPocztowa,
-                        skrzynkaPocztowa.GetSzerokoscSkrzynki,
+                        skrzynka.GetSzerokoscSkrzynki,
                         soVar,
                         RodzajWzoru.pionowy,
                         0);
 
-                skrzynkaPocztowa.pktWstawienia = new Point(wspXSkrzynkaPocztowa, wysSkrzynki);
-                skrzynkaPocztowa.TekstWarstwaJezykowa = this.StringSkrzynkaPocztowa;
-                this.elemBD.AddToList(skrzynkaPocztowa);
+                skrzynka.pktWstawienia = new Point(wspXSkrzynkaPocztowa, wysSkrzynki);
+                skrzynka.TekstWarstwaJezykowa = this.StringSkrzynkaPocztowa;
+                this.elemBD.AddToList(skrzynka);
             }
             #endregion
             return this.elemBD;

@@ -549,23 +549,23 @@ namespace ObleTix.Wzory.Rubin2
 
             if (SkrzynkaPocztowa != SkrzynkaListy.brak)
             {
-                SkrzynkaNaListy skrzynkaNaListyFurtka = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
+                SkrzynkaNaListy skrzynka = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
                 // On gates taller than 1700 the letterbox's bottom edge is kept 1250 above the
                 // bottom; otherwise the box goes just under the top frame.
                 double Yp = H > 1700
-                    ? PktWstaw.Y + H - skrzynkaNaListyFurtka.GetWysokoscSkrzynki - 1250 //1250 - min odleglosc dolnej krawedzi
+                    ? PktWstaw.Y + H - skrzynka.GetWysokoscSkrzynki - 1250 //1250 - min odleglosc dolnej krawedzi
                     : PktWstaw.Y + odsunYGora + DRamy;
 
                 double Xp = WyznaczXPolozeniaSkrzynka(
                         odsuniecieRamyWzgledemListwyMontazowej + DRamy,
-                        skrzynkaNaListyFurtka.GetSzerokoscSkrzynki,
+                        skrzynka.GetSzerokoscSkrzynki,
                         So,
                         RodzajWzoru.pionowy,
                         0);
 
-                skrzynkaNaListyFurtka.pktWstawienia = new Point(Xp, Yp);
-                skrzynkaNaListyFurtka.TekstWarstwaJezykowa = StringSkrzynkaPocztowa;
-                elemFurtka.AddToList(skrzynkaNaListyFurtka);
+                skrzynka.pktWstawienia = new Point(Xp, Yp);
+                skrzynka.TekstWarstwaJezykowa = StringSkrzynkaPocztowa;
+                elemFurtka.AddToList(skrzynka);
             }
             return elemFurtka;
         }

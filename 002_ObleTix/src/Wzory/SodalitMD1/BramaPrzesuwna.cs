@@ -440,10 +440,10 @@ namespace ObleTix.Wzory.SodalitMD1
 
             if (SkrzynkaPocztowa != SkrzynkaListy.brak)
             {
-                SkrzynkaNaListy sp = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
+                SkrzynkaNaListy skrzynka = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
 
                 double wysokoscS = PktWstaw.Y + wysPG + DRamy;
-                double deltaX = WyznaczXPolozeniaSkrzynka(PktStartBrama.X + wspKier * DRamy, sp.GetSzerokoscSkrzynki, So, RodzajWzoru.pionowy);
+                double deltaX = WyznaczXPolozeniaSkrzynka(PktStartBrama.X + wspKier * DRamy, skrzynka.GetSzerokoscSkrzynki, So, RodzajWzoru.pionowy);
                 // With a closed top the letterbox moves by height band. At 1500 or less, and
                 // between 1600 and 1800 exclusive of 1600, it keeps the default or wysPG2
                 // placement.
@@ -457,9 +457,9 @@ namespace ObleTix.Wzory.SodalitMD1
                         wysokoscS = PktWstaw.Y + H - 1450;
                 }
 
-                sp.pktWstawienia = new Point(deltaX, wysokoscS);
-                sp.TekstWarstwaJezykowa = StringSkrzynkaPocztowa;
-                elemBP.AddToList(sp);
+                skrzynka.pktWstawienia = new Point(deltaX, wysokoscS);
+                skrzynka.TekstWarstwaJezykowa = StringSkrzynkaPocztowa;
+                elemBP.AddToList(skrzynka);
             }
 
             return elemBP;

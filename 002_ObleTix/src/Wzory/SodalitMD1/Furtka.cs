@@ -385,11 +385,11 @@ namespace ObleTix.Wzory.SodalitMD1
 
             if (SkrzynkaPocztowa != SkrzynkaListy.brak)
             {
-                SkrzynkaNaListy sk = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
+                SkrzynkaNaListy skrzynka = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
                 double DopSkrzynki = PktWstaw.Y + wysPG + DRamy; // domyślnie nad płotkiem (150 + rama 60 = 210)
                 // The mailbox position is taken inside the opening, using the same profile offset
                 // so it lines up with the profiles.
-                double DopSkrzynkiX = WyznaczXPolozeniaSkrzynka((XProfilu + DRamy), sk.GetSzerokoscSkrzynki, So, RodzajWzoru.pionowy, odsun);
+                double DopSkrzynkiX = WyznaczXPolozeniaSkrzynka((XProfilu + DRamy), skrzynka.GetSzerokoscSkrzynki, So, RodzajWzoru.pionowy, odsun);
 
                 // With a closed top the height bands override the default above the low fence. At
                 // 1500 or less the default stays.
@@ -409,9 +409,9 @@ namespace ObleTix.Wzory.SodalitMD1
                     }
                 }
 
-                sk.pktWstawienia = new Point(DopSkrzynkiX, DopSkrzynki);
-                sk.TekstWarstwaJezykowa = StringSkrzynkaPocztowa;
-                elemFurtka.AddToList(sk);
+                skrzynka.pktWstawienia = new Point(DopSkrzynkiX, DopSkrzynki);
+                skrzynka.TekstWarstwaJezykowa = StringSkrzynkaPocztowa;
+                elemFurtka.AddToList(skrzynka);
             }
 
             return elemFurtka;

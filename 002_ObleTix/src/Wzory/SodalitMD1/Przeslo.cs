@@ -126,7 +126,7 @@ namespace ObleTix.Wzory.SodalitMD1
 
             if (SkrzynkaPocztowa != SkrzynkaListy.brak)
             {
-                SkrzynkaNaListy sk = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
+                SkrzynkaNaListy skrzynka = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
                 double DopSkrzynki;
                 // Without a closed top a panel up to 1700 high gets the mailbox H1 below the top.
                 // A taller panel gets it above the low fence.
@@ -135,7 +135,7 @@ namespace ObleTix.Wzory.SodalitMD1
                 else
                     DopSkrzynki = PktWstaw.Y + wysPG + DRamy;
 
-                double DopSkrzynkiX = WyznaczXPolozeniaSkrzynka(PktWstaw.X, sk.GetSzerokoscSkrzynki, L, RodzajWzoru.pionowy);
+                double DopSkrzynkiX = WyznaczXPolozeniaSkrzynka(PktWstaw.X, skrzynka.GetSzerokoscSkrzynki, L, RodzajWzoru.pionowy);
 
                 if (CzyZakonczenieZamkniete)
                 {
@@ -154,9 +154,9 @@ namespace ObleTix.Wzory.SodalitMD1
                     }
                 }
 
-                sk.pktWstawienia = new Point(DopSkrzynkiX, DopSkrzynki);
-                sk.TekstWarstwaJezykowa = StringSkrzynkaPocztowa;
-                elemPrzeslo.AddToList(sk);
+                skrzynka.pktWstawienia = new Point(DopSkrzynkiX, DopSkrzynki);
+                skrzynka.TekstWarstwaJezykowa = StringSkrzynkaPocztowa;
+                elemPrzeslo.AddToList(skrzynka);
             }
 
             return elemPrzeslo;
