@@ -196,13 +196,13 @@ namespace ObleTix.Wzory.Malachit100
 
             // The cut-out is always added, even with zero size; whether it fits has already been
             // checked in SprawdzPoprawnosc.
-            var skrzynkaWyciecia = new SkrzynkaWyciecie
+            var wyciecie = new SkrzynkaWyciecie
             {
                 pktWstawienia = new Point(XWycieciaPodSkrzynke, PktWstaw.Y + H),
                 WyciecieSzerokosc = SzerWycieciaPodSkrzynke,
                 WyciecieWysokosc = WysWycieciaPodSkrzynke
             };
-            elemPrzeslo.AddToList(skrzynkaWyciecia);
+            elemPrzeslo.AddToList(wyciecie);
 
             if (SkrzynkaPocztowa != SkrzynkaListy.brak)
             {

@@ -209,13 +209,13 @@ namespace ObleTix.Wzory.Malachit120
 
 			// The box cutout is added every time; its size and position come from the decoded
 			// parameters.
-			SkrzynkaWyciecie wyc = new SkrzynkaWyciecie()
+			SkrzynkaWyciecie wyciecie = new SkrzynkaWyciecie()
 			{
 				pktWstawienia = new Point(XWycieciaPodSkrzynke, PktWstaw.Y + H),
 				WyciecieSzerokosc = SzerWycieciaPodSkrzynke,
 				WyciecieWysokosc = WysWycieciaPodSkrzynke
             };
-            elemPrzeslo.AddToList(wyc);
+            elemPrzeslo.AddToList(wyciecie);
 
             if (SkrzynkaPocztowa != SkrzynkaListy.brak)
             {

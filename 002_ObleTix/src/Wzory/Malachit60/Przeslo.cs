@@ -199,13 +199,13 @@ namespace ObleTix.Wzory.Malachit60
         elemPrzeslo.AddToList(kp);
       }
       // The mailbox cut-out is added whether or not a mailbox is chosen.
-      var skwskrz = new SkrzynkaWyciecie
+      var wyciecie = new SkrzynkaWyciecie
       {
         pktWstawienia = new Point(XWycieciaPodSkrzynke, PktWstaw.Y + H),
         WyciecieSzerokosc = SzerWycieciaPodSkrzynke,
         WyciecieWysokosc = WysWycieciaPodSkrzynke
       };
-      elemPrzeslo.AddToList(skwskrz);
+      elemPrzeslo.AddToList(wyciecie);
       if (SkrzynkaPocztowa != SkrzynkaListy.brak)
       {
         var skrzynka = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);

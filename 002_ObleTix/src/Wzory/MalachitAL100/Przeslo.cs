@@ -207,7 +207,7 @@ namespace ObleTix.Wzory.MalachitAL100
             }
 
             // The service box cutout is always added, at the bottom edge of the panel.
-            SkrzynkaWyciecie skrzynkaWyciecie = new SkrzynkaWyciecie()
+            SkrzynkaWyciecie wyciecie = new SkrzynkaWyciecie()
             {
                 pktWstawienia = new Point(
                     XWycieciaPodSkrzynke,
@@ -215,7 +215,7 @@ namespace ObleTix.Wzory.MalachitAL100
                 WyciecieSzerokosc = SzerWycieciaPodSkrzynke,
                 WyciecieWysokosc = WysWycieciaPodSkrzynke,
             };
-            elemPrzeslo.AddToList(skrzynkaWyciecie);
+            elemPrzeslo.AddToList(wyciecie);
 
             if (SkrzynkaPocztowa != SkrzynkaListy.brak)
             {

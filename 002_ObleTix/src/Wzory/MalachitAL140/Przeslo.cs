@@ -180,13 +180,13 @@ namespace ObleTix.Wzory.MalachitAL140
                 elemPrzeslo.AddToList(profilWypelnienia);
             }
             // The mailbox cut-out is added whether or not a mailbox is chosen.
-            SkrzynkaWyciecie wyciecieSkrzynki = new SkrzynkaWyciecie()
+            SkrzynkaWyciecie wyciecie = new SkrzynkaWyciecie()
             {
                 pktWstawienia = new Point(XWycieciaPodSkrzynke, PktWstaw.Y + H),
                 WyciecieSzerokosc = SzerWycieciaPodSkrzynke,
                 WyciecieWysokosc = WysWycieciaPodSkrzynke,
             };
-            elemPrzeslo.AddToList(wyciecieSkrzynki);
+            elemPrzeslo.AddToList(wyciecie);
             if (SkrzynkaPocztowa != SkrzynkaListy.brak)
             {
                 SkrzynkaNaListy skrzynka = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);

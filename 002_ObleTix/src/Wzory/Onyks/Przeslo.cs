@@ -249,13 +249,13 @@ namespace ObleTix.Wzory.Onyks
 
             #endregion
 
-            Konstrukcje.Pozostale.SkrzynkaWyciecie skrzynka = new Konstrukcje.Pozostale.SkrzynkaWyciecie()
+            Konstrukcje.Pozostale.SkrzynkaWyciecie wyciecie = new Konstrukcje.Pozostale.SkrzynkaWyciecie()
             {
                 pktWstawienia = new System.Windows.Point(XWycieciaPodSkrzynke, PktWstaw.Y + H),
                 WyciecieSzerokosc = SzerWycieciaPodSkrzynke,
                 WyciecieWysokosc = WysWycieciaPodSkrzynke
             };
-            elemPrzeslo.AddToList(skrzynka);
+            elemPrzeslo.AddToList(wyciecie);
 
             //Rysowanie skrzynki pocztowej
             if (SkrzynkaPocztowa != SkrzynkaListy.brak)

@@ -225,13 +225,13 @@ namespace ObleTix.Wzory.Rubin2
             }
 
             //wyciecie pod skrzynke
-            Pozostale.SkrzynkaWyciecie skrzynkaWyciecie = new Pozostale.SkrzynkaWyciecie
+            Pozostale.SkrzynkaWyciecie wyciecie = new Pozostale.SkrzynkaWyciecie
             {
                 pktWstawienia = new Point(XWycieciaPodSkrzynke, PktWstaw.Y + H),
                 WyciecieSzerokosc = SzerWycieciaPodSkrzynke,
                 WyciecieWysokosc = WysWycieciaPodSkrzynke
             };
-            elemPrzeslo.AddToList(skrzynkaWyciecie);
+            elemPrzeslo.AddToList(wyciecie);
 
             //skrzynka wstawka
             if (SkrzynkaPocztowa != SkrzynkaListy.brak)
