@@ -152,8 +152,7 @@ namespace ObleTix.Wzory.MalachitAL100
         {
             elemBD = new ElementKonstrukcji();
 
-            int ilpret = ilPret;
-            DodajWartoscDoSlownikaZmienneElementy(elemBD, ZmienneElementy.IlePretow, ilpret);//zweracam ilosc pretow
+            DodajWartoscDoSlownikaZmienneElementy(elemBD, ZmienneElementy.IlePretow, ilPret);//zweracam ilosc pretow
             
 
             // When the order fails validation, only a drawing marked for individual design is
