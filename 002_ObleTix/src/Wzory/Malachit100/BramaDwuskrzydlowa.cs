@@ -144,20 +144,20 @@ namespace ObleTix.Wzory.Malachit100
 
             // When no standard count fits, the non-standard count is used for the stored number of
             // profiles.
-            int iP = ilPret;
+            int ilPretCalk = ilPret;
 
             if (ilPret == 0 && ilPretNiestandardowych != 0)
             {
-                iP = ilPretNiestandardowych;
+                ilPretCalk = ilPretNiestandardowych;
             }
 
             // Without a drive, the crossbar takes the place of one infill profile on each leaf.
             if (NapedBramy != RodzajNapeduBramy.Naped)
             {
-                iP -= 1;
+                ilPretCalk -= 1;
             }
 
-            DodajWartoscDoSlownikaZmienneElementy(elemBD, ZmienneElementy.IlePretow, iP);
+            DodajWartoscDoSlownikaZmienneElementy(elemBD, ZmienneElementy.IlePretow, ilPretCalk);
 
 
             // If the dimensions fail the check, only the drawing for individual design is
@@ -332,7 +332,7 @@ namespace ObleTix.Wzory.Malachit100
                     // Profiles are laid from the bottom upwards. The first sits o1 above the
                     // bottom rail, and each next one sits one pitch (rozstaw + szerProfilWyp =
                     // 120) higher.
-                    for (int pret = 0; pret < iP; pret++)
+                    for (int pret = 0; pret < ilPretCalk; pret++)
                     {
                         if (pret == 0)
                         {
@@ -355,9 +355,9 @@ namespace ObleTix.Wzory.Malachit100
                         // When the channels have their own colour, profiles in that colour are
                         // marked DarkGray. All profiles are marked when their count equals
                         // IloscCeownikow. Otherwise only the upper ones below the topmost are
-                        // marked. For example, iP = 10 and IloscCeownikow = 3 mark pret 6, 7 and
+                        // marked. For example, ilPretCalk = 10 and IloscCeownikow = 3 mark pret 6, 7 and
                         // 8.
-                        if (KolorCeownikow != "Brak" && KolorWyrobu != KolorCeownikow && iP == IloscCeownikow)
+                        if (KolorCeownikow != "Brak" && KolorWyrobu != KolorCeownikow && ilPretCalk == IloscCeownikow)
                         {
                             ksztakt = new KsztaltownikPoziomy { XWstaw = x + szerCeownik,
                                 YDolnejKrawedzi = y,
@@ -367,7 +367,7 @@ namespace ObleTix.Wzory.Malachit100
                                 RysowacWypelnienie = true,
                                 SzerokoscKszt = szerProfilWyp, Kolor = System.Windows.Media.Brushes.DarkGray };
                         }
-                        else if (KolorCeownikow != "Brak" && KolorWyrobu != KolorCeownikow && pret > iP - 2 - IloscCeownikow && pret < iP - 1)
+                        else if (KolorCeownikow != "Brak" && KolorWyrobu != KolorCeownikow && pret > ilPretCalk - 2 - IloscCeownikow && pret < ilPretCalk - 1)
                         {
                             ksztakt = new KsztaltownikPoziomy { XWstaw = x + szerCeownik,
                                 YDolnejKrawedzi = y,
@@ -649,7 +649,7 @@ namespace ObleTix.Wzory.Malachit100
                 y = 0;
                 if (ilPretNiestandardowych == 0)
                 {
-                    for (int pret = 0; pret < iP; pret++)
+                    for (int pret = 0; pret < ilPretCalk; pret++)
                     {
                         if (pret == 0)
                         {
@@ -667,7 +667,7 @@ namespace ObleTix.Wzory.Malachit100
 
                         KsztaltownikPoziomy ksztakt = new KsztaltownikPoziomy();
 
-                        if (KolorCeownikow != "Brak" && KolorWyrobu != KolorCeownikow && iP == IloscCeownikow)
+                        if (KolorCeownikow != "Brak" && KolorWyrobu != KolorCeownikow && ilPretCalk == IloscCeownikow)
                         {
                             ksztakt = new KsztaltownikPoziomy { XWstaw = xn - szerCeownik,
                                 YDolnejKrawedzi = y,
@@ -678,7 +678,7 @@ namespace ObleTix.Wzory.Malachit100
                                 SzerokoscKszt = szerProfilWyp,
                                 Kolor = System.Windows.Media.Brushes.DarkGray };
                         }
-                        else if (KolorCeownikow != "Brak" && KolorWyrobu != KolorCeownikow && pret > iP - 2 - IloscCeownikow && pret < iP - 1)
+                        else if (KolorCeownikow != "Brak" && KolorWyrobu != KolorCeownikow && pret > ilPretCalk - 2 - IloscCeownikow && pret < ilPretCalk - 1)
                         {
                             ksztakt = new KsztaltownikPoziomy { XWstaw = xn - szerCeownik,
                                 YDolnejKrawedzi = y,

@@ -116,13 +116,13 @@ namespace ObleTix.Wzory.Malachit60
         public override ElementKonstrukcji GetElementKonstrukcji()
         {
             elemBD = new ElementKonstrukcji();
-            int iPretDoPrzygotowania = ilPret; //W przypadku gdy rozbijane na nierówne sekcje
+            int ilPretCalk = ilPret; //W przypadku gdy rozbijane na nierówne sekcje
             // When the bars do not fit the standard spacing, the non-standard count is used. The
             // bar loops below then draw nothing.
-            if (ilPret == 0 && ilPretNiestandardowych != 0) iPretDoPrzygotowania = ilPretNiestandardowych;
+            if (ilPret == 0 && ilPretNiestandardowych != 0) ilPretCalk = ilPretNiestandardowych;
             // With any drive option, the drive crossbar takes the place of one bar.
-            if (NapedBramy != RodzajNapeduBramy.Reczna) iPretDoPrzygotowania--;
-            DodajWartoscDoSlownikaZmienneElementy(elemBD, ZmienneElementy.IlePretow, iPretDoPrzygotowania);
+            if (NapedBramy != RodzajNapeduBramy.Reczna) ilPretCalk--;
+            DodajWartoscDoSlownikaZmienneElementy(elemBD, ZmienneElementy.IlePretow, ilPretCalk);
             // A gate that fails the check is drawn only as a placeholder for individual
             // development, and no parts are added.
             if (!SprawdzPoprawnosc(ref elemBD))
@@ -178,7 +178,7 @@ namespace ObleTix.Wzory.Malachit60
                 Yopr = 0;
                 if (ilPretNiestandardowych == 0)
                 {
-                    for (int j = 0; j < iPretDoPrzygotowania; j++)
+                    for (int j = 0; j < ilPretCalk; j++)
                     {
                         // The first bar sits o1 above the bottom rail. Each next one is one pitch,
                         // rozstaw + szerProfilWyp, higher.
@@ -190,7 +190,7 @@ namespace ObleTix.Wzory.Malachit60
 
                         KsztaltownikPoziomy pret = new KsztaltownikPoziomy()
                         { XWstaw = Xpol + szerCeownik, YDolnejKrawedzi = Yopr, DlugoscKszt = szerPola - 2 * szerCeownik, DlugoscRzeczywista = szerPola - 2 * szerCeownik + 2 * wsuniecieProfliWyp, Przekroj = "100x20x1.2", RysowacWypelnienie = true, SzerokoscKszt = szerProfilWyp };
-                        if (CzyPretWKolorzeCeownikow(j, iPretDoPrzygotowania)) pret.Kolor = System.Windows.Media.Brushes.DarkGray;
+                        if (CzyPretWKolorzeCeownikow(j, ilPretCalk)) pret.Kolor = System.Windows.Media.Brushes.DarkGray;
                         elemBD.AddToList(pret);
                     }
                 }
@@ -252,7 +252,7 @@ namespace ObleTix.Wzory.Malachit60
                 Yopr = 0;
                 if (ilPretNiestandardowych == 0)
                 {
-                    for (int j = 0; j < iPretDoPrzygotowania; j++)
+                    for (int j = 0; j < ilPretCalk; j++)
                     {
                         if (j == 0) Yopr = PktWstaw.Y + H - odsunYDol - DRamyDol - o1;
                         else Yopr -= rozstaw + szerProfilWyp;
@@ -260,7 +260,7 @@ namespace ObleTix.Wzory.Malachit60
 
                         KsztaltownikPoziomy pret = new KsztaltownikPoziomy()
                         { XWstaw = XpolPrawe - szerCeownik, YDolnejKrawedzi = Yopr, DlugoscKszt = -(szerPola - 2 * szerCeownik), DlugoscRzeczywista = szerPola - 2 * szerCeownik + 2 * wsuniecieProfliWyp, Przekroj = "100x20x1.2", RysowacWypelnienie = true, SzerokoscKszt = szerProfilWyp };
-                        if (CzyPretWKolorzeCeownikow(j, iPretDoPrzygotowania)) pret.Kolor = System.Windows.Media.Brushes.DarkGray;
+                        if (CzyPretWKolorzeCeownikow(j, ilPretCalk)) pret.Kolor = System.Windows.Media.Brushes.DarkGray;
                         elemBD.AddToList(pret);
                     }
                 }

@@ -86,16 +86,16 @@ namespace ObleTix.Wzory.Malachit80
 		{
 			elemBD = new ElementKonstrukcji();
 
-			int pretyZbyt = ilPret;
+			int ilPretCalk = ilPret;
 			// When no standard bar count exists the non-standard count is used for the figure
 			// passed on. Bars are then not drawn at all, because the horizontal loops run only
 			// when ilPretNiestandardowych is zero.
-			if (ilPret == 0 && ilPretNiestandardowych != 0) pretyZbyt = ilPretNiestandardowych;
+			if (ilPret == 0 && ilPretNiestandardowych != 0) ilPretCalk = ilPretNiestandardowych;
 			// With a drive or drive preparation one bar gives way to the drive rail, so the count
 			// passed on and drawn is one less than computed.
-			if (NapedBramy != RodzajNapeduBramy.Reczna) pretyZbyt -= 1;
+			if (NapedBramy != RodzajNapeduBramy.Reczna) ilPretCalk -= 1;
 
-			DodajWartoscDoSlownikaZmienneElementy(elemBD, ZmienneElementy.IlePretow, pretyZbyt);
+			DodajWartoscDoSlownikaZmienneElementy(elemBD, ZmienneElementy.IlePretow, ilPretCalk);
 
 			if (SprawdzPoprawnosc(ref elemBD))
 			{
@@ -283,7 +283,7 @@ namespace ObleTix.Wzory.Malachit80
 					yPretu = 0;
 					if (ilPretNiestandardowych == 0)
 					{
-						for (int j = 0; j < pretyZbyt; j++)
+						for (int j = 0; j < ilPretCalk; j++)
 						{
 							if (j == 0) { yPretu = PktWstaw.Y + H - odsunYDol - DRamyDol - o1; }
 
@@ -298,9 +298,9 @@ namespace ObleTix.Wzory.Malachit80
 							KsztaltownikPoziomy wp3;
 							// Bars are grey when a distinct channel colour is set and either every
 							// bar is a channel or the bar is one of the IloscCeownikow bars just
-							// below the top one. The top bar itself, j = pretyZbyt - 1, is
+							// below the top one. The top bar itself, j = ilPretCalk - 1, is
 							// excluded by the second test.
-							if (KolorCeownikow != "Brak" && KolorWyrobu != KolorCeownikow && pretyZbyt == IloscCeownikow)
+							if (KolorCeownikow != "Brak" && KolorWyrobu != KolorCeownikow && ilPretCalk == IloscCeownikow)
 							{
 								wp3 = new KsztaltownikPoziomy
 								{
@@ -314,7 +314,7 @@ namespace ObleTix.Wzory.Malachit80
 									Kolor = System.Windows.Media.Brushes.DarkGray
 								};
 							}
-							else if (KolorCeownikow != "Brak" && KolorWyrobu != KolorCeownikow && j > (pretyZbyt - 2 - IloscCeownikow) && j < (pretyZbyt - 1))
+							else if (KolorCeownikow != "Brak" && KolorWyrobu != KolorCeownikow && j > (ilPretCalk - 2 - IloscCeownikow) && j < (ilPretCalk - 1))
 							{
 								wp3 = new KsztaltownikPoziomy
 								{
@@ -605,7 +605,7 @@ namespace ObleTix.Wzory.Malachit80
 					yPretu = 0;
 					if (ilPretNiestandardowych == 0)
 					{
-						for (int j = 0; j < pretyZbyt; j++)
+						for (int j = 0; j < ilPretCalk; j++)
 						{
 							if (j == 0) { yPretu = PktWstaw.Y + H - odsunYDol - DRamyDol - o1; }
 							else
@@ -614,7 +614,7 @@ namespace ObleTix.Wzory.Malachit80
 							{ yPretu -= (rozstaw + szerProfilWyp); }
 
 							KsztaltownikPoziomy wp3;
-							if (KolorCeownikow != "Brak" && KolorWyrobu != KolorCeownikow && pretyZbyt == IloscCeownikow)
+							if (KolorCeownikow != "Brak" && KolorWyrobu != KolorCeownikow && ilPretCalk == IloscCeownikow)
 							{
 								wp3 = new KsztaltownikPoziomy
 								{
@@ -628,7 +628,7 @@ namespace ObleTix.Wzory.Malachit80
 									Kolor = System.Windows.Media.Brushes.DarkGray
 								};
 							}
-							else if (KolorCeownikow != "Brak" && KolorWyrobu != KolorCeownikow && j > (pretyZbyt - 2 - IloscCeownikow) && j < (pretyZbyt - 1))
+							else if (KolorCeownikow != "Brak" && KolorWyrobu != KolorCeownikow && j > (ilPretCalk - 2 - IloscCeownikow) && j < (ilPretCalk - 1))
 							{
 								wp3 = new KsztaltownikPoziomy
 								{

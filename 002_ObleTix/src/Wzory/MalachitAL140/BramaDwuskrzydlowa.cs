@@ -149,11 +149,11 @@ namespace ObleTix.Wzory.MalachitAL140
         {
             elemBD = new ElementKonstrukcji();
 
-            int m = ilPret;
+            int ilPretCalk = ilPret;
 
             // The rail count goes into the dictionary before validation, so a gate that fails the
             // check still carries it.
-            DodajWartoscDoSlownikaZmienneElementy(elemBD, ZmienneElementy.IlePretow, m); //zawsze dodajemy na pierwszym miejscu w slowniku
+            DodajWartoscDoSlownikaZmienneElementy(elemBD, ZmienneElementy.IlePretow, ilPretCalk); //zawsze dodajemy na pierwszym miejscu w slowniku
 
             // When the data are invalid, only the placeholder drawing is returned, with no frames
             // or hinges.
@@ -374,7 +374,7 @@ namespace ObleTix.Wzory.MalachitAL140
                 // This is the visible rail height without the bevelled part: 140 - 20 = 120.
                 double szerpofil = szerProfilWyp - wysokoscScietejCzesciProfila;
 
-                for (int i = 0; i < m; i++) {
+                for (int i = 0; i < ilPretCalk; i++) {
                     if (i == 0) {
                         // The first rail sits DRamyDol plus the 20 mm bevel above the gate's
                         // bottom edge.
@@ -393,7 +393,7 @@ namespace ObleTix.Wzory.MalachitAL140
                     KsztaltownikPoziomy profilek = new KsztaltownikPoziomy();
                     // When the channel colour differs from the product colour and every rail is a
                     // channel, all rails are drawn dark grey.
-                    if (KolorCeownikow != "Brak" && KolorWyrobu != KolorCeownikow && m == IloscCeownikow) {
+                    if (KolorCeownikow != "Brak" && KolorWyrobu != KolorCeownikow && ilPretCalk == IloscCeownikow) {
                         profilek = new KsztaltownikPoziomy()
                         {
                             XWstaw = Xpoczatkowe + szerokoscProfilu,
@@ -409,7 +409,7 @@ namespace ObleTix.Wzory.MalachitAL140
                             KolorSciecia = cieniowanieProfilaPoziomego,
                         };
                     }
-                    else if (KolorCeownikow != "Brak" && KolorWyrobu != KolorCeownikow && i > m - 2 - IloscCeownikow && i < m - 1) {
+                    else if (KolorCeownikow != "Brak" && KolorWyrobu != KolorCeownikow && i > ilPretCalk - 2 - IloscCeownikow && i < ilPretCalk - 1) {
                         profilek = new KsztaltownikPoziomy()
                         {
                             XWstaw = Xpoczatkowe + szerokoscProfilu,
@@ -646,7 +646,7 @@ namespace ObleTix.Wzory.MalachitAL140
                 /*profile poziome - kazde-osobny z nastepnym 20mm wzl*/
                 pktY = 0.0;
                 double szerprof = szerProfilWyp - wysokoscScietejCzesciProfila;
-                for (int i = 0; i < m; i++) {
+                for (int i = 0; i < ilPretCalk; i++) {
                     if (i == 0) {
                         pktY = posY + H - DRamyDol - wysokoscScietejCzesciProfila;
                     }
@@ -658,7 +658,7 @@ namespace ObleTix.Wzory.MalachitAL140
                     }
 
                     KsztaltownikPoziomy profils = new KsztaltownikPoziomy();
-                    if (KolorCeownikow != "Brak" && KolorWyrobu != KolorCeownikow && m == IloscCeownikow) {
+                    if (KolorCeownikow != "Brak" && KolorWyrobu != KolorCeownikow && ilPretCalk == IloscCeownikow) {
                         profils = new KsztaltownikPoziomy()
                         {
                             XWstaw = Xpoczatkowe - szerokoscProfilu,
@@ -674,7 +674,7 @@ namespace ObleTix.Wzory.MalachitAL140
                             KolorSciecia = cieniowanieProfilaPoziomego,
                         };
                     }
-                    else if (KolorCeownikow != "Brak" && KolorWyrobu != KolorCeownikow && i > m - 2 - IloscCeownikow && i < m - 1) {
+                    else if (KolorCeownikow != "Brak" && KolorWyrobu != KolorCeownikow && i > ilPretCalk - 2 - IloscCeownikow && i < ilPretCalk - 1) {
                         profils = new KsztaltownikPoziomy()
                         {
                             XWstaw = Xpoczatkowe - szerokoscProfilu,
