@@ -467,7 +467,7 @@ namespace ObleTix.Wzory.Malachit100
 
             if (SkrzynkaPocztowa != SkrzynkaListy.brak)
             {
-                SkrzynkaNaListy skrzynkaNaListy = new Konstrukcje.Pozostale.SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
+                SkrzynkaNaListy skrzynka = new Konstrukcje.Pozostale.SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
 
                 double yPunktWstawienia;
                 double xPunktWstawienia;
@@ -480,18 +480,18 @@ namespace ObleTix.Wzory.Malachit100
                 {
                     // Tall wickets place the mailbox below the ninth fill profile: o1 + 8 gaps + 9
                     // profiles above the bottom rail, minus the box height.
-                    yPunktWstawienia = PktWstaw.Y + H - odsunYDol - DRamy - o1 - (8 * rozstaw) - (9 * szerProfilWyp) - skrzynkaNaListy.GetWysokoscSkrzynki;
+                    yPunktWstawienia = PktWstaw.Y + H - odsunYDol - DRamy - o1 - (8 * rozstaw) - (9 * szerProfilWyp) - skrzynka.GetWysokoscSkrzynki;
                     xPunktWstawienia = yPunktWstawienia;
                 }
 
                 // xPunktWstawienia is not used for placement; the X comes from
                 // WyznaczXPolozeniaSkrzynka.
                 xPunktWstawienia = yPunktWstawienia;
-                double punktWstawieniaSkrzynki = WyznaczXPolozeniaSkrzynka(x_dost + DRamy, skrzynkaNaListy.GetSzerokoscSkrzynki, So, RodzajWzoru.poziomy);
+                double punktWstawieniaSkrzynki = WyznaczXPolozeniaSkrzynka(x_dost + DRamy, skrzynka.GetSzerokoscSkrzynki, So, RodzajWzoru.poziomy);
 
-                skrzynkaNaListy.pktWstawienia = new Point(punktWstawieniaSkrzynki, yPunktWstawienia);
-                skrzynkaNaListy.TekstWarstwaJezykowa = StringSkrzynkaPocztowa;
-                elemFurtka.AddToList(skrzynkaNaListy);
+                skrzynka.pktWstawienia = new Point(punktWstawieniaSkrzynki, yPunktWstawienia);
+                skrzynka.TekstWarstwaJezykowa = StringSkrzynkaPocztowa;
+                elemFurtka.AddToList(skrzynka);
 
             }
 

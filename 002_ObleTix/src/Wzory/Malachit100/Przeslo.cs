@@ -206,7 +206,7 @@ namespace ObleTix.Wzory.Malachit100
 
             if (SkrzynkaPocztowa != SkrzynkaListy.brak)
             {
-                Konstrukcje.Pozostale.SkrzynkaNaListy skrzynkaNaListy = new Konstrukcje.Pozostale.SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
+                Konstrukcje.Pozostale.SkrzynkaNaListy skrzynka = new Konstrukcje.Pozostale.SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
 
                 double yPunktWstawienia;
                 double xPunktWstawienia;
@@ -218,18 +218,18 @@ namespace ObleTix.Wzory.Malachit100
                 else
                 {
                     // Tall spans place the mailbox below the ninth profile, as in the wicket.
-                    yPunktWstawienia = PktWstaw.Y + H - odsunYDol - DRamy - o1 - (8 * rozstaw) - (9 * szerProfilWyp) - skrzynkaNaListy.GetWysokoscSkrzynki;
+                    yPunktWstawienia = PktWstaw.Y + H - odsunYDol - DRamy - o1 - (8 * rozstaw) - (9 * szerProfilWyp) - skrzynka.GetWysokoscSkrzynki;
                     xPunktWstawienia = yPunktWstawienia;
                 }
 
                 xPunktWstawienia = yPunktWstawienia;
                 // The span passes PktWstaw.X as the left bound with So as the width, while the
                 // wicket passes the inner frame edge.
-                double punktWstawieniaSkrzynki = WyznaczXPolozeniaSkrzynka(PktWstaw.X, skrzynkaNaListy.GetSzerokoscSkrzynki, So, RodzajWzoru.poziomy);
+                double punktWstawieniaSkrzynki = WyznaczXPolozeniaSkrzynka(PktWstaw.X, skrzynka.GetSzerokoscSkrzynki, So, RodzajWzoru.poziomy);
 
-                skrzynkaNaListy.pktWstawienia = new Point(punktWstawieniaSkrzynki, yPunktWstawienia);
-                skrzynkaNaListy.TekstWarstwaJezykowa = StringSkrzynkaPocztowa;
-                elemPrzeslo.AddToList(skrzynkaNaListy);
+                skrzynka.pktWstawienia = new Point(punktWstawieniaSkrzynki, yPunktWstawienia);
+                skrzynka.TekstWarstwaJezykowa = StringSkrzynkaPocztowa;
+                elemPrzeslo.AddToList(skrzynka);
 
             }
 

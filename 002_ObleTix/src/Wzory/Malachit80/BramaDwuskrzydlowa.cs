@@ -871,12 +871,12 @@ namespace ObleTix.Wzory.Malachit80
 				// Skrzynka na listy
 				if (SkrzynkaPocztowa != SkrzynkaListy.brak)
 				{
-					Konstrukcje.Pozostale.SkrzynkaNaListy sn = new Konstrukcje.Pozostale.SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
+					Konstrukcje.Pozostale.SkrzynkaNaListy skrzynka = new Konstrukcje.Pozostale.SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
 
 					double skrzynkaY, skrzynkaX = 0;
 
 					if (H <= 1600) skrzynkaY = PktWstaw.Y + odsunYGora + DRamy;
-					else skrzynkaY = PktWstaw.Y + H - odsunYDol - DRamy - o1 - 8 * rozstaw - 9 * szerProfilWyp - sn.GetWysokoscSkrzynki;
+					else skrzynkaY = PktWstaw.Y + H - odsunYDol - DRamy - o1 - 8 * rozstaw - 9 * szerProfilWyp - skrzynka.GetWysokoscSkrzynki;
 
 					double skrzynkaDF = 0, skrzynkaDS = 0;
 					// The side is read from the enum name, so any position whose name contains SL
@@ -892,11 +892,11 @@ namespace ObleTix.Wzory.Malachit80
 						skrzynkaDS = SoP;
 					}
 
-					skrzynkaX = WyznaczXPolozeniaSkrzynka(skrzynkaDF, sn.GetSzerokoscSkrzynki, skrzynkaDS, RodzajWzoru.poziomy);
+					skrzynkaX = WyznaczXPolozeniaSkrzynka(skrzynkaDF, skrzynka.GetSzerokoscSkrzynki, skrzynkaDS, RodzajWzoru.poziomy);
 
-					sn.pktWstawienia = new System.Windows.Point(skrzynkaX, skrzynkaY);
-					sn.TekstWarstwaJezykowa = StringSkrzynkaPocztowa;
-					elemBD.AddToList(sn);
+					skrzynka.pktWstawienia = new System.Windows.Point(skrzynkaX, skrzynkaY);
+					skrzynka.TekstWarstwaJezykowa = StringSkrzynkaPocztowa;
+					elemBD.AddToList(skrzynka);
 				}
 			}
 			else elemBD.AddToListaPrymitywow(RysujDoIndywidualnegoOpracowania());

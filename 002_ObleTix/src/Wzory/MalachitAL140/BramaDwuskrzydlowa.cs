@@ -842,7 +842,7 @@ namespace ObleTix.Wzory.MalachitAL140
 
             /*skrzynka na listy*/
             if (SkrzynkaPocztowa != SkrzynkaListy.brak) {
-                Pozostale.SkrzynkaNaListy skrzynkaNaListy = new Pozostale.SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
+                Pozostale.SkrzynkaNaListy skrzynka = new Pozostale.SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
                 double posSkrzynkaY;
 
                 /*obliczenie posrednie postionowania skrzynki w pionie dla bramy*/
@@ -853,7 +853,7 @@ namespace ObleTix.Wzory.MalachitAL140
                 else {
                     // On taller gates the mailbox's bottom edge sits above the bottom frame, o1,
                     // and nine rails with eight gaps, measured from the gate's bottom edge.
-                    posSkrzynkaY = PktWstaw.Y + H - (odsunYDol + DRamy + o1 + 8 * rozstaw + 9 * szerProfilWyp) - skrzynkaNaListy.GetWysokoscSkrzynki;
+                    posSkrzynkaY = PktWstaw.Y + H - (odsunYDol + DRamy + o1 + 8 * rozstaw + 9 * szerProfilWyp) - skrzynka.GetWysokoscSkrzynki;
                 }
 
                 double pSkrzynka = 0;
@@ -871,11 +871,11 @@ namespace ObleTix.Wzory.MalachitAL140
                     sPola2 = SoP;
                 }
 
-                pSkrzynka = WyznaczXPolozeniaSkrzynka(pX2, skrzynkaNaListy.GetSzerokoscSkrzynki, sPola2, RodzajWzoru.poziomy, 0);
+                pSkrzynka = WyznaczXPolozeniaSkrzynka(pX2, skrzynka.GetSzerokoscSkrzynki, sPola2, RodzajWzoru.poziomy, 0);
 
-                skrzynkaNaListy.pktWstawienia = new Point(pSkrzynka, posSkrzynkaY);
-                skrzynkaNaListy.TekstWarstwaJezykowa = StringSkrzynkaPocztowa;
-                elemBD.AddToList(skrzynkaNaListy);
+                skrzynka.pktWstawienia = new Point(pSkrzynka, posSkrzynkaY);
+                skrzynka.TekstWarstwaJezykowa = StringSkrzynkaPocztowa;
+                elemBD.AddToList(skrzynka);
             }
 
             return elemBD;

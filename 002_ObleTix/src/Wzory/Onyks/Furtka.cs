@@ -495,15 +495,15 @@ namespace ObleTix.Wzory.Onyks
             //Rysowanie skrzynki pocztowej
             if (SkrzynkaPocztowa != SkrzynkaListy.brak)
             {
-                Konstrukcje.Pozostale.SkrzynkaNaListy skrzynkaNaListy = new Konstrukcje.Pozostale.SkrzynkaNaListy(this.SkrzynkaPocztowa, this.SkrzynkaPocztowaInnaWymiary);
+                Konstrukcje.Pozostale.SkrzynkaNaListy skrzynka = new Konstrukcje.Pozostale.SkrzynkaNaListy(this.SkrzynkaPocztowa, this.SkrzynkaPocztowaInnaWymiary);
                 double Y = CzyLuk ? (PktWstaw.Y + wysLuku + wysPG + DRamy) : (PktWstaw.Y + wysPG + DRamy);
                 // The mailbox sits just under the top rail. Its X comes from the fill span and the
                 // first bar offset, so it lines up with the bars.
-                double X = WyznaczXPolozeniaSkrzynka(XDoDolnegoZawiasuLubListwy + DRamy, skrzynkaNaListy.GetSzerokoscSkrzynki, So, RodzajWzoru.pionowy, odleglosc);
+                double X = WyznaczXPolozeniaSkrzynka(XDoDolnegoZawiasuLubListwy + DRamy, skrzynka.GetSzerokoscSkrzynki, So, RodzajWzoru.pionowy, odleglosc);
 
-                skrzynkaNaListy.pktWstawienia = new System.Windows.Point(X, Y);
-                skrzynkaNaListy.TekstWarstwaJezykowa = StringSkrzynkaPocztowa;
-                elemFurtka.AddToList(skrzynkaNaListy);
+                skrzynka.pktWstawienia = new System.Windows.Point(X, Y);
+                skrzynka.TekstWarstwaJezykowa = StringSkrzynkaPocztowa;
+                elemFurtka.AddToList(skrzynka);
             }
 
             return elemFurtka;

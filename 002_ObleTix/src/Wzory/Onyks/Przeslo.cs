@@ -260,7 +260,7 @@ namespace ObleTix.Wzory.Onyks
             //Rysowanie skrzynki pocztowej
             if (SkrzynkaPocztowa != SkrzynkaListy.brak)
             {
-                Konstrukcje.Pozostale.SkrzynkaNaListy skrzynkaNaListy = new Konstrukcje.Pozostale.SkrzynkaNaListy(this.SkrzynkaPocztowa, this.SkrzynkaPocztowaInnaWymiary);
+                Konstrukcje.Pozostale.SkrzynkaNaListy skrzynka = new Konstrukcje.Pozostale.SkrzynkaNaListy(this.SkrzynkaPocztowa, this.SkrzynkaPocztowaInnaWymiary);
                 double Y;
                 // At 1700 or less there is no middle rail, so the mailbox is placed at the top of
                 // the straight part, H - H1 below the insertion Y.
@@ -272,10 +272,10 @@ namespace ObleTix.Wzory.Onyks
                 {
                     Y = CzyLuk ? PktWstaw.Y + wysLuku + wysPG + DRamy : PktWstaw.Y + wysPG + DRamy;
                 }
-                double X = WyznaczXPolozeniaSkrzynka(PktWstaw.X, skrzynkaNaListy.GetSzerokoscSkrzynki, L, RodzajWzoru.pionowy, 0);
-                skrzynkaNaListy.pktWstawienia = new System.Windows.Point(X, Y);
-                skrzynkaNaListy.TekstWarstwaJezykowa = StringSkrzynkaPocztowa;
-                elemPrzeslo.AddToList(skrzynkaNaListy);
+                double X = WyznaczXPolozeniaSkrzynka(PktWstaw.X, skrzynka.GetSzerokoscSkrzynki, L, RodzajWzoru.pionowy, 0);
+                skrzynka.pktWstawienia = new System.Windows.Point(X, Y);
+                skrzynka.TekstWarstwaJezykowa = StringSkrzynkaPocztowa;
+                elemPrzeslo.AddToList(skrzynka);
             }
             return elemPrzeslo;
         }

@@ -236,21 +236,21 @@ namespace ObleTix.Wzory.Rubin2
             //skrzynka wstawka
             if (SkrzynkaPocztowa != SkrzynkaListy.brak)
             {
-                Pozostale.SkrzynkaNaListy skrzynkaNaListyPrzeslo = new Pozostale.SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
+                Pozostale.SkrzynkaNaListy skrzynka = new Pozostale.SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
                 double Yp = H > 1700
-                    ? PktWstaw.Y + H - skrzynkaNaListyPrzeslo.GetWysokoscSkrzynki - 1250 //1250 - min odleglosc dolnej krawedzi
+                    ? PktWstaw.Y + H - skrzynka.GetWysokoscSkrzynki - 1250 //1250 - min odleglosc dolnej krawedzi
                     : PktWstaw.Y + odsunYGora + DRamy;
 
                 double Xp = WyznaczXPolozeniaSkrzynka(
                             PktWstaw.X,
-                    skrzynkaNaListyPrzeslo.GetSzerokoscSkrzynki,
+                    skrzynka.GetSzerokoscSkrzynki,
                     L,
                     RodzajWzoru.pionowy,
                     0);
 
-                skrzynkaNaListyPrzeslo.pktWstawienia = new Point(Xp, Yp);
-                skrzynkaNaListyPrzeslo.TekstWarstwaJezykowa = StringSkrzynkaPocztowa;
-                elemPrzeslo.AddToList(skrzynkaNaListyPrzeslo);
+                skrzynka.pktWstawienia = new Point(Xp, Yp);
+                skrzynka.TekstWarstwaJezykowa = StringSkrzynkaPocztowa;
+                elemPrzeslo.AddToList(skrzynka);
             }
 
             return elemPrzeslo;
