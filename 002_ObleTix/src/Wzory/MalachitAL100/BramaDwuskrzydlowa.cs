@@ -832,7 +832,7 @@ namespace ObleTix.Wzory.MalachitAL100
                     (this.PktWstaw.Y + H - odsunYDol - DRamy - o1 - (8 * rozstaw) - 9 * szerProfilWyp - skrzynka.GetWysokoscSkrzynki);
                 y2 = y1;
                 y1 = y2;
-                double hSkrzynki = 0, xLewSK = 0, szerSkrzynkiDoWyciecia = 0;
+                double xSkrzynki = 0, xLewSK = 0, szerSkrzynkiDoWyciecia = 0;
 
                 // The mailbox position is read from the enum name: any name containing "SL" puts
                 // it on the left leaf's infill, and every other name puts it on the right leaf's
@@ -848,9 +848,9 @@ namespace ObleTix.Wzory.MalachitAL100
                     szerSkrzynkiDoWyciecia = SoP;
                 }
 
-                hSkrzynki = WyznaczXPolozeniaSkrzynka(xLewSK, skrzynka.GetSzerokoscSkrzynki, szerSkrzynkiDoWyciecia, RodzajWzoru.poziomy, 0);
+                xSkrzynki = WyznaczXPolozeniaSkrzynka(xLewSK, skrzynka.GetSzerokoscSkrzynki, szerSkrzynkiDoWyciecia, RodzajWzoru.poziomy, 0);
 
-                skrzynka.pktWstawienia = new Point(hSkrzynki, y1);
+                skrzynka.pktWstawienia = new Point(xSkrzynki, y1);
                 skrzynka.TekstWarstwaJezykowa = StringSkrzynkaPocztowa;
                 elemBD.AddToList(skrzynka);
             }

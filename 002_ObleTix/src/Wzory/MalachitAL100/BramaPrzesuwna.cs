@@ -551,23 +551,23 @@ namespace ObleTix.Wzory.MalachitAL100
             {
                 SkrzynkaNaListy skrzynka = new SkrzynkaNaListy(this.SkrzynkaPocztowa, this.SkrzynkaPocztowaInnaWymiary);
                 double yOdniesienia = !CzyFalbana ? PktStartBrama.Y + H - Hn - Hd : PktStartBrama.Y + H - Hn - HDolZFalbana;
-                double skyWyst;
+                double ySkrzynki;
                 // Gates up to 1600 mm take the mailbox just below the top frame. Taller gates
                 // place it from the bottom reference, above the margin and nine slats with their
                 // eight gaps.
                 if (this.H <= 1600)
                 {
-                    skyWyst = this.PktWstaw.Y + DRamy;
+                    ySkrzynki = this.PktWstaw.Y + DRamy;
                 }
                 else
                 {
-                    skyWyst = yOdniesienia - o1 - 8 * rozstaw - 9 * szerProfilWyp - skrzynka.GetWysokoscSkrzynki;
+                    ySkrzynki = yOdniesienia - o1 - 8 * rozstaw - 9 * szerProfilWyp - skrzynka.GetWysokoscSkrzynki;
                 }
 
-                double skyXWyst = WyznaczXPolozeniaSkrzynka(PktStartBrama.X + wspKier * DRamy, skrzynka.GetSzerokoscSkrzynki,
+                double xSkrzynki = WyznaczXPolozeniaSkrzynka(PktStartBrama.X + wspKier * DRamy, skrzynka.GetSzerokoscSkrzynki,
                     So, RodzajWzoru.poziomy, 0);
 
-                skrzynka.pktWstawienia = new Point(skyXWyst, skyWyst);
+                skrzynka.pktWstawienia = new Point(xSkrzynki, ySkrzynki);
                 skrzynka.TekstWarstwaJezykowa = this.StringSkrzynkaPocztowa;
                 elemBP.AddToList(skrzynka);
             }

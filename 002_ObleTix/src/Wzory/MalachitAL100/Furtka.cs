@@ -632,9 +632,9 @@ namespace ObleTix.Wzory.MalachitAL100
                 poczatekPionowy = poczatekPionowyCzopa;
 
                // The horizontal position is taken within the infill width So.
-               double offset = WyznaczXPolozeniaSkrzynka(odsunLewaStrona + DRamyLewy, skrzynka.GetSzerokoscSkrzynki, So, RodzajWzoru.poziomy, 0);
+               double xSkrzynki = WyznaczXPolozeniaSkrzynka(odsunLewaStrona + DRamyLewy, skrzynka.GetSzerokoscSkrzynki, So, RodzajWzoru.poziomy, 0);
 
-                skrzynka.pktWstawienia = new Point(offset, poczatekPionowy);
+                skrzynka.pktWstawienia = new Point(xSkrzynki, poczatekPionowy);
                 skrzynka.TekstWarstwaJezykowa = StringSkrzynkaPocztowa;
                 elemFurtka.AddToList(skrzynka);
             }

@@ -206,8 +206,8 @@ namespace ObleTix.Wzory.MalachitAL140
                 }
                 tmpy = tmpx;
                 // Horizontal placement uses the clear span So and the horizontal pattern type.
-                double sLeftCorn = WyznaczXPolozeniaSkrzynka(PktWstaw.X, skrzynka.GetSzerokoscSkrzynki, So, RodzajWzoru.poziomy, 0);
-                skrzynka.pktWstawienia = new Point(sLeftCorn, tmpy);
+                double xSkrzynki = WyznaczXPolozeniaSkrzynka(PktWstaw.X, skrzynka.GetSzerokoscSkrzynki, So, RodzajWzoru.poziomy, 0);
+                skrzynka.pktWstawienia = new Point(xSkrzynki, tmpy);
                 skrzynka.TekstWarstwaJezykowa = StringSkrzynkaPocztowa;
                 elemPrzeslo.AddToList(skrzynka);
             }

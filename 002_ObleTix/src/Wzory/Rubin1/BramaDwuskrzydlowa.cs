@@ -795,7 +795,7 @@ namespace ObleTix.Wzory.Rubin1
                 // so it follows the crossbar downward.
                 var yy = CzyLuk ? PktWstaw.Y + wysLuku + wysPG + DRamy : PktWstaw.Y + wysPG  + DRamy;
                 var xOD_DO = 0d;
-                var szerPrzeskok = 0d;
+                var xSkrzynki = 0d;
                 var sp = 0d;
                 // The side is read from the enum's name: any value containing "SL" puts the
                 // mailbox on the left leaf.
@@ -809,8 +809,8 @@ namespace ObleTix.Wzory.Rubin1
                     xOD_DO = xx;
                     sp = SoP;
                 }
-                szerPrzeskok = WyznaczXPolozeniaSkrzynka(xOD_DO, skrzynka.GetSzerokoscSkrzynki, sp, RodzajWzoru.pionowy, 0);
-                skrzynka.pktWstawienia = new Point(szerPrzeskok, yy);
+                xSkrzynki = WyznaczXPolozeniaSkrzynka(xOD_DO, skrzynka.GetSzerokoscSkrzynki, sp, RodzajWzoru.pionowy, 0);
+                skrzynka.pktWstawienia = new Point(xSkrzynki, yy);
                 skrzynka.TekstWarstwaJezykowa = StringSkrzynkaPocztowa;
                 elemBD.AddToList(skrzynka);
             }

@@ -443,7 +443,7 @@ namespace ObleTix.Wzory.SodalitMD1
                 SkrzynkaNaListy skrzynka = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
 
                 double wysokoscS = PktWstaw.Y + wysPG + DRamy;
-                double deltaX = WyznaczXPolozeniaSkrzynka(PktStartBrama.X + wspKier * DRamy, skrzynka.GetSzerokoscSkrzynki, So, RodzajWzoru.pionowy);
+                double xSkrzynki = WyznaczXPolozeniaSkrzynka(PktStartBrama.X + wspKier * DRamy, skrzynka.GetSzerokoscSkrzynki, So, RodzajWzoru.pionowy);
                 // With a closed top the letterbox moves by height band. At 1500 or less, and
                 // between 1600 and 1800 exclusive of 1600, it keeps the default or wysPG2
                 // placement.
@@ -457,7 +457,7 @@ namespace ObleTix.Wzory.SodalitMD1
                         wysokoscS = PktWstaw.Y + H - 1450;
                 }
 
-                skrzynka.pktWstawienia = new Point(deltaX, wysokoscS);
+                skrzynka.pktWstawienia = new Point(xSkrzynki, wysokoscS);
                 skrzynka.TekstWarstwaJezykowa = StringSkrzynkaPocztowa;
                 elemBP.AddToList(skrzynka);
             }
