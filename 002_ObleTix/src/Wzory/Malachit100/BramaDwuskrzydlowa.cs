@@ -350,7 +350,7 @@ namespace ObleTix.Wzory.Malachit100
                             y -= rozstaw + szerProfilWyp;
                         }
 
-                        KsztaltownikPoziomy ksztakt = new KsztaltownikPoziomy();
+                        KsztaltownikPoziomy ksztaltownikWypelnienia = new KsztaltownikPoziomy();
 
                         // When the channels have their own colour, profiles in that colour are
                         // marked DarkGray. All profiles are marked when their count equals
@@ -359,7 +359,7 @@ namespace ObleTix.Wzory.Malachit100
                         // 8.
                         if (KolorCeownikow != "Brak" && KolorWyrobu != KolorCeownikow && ilPretCalk == IloscCeownikow)
                         {
-                            ksztakt = new KsztaltownikPoziomy { XWstaw = x + szerCeownik,
+                            ksztaltownikWypelnienia = new KsztaltownikPoziomy { XWstaw = x + szerCeownik,
                                 YDolnejKrawedzi = y,
                                 DlugoscKszt = szerPola - 2 * szerCeownik,
                                 DlugoscRzeczywista = szerPola - 2 * szerCeownik + 2 * wsuniecieProfliWyp,
@@ -369,7 +369,7 @@ namespace ObleTix.Wzory.Malachit100
                         }
                         else if (KolorCeownikow != "Brak" && KolorWyrobu != KolorCeownikow && pret > ilPretCalk - 2 - IloscCeownikow && pret < ilPretCalk - 1)
                         {
-                            ksztakt = new KsztaltownikPoziomy { XWstaw = x + szerCeownik,
+                            ksztaltownikWypelnienia = new KsztaltownikPoziomy { XWstaw = x + szerCeownik,
                                 YDolnejKrawedzi = y,
                                 DlugoscKszt = szerPola - 2 * szerCeownik,
                                 DlugoscRzeczywista = szerPola - 2 * szerCeownik + 2 * wsuniecieProfliWyp,
@@ -379,7 +379,7 @@ namespace ObleTix.Wzory.Malachit100
                         }
                         else
                         {
-                            ksztakt = new KsztaltownikPoziomy { XWstaw = x + szerCeownik,
+                            ksztaltownikWypelnienia = new KsztaltownikPoziomy { XWstaw = x + szerCeownik,
                                 YDolnejKrawedzi = y,
                                 DlugoscKszt = szerPola - 2 * szerCeownik,
                                 DlugoscRzeczywista = szerPola - 2 * szerCeownik + 2 * wsuniecieProfliWyp,
@@ -388,7 +388,7 @@ namespace ObleTix.Wzory.Malachit100
                                 SzerokoscKszt = szerProfilWyp };
                         }
 
-                        elemBD.AddToList(ksztakt);
+                        elemBD.AddToList(ksztaltownikWypelnienia);
                     }
                 }
 
@@ -665,11 +665,11 @@ namespace ObleTix.Wzory.Malachit100
                             y -= rozstaw + szerProfilWyp;
                         }
 
-                        KsztaltownikPoziomy ksztakt = new KsztaltownikPoziomy();
+                        KsztaltownikPoziomy ksztaltownikWypelnienia = new KsztaltownikPoziomy();
 
                         if (KolorCeownikow != "Brak" && KolorWyrobu != KolorCeownikow && ilPretCalk == IloscCeownikow)
                         {
-                            ksztakt = new KsztaltownikPoziomy { XWstaw = xn - szerCeownik,
+                            ksztaltownikWypelnienia = new KsztaltownikPoziomy { XWstaw = xn - szerCeownik,
                                 YDolnejKrawedzi = y,
                                 DlugoscKszt = -szerPola + 2 * szerCeownik,
                                 DlugoscRzeczywista = szerPola - 2 * szerCeownik + 2 * wsuniecieProfliWyp,
@@ -680,7 +680,7 @@ namespace ObleTix.Wzory.Malachit100
                         }
                         else if (KolorCeownikow != "Brak" && KolorWyrobu != KolorCeownikow && pret > ilPretCalk - 2 - IloscCeownikow && pret < ilPretCalk - 1)
                         {
-                            ksztakt = new KsztaltownikPoziomy { XWstaw = xn - szerCeownik,
+                            ksztaltownikWypelnienia = new KsztaltownikPoziomy { XWstaw = xn - szerCeownik,
                                 YDolnejKrawedzi = y,
                                 DlugoscKszt = -szerPola + 2 * szerCeownik,
                                 DlugoscRzeczywista = szerPola - 2 * szerCeownik + 2 * wsuniecieProfliWyp,
@@ -691,7 +691,7 @@ namespace ObleTix.Wzory.Malachit100
                         }
                         else
                         {
-                            ksztakt = new KsztaltownikPoziomy { XWstaw = xn - szerCeownik,
+                            ksztaltownikWypelnienia = new KsztaltownikPoziomy { XWstaw = xn - szerCeownik,
                                 YDolnejKrawedzi = y,
                                 DlugoscKszt = -szerPola + 2 * szerCeownik,
                                 DlugoscRzeczywista = szerPola - 2 * szerCeownik + 2 * wsuniecieProfliWyp,
@@ -700,7 +700,7 @@ namespace ObleTix.Wzory.Malachit100
                                 SzerokoscKszt = szerProfilWyp };
                         }
 
-                        elemBD.AddToList(ksztakt);
+                        elemBD.AddToList(ksztaltownikWypelnienia);
                     }
                 }
 

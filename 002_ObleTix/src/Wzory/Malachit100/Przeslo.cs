@@ -148,11 +148,11 @@ namespace ObleTix.Wzory.Malachit100
                 }
 
 
-                Konstrukcje.Wypelnienie.KsztaltownikPoziomy ps = new Konstrukcje.Wypelnienie.KsztaltownikPoziomy();
+                Konstrukcje.Wypelnienie.KsztaltownikPoziomy ksztaltownikWypelnienia = new Konstrukcje.Wypelnienie.KsztaltownikPoziomy();
                 // Grey-profile selection follows the same rule as in the wicket.
                 if (KolorCeownikow != "Brak" && KolorWyrobu != KolorCeownikow && ilPret == IloscCeownikow)
                 {
-                    ps = new Konstrukcje.Wypelnienie.KsztaltownikPoziomy
+                    ksztaltownikWypelnienia = new Konstrukcje.Wypelnienie.KsztaltownikPoziomy
                     {
                         XWstaw = PktWstaw.X + szerCeownik,
                         YDolnejKrawedzi = yWstaw,
@@ -166,7 +166,7 @@ namespace ObleTix.Wzory.Malachit100
                 }
                 else if (KolorCeownikow != "Brak" && KolorWyrobu != KolorCeownikow && i > ilPret - 2 - IloscCeownikow && i < ilPret - 1)
                 {
-                    ps = new Konstrukcje.Wypelnienie.KsztaltownikPoziomy
+                    ksztaltownikWypelnienia = new Konstrukcje.Wypelnienie.KsztaltownikPoziomy
                     {
                         XWstaw = PktWstaw.X + szerCeownik,
                         YDolnejKrawedzi = yWstaw,
@@ -180,7 +180,7 @@ namespace ObleTix.Wzory.Malachit100
                 }
                 else
                 {
-                    ps = new Konstrukcje.Wypelnienie.KsztaltownikPoziomy
+                    ksztaltownikWypelnienia = new Konstrukcje.Wypelnienie.KsztaltownikPoziomy
                     {
                         XWstaw = PktWstaw.X + szerCeownik,
                         YDolnejKrawedzi = yWstaw,
@@ -191,7 +191,7 @@ namespace ObleTix.Wzory.Malachit100
                         SzerokoscKszt = szerProfilWyp
                     };
                 }
-                elemPrzeslo.AddToList(ps);
+                elemPrzeslo.AddToList(ksztaltownikWypelnienia);
             }
 
             // The cut-out is always added, even with zero size; whether it fits has already been

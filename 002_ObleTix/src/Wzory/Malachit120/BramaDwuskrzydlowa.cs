@@ -327,7 +327,7 @@ namespace ObleTix.Wzory.Malachit120
                             YWstaw -= rozstaw + szerProfilWyp;
                         }
 
-                        KsztaltownikPoziomy ValczPoziomy = new KsztaltownikPoziomy();
+                        KsztaltownikPoziomy ksztaltownikWypelnienia = new KsztaltownikPoziomy();
 
                         // When the channels have their own colour that differs from the product,
                         // the bars are drawn grey. This applies to all bars if their count equals
@@ -335,7 +335,7 @@ namespace ObleTix.Wzory.Malachit120
                         // 2 - IloscCeownikow and ilPretCalk - 1 are grey.
                         if (KolorCeownikow != "Brak" && KolorWyrobu != KolorCeownikow && ilPretCalk == IloscCeownikow)
                         {
-                            ValczPoziomy = new KsztaltownikPoziomy()
+                            ksztaltownikWypelnienia = new KsztaltownikPoziomy()
                             {
                                 XWstaw = Xwew + szerCeownik,
                                 YDolnejKrawedzi = YWstaw,
@@ -349,7 +349,7 @@ namespace ObleTix.Wzory.Malachit120
                         }
                         else if (KolorCeownikow != "Brak" && KolorWyrobu != KolorCeownikow && (i > ilPretCalk - 2 - IloscCeownikow && i < ilPretCalk - 1))
                         {
-                            ValczPoziomy = new KsztaltownikPoziomy()
+                            ksztaltownikWypelnienia = new KsztaltownikPoziomy()
                             {
                                 XWstaw = Xwew + szerCeownik,
                                 YDolnejKrawedzi = YWstaw,
@@ -363,7 +363,7 @@ namespace ObleTix.Wzory.Malachit120
                         }
                         else
                         {
-                            ValczPoziomy = new KsztaltownikPoziomy()
+                            ksztaltownikWypelnienia = new KsztaltownikPoziomy()
                             {
                                 XWstaw = Xwew + szerCeownik,
                                 YDolnejKrawedzi = YWstaw,
@@ -375,7 +375,7 @@ namespace ObleTix.Wzory.Malachit120
                             };
                         }
 
-                        elemBD.AddToList(ValczPoziomy);
+                        elemBD.AddToList(ksztaltownikWypelnienia);
                     }
                 }
                 Xwew += szerPola + DRamy;
@@ -602,11 +602,11 @@ namespace ObleTix.Wzory.Malachit120
                             YWstaw -= rozstaw + szerProfilWyp;
                         }
 
-                        KsztaltownikPoziomy ValczPoziomy = new KsztaltownikPoziomy();
+                        KsztaltownikPoziomy ksztaltownikWypelnienia = new KsztaltownikPoziomy();
 
                         if (KolorCeownikow != "Brak" && KolorWyrobu != KolorCeownikow && (ilPretCalk == IloscCeownikow))
                         {
-                            ValczPoziomy = new KsztaltownikPoziomy()
+                            ksztaltownikWypelnienia = new KsztaltownikPoziomy()
                             {
                                 XWstaw = Xwewz - szerCeownik,
                                 YDolnejKrawedzi = YWstaw,
@@ -620,7 +620,7 @@ namespace ObleTix.Wzory.Malachit120
                         }
                         else if (KolorCeownikow != "Brak" && KolorWyrobu != KolorCeownikow && i < ilPretCalk - 1 && i > ilPretCalk - 2 - IloscCeownikow)
                         {
-                            ValczPoziomy = new KsztaltownikPoziomy()
+                            ksztaltownikWypelnienia = new KsztaltownikPoziomy()
                             {
                                 XWstaw = Xwewz - szerCeownik,
                                 YDolnejKrawedzi = YWstaw,
@@ -634,7 +634,7 @@ namespace ObleTix.Wzory.Malachit120
                         }
                         else
                         {
-                            ValczPoziomy = new KsztaltownikPoziomy()
+                            ksztaltownikWypelnienia = new KsztaltownikPoziomy()
                             {
                                 XWstaw = Xwewz - szerCeownik,
                                 YDolnejKrawedzi = YWstaw,
@@ -646,7 +646,7 @@ namespace ObleTix.Wzory.Malachit120
                             };
                         }
 
-                        elemBD.AddToList(ValczPoziomy);
+                        elemBD.AddToList(ksztaltownikWypelnienia);
                     }
                 }
 

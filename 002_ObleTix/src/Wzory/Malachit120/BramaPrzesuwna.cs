@@ -555,14 +555,14 @@ namespace ObleTix.Wzory.Malachit120
                         xWyplenienie = wspKier == 1 ? xCL + szerCeownik : xCL;
                     }
 
-                    KsztaltownikPoziomy pioziomy = new KsztaltownikPoziomy();
+                    KsztaltownikPoziomy ksztaltownikWypelnienia = new KsztaltownikPoziomy();
 
                     // When the channels have their own colour, some profiles near the bottom are
                     // shown in dark grey as a coloured zone; if ilPret equals IloscCeownikow,
                     // every profile is grey.
                     if (KolorCeownikow != "Brak" && KolorWyrobu != KolorCeownikow && ilPret == IloscCeownikow)
                     {
-                        pioziomy = new KsztaltownikPoziomy
+                        ksztaltownikWypelnienia = new KsztaltownikPoziomy
                         {
                             XWstaw = xWyplenienie,
                             YDolnejKrawedzi = yTemp2,
@@ -576,7 +576,7 @@ namespace ObleTix.Wzory.Malachit120
                     }
                     else if (KolorCeownikow != "Brak" && KolorWyrobu != KolorCeownikow && j > ilPret - 2 - IloscCeownikow && j < ilPret - 1)
                     {
-                        pioziomy = new KsztaltownikPoziomy
+                        ksztaltownikWypelnienia = new KsztaltownikPoziomy
                         {
                             XWstaw = xWyplenienie,
                             YDolnejKrawedzi = yTemp2,
@@ -590,7 +590,7 @@ namespace ObleTix.Wzory.Malachit120
                     }
                     else
                     {
-                        pioziomy = new KsztaltownikPoziomy
+                        ksztaltownikWypelnienia = new KsztaltownikPoziomy
                         {
                             XWstaw = xWyplenienie,
                             YDolnejKrawedzi = yTemp2,
@@ -601,7 +601,7 @@ namespace ObleTix.Wzory.Malachit120
                             SzerokoscKszt = szerProfilWyp
                         };
                     }
-                    elemBP.AddToList(pioziomy);
+                    elemBP.AddToList(ksztaltownikWypelnienia);
                 }
 
 

@@ -267,14 +267,14 @@ namespace ObleTix.Wzory.Malachit120
                     y = y - (rozstaw + szerProfilWyp);
                 }
 
-                KsztaltownikPoziomy listaPozioma;
+                KsztaltownikPoziomy ksztaltownikWypelnienia;
 
                 // Profiles are grey when the channel colour differs from the product colour: every
                 // one when the count equals IloscCeownikow, otherwise those with index from ilPret
                 // - 1 - IloscCeownikow to ilPret - 2.
                 if (KolorCeownikow != "Brak" && KolorWyrobu != KolorCeownikow && ilPret == IloscCeownikow)
                 {
-                    listaPozioma = new KsztaltownikPoziomy()
+                    ksztaltownikWypelnienia = new KsztaltownikPoziomy()
                     {
                         XWstaw = xWstaw + DRamy + szerCeownik,
                         YDolnejKrawedzi = y,
@@ -288,7 +288,7 @@ namespace ObleTix.Wzory.Malachit120
                 }
                 else if (KolorCeownikow != "Brak" && KolorWyrobu != KolorCeownikow && i > ilPret - 2 - IloscCeownikow && i < ilPret - 1)
                 {
-                    listaPozioma = new KsztaltownikPoziomy()
+                    ksztaltownikWypelnienia = new KsztaltownikPoziomy()
                     {
                         XWstaw = xWstaw + DRamy + szerCeownik,
                         YDolnejKrawedzi = y,
@@ -302,7 +302,7 @@ namespace ObleTix.Wzory.Malachit120
                 }
                 else
                 {
-                    listaPozioma = new KsztaltownikPoziomy()
+                    ksztaltownikWypelnienia = new KsztaltownikPoziomy()
                     {
                         XWstaw = xWstaw + DRamy + szerCeownik,
                         YDolnejKrawedzi = y,
@@ -314,7 +314,7 @@ namespace ObleTix.Wzory.Malachit120
                     };
                 }
 
-                elemFurtka.AddToList(listaPozioma);
+                elemFurtka.AddToList(ksztaltownikWypelnienia);
             }
 
             if (typMontazuFurtkaBrama == TypMontazuFurtkaBrama.listwyCeownikowe)

@@ -157,11 +157,11 @@ namespace ObleTix.Wzory.Malachit120
 					y = y - (rozstaw + szerProfilWyp);
 				}
 
-				KsztaltownikPoziomy listaPozioma;
+				KsztaltownikPoziomy ksztaltownikWypelnienia;
 
 				if(KolorCeownikow != "Brak" && KolorWyrobu != KolorCeownikow && ilPret == IloscCeownikow)
                 {
-					listaPozioma = new KsztaltownikPoziomy()
+					ksztaltownikWypelnienia = new KsztaltownikPoziomy()
 					{
 						XWstaw = PktWstaw.X + szerCeownik,
 						YDolnejKrawedzi = y,
@@ -175,7 +175,7 @@ namespace ObleTix.Wzory.Malachit120
 				}
 				else if(KolorCeownikow != "Brak" && KolorWyrobu != KolorCeownikow && i > ilPret - 2 - IloscCeownikow && i < ilPret - 1)
                 {
-					listaPozioma = new KsztaltownikPoziomy()
+					ksztaltownikWypelnienia = new KsztaltownikPoziomy()
 					{
 						XWstaw = PktWstaw.X + szerCeownik,
 						YDolnejKrawedzi = y,
@@ -189,7 +189,7 @@ namespace ObleTix.Wzory.Malachit120
 				}
                 else
                 {
-					listaPozioma = new KsztaltownikPoziomy()
+					ksztaltownikWypelnienia = new KsztaltownikPoziomy()
 					{
 						XWstaw = PktWstaw.X + szerCeownik,
 						YDolnejKrawedzi = y,
@@ -202,7 +202,7 @@ namespace ObleTix.Wzory.Malachit120
 				}
 					
 
-				elemPrzeslo.AddToList(listaPozioma);
+				elemPrzeslo.AddToList(ksztaltownikWypelnienia);
 			}
 
 		

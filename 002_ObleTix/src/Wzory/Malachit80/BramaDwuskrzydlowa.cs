@@ -295,14 +295,14 @@ namespace ObleTix.Wzory.Malachit80
 							if (NapedBramy != RodzajNapeduBramy.Reczna && j == 2)
 							{ yPretu = yPretu - (rozstaw + szerProfilWyp); }
 
-							KsztaltownikPoziomy wp3;
+							KsztaltownikPoziomy ksztaltownikWypelnienia;
 							// Bars are grey when a distinct channel colour is set and either every
 							// bar is a channel or the bar is one of the IloscCeownikow bars just
 							// below the top one. The top bar itself, j = ilPretCalk - 1, is
 							// excluded by the second test.
 							if (KolorCeownikow != "Brak" && KolorWyrobu != KolorCeownikow && ilPretCalk == IloscCeownikow)
 							{
-								wp3 = new KsztaltownikPoziomy
+								ksztaltownikWypelnienia = new KsztaltownikPoziomy
 								{
 									XWstaw = lewaStrona + szerCeownik,
 									YDolnejKrawedzi = yPretu,
@@ -316,7 +316,7 @@ namespace ObleTix.Wzory.Malachit80
 							}
 							else if (KolorCeownikow != "Brak" && KolorWyrobu != KolorCeownikow && j > (ilPretCalk - 2 - IloscCeownikow) && j < (ilPretCalk - 1))
 							{
-								wp3 = new KsztaltownikPoziomy
+								ksztaltownikWypelnienia = new KsztaltownikPoziomy
 								{
 									XWstaw = lewaStrona + szerCeownik,
 									YDolnejKrawedzi = yPretu,
@@ -330,7 +330,7 @@ namespace ObleTix.Wzory.Malachit80
 							}
 							else
 							{
-								wp3 = new KsztaltownikPoziomy
+								ksztaltownikWypelnienia = new KsztaltownikPoziomy
 								{
 									XWstaw = lewaStrona + szerCeownik,
 									YDolnejKrawedzi = yPretu,
@@ -341,7 +341,7 @@ namespace ObleTix.Wzory.Malachit80
 									SzerokoscKszt = szerProfilWyp
 								};
 							}
-							elemBD.AddToList(wp3);
+							elemBD.AddToList(ksztaltownikWypelnienia);
 						}
 					}
 					#endregion
@@ -613,10 +613,10 @@ namespace ObleTix.Wzory.Malachit80
 							if (NapedBramy != RodzajNapeduBramy.Reczna && j == 2)
 							{ yPretu -= (rozstaw + szerProfilWyp); }
 
-							KsztaltownikPoziomy wp3;
+							KsztaltownikPoziomy ksztaltownikWypelnienia;
 							if (KolorCeownikow != "Brak" && KolorWyrobu != KolorCeownikow && ilPretCalk == IloscCeownikow)
 							{
-								wp3 = new KsztaltownikPoziomy
+								ksztaltownikWypelnienia = new KsztaltownikPoziomy
 								{
 									XWstaw = prawaStrona - szerCeownik,
 									YDolnejKrawedzi = yPretu,
@@ -630,7 +630,7 @@ namespace ObleTix.Wzory.Malachit80
 							}
 							else if (KolorCeownikow != "Brak" && KolorWyrobu != KolorCeownikow && j > (ilPretCalk - 2 - IloscCeownikow) && j < (ilPretCalk - 1))
 							{
-								wp3 = new KsztaltownikPoziomy
+								ksztaltownikWypelnienia = new KsztaltownikPoziomy
 								{
 									XWstaw = prawaStrona - szerCeownik,
 									YDolnejKrawedzi = yPretu,
@@ -644,7 +644,7 @@ namespace ObleTix.Wzory.Malachit80
 							}
 							else
 							{
-								wp3 = new KsztaltownikPoziomy
+								ksztaltownikWypelnienia = new KsztaltownikPoziomy
 								{
 									XWstaw = prawaStrona - szerCeownik,
 									YDolnejKrawedzi = yPretu,
@@ -655,7 +655,7 @@ namespace ObleTix.Wzory.Malachit80
 									SzerokoscKszt = szerProfilWyp,
 								};
 							}
-							elemBD.AddToList(wp3);
+							elemBD.AddToList(ksztaltownikWypelnienia);
 						}
 					}
 					#endregion

@@ -585,12 +585,12 @@ namespace ObleTix.Wzory.Malachit80
                         sdX = wspKier == 1 ? xSzyby + szerCeownik : xSzyby;
                     }
 
-                    KsztaltownikPoziomy Sdo;
+                    KsztaltownikPoziomy ksztaltownikWypelnienia;
                     #region małe pręty dla Malachitu
                     //stosuje sie to gdy kolor ceowników i ceowników jest inny niż kolor profili malachitu
                     if (KolorCeownikow != "Brak" && KolorWyrobu != KolorCeownikow && (ilPret == IloscCeownikow))
                     {
-                        Sdo = new KsztaltownikPoziomy()
+                        ksztaltownikWypelnienia = new KsztaltownikPoziomy()
                         {
                             XWstaw = sdX,
                             YDolnejKrawedzi = SdCx,
@@ -604,7 +604,7 @@ namespace ObleTix.Wzory.Malachit80
                     }
                     else if (KolorCeownikow != "Brak" && KolorWyrobu != KolorCeownikow && (i > ilPret - 2 - IloscCeownikow && i < ilPret - 1))
                     {
-                        Sdo = new KsztaltownikPoziomy()
+                        ksztaltownikWypelnienia = new KsztaltownikPoziomy()
                         {
                             XWstaw = sdX,
                             YDolnejKrawedzi = SdCx,
@@ -620,7 +620,7 @@ namespace ObleTix.Wzory.Malachit80
                     #endregion
                     else
                     {
-                        Sdo = new KsztaltownikPoziomy()
+                        ksztaltownikWypelnienia = new KsztaltownikPoziomy()
                         {
                             XWstaw = sdX,
                             YDolnejKrawedzi = SdCx,
@@ -633,7 +633,7 @@ namespace ObleTix.Wzory.Malachit80
 
                     }
 
-                    elemBP.AddToList(Sdo);
+                    elemBP.AddToList(ksztaltownikWypelnienia);
                 }
 
 

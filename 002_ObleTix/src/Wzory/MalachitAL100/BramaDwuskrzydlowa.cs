@@ -374,14 +374,14 @@ namespace ObleTix.Wzory.MalachitAL100
                         y = y - odstepMiedzyProfilemPierwszymDrugim - szerProfilWypO;
                     else
                         y = y - rozstaw - szerProfilWypO;
-                    KsztaltownikPoziomy ws = new KsztaltownikPoziomy();
+                    KsztaltownikPoziomy ksztaltownikWypelnienia = new KsztaltownikPoziomy();
                     // All slats are coloured when the channel colour differs from the product
                     // colour and the count matches the number of coloured channels. Otherwise only
                     // the band selected by the next test is coloured; the last slat, i = ilPret-1,
                     // is never in that band.
                     if (KolorCeownikow != "Brak" && KolorWyrobu != KolorCeownikow && ilPret == IloscCeownikow)
                     {
-                        ws = new KsztaltownikPoziomy
+                        ksztaltownikWypelnienia = new KsztaltownikPoziomy
                         {
                             XWstaw = xx + szerokoscProfilu,
                             YDolnejKrawedzi = y,
@@ -398,7 +398,7 @@ namespace ObleTix.Wzory.MalachitAL100
                     }
                     else if (this.KolorCeownikow != "Brak" && this.KolorWyrobu != KolorCeownikow && i > ilPret - 2 - IloscCeownikow && i < ilPret - 1)
                     {
-                        ws = new KsztaltownikPoziomy
+                        ksztaltownikWypelnienia = new KsztaltownikPoziomy
                         {
                             XWstaw = xx + szerokoscProfilu,
                             YDolnejKrawedzi = y,
@@ -415,7 +415,7 @@ namespace ObleTix.Wzory.MalachitAL100
                     }
                     else
                     {
-                        ws = new KsztaltownikPoziomy
+                        ksztaltownikWypelnienia = new KsztaltownikPoziomy
                         {
                             XWstaw = xx + szerokoscProfilu,
                             YDolnejKrawedzi = y,
@@ -429,7 +429,7 @@ namespace ObleTix.Wzory.MalachitAL100
                             KolorSciecia = cieniowanieProfilaPoziomego
                         };
                     }
-                    elemBD.AddToList(ws);
+                    elemBD.AddToList(ksztaltownikWypelnienia);
                 }
                 xx = (xx + szerPola + DRamy);
             }
@@ -632,11 +632,11 @@ namespace ObleTix.Wzory.MalachitAL100
                         y = y - odstepMiedzyProfilemPierwszymDrugim - szerProfilWypO;
                     else
                         y = y - rozstaw - szerProfilWypO;
-                    KsztaltownikPoziomy ws = new KsztaltownikPoziomy();
+                    KsztaltownikPoziomy ksztaltownikWypelnienia = new KsztaltownikPoziomy();
 
                     if (KolorCeownikow != "Brak" && KolorWyrobu != KolorCeownikow && ilPret == IloscCeownikow)
                     {
-                        ws = new KsztaltownikPoziomy
+                        ksztaltownikWypelnienia = new KsztaltownikPoziomy
                         {
                             XWstaw = xxp - szerokoscProfilu,
                             YDolnejKrawedzi = y,
@@ -653,7 +653,7 @@ namespace ObleTix.Wzory.MalachitAL100
                     }
                     else if (KolorCeownikow != "Brak" && KolorWyrobu != KolorCeownikow && i > ilPret - 2 - IloscCeownikow && i < ilPret - 1)
                     {
-                        ws = new KsztaltownikPoziomy
+                        ksztaltownikWypelnienia = new KsztaltownikPoziomy
                         {
                             XWstaw = xxp - szerokoscProfilu,
                             YDolnejKrawedzi = y,
@@ -670,7 +670,7 @@ namespace ObleTix.Wzory.MalachitAL100
                     }
                     else
                     {
-                        ws = new KsztaltownikPoziomy
+                        ksztaltownikWypelnienia = new KsztaltownikPoziomy
                         {
                             XWstaw = xxp - szerokoscProfilu,
                             YDolnejKrawedzi = y,
@@ -684,7 +684,7 @@ namespace ObleTix.Wzory.MalachitAL100
                             KolorSciecia = cieniowanieProfilaPoziomego
                         };
                     }
-                    elemBD.AddToList(ws);
+                    elemBD.AddToList(ksztaltownikWypelnienia);
                 }
                 // Moves left by one field and one post for the next field.
                 xxp = (xxp - szerPola - DRamy);

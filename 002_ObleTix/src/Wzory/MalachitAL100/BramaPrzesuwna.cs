@@ -447,13 +447,13 @@ namespace ObleTix.Wzory.MalachitAL100
 
                 xWypPoziomy = wspKier == 1 ? xPolozWyp + szerokoscProfilu : xPolozWyp;
 
-                KsztaltownikPoziomy wyP = new KsztaltownikPoziomy();
+                KsztaltownikPoziomy ksztaltownikWypelnienia = new KsztaltownikPoziomy();
                 // When the reinforcement-channel colour differs from the product colour and the
                 // channel count equals the slat count, every slat is drawn grey.
                 if (KolorCeownikow != "Brak" && KolorWyrobu != KolorCeownikow && ilPret == IloscCeownikow)
                 {
 
-                    wyP = new KsztaltownikPoziomy
+                    ksztaltownikWypelnienia = new KsztaltownikPoziomy
                     {
                         XWstaw = (xWypPoziomy),
                         YDolnejKrawedzi = wys,
@@ -470,7 +470,7 @@ namespace ObleTix.Wzory.MalachitAL100
                 }
                 else if (KolorCeownikow != "Brak" && KolorWyrobu != KolorCeownikow && ci > ilPret - 2 - IloscCeownikow && ci < ilPret - 1)
                 {
-                    wyP = new KsztaltownikPoziomy
+                    ksztaltownikWypelnienia = new KsztaltownikPoziomy
                     {
                         XWstaw = (xWypPoziomy),
                         YDolnejKrawedzi = wys,
@@ -487,7 +487,7 @@ namespace ObleTix.Wzory.MalachitAL100
                 }
                 else
                 {
-                    wyP = new KsztaltownikPoziomy
+                    ksztaltownikWypelnienia = new KsztaltownikPoziomy
                     {
                         XWstaw = (xWypPoziomy),
                         YDolnejKrawedzi = wys,
@@ -501,7 +501,7 @@ namespace ObleTix.Wzory.MalachitAL100
                         KolorSciecia = cieniowanieProfilaPoziomego,
                     };
                 }
-                elemBP.AddToList(wyP);
+                elemBP.AddToList(ksztaltownikWypelnienia);
             }
 
             // The first divider starts one small field past the front profile.

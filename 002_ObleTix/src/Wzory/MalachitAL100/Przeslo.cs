@@ -149,12 +149,12 @@ namespace ObleTix.Wzory.MalachitAL100
                     pktY = pktY - (rozstaw + wysokoscCzesciWystajacej);
                 }
 
-                KsztaltownikPoziomy profilPionEnergo = new KsztaltownikPoziomy();
+                KsztaltownikPoziomy ksztaltownikWypelnienia = new KsztaltownikPoziomy();
                 // When the second colour is set, differs from the product colour and covers every
                 // slat, all slats are drawn in it.
                 if (KolorCeownikow != "Brak" && KolorCeownikow != KolorWyrobu && ilPret == IloscCeownikow)
                 {
-                    profilPionEnergo = new KsztaltownikPoziomy()
+                    ksztaltownikWypelnienia = new KsztaltownikPoziomy()
                     {
                         XWstaw = PktWstaw.X + szerokoscProfilu,
                         YDolnejKrawedzi = pktY,
@@ -171,7 +171,7 @@ namespace ObleTix.Wzory.MalachitAL100
                 }
                 else if (KolorCeownikow != "Brak" && KolorCeownikow != KolorWyrobu && i > ilPret - 2 - IloscCeownikow && i < ilPret - 1)
                 {
-                    profilPionEnergo = new KsztaltownikPoziomy()
+                    ksztaltownikWypelnienia = new KsztaltownikPoziomy()
 					{
                         XWstaw = PktWstaw.X + szerokoscProfilu,
                         YDolnejKrawedzi = pktY,
@@ -188,7 +188,7 @@ namespace ObleTix.Wzory.MalachitAL100
 				}
                 else 
                 {
-                    profilPionEnergo = new KsztaltownikPoziomy()
+                    ksztaltownikWypelnienia = new KsztaltownikPoziomy()
                     {
                         XWstaw = PktWstaw.X + szerokoscProfilu,
                         YDolnejKrawedzi = pktY,
@@ -203,7 +203,7 @@ namespace ObleTix.Wzory.MalachitAL100
                     };
 
                 }
-                elemPrzeslo.AddToList(profilPionEnergo);
+                elemPrzeslo.AddToList(ksztaltownikWypelnienia);
             }
 
             // The service box cutout is always added, at the bottom edge of the panel.

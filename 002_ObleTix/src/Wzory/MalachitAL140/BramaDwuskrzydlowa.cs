@@ -390,11 +390,11 @@ namespace ObleTix.Wzory.MalachitAL140
                         pktY -= rozstaw + szerpofil;
                     }
 
-                    KsztaltownikPoziomy profilek = new KsztaltownikPoziomy();
+                    KsztaltownikPoziomy ksztaltownikWypelnienia = new KsztaltownikPoziomy();
                     // When the channel colour differs from the product colour and every rail is a
                     // channel, all rails are drawn dark grey.
                     if (KolorCeownikow != "Brak" && KolorWyrobu != KolorCeownikow && ilPretCalk == IloscCeownikow) {
-                        profilek = new KsztaltownikPoziomy()
+                        ksztaltownikWypelnienia = new KsztaltownikPoziomy()
                         {
                             XWstaw = Xpoczatkowe + szerokoscProfilu,
                             YDolnejKrawedzi = pktY,
@@ -410,7 +410,7 @@ namespace ObleTix.Wzory.MalachitAL140
                         };
                     }
                     else if (KolorCeownikow != "Brak" && KolorWyrobu != KolorCeownikow && i > ilPretCalk - 2 - IloscCeownikow && i < ilPretCalk - 1) {
-                        profilek = new KsztaltownikPoziomy()
+                        ksztaltownikWypelnienia = new KsztaltownikPoziomy()
                         {
                             XWstaw = Xpoczatkowe + szerokoscProfilu,
                             YDolnejKrawedzi = pktY,
@@ -426,7 +426,7 @@ namespace ObleTix.Wzory.MalachitAL140
                         };
                     }
                     else {
-                        profilek = new KsztaltownikPoziomy()
+                        ksztaltownikWypelnienia = new KsztaltownikPoziomy()
                         {
                             XWstaw = Xpoczatkowe + szerokoscProfilu,
                             YDolnejKrawedzi = pktY,
@@ -440,7 +440,7 @@ namespace ObleTix.Wzory.MalachitAL140
                             KolorSciecia = cieniowanieProfilaPoziomego,
                         };
                     }
-                    elemBD.AddToList(profilek);
+                    elemBD.AddToList(ksztaltownikWypelnienia);
                 }
 
                 /*szer pola wzrastajace z kazdym przebiegiem petli*/
@@ -657,9 +657,9 @@ namespace ObleTix.Wzory.MalachitAL140
                         pktY -= rozstaw + szerprof;
                     }
 
-                    KsztaltownikPoziomy profils = new KsztaltownikPoziomy();
+                    KsztaltownikPoziomy ksztaltownikWypelnienia = new KsztaltownikPoziomy();
                     if (KolorCeownikow != "Brak" && KolorWyrobu != KolorCeownikow && ilPretCalk == IloscCeownikow) {
-                        profils = new KsztaltownikPoziomy()
+                        ksztaltownikWypelnienia = new KsztaltownikPoziomy()
                         {
                             XWstaw = Xpoczatkowe - szerokoscProfilu,
                             YDolnejKrawedzi = pktY,
@@ -675,7 +675,7 @@ namespace ObleTix.Wzory.MalachitAL140
                         };
                     }
                     else if (KolorCeownikow != "Brak" && KolorWyrobu != KolorCeownikow && i > ilPretCalk - 2 - IloscCeownikow && i < ilPretCalk - 1) {
-                        profils = new KsztaltownikPoziomy()
+                        ksztaltownikWypelnienia = new KsztaltownikPoziomy()
                         {
                             XWstaw = Xpoczatkowe - szerokoscProfilu,
                             YDolnejKrawedzi = pktY,
@@ -691,7 +691,7 @@ namespace ObleTix.Wzory.MalachitAL140
                         };
                     }
                     else {
-                        profils = new KsztaltownikPoziomy()
+                        ksztaltownikWypelnienia = new KsztaltownikPoziomy()
                         {
                             XWstaw = Xpoczatkowe - szerokoscProfilu,
                             YDolnejKrawedzi = pktY,
@@ -705,7 +705,7 @@ namespace ObleTix.Wzory.MalachitAL140
                             KolorSciecia = cieniowanieProfilaPoziomego,
                         };
                     }
-                    elemBD.AddToList(profils);
+                    elemBD.AddToList(ksztaltownikWypelnienia);
                 }
 
                 /*szer pola wzrastajace z kazdym przebiegiem petli*/

@@ -450,13 +450,13 @@ namespace ObleTix.Wzory.MalachitAL140
                 // x itself.
                 IlPr = wspKier == 1 ? x + szerokoscProfilu : x;
 
-                KsztaltownikPoziomy ppd = new KsztaltownikPoziomy();
+                KsztaltownikPoziomy ksztaltownikWypelnienia = new KsztaltownikPoziomy();
                 // When every bar is counted as a channel-colour bar, all bars are shaded dark
                 // grey. Otherwise only the band just below the last bar is shaded, when the
                 // channel colour differs from the product colour.
                 if ((KolorCeownikow != "Brak") && (KolorWyrobu != KolorCeownikow) && (ilPret == IloscCeownikow))
                 {
-                    ppd = new KsztaltownikPoziomy()
+                    ksztaltownikWypelnienia = new KsztaltownikPoziomy()
                     {
                         XWstaw = IlPr,
                         YDolnejKrawedzi = yy,
@@ -474,7 +474,7 @@ namespace ObleTix.Wzory.MalachitAL140
                 else
                 if ((KolorCeownikow != "Brak") && (KolorWyrobu != KolorCeownikow) && (i > ilPret - 2 - IloscCeownikow) && (i < ilPret - 1))
                 {
-                    ppd = new KsztaltownikPoziomy()
+                    ksztaltownikWypelnienia = new KsztaltownikPoziomy()
                     {
                         XWstaw = IlPr,
                         YDolnejKrawedzi = yy,
@@ -491,7 +491,7 @@ namespace ObleTix.Wzory.MalachitAL140
                 }
                 else
                 {
-                    ppd = new KsztaltownikPoziomy()
+                    ksztaltownikWypelnienia = new KsztaltownikPoziomy()
                     {
                         XWstaw = IlPr,
                         YDolnejKrawedzi = yy,
@@ -506,7 +506,7 @@ namespace ObleTix.Wzory.MalachitAL140
                     };
                 }
                 
-                elemBP.AddToList(ppd);
+                elemBP.AddToList(ksztaltownikWypelnienia);
             }
 
             //Pionowe ceowniki wzmacniające między małymi polami
