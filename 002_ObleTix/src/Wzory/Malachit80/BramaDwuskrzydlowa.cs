@@ -833,12 +833,12 @@ namespace ObleTix.Wzory.Malachit80
 
 					if (klamka == RodzajKlamki.Antaba)
 					{
-						Konstrukcje.PozostaleKonstrukcja.Antaba antabaK = new Konstrukcje.PozostaleKonstrukcja.Antaba
+						Konstrukcje.PozostaleKonstrukcja.Antaba antaba = new Konstrukcje.PozostaleKonstrukcja.Antaba
 						{
 							pktWstawienia = pk,
 							antabaPoPrawej = AktywneSkrzydloBD == SkrzydloAktywne.L,
 						};
-						elemBD.AddToList(antabaK);
+						elemBD.AddToList(antaba);
 					}
 				}
 				#endregion

@@ -786,12 +786,12 @@ namespace ObleTix.Wzory.MalachitAL100
 
                 if (this.klamka == RodzajKlamki.Antaba)
                 {
-                    Antaba antbd = new Antaba
+                    Antaba antaba = new Antaba
                     {
                         pktWstawienia = pWstawZamek,
                         antabaPoPrawej = this.AktywneSkrzydloBD == SkrzydloAktywne.L
                     };
-                    elemBD.AddToList(antbd);
+                    elemBD.AddToList(antaba);
                 }
             }
 

@@ -804,12 +804,12 @@ namespace ObleTix.Wzory.MalachitAL140
                 // The pull handle shares the lock point and is drawn on the side opposite the
                 // lock.
                 if (klamka == RodzajKlamki.Antaba) {
-                    Antaba a = new Antaba()
+                    Antaba antaba = new Antaba()
                     {
                         pktWstawienia = pt,
                         antabaPoPrawej = AktywneSkrzydloBD == SkrzydloAktywne.L,
                     };
-                    elemBD.AddToList(a);
+                    elemBD.AddToList(antaba);
                 }
             }
 

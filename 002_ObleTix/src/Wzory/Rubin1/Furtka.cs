@@ -492,7 +492,7 @@ namespace ObleTix.Wzory.Rubin1
             double s = this.So;
 
             // An arched gate scales bar lengths with an arch of 150; a straight gate uses 0.
-            var skala = CzyLuk?new LukWzoru(150,s,this.H):new LukWzoru(0, s, this.H);
+            var luk = CzyLuk?new LukWzoru(150,s,this.H):new LukWzoru(0, s, this.H);
 
             var x = 0d;
             for (int i = 0; i < ilPret; i++)
@@ -509,7 +509,7 @@ namespace ObleTix.Wzory.Rubin1
                 //Liczymy dla pręta
                 var s4poPrzesunieciuNaSrodek = (this.So / 2.0) - startWypXOdRamy - x + deltaElemOzdobnego;
                 // f is the bar length at this horizontal position, which follows the arch curve.
-                var f = skala.LiczDlugoscProfiluWPozycji(s4poPrzesunieciuNaSrodek);
+                var f = luk.LiczDlugoscProfiluWPozycji(s4poPrzesunieciuNaSrodek);
 
                 if (CzyJestToPierwszyPretElemOzdobnego(ilPret, i))
                 {
@@ -524,7 +524,7 @@ namespace ObleTix.Wzory.Rubin1
                         deltaElemOzdobnego = WyznaczDeltaDlaRysowaniaPretow(temptX, X0, TypElementu.Furtka, 0);
 
                         var sPix = (this.So / 2.0) - startWypXOdRamy - x - (j* 112.2) + deltaElemOzdobnego;
-                        var f2 = skala.LiczDlugoscProfiluWPozycji(sPix);
+                        var f2 = luk.LiczDlugoscProfiluWPozycji(sPix);
 
                         var zakonczeniePreta = new ZakonczeniePreta(new System.Windows.Point(X + DRamy + startWypXOdRamy + x + (j * 112.2), PktWstaw.Y + H - f2))
                         {

@@ -100,9 +100,9 @@ namespace ObleTix.Wzory.Rubin2
             if (o1bis < odlagPierwszegoPreta_przyZakladceZamka)
             {
                 //wysunac pierwszy i ostatni pret do srodka
-                double diffrence = Math.Round(odlagPierwszegoPreta_przyZakladceZamka - o1, 2);
-                o1 = Math.Round(o1 - diffrence, 2);
-                o1bis = Math.Round(o1bis + diffrence, 2);
+                double roznica = Math.Round(odlagPierwszegoPreta_przyZakladceZamka - o1, 2);
+                o1 = Math.Round(o1 - roznica, 2);
+                o1bis = Math.Round(o1bis + roznica, 2);
             }
 
             if (o1 > o1_ZakresMax)
