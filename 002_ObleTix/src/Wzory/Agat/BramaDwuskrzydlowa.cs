@@ -542,38 +542,38 @@ namespace ObleTix.Wzory.Agat
             }
             if (SkrzynkaPocztowa != SkrzynkaListy.brak)
             {
-                SkrzynkaNaListy sNL = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
-                double XSkrz = 0;
-                double YDolnejKrawediSkrz = CzyLuk == true ? PktWstaw.Y + wysLuku + wysPG + DRamy : PktWstaw.Y + wysPG + DRamy;
-                double SkrDlaSkrz = 0;
-                double XrzSkrz = 0;
+                SkrzynkaNaListy skrzynka = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
+                double xSkrzynki = 0;
+                double ySkrzynki = CzyLuk == true ? PktWstaw.Y + wysLuku + wysPG + DRamy : PktWstaw.Y + wysPG + DRamy;
+                double szerokoscPola = 0;
+                double xPola = 0;
                 // Leaf choice depends on the enum name containing "SL"; renaming the enum values
                 // changes this result.
                 if (PolozenieSkrzynki.ToString().Contains("SL"))
                 {
-                    XrzSkrz = XrPL + DRamy;
-                    SkrDlaSkrz = SoL;
+                    xPola = XrPL + DRamy;
+                    szerokoscPola = SoL;
                 }
                 else
                 {
-                    XrzSkrz = XrPR;
-                    SkrDlaSkrz = SoP;
+                    xPola = XrPR;
+                    szerokoscPola = SoP;
                 }
                 // With closed ends the mailbox height is set by height range; at H 1500 or below
                 // the default position above the top crossbar stays.
                 if (CzyZakonczenieZamkniete == true)
                 {
                     if (H > 1500 && H <= 1600)
-                        YDolnejKrawediSkrz = PktWstaw.Y + H - 1450;
+                        ySkrzynki = PktWstaw.Y + H - 1450;
                     else if (H > 1600 && H <= 1800)
-                        YDolnejKrawediSkrz = PktWstaw.Y + DRamy + wysPG2 + 5;
+                        ySkrzynki = PktWstaw.Y + DRamy + wysPG2 + 5;
                     else if (H > 1800)
-                        YDolnejKrawediSkrz = PktWstaw.Y + H - 1450;
+                        ySkrzynki = PktWstaw.Y + H - 1450;
                 }
-                XSkrz = WyznaczXPolozeniaSkrzynka(XrzSkrz, sNL.GetSzerokoscSkrzynki, SkrDlaSkrz, RodzajWzoru.pionowy, 0);
-                sNL.pktWstawienia = new Point(XSkrz, YDolnejKrawediSkrz);
-                sNL.TekstWarstwaJezykowa = StringSkrzynkaPocztowa;
-                elemBD.AddToList(sNL);
+                xSkrzynki = WyznaczXPolozeniaSkrzynka(xPola, skrzynka.GetSzerokoscSkrzynki, szerokoscPola, RodzajWzoru.pionowy, 0);
+                skrzynka.pktWstawienia = new Point(xSkrzynki, ySkrzynki);
+                skrzynka.TekstWarstwaJezykowa = StringSkrzynkaPocztowa;
+                elemBD.AddToList(skrzynka);
             }
             return elemBD;
         }

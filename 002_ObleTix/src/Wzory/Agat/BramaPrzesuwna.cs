@@ -535,9 +535,9 @@ namespace ObleTix.Wzory.Agat
             {
                 SkrzynkaNaListy skrzynka = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
 
-                double yWspWstawieniaSkrzynki = CzyLuk ? PktWstaw.Y + wysLuku + wysPG + DRamy : PktWstaw.Y + wysPG + DRamy;
+                double ySkrzynki = CzyLuk ? PktWstaw.Y + wysLuku + wysPG + DRamy : PktWstaw.Y + wysPG + DRamy;
                
-                double	xWspWstawieniaSkrzynki = WyznaczXPolozeniaSkrzynka
+                double	xSkrzynki = WyznaczXPolozeniaSkrzynka
                     (PktStartBrama.X + wspKier * DRamy, 
                     skrzynka.GetSzerokoscSkrzynki, 
                     So, 
@@ -549,14 +549,14 @@ namespace ObleTix.Wzory.Agat
                 if (CzyZakonczenieZamkniete)
                 {
                     if(H > 1500 && H <= 1600)
-                        yWspWstawieniaSkrzynki = PktWstaw.Y + H - 1450;
+                        ySkrzynki = PktWstaw.Y + H - 1450;
                     else if(H > 1600 && H <= 1800)
-                        yWspWstawieniaSkrzynki = PktWstaw.Y + DRamy + wysPG2 + 5;
+                        ySkrzynki = PktWstaw.Y + DRamy + wysPG2 + 5;
                     else if(H > 1800)
-                        yWspWstawieniaSkrzynki = PktWstaw.Y + H - 1450;
+                        ySkrzynki = PktWstaw.Y + H - 1450;
                 }
 
-                skrzynka.pktWstawienia = new Point(xWspWstawieniaSkrzynki, yWspWstawieniaSkrzynki);
+                skrzynka.pktWstawienia = new Point(xSkrzynki, ySkrzynki);
                 skrzynka.TekstWarstwaJezykowa = StringSkrzynkaPocztowa;
                 elemBP.AddToList(skrzynka);
             }

@@ -545,9 +545,9 @@ namespace ObleTix.Wzory.Agat
             // height depends on H, and at H of 1500 or less the default is kept.
             if (SkrzynkaPocztowa != SkrzynkaListy.brak)
             {                
-                Pozostale.SkrzynkaNaListy sl = new Pozostale.SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);                
+                Pozostale.SkrzynkaNaListy skrzynka = new Pozostale.SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);                
                 double ySkrzynki = CzyLuk ? PktWstaw.Y + wysLuku + wysPG + DRamy : PktWstaw.Y + wysPG + DRamy;
-                double xSkrzynki = WyznaczXPolozeniaSkrzynka(xOffset + DRamy, sl.GetSzerokoscSkrzynki, So, RodzajWzoru.pionowy, pozostalo);
+                double xSkrzynki = WyznaczXPolozeniaSkrzynka(xOffset + DRamy, skrzynka.GetSzerokoscSkrzynki, So, RodzajWzoru.pionowy, pozostalo);
 
                 if(CzyZakonczenieZamkniete)
                 {
@@ -565,9 +565,9 @@ namespace ObleTix.Wzory.Agat
                     }
                 }
 
-                sl.pktWstawienia = new Point(xSkrzynki, ySkrzynki);
-                sl.TekstWarstwaJezykowa = StringSkrzynkaPocztowa;
-                elemFurtka.AddToList(sl);
+                skrzynka.pktWstawienia = new Point(xSkrzynki, ySkrzynki);
+                skrzynka.TekstWarstwaJezykowa = StringSkrzynkaPocztowa;
+                elemFurtka.AddToList(skrzynka);
             }
 
             return elemFurtka;

@@ -193,42 +193,42 @@ namespace ObleTix.Wzory.Agat
 
             if (SkrzynkaPocztowa != SkrzynkaListy.brak)
             {
-                SkrzynkaNaListy sl = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
+                SkrzynkaNaListy skrzynka = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
                 // At H up to 1700, the mailbox is placed where the straight part begins, below any
                 // arch. Above 1700 it sits under the top crossbar. With a closed ending, the rule
                 // based on H below replaces both.
-                double height;                
+                double ySkrzynki;                
                 if (H <= 1700)
                 {
-                    height = PktWstaw.Y + H - H1;
+                    ySkrzynki = PktWstaw.Y + H - H1;
                 }
                 else
                 {
-                    height = CzyLuk ? PktWstaw.Y + wysLuku + wysPG + DRamy : PktWstaw.Y + wysPG + DRamy;
+                    ySkrzynki = CzyLuk ? PktWstaw.Y + wysLuku + wysPG + DRamy : PktWstaw.Y + wysPG + DRamy;
                 }
 
-                double xSkrzynki = WyznaczXPolozeniaSkrzynka(PktWstaw.X, sl.GetSzerokoscSkrzynki, L, RodzajWzoru.pionowy, 0);
+                double xSkrzynki = WyznaczXPolozeniaSkrzynka(PktWstaw.X, skrzynka.GetSzerokoscSkrzynki, L, RodzajWzoru.pionowy, 0);
 
                 if (CzyZakonczenieZamkniete)
                 {
-                    height = CzyLuk ? PktWstaw.Y + wysLuku + wysPG + DRamy : PktWstaw.Y + wysPG + DRamy;
+                    ySkrzynki = CzyLuk ? PktWstaw.Y + wysLuku + wysPG + DRamy : PktWstaw.Y + wysPG + DRamy;
                     if (H > 1500 && H <= 1600)
                     {
-                        height = PktWstaw.Y + H - 1450;
+                        ySkrzynki = PktWstaw.Y + H - 1450;
                     }
                     else if (H > 1600 && H <= 1800)
                     {
-                        height = PktWstaw.Y + DRamy + wysPG2;
+                        ySkrzynki = PktWstaw.Y + DRamy + wysPG2;
                     }
                     else if (H > 1800)
                     {
-                        height = PktWstaw.Y + H - 1450;
+                        ySkrzynki = PktWstaw.Y + H - 1450;
                     }
                 }
 
-                sl.pktWstawienia = new Point(xSkrzynki, height);
-                sl.TekstWarstwaJezykowa = StringSkrzynkaPocztowa;
-                elemPrzeslo.AddToList(sl);
+                skrzynka.pktWstawienia = new Point(xSkrzynki, ySkrzynki);
+                skrzynka.TekstWarstwaJezykowa = StringSkrzynkaPocztowa;
+                elemPrzeslo.AddToList(skrzynka);
             }
 
             return elemPrzeslo;
