@@ -803,28 +803,28 @@ namespace ObleTix.Wzory.Ametyst
                 SkrzynkaNaListy skrzynka = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
 
                 // The mailbox sits just below the top crossbar of the chosen leaf.
-                double ySkrzynka = CzyLuk ? PktWstaw.Y + wysLuku + wysPG + DRamy : PktWstaw.Y + wysPG + DRamy;
-                double xSkrzynka = 0;
-                double x = 0;
-                double szerokoscSkrzydla = 0;
+                double ySkrzynki = CzyLuk ? PktWstaw.Y + wysLuku + wysPG + DRamy : PktWstaw.Y + wysPG + DRamy;
+                double xSkrzynki = 0;
+                double xPola = 0;
+                double szerokoscPola = 0;
 
                 // The leaf is chosen by the enum member name. Any position whose name contains
                 // "SL" goes to the left leaf, and everything else goes to the right.
                 if (PolozenieSkrzynki.ToString().Contains("SL"))
                 {
-                    x = ost + DRamy;
-                    szerokoscSkrzydla = SoL;
+                    xPola = ost + DRamy;
+                    szerokoscPola = SoL;
                 }
                 else
                 {
-                    // For the right leaf, x is the right end of the leaf's clear width, ost3, not
+                    // For the right leaf, xPola is the right end of the leaf's clear width, ost3, not
                     // its left end.
-                    x = ost3;
-                    szerokoscSkrzydla = SoP;
+                    xPola = ost3;
+                    szerokoscPola = SoP;
                 }
 
-                xSkrzynka = WyznaczXPolozeniaSkrzynka(x, skrzynka.GetSzerokoscSkrzynki, szerokoscSkrzydla, RodzajWzoru.pionowy, 0);
-                skrzynka.pktWstawienia = new Point(xSkrzynka, ySkrzynka);
+                xSkrzynki = WyznaczXPolozeniaSkrzynka(xPola, skrzynka.GetSzerokoscSkrzynki, szerokoscPola, RodzajWzoru.pionowy, 0);
+                skrzynka.pktWstawienia = new Point(xSkrzynki, ySkrzynki);
                 skrzynka.TekstWarstwaJezykowa = StringSkrzynkaPocztowa;
                 elemBD.AddToList(skrzynka);
             }

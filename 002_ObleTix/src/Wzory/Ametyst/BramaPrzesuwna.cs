@@ -622,11 +622,11 @@ namespace ObleTix.Wzory.Ametyst
 
                     // The mailbox hangs under the top crossbar, measured from the top of the
                     // drawing.
-                    double y = CzyLuk ? PktWstaw.Y + wysLuku + wysPG + DRamy : PktWstaw.Y + wysPG + DRamy;
-                    double x;
-                    x = WyznaczXPolozeniaSkrzynka(PktStartBrama.X + wspKier * DRamy, skrzynka.GetSzerokoscSkrzynki, this.So, RodzajWzoru.pionowy, 0);
+                    double ySkrzynki = CzyLuk ? PktWstaw.Y + wysLuku + wysPG + DRamy : PktWstaw.Y + wysPG + DRamy;
+                    double xSkrzynki;
+                    xSkrzynki = WyznaczXPolozeniaSkrzynka(PktStartBrama.X + wspKier * DRamy, skrzynka.GetSzerokoscSkrzynki, this.So, RodzajWzoru.pionowy, 0);
 
-                    skrzynka.pktWstawienia = new Point(x, y);
+                    skrzynka.pktWstawienia = new Point(xSkrzynki, ySkrzynki);
                     skrzynka.TekstWarstwaJezykowa = this.StringSkrzynkaPocztowa;
                     elemBP.AddToList(skrzynka);
                 }

@@ -435,14 +435,14 @@ namespace ObleTix.Wzory.Ametyst
 			elementKonstrukcji15.AddToList(chwytakFurtki);
 			if (this.SkrzynkaPocztowa != 0)
 			{
-				SkrzynkaNaListy skrzynkaNaListy = new SkrzynkaNaListy(this.SkrzynkaPocztowa, this.SkrzynkaPocztowaInnaWymiary);
+				SkrzynkaNaListy skrzynka = new SkrzynkaNaListy(this.SkrzynkaPocztowa, this.SkrzynkaPocztowaInnaWymiary);
 				// In the gate the mailbox always hangs under the top crossbar, and the bar offset
 				// is passed so it can line up with the bars.
-				double y = this.PktWstaw.Y + (this.CzyLuk ? this.wysLuku : 0.0) + (double)this.wysPG + (double)this.DRamy;
-				double num14 = this.WyznaczXPolozeniaSkrzynka(num + (double)this.DRamy, skrzynkaNaListy.GetSzerokoscSkrzynki, this.So, RodzajWzoru.pionowy, num3);
-				skrzynkaNaListy.pktWstawienia = new Point(num14, y);
-				skrzynkaNaListy.TekstWarstwaJezykowa = this.StringSkrzynkaPocztowa;
-				this.elemFurtka.AddToList(skrzynkaNaListy);
+				double ySkrzynki = this.PktWstaw.Y + (this.CzyLuk ? this.wysLuku : 0.0) + (double)this.wysPG + (double)this.DRamy;
+				double xSkrzynki = this.WyznaczXPolozeniaSkrzynka(num + (double)this.DRamy, skrzynka.GetSzerokoscSkrzynki, this.So, RodzajWzoru.pionowy, num3);
+				skrzynka.pktWstawienia = new Point(xSkrzynki, ySkrzynki);
+				skrzynka.TekstWarstwaJezykowa = this.StringSkrzynkaPocztowa;
+				this.elemFurtka.AddToList(skrzynka);
 			}
 			return this.elemFurtka;
 		}

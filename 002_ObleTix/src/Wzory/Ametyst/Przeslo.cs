@@ -198,24 +198,24 @@ namespace ObleTix.Wzory.Ametyst
 			this.elemPrzeslo.AddToList(skrzynkaWyciecie);
 			if (this.SkrzynkaPocztowa != 0)
 			{
-				SkrzynkaNaListy skrzynkaNaListy = new SkrzynkaNaListy(this.SkrzynkaPocztowa, this.SkrzynkaPocztowaInnaWymiary);
-				double y;
+				SkrzynkaNaListy skrzynka = new SkrzynkaNaListy(this.SkrzynkaPocztowa, this.SkrzynkaPocztowaInnaWymiary);
+				double ySkrzynki;
 				// At heights up to 1700 the mailbox aligns to the top of the frame. Taller panels
 				// place it just under the top crossbar.
 				if (this.H <= 1700)
 				{
-					y = (this.PktWstaw.Y + (double)this.H - this.H1);
+					ySkrzynki = (this.PktWstaw.Y + (double)this.H - this.H1);
 				}
 				else
 				{
 					Point pktWstaw = this.PktWstaw;
-					y = pktWstaw.Y + (this.CzyLuk ? this.wysLuku : 0.0) + (double)this.wysPG + (double)this.DRamy;
+					ySkrzynki = pktWstaw.Y + (this.CzyLuk ? this.wysLuku : 0.0) + (double)this.wysPG + (double)this.DRamy;
 				}
-				double y2 = y;
-				double num6 = this.WyznaczXPolozeniaSkrzynka(this.PktWstaw.X, skrzynkaNaListy.GetSzerokoscSkrzynki, (double)this.L, RodzajWzoru.pionowy, 0.0);
-				skrzynkaNaListy.pktWstawienia = new Point(num6, y2);
-				skrzynkaNaListy.TekstWarstwaJezykowa = this.StringSkrzynkaPocztowa;
-				this.elemPrzeslo.AddToList(skrzynkaNaListy);
+				double y2 = ySkrzynki;
+				double xSkrzynki = this.WyznaczXPolozeniaSkrzynka(this.PktWstaw.X, skrzynka.GetSzerokoscSkrzynki, (double)this.L, RodzajWzoru.pionowy, 0.0);
+				skrzynka.pktWstawienia = new Point(xSkrzynki, y2);
+				skrzynka.TekstWarstwaJezykowa = this.StringSkrzynkaPocztowa;
+				this.elemPrzeslo.AddToList(skrzynka);
 			}
 			return this.elemPrzeslo;
 		}
