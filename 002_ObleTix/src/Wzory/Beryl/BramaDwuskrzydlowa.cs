@@ -661,38 +661,38 @@ namespace ObleTix.Wzory.Beryl
 
             if (SkrzynkaPocztowa != SkrzynkaListy.brak)
             {
-                SkrzynkaNaListy snl = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
+                SkrzynkaNaListy skrzynka = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
                 // The mailbox is lined up to the right leaf's louvre segments even when it goes on
                 // the left leaf, so both leaves must share the segment layout. This needs at least
                 // 10 segments to land inside the louvre.
-                double yTMP = zbp.pktWstawienia.Y + (zbp.iloscSegmentow - 10) * zbp.wysSegmentObliczony - snl.GetWysokoscSkrzynki;
+                double yTMP = zbp.pktWstawienia.Y + (zbp.iloscSegmentow - 10) * zbp.wysSegmentObliczony - skrzynka.GetWysokoscSkrzynki;
                 double yProfilGorny = PktWstaw.Y + odsunYGora + DRamy;
                 // Only gates taller than 1500 lower the box to the segment line. The box is never
                 // placed above the top rail.
-                double y = H > 1500 ? Math.Max(yTMP, yProfilGorny) : yProfilGorny;
-                double xSkrzynki, xp, szp;
+                double ySkrzynki = H > 1500 ? Math.Max(yTMP, yProfilGorny) : yProfilGorny;
+                double xSkrzynki, xPola, szerokoscPola;
 
                 // The side is read from the enum name, so any value containing "SL" means the left
                 // leaf.
                 if (PolozenieSkrzynki.ToString().Contains("SL"))
                 {
-                    xp = PktWstaw.X + DZawias + DRamy;
-                    szp = SoL;
+                    xPola = PktWstaw.X + DZawias + DRamy;
+                    szerokoscPola = SoL;
                 }
                 else
                 {
-                    // For the right leaf xp is the right edge and the width is the leaf span,
+                    // For the right leaf xPola is the right edge and the width is the leaf span,
                     // which matches the mirrored right-leaf drawing.
-                    xp = xMaxSP;
-                    szp = SoP;
+                    xPola = xMaxSP;
+                    szerokoscPola = SoP;
                 }
 
-                xSkrzynki = WyznaczXPolozeniaSkrzynka(xp, snl.GetSzerokoscSkrzynki, szp, RodzajWzoru.poziomy, 0);
+                xSkrzynki = WyznaczXPolozeniaSkrzynka(xPola, skrzynka.GetSzerokoscSkrzynki, szerokoscPola, RodzajWzoru.poziomy, 0);
 
-                snl.pktWstawienia = new Point(xSkrzynki, y);
-                snl.TekstWarstwaJezykowa = StringSkrzynkaPocztowa;
+                skrzynka.pktWstawienia = new Point(xSkrzynki, ySkrzynki);
+                skrzynka.TekstWarstwaJezykowa = StringSkrzynkaPocztowa;
 
-                elemBD.AddToList(snl);
+                elemBD.AddToList(skrzynka);
             }
 
             return elemBD;

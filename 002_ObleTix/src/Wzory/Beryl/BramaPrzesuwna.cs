@@ -544,19 +544,19 @@ namespace ObleTix.Wzory.Beryl
 
             if (SkrzynkaPocztowa != SkrzynkaListy.brak)
             {
-                SkrzynkaNaListy skrzNal = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
+                SkrzynkaNaListy skrzynka = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
                 // zaluzja holds the last louvre drawn; a valance counts one segment fewer when
                 // placing the mailbox height.
-                double yG = zaluzja.pktWstawienia.Y + (zaluzja.iloscSegmentow - (CzyFalbana == true ? 8 : 9)) * zaluzja.wysSegmentObliczony - skrzNal.GetWysokoscSkrzynki;//wynika to ze wyskości zaluzji
-                double yG2 = PktWstaw.Y + odsunYGora + DRamy; //suwak przysłania żaluzje
+                double yG = zaluzja.pktWstawienia.Y + (zaluzja.iloscSegmentow - (CzyFalbana == true ? 8 : 9)) * zaluzja.wysSegmentObliczony - skrzynka.GetWysokoscSkrzynki;//wynika to ze wyskości zaluzji
+                double yProfilGorny = PktWstaw.Y + odsunYGora + DRamy; //suwak przysłania żaluzje
                 // For gates over 1500 high the mailbox uses the lower of the louvre-based and
                 // slider-based heights; otherwise it always sits just under the top frame profile.
-                double yG3 = H > 1500 ? Math.Max(yG, yG2) : yG2;
-                double xGg = WyznaczXPolozeniaSkrzynka(PktStartBrama.X + wspKier * DRamy, skrzNal.GetSzerokoscSkrzynki, So, RodzajWzoru.poziomy);
+                double ySkrzynki = H > 1500 ? Math.Max(yG, yProfilGorny) : yProfilGorny;
+                double xSkrzynki = WyznaczXPolozeniaSkrzynka(PktStartBrama.X + wspKier * DRamy, skrzynka.GetSzerokoscSkrzynki, So, RodzajWzoru.poziomy);
 
-                skrzNal.pktWstawienia = new System.Windows.Point(xGg, yG3);
-                skrzNal.TekstWarstwaJezykowa = StringSkrzynkaPocztowa;
-                elemBP.AddToList(skrzNal);
+                skrzynka.pktWstawienia = new System.Windows.Point(xSkrzynki, ySkrzynki);
+                skrzynka.TekstWarstwaJezykowa = StringSkrzynkaPocztowa;
+                elemBP.AddToList(skrzynka);
             }
             return elemBP;
         }

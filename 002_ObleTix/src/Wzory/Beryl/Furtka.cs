@@ -383,23 +383,23 @@ namespace ObleTix.Wzory.Beryl
 
             if (SkrzynkaPocztowa != SkrzynkaListy.brak)
             {
-                var skrzynkaPocztowa = new Konstrukcje.Pozostale.SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
+                var skrzynka = new Konstrukcje.Pozostale.SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
                 // The box top sits 10 segments above the end of the louvre, less the box height,
                 // but never above the top rail.
-                double wsp0 = wypelnienie.pktWstawienia.Y + ((wypelnienie.iloscSegmentow - 10) * wypelnienie.wysSegmentObliczony) - skrzynkaPocztowa.GetWysokoscSkrzynki;
-                double wsp1 = PktWstaw.Y + odsunYGora + DRamy;
+                double wsp0 = wypelnienie.pktWstawienia.Y + ((wypelnienie.iloscSegmentow - 10) * wypelnienie.wysSegmentObliczony) - skrzynka.GetWysokoscSkrzynki;
+                double yProfilGorny = PktWstaw.Y + odsunYGora + DRamy;
                 // At or below 1500 mm the box always sits directly under the top rail.
-                double wspY = H > 1500 ? Math.Max(wsp0, wsp1) : wsp1;
-                double wspX = WyznaczXPolozeniaSkrzynka(
+                double ySkrzynki = H > 1500 ? Math.Max(wsp0, yProfilGorny) : yProfilGorny;
+                double xSkrzynki = WyznaczXPolozeniaSkrzynka(
                     odsxP + DRamy,
-                    skrzynkaPocztowa.GetSzerokoscSkrzynki,
+                    skrzynka.GetSzerokoscSkrzynki,
                     So,
                     RodzajWzoru.poziomy,
                     0
                 );
-                skrzynkaPocztowa.pktWstawienia = new System.Windows.Point(wspX, wspY);
-                skrzynkaPocztowa.TekstWarstwaJezykowa = StringSkrzynkaPocztowa;
-                elemFurtka.AddToList(skrzynkaPocztowa);
+                skrzynka.pktWstawienia = new System.Windows.Point(xSkrzynki, ySkrzynki);
+                skrzynka.TekstWarstwaJezykowa = StringSkrzynkaPocztowa;
+                elemFurtka.AddToList(skrzynka);
             }
 
             return elemFurtka;

@@ -145,22 +145,22 @@ namespace ObleTix.Wzory.Beryl
 
             if (SkrzynkaPocztowa != SkrzynkaListy.brak)
             {
-                var skrzynkaPocztowa = new Konstrukcje.Pozostale.SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
+                var skrzynka = new Konstrukcje.Pozostale.SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
                 // The same box placement as the wicket: 10 segments from the louvre end, clamped
                 // to the top rail above 1500 mm.
-                double wsp0 = wypelnienie.pktWstawienia.Y + ((wypelnienie.iloscSegmentow - 10) * wypelnienie.wysSegmentObliczony) - skrzynkaPocztowa.GetWysokoscSkrzynki;
-                double wsp1 = PktWstaw.Y + odsunYGora + DRamy;
-                double wspY = H > 1500 ? Math.Max(wsp0, wsp1) : wsp1;
-                double wspX = WyznaczXPolozeniaSkrzynka(
+                double wsp0 = wypelnienie.pktWstawienia.Y + ((wypelnienie.iloscSegmentow - 10) * wypelnienie.wysSegmentObliczony) - skrzynka.GetWysokoscSkrzynki;
+                double yProfilGorny = PktWstaw.Y + odsunYGora + DRamy;
+                double ySkrzynki = H > 1500 ? Math.Max(wsp0, yProfilGorny) : yProfilGorny;
+                double xSkrzynki = WyznaczXPolozeniaSkrzynka(
                     PktWstaw.X,
-                    skrzynkaPocztowa.GetSzerokoscSkrzynki,
+                    skrzynka.GetSzerokoscSkrzynki,
                     So,
                     RodzajWzoru.poziomy,
                     0
                 );
-                skrzynkaPocztowa.pktWstawienia = new System.Windows.Point(wspX, wspY);
-                skrzynkaPocztowa.TekstWarstwaJezykowa = StringSkrzynkaPocztowa;
-                elemPrzeslo.AddToList(skrzynkaPocztowa);
+                skrzynka.pktWstawienia = new System.Windows.Point(xSkrzynki, ySkrzynki);
+                skrzynka.TekstWarstwaJezykowa = StringSkrzynkaPocztowa;
+                elemPrzeslo.AddToList(skrzynka);
             }
 
 

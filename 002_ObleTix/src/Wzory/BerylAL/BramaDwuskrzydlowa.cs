@@ -575,24 +575,24 @@ namespace ObleTix.Wzory.BerylAL
                     yGoraSkrzynki = wys;
                 }
                 yGoraSkrzynki = yDolSkrzynki;
-                var XPolozenieLewy = 0.0;
-                var XPolozenieTen = 0.0;
-                var sz1 = 0.0;
+                var xSkrzynki = 0.0;
+                var xPola = 0.0;
+                var szerokoscPola = 0.0;
                 // Only the position name is checked for "SL" to choose the left leaf. Any other
                 // value places the box on the right leaf's infill.
                 if (this.PolozenieSkrzynki.ToString().Contains("SL"))
                 {
-                    XPolozenieTen = xZawias + DRamy;
-                    sz1 = SoL;
+                    xPola = xZawias + DRamy;
+                    szerokoscPola = SoL;
                 }
                 else
                 {
-                    XPolozenieTen = xWPrawy;
-                    sz1 = SoP;
+                    xPola = xWPrawy;
+                    szerokoscPola = SoP;
                 }
-                XPolozenieLewy = this.WyznaczXPolozeniaSkrzynka(XPolozenieTen, skrzynka.GetSzerokoscSkrzynki, sz1, RodzajWzoru.poziomy);
+                xSkrzynki = this.WyznaczXPolozeniaSkrzynka(xPola, skrzynka.GetSzerokoscSkrzynki, szerokoscPola, RodzajWzoru.poziomy);
 
-                skrzynka.pktWstawienia = new System.Windows.Point(XPolozenieLewy, yGoraSkrzynki);
+                skrzynka.pktWstawienia = new System.Windows.Point(xSkrzynki, yGoraSkrzynki);
                 skrzynka.TekstWarstwaJezykowa = this.StringSkrzynkaPocztowa;
                 elemBD.AddToList(skrzynka);
             }

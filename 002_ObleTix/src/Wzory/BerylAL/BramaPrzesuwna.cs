@@ -496,20 +496,20 @@ namespace ObleTix.Wzory.BerylAL {
 				else {
 					wspPocz = PktStartBrama.Y + H - Hn - Hd;
 				}
-				double Ypotrzebny;
+				double ySkrzynki;
 
 				// Low gates get the letterbox just below the top frame; taller ones get it nine
 				// slats (and eight gaps) plus the box height above the bottom rail.
 				if (H <= 1600) {
-					Ypotrzebny = PktWstaw.Y + DRamy;
+					ySkrzynki = PktWstaw.Y + DRamy;
 				}
 				else {
-					Ypotrzebny = (wspPocz - (o1) - (8 * rozstaw) - (9 * szerProfilWyp) - skrzynka.GetWysokoscSkrzynki);
+					ySkrzynki = (wspPocz - (o1) - (8 * rozstaw) - (9 * szerProfilWyp) - skrzynka.GetWysokoscSkrzynki);
 				}
 				// The Y value is carried through this variable into the insertion point.
-				double Xpotrzebny = Ypotrzebny;
-				var xstart = WyznaczXPolozeniaSkrzynka(PktStartBrama.X + wspKier * DRamy, skrzynka.GetSzerokoscSkrzynki, So, RodzajWzoru.poziomy);
-				skrzynka.pktWstawienia = new Point(xstart, Xpotrzebny);
+				double Xpotrzebny = ySkrzynki;
+				var xSkrzynki = WyznaczXPolozeniaSkrzynka(PktStartBrama.X + wspKier * DRamy, skrzynka.GetSzerokoscSkrzynki, So, RodzajWzoru.poziomy);
+				skrzynka.pktWstawienia = new Point(xSkrzynki, Xpotrzebny);
 				skrzynka.TekstWarstwaJezykowa = StringSkrzynkaPocztowa;
 				elemBP.AddToList(skrzynka);
 			}

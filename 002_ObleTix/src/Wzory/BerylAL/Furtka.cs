@@ -636,12 +636,12 @@ namespace ObleTix.Wzory.BerylAL
 				SkrzynkaNaListy skrzynka = new SkrzynkaNaListy(this.SkrzynkaPocztowa, this.SkrzynkaPocztowaInnaWymiary);        //Wielkosć skrzynki na listy
 				// On gates taller than 1600, the box is placed above the ninth infill profile
 				// counted from the bottom; otherwise it hangs just below the top.
-				double YPosition = ((H > 1600) ? PktWstaw.Y + H - odsunYDol - (DRamy) - o1 - 8 * rozstaw - 9 * szerProfilWyp - skrzynka.GetWysokoscSkrzynki : PktWstaw.Y + odsunYGora + (DRamy));
+				double ySkrzynki = ((H > 1600) ? PktWstaw.Y + H - odsunYDol - (DRamy) - o1 - 8 * rozstaw - 9 * szerProfilWyp - skrzynka.GetWysokoscSkrzynki : PktWstaw.Y + odsunYGora + (DRamy));
 
 				//---------Połozenie skrzynki na listy-------
-				double wstawXSkrzynki = WyznaczXPolozeniaSkrzynka((wstawRamyX + DRamy), skrzynka.GetSzerokoscSkrzynki, So, RodzajWzoru.poziomy);
+				double xSkrzynki = WyznaczXPolozeniaSkrzynka((wstawRamyX + DRamy), skrzynka.GetSzerokoscSkrzynki, So, RodzajWzoru.poziomy);
 
-				skrzynka.pktWstawienia = new Point(wstawXSkrzynki, YPosition);
+				skrzynka.pktWstawienia = new Point(xSkrzynki, ySkrzynki);
 				skrzynka.TekstWarstwaJezykowa = this.StringSkrzynkaPocztowa;      //string dla warstwy językowej
 				elemFurtka.AddToList(skrzynka);
 			}

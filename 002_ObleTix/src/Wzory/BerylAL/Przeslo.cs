@@ -219,18 +219,18 @@ namespace ObleTix.Wzory.BerylAL
                     SkrzynkaPocztowaInnaWymiary
                 );
 
-                double wysSkrz;
+                double ySkrzynki;
                 // On panels taller than 1600 the box is placed below the position of the ninth
                 // profile, counted from the bottom; on lower panels it is placed just under the
                 // top frame.
                 if (H > 1600)
-                    wysSkrz = PktWstaw.Y + H - odsunYDol - DRamy - o1 - 8 * rozstaw - 9 * szerProfilWyp - skrzynka.GetWysokoscSkrzynki;
+                    ySkrzynki = PktWstaw.Y + H - odsunYDol - DRamy - o1 - 8 * rozstaw - 9 * szerProfilWyp - skrzynka.GetWysokoscSkrzynki;
                 else
-                    wysSkrz = PktWstaw.Y + odsunYGora + DRamy;
+                    ySkrzynki = PktWstaw.Y + odsunYGora + DRamy;
 
-                double PktWstawSkrzX = WyznaczXPolozeniaSkrzynka(PktWstaw.X, skrzynka.GetSzerokoscSkrzynki, So, RodzajWzoru.poziomy);
+                double xSkrzynki = WyznaczXPolozeniaSkrzynka(PktWstaw.X, skrzynka.GetSzerokoscSkrzynki, So, RodzajWzoru.poziomy);
 
-                skrzynka.pktWstawienia = new Point(PktWstawSkrzX, wysSkrz);
+                skrzynka.pktWstawienia = new Point(xSkrzynki, ySkrzynki);
                 skrzynka.TekstWarstwaJezykowa = StringSkrzynkaPocztowa;
                 elemPrzeslo.AddToList(skrzynka);
             }
