@@ -909,25 +909,25 @@ namespace ObleTix.Wzory.Jantar
             {
                 SkrzynkaNaListy skrzynka = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
 
-                double y = CzyLuk ? PktWstaw.Y + wysLuku + wysPG + DRamy : PktWstaw.Y + wysPG + DRamy;
-                double xPolozenia = 0;
+                double ySkrzynki = CzyLuk ? PktWstaw.Y + wysLuku + wysPG + DRamy : PktWstaw.Y + wysPG + DRamy;
                 double xSkrzynki = 0;
-                double szerSkrzynki = 0;
+                double xPola = 0;
+                double szerokoscPola = 0;
                 // The mailbox side is read from the enum name: names containing "SL" pick the left
                 // leaf.
                 if (PolozenieSkrzynki.ToString().Contains("SL"))
                 {
-                    xSkrzynki = xWstaw + DRamy;
-                    szerSkrzynki = SoL;
+                    xPola = xWstaw + DRamy;
+                    szerokoscPola = SoL;
                 }
                 else
                 {
-                    xSkrzynki = xWstawSkrzydlo;
-                    szerSkrzynki = SoP;
+                    xPola = xWstawSkrzydlo;
+                    szerokoscPola = SoP;
                 }
 
-                xPolozenia = WyznaczXPolozeniaSkrzynka(xSkrzynki, skrzynka.GetSzerokoscSkrzynki, szerSkrzynki, RodzajWzoru.pionowy, 0);
-                skrzynka.pktWstawienia = new Point(xPolozenia, y);
+                xSkrzynki = WyznaczXPolozeniaSkrzynka(xPola, skrzynka.GetSzerokoscSkrzynki, szerokoscPola, RodzajWzoru.pionowy, 0);
+                skrzynka.pktWstawienia = new Point(xSkrzynki, ySkrzynki);
                 skrzynka.TekstWarstwaJezykowa = StringSkrzynkaPocztowa;
                 elemBD.AddToList(skrzynka); //skrzynkę należy narysować jako ostatnią w dxf
             }

@@ -626,15 +626,15 @@ namespace ObleTix.Wzory.Jantar
             }
             if (SkrzynkaPocztowa != SkrzynkaListy.brak)
             {
-                var sl = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
-                var skrY = CzyLuk ? PktWstaw.Y + wysLuku + wysPG + DRamy : PktWstaw.Y + wysPG + DRamy;
-                var skrX = WyznaczXPolozeniaSkrzynka(
+                var skrzynka = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
+                var ySkrzynki = CzyLuk ? PktWstaw.Y + wysLuku + wysPG + DRamy : PktWstaw.Y + wysPG + DRamy;
+                var xSkrzynki = WyznaczXPolozeniaSkrzynka(
                     PktStartBrama.X + (wspKier * DRamy),
-                    sl.GetSzerokoscSkrzynki, So,
+                    skrzynka.GetSzerokoscSkrzynki, So,
                     RodzajWzoru.pionowy, 0);
-                sl.pktWstawienia = new Point(skrX, skrY);
-                sl.TekstWarstwaJezykowa = StringSkrzynkaPocztowa;
-                elemBP.AddToList(sl);
+                skrzynka.pktWstawienia = new Point(xSkrzynki, ySkrzynki);
+                skrzynka.TekstWarstwaJezykowa = StringSkrzynkaPocztowa;
+                elemBP.AddToList(skrzynka);
             }
 
             return elemBP;

@@ -617,13 +617,13 @@ namespace ObleTix.Wzory.Jantar
             // -Skrzynka na listy
             if (this.SkrzynkaPocztowa != SkrzynkaListy.brak)
             {
-                SkrzynkaNaListy skrzynka_na_listy = new ObleTix.Konstrukcje.Pozostale.SkrzynkaNaListy(this.SkrzynkaPocztowa, this.SkrzynkaPocztowaInnaWymiary);
+                SkrzynkaNaListy skrzynka = new ObleTix.Konstrukcje.Pozostale.SkrzynkaNaListy(this.SkrzynkaPocztowa, this.SkrzynkaPocztowaInnaWymiary);
                 // The letter box sits just below the top rail.
-                double Y_do_ustawienia_SkrzynkaNaListy = this.CzyLuk ? this.PktWstaw.Y + this.wysLuku + this.wysPG + this.DRamy : this.PktWstaw.Y + this.wysPG + this.DRamy;
-                double X_do_ustawienia_SkrzynkaNaListy = this.WyznaczXPolozeniaSkrzynka(XPocWstaw + this.DRamy, skrzynka_na_listy.GetSzerokoscSkrzynki, this.So, RodzajWzoru.pionowy, o1Rysowanie);
-                skrzynka_na_listy.pktWstawienia = new Point(X_do_ustawienia_SkrzynkaNaListy, Y_do_ustawienia_SkrzynkaNaListy);
-                skrzynka_na_listy.TekstWarstwaJezykowa = this.StringSkrzynkaPocztowa;
-                this.elemFurtka.AddToList(skrzynka_na_listy);
+                double ySkrzynki = this.CzyLuk ? this.PktWstaw.Y + this.wysLuku + this.wysPG + this.DRamy : this.PktWstaw.Y + this.wysPG + this.DRamy;
+                double xSkrzynki = this.WyznaczXPolozeniaSkrzynka(XPocWstaw + this.DRamy, skrzynka.GetSzerokoscSkrzynki, this.So, RodzajWzoru.pionowy, o1Rysowanie);
+                skrzynka.pktWstawienia = new Point(xSkrzynki, ySkrzynki);
+                skrzynka.TekstWarstwaJezykowa = this.StringSkrzynkaPocztowa;
+                this.elemFurtka.AddToList(skrzynka);
             }
 
             return this.elemFurtka;

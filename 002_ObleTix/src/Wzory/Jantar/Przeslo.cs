@@ -252,28 +252,28 @@ namespace ObleTix.Wzory.Jantar
 
             if (SkrzynkaPocztowa != SkrzynkaListy.brak)
             {
-                SkrzynkaNaListy sl = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
-                double yWstaw;
+                SkrzynkaNaListy skrzynka = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
+                double ySkrzynki;
                 int szerSkrzyniPocztowej;
-                szerSkrzyniPocztowej = sl.GetSzerokoscSkrzynki;
+                szerSkrzyniPocztowej = skrzynka.GetSzerokoscSkrzynki;
 
 
                 // Panels up to 1700 high take the mailbox H1 above the bottom edge; taller ones
                 // place it just under the top rail.
                 if (H <= 1700)
                 {
-                    yWstaw = PktWstaw.Y + H - H1;
+                    ySkrzynki = PktWstaw.Y + H - H1;
                 }
                 else
                 {
-                    yWstaw = CzyLuk ? PktWstaw.Y + wysLuku + wysPG + DRamy : PktWstaw.Y + wysPG + DRamy;
+                    ySkrzynki = CzyLuk ? PktWstaw.Y + wysLuku + wysPG + DRamy : PktWstaw.Y + wysPG + DRamy;
                 }
 
-                double xWstaw = WyznaczXPolozeniaSkrzynka(PktWstaw.X, szerSkrzyniPocztowej, L, RodzajWzoru.pionowy);
+                double xSkrzynki = WyznaczXPolozeniaSkrzynka(PktWstaw.X, szerSkrzyniPocztowej, L, RodzajWzoru.pionowy);
 
-                sl.pktWstawienia = new Point(xWstaw, yWstaw);
-                sl.TekstWarstwaJezykowa = StringSkrzynkaPocztowa;
-                elemPrzeslo.AddToList(sl);
+                skrzynka.pktWstawienia = new Point(xSkrzynki, ySkrzynki);
+                skrzynka.TekstWarstwaJezykowa = StringSkrzynkaPocztowa;
+                elemPrzeslo.AddToList(skrzynka);
             }
 
             return elemPrzeslo;

@@ -769,31 +769,31 @@ namespace ObleTix.Wzory.Jaspis
 
             if (SkrzynkaPocztowa != SkrzynkaListy.brak)
             {
-                SkrzynkaNaListy skrzynkaNaListy = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
+                SkrzynkaNaListy skrzynka = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
 
 
-                double rama_Y = PktWstaw.Y + DRamy + odsunYGora;
-                double x = 0;
-                double startX = 0;
-                double szerokoscRamyDebImpostu = 0;
+                double ySkrzynki = PktWstaw.Y + DRamy + odsunYGora;
+                double xSkrzynki = 0;
+                double xPola = 0;
+                double szerokoscPola = 0;
                 // The leaf is chosen by whether the position's enum name contains "SL". Any other
                 // value goes to the right leaf.
                 if (PolozenieSkrzynki.ToString().Contains("SL"))
                 {
-                    startX = qGODSLlewaRama + DRamy;
-                    szerokoscRamyDebImpostu = SoL;
+                    xPola = qGODSLlewaRama + DRamy;
+                    szerokoscPola = SoL;
                 }
                 else
                 {
-                    startX = qGODSLprawaRama;
-                    szerokoscRamyDebImpostu = SoP;
+                    xPola = qGODSLprawaRama;
+                    szerokoscPola = SoP;
                 }
                 // Width SoP starts at qGODSLprawaRama, the right leaf's outer frame position. For
                 // the left leaf, the start is after its frame profile.
-                x = WyznaczXPolozeniaSkrzynka(startX, skrzynkaNaListy.GetSzerokoscSkrzynki, szerokoscRamyDebImpostu, RodzajWzoru.pionowy, 0);
-                skrzynkaNaListy.pktWstawienia = new Point(x, rama_Y);
-                skrzynkaNaListy.TekstWarstwaJezykowa = StringSkrzynkaPocztowa;
-                elemBD.AddToList(skrzynkaNaListy);
+                xSkrzynki = WyznaczXPolozeniaSkrzynka(xPola, skrzynka.GetSzerokoscSkrzynki, szerokoscPola, RodzajWzoru.pionowy, 0);
+                skrzynka.pktWstawienia = new Point(xSkrzynki, ySkrzynki);
+                skrzynka.TekstWarstwaJezykowa = StringSkrzynkaPocztowa;
+                elemBD.AddToList(skrzynka);
             }
 
             return elemBD;

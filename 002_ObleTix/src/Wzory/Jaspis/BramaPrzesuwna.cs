@@ -576,12 +576,12 @@ namespace ObleTix.Wzory.Jaspis
             //Skrzynka na listy
             if (SkrzynkaPocztowa != SkrzynkaListy.brak)
             {
-                SkrzynkaNaListy skrzyn = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
-                double wys = PktWstaw.Y + DRamy;
-                double xx = WyznaczXPolozeniaSkrzynka(PktStartBrama.X + wspKier * DRamy, skrzyn.GetSzerokoscSkrzynki, So, RodzajWzoru.pionowy, 0);
-                skrzyn.pktWstawienia = new Point(xx, wys);
-				skrzyn.TekstWarstwaJezykowa = StringSkrzynkaPocztowa;
-				elemBP.AddToList(skrzyn);
+                SkrzynkaNaListy skrzynka = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
+                double ySkrzynki = PktWstaw.Y + DRamy;
+                double xSkrzynki = WyznaczXPolozeniaSkrzynka(PktStartBrama.X + wspKier * DRamy, skrzynka.GetSzerokoscSkrzynki, So, RodzajWzoru.pionowy, 0);
+                skrzynka.pktWstawienia = new Point(xSkrzynki, ySkrzynki);
+				skrzynka.TekstWarstwaJezykowa = StringSkrzynkaPocztowa;
+				elemBP.AddToList(skrzynka);
             }
 
             return elemBP;

@@ -507,14 +507,14 @@ namespace ObleTix.Wzory.Jaspis
 
             if (SkrzynkaPocztowa != SkrzynkaListy.brak)
             {
-                Konstrukcje.Pozostale.SkrzynkaNaListy skrzynka1 = new Konstrukcje.Pozostale.SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
+                Konstrukcje.Pozostale.SkrzynkaNaListy skrzynka = new Konstrukcje.Pozostale.SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
                 // The mailbox is placed just under the top frame profile, with its X chosen within
                 // the infill width So.
-                double yWstawSkrzynki = PktWstaw.Y + DRamy + odsunYGora;
-                double xWstawSkrzynki = WyznaczXPolozeniaSkrzynka(pocztekKonstrukcji + DRamy, skrzynka1.GetSzerokoscSkrzynki, So, RodzajWzoru.pionowy, 0);
-                skrzynka1.pktWstawienia = new Point(xWstawSkrzynki, yWstawSkrzynki);
-                skrzynka1.TekstWarstwaJezykowa = StringSkrzynkaPocztowa;
-                elemFurtka.AddToList(skrzynka1);
+                double ySkrzynki = PktWstaw.Y + DRamy + odsunYGora;
+                double xSkrzynki = WyznaczXPolozeniaSkrzynka(pocztekKonstrukcji + DRamy, skrzynka.GetSzerokoscSkrzynki, So, RodzajWzoru.pionowy, 0);
+                skrzynka.pktWstawienia = new Point(xSkrzynki, ySkrzynki);
+                skrzynka.TekstWarstwaJezykowa = StringSkrzynkaPocztowa;
+                elemFurtka.AddToList(skrzynka);
             }
 
 

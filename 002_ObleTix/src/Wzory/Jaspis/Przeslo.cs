@@ -190,34 +190,34 @@ namespace ObleTix.Wzory.Jaspis
                 jakZmiana = jakZmiana + rozstaw;
             }
 
-            SkrzynkaWyciecie skrzynka = new SkrzynkaWyciecie
+            SkrzynkaWyciecie wycieciePodSkrzynke = new SkrzynkaWyciecie
             {
                 pktWstawienia = new Point(XWycieciaPodSkrzynke, PktWstaw.Y + H),
                 WyciecieSzerokosc = SzerWycieciaPodSkrzynke,
                 WyciecieWysokosc = WysWycieciaPodSkrzynke,
 
             };
-            elemPrzeslo.AddToList(skrzynka);
+            elemPrzeslo.AddToList(wycieciePodSkrzynke);
 
             if (SkrzynkaPocztowa != SkrzynkaListy.brak)
             {
-                Konstrukcje.Pozostale.SkrzynkaNaListy skrzynka1 = new Konstrukcje.Pozostale.SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
+                Konstrukcje.Pozostale.SkrzynkaNaListy skrzynka = new Konstrukcje.Pozostale.SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
 
-                double yWstawSkrzynki;
+                double ySkrzynki;
                 // Panels taller than 1700 take the mailbox below the upper crossbar. Lower panels
                 // take it directly under the top frame.
                 if(H>1700)
-                    yWstawSkrzynki = PktWstaw.Y + DRamy + wysPG + DRamy;
+                    ySkrzynki = PktWstaw.Y + DRamy + wysPG + DRamy;
                 else
                 {
-                    yWstawSkrzynki = PktWstaw.Y + DRamy;
+                    ySkrzynki = PktWstaw.Y + DRamy;
                 }
 
 
-                double xWstawSkrzynki = WyznaczXPolozeniaSkrzynka(PktWstaw.X, skrzynka1.GetSzerokoscSkrzynki, L, RodzajWzoru.pionowy);
-                skrzynka1.pktWstawienia = new Point(xWstawSkrzynki, yWstawSkrzynki);
-                skrzynka1.TekstWarstwaJezykowa = StringSkrzynkaPocztowa;
-                elemPrzeslo.AddToList(skrzynka1);
+                double xSkrzynki = WyznaczXPolozeniaSkrzynka(PktWstaw.X, skrzynka.GetSzerokoscSkrzynki, L, RodzajWzoru.pionowy);
+                skrzynka.pktWstawienia = new Point(xSkrzynki, ySkrzynki);
+                skrzynka.TekstWarstwaJezykowa = StringSkrzynkaPocztowa;
+                elemPrzeslo.AddToList(skrzynka);
             }
 
             return elemPrzeslo;
