@@ -1384,43 +1384,43 @@ namespace ObleTix.Wzory.Kwarc
 
         if (SkrzynkaPocztowa != SkrzynkaListy.brak)
         {
-            SkrzynkaNaListy skrzynkaNaL = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
+            SkrzynkaNaListy skrzynka = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
 
-            double Y, YRysowania;
+            double ySkrzynki, YRysowania;
             // On gates taller than 1500 the mailbox top is fixed 1450 above the bottom edge; lower
             // gates place it just under the top rail.
             if (this.H > 1500)
             {
-                Y = PktWstaw.Y + H - 1450;
-                YRysowania = Y;
+                ySkrzynki = PktWstaw.Y + H - 1450;
+                YRysowania = ySkrzynki;
             }
             else
             {
-                Y = PktWstaw.Y + DRamy + 5;
+                ySkrzynki = PktWstaw.Y + DRamy + 5;
                 //+ wysokosc z ramy + odstęp od górnej krawędzi
-                YRysowania = Y;
+                YRysowania = ySkrzynki;
             }
-            YRysowania = Y;
+            YRysowania = ySkrzynki;
 
-            double X = 0, xw = 0, ws = 0;
+            double xSkrzynki = 0, xPola = 0, szerokoscPola = 0;
 
             // Placement names containing "SL" put the mailbox on the left leaf; every other value
             // puts it on the right leaf.
             if (PolozenieSkrzynki.ToString().Contains("SL"))
             {
-                xw = XWstaw + DRamy;
-                ws = SoL;
+                xPola = XWstaw + DRamy;
+                szerokoscPola = SoL;
             }
             else
             {
-                xw = XWstawPS;
-                ws = SoP;
+                xPola = XWstawPS;
+                szerokoscPola = SoP;
             }
-            X = WyznaczXPolozeniaSkrzynka(xw, skrzynkaNaL.GetSzerokoscSkrzynki, ws, RodzajWzoru.pionowy);
-            skrzynkaNaL.pktWstawienia = new Point(X, YRysowania);
-            skrzynkaNaL.TekstWarstwaJezykowa = StringSkrzynkaPocztowa;
+            xSkrzynki = WyznaczXPolozeniaSkrzynka(xPola, skrzynka.GetSzerokoscSkrzynki, szerokoscPola, RodzajWzoru.pionowy);
+            skrzynka.pktWstawienia = new Point(xSkrzynki, YRysowania);
+            skrzynka.TekstWarstwaJezykowa = StringSkrzynkaPocztowa;
 
-            elemBD.AddToList(skrzynkaNaL);
+            elemBD.AddToList(skrzynka);
         }
 
         #endregion skrzynka pocztowa

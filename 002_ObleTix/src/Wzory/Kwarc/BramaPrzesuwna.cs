@@ -784,26 +784,26 @@ namespace ObleTix.Wzory.Kwarc
             }
             if (SkrzynkaPocztowa != SkrzynkaListy.brak)
             {
-                SkrzynkaNaListy skr = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
-                double y, ye2;
+                SkrzynkaNaListy skrzynka = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
+                double ySkrzynki, ye2;
                 // On gates taller than 1500, the mailbox sits 1450 above the bottom. Otherwise it
                 // sits just under the top frame.
                 if (H > 1500)
                 {
                     ye2 = PktWstaw.Y + H - 1450;
-                    y = ye2;
+                    ySkrzynki = ye2;
                 }
                 else
                 {
                     ye2 = PktWstaw.Y + DRamy + 5;
-                    y = ye2;
+                    ySkrzynki = ye2;
                 }
-                y = ye2;
+                ySkrzynki = ye2;
                 // The mailbox X is chosen within So, starting after the frame depth.
-                double x = WyznaczXPolozeniaSkrzynka(PktStartBrama.X + wspKier * DRamy, skr.GetSzerokoscSkrzynki, So, RodzajWzoru.pionowy);
-                skr.pktWstawienia = new Point(x, y);
-                skr.TekstWarstwaJezykowa=StringSkrzynkaPocztowa;
-                elemBP.AddToList(skr);
+                double xSkrzynki = WyznaczXPolozeniaSkrzynka(PktStartBrama.X + wspKier * DRamy, skrzynka.GetSzerokoscSkrzynki, So, RodzajWzoru.pionowy);
+                skrzynka.pktWstawienia = new Point(xSkrzynki, ySkrzynki);
+                skrzynka.TekstWarstwaJezykowa=StringSkrzynkaPocztowa;
+                elemBP.AddToList(skrzynka);
             }
             DodajWartoscDoSlownikaZmienneElementy(elemBP, ZmienneElementy.IlePretow, IlWszystPret);
             return elemBP;

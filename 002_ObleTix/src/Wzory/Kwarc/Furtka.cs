@@ -634,24 +634,24 @@ namespace ObleTix.Wzory.Kwarc
 
             if (SkrzynkaPocztowa != SkrzynkaListy.brak)
             {
-                var sp = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
-                double skrzyY;
+                var skrzynka = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
+                double ySkrzynki;
                 // Tall gates place the mailbox 1450 above the bottom edge; lower ones just under
                 // the top rail.
                 if (H > 1500)
                 {
-                    skrzyY = PktWstaw.Y + H - 1450;
+                    ySkrzynki = PktWstaw.Y + H - 1450;
                 }
                 else
                 {
-                    skrzyY = PktWstaw.Y + DRamy + 5;
+                    ySkrzynki = PktWstaw.Y + DRamy + 5;
                 }
 
                 // The mailbox X depends on the bar layout so it fits between bars.
-                var skrzyX = WyznaczXPolozeniaSkrzynka(x + DRamy, sp.GetSzerokoscSkrzynki, So, RodzajWzoru.pionowy, o1);
-                sp.pktWstawienia = new Point(skrzyX, skrzyY);
-                sp.TekstWarstwaJezykowa = StringSkrzynkaPocztowa;
-                elemFurtka.AddToList(sp);
+                var xSkrzynki = WyznaczXPolozeniaSkrzynka(x + DRamy, skrzynka.GetSzerokoscSkrzynki, So, RodzajWzoru.pionowy, o1);
+                skrzynka.pktWstawienia = new Point(xSkrzynki, ySkrzynki);
+                skrzynka.TekstWarstwaJezykowa = StringSkrzynkaPocztowa;
+                elemFurtka.AddToList(skrzynka);
             }
 
             return elemFurtka;

@@ -249,28 +249,28 @@ namespace ObleTix.Wzory.Kwarc
             elemPrzeslo.AddToList(element6);
             if (SkrzynkaPocztowa != SkrzynkaListy.brak)
             {
-                Konstrukcje.Pozostale.SkrzynkaNaListy skrzynkaNaListy = new Konstrukcje.Pozostale.SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
-                double sY;
+                Konstrukcje.Pozostale.SkrzynkaNaListy skrzynka = new Konstrukcje.Pozostale.SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
+                double ySkrzynki;
                 double yWybrane;
                 // On panels taller than 1500 the mailbox is placed 1450 above the bottom edge; on
                 // lower panels it goes right under the top frame.
                 if (H > 1500)
                 {
                     double yOdDolu = PktWstaw.Y + H - 1450;
-                    sY = yOdDolu;
+                    ySkrzynki = yOdDolu;
                     yWybrane = yOdDolu;
                 }
                 else
                 {
                     double yOdGory = PktWstaw.Y + DRamy;
-                    sY = yOdGory;
+                    ySkrzynki = yOdGory;
                     yWybrane = yOdGory;
                 }
-                sY = yWybrane;
-                double sX = WyznaczXPolozeniaSkrzynka(PktWstaw.X, skrzynkaNaListy.GetSzerokoscSkrzynki, L, RodzajWzoru.pionowy);
-                skrzynkaNaListy.pktWstawienia = new Point(sX, sY);
-                skrzynkaNaListy.TekstWarstwaJezykowa = StringSkrzynkaPocztowa;
-                elemPrzeslo.AddToList(skrzynkaNaListy);
+                ySkrzynki = yWybrane;
+                double xSkrzynki = WyznaczXPolozeniaSkrzynka(PktWstaw.X, skrzynka.GetSzerokoscSkrzynki, L, RodzajWzoru.pionowy);
+                skrzynka.pktWstawienia = new Point(xSkrzynki, ySkrzynki);
+                skrzynka.TekstWarstwaJezykowa = StringSkrzynkaPocztowa;
+                elemPrzeslo.AddToList(skrzynka);
             }
             return elemPrzeslo;
         }
