@@ -447,39 +447,39 @@ namespace ObleTix.Wzory.MOF1F
             if (SkrzynkaPocztowa != SkrzynkaListy.brak)
             {
                 SkrzynkaNaListy skrzynka = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
-                double ypos = PktWstaw.Y + odsunYGora + DRamy;
+                double ySkrzynki = PktWstaw.Y + odsunYGora + DRamy;
                 // For gates 1500 to 1700 high, the letterbox rises so its bottom meets the top of
                 // the horizontal rail. Above 1700 it starts at the rail. It never goes above the
                 // bottom of the top rail. poziom comes from the last field, and every field shares
                 // the same rail height.
                 if (H > 1500 && H <= 1700)
                 {
-                    ypos = Math.Max(ypos, poziom.YDolnejKrawedzi - skrzynka.GetWysokoscSkrzynki - poziom.SzerokoscProfil);
+                    ySkrzynki = Math.Max(ySkrzynki, poziom.YDolnejKrawedzi - skrzynka.GetWysokoscSkrzynki - poziom.SzerokoscProfil);
                 }
                 else if (H > 1700)
                 {
-                    ypos = Math.Max(ypos, poziom.YDolnejKrawedzi);
+                    ySkrzynki = Math.Max(ySkrzynki, poziom.YDolnejKrawedzi);
                 }
 
-                double ptswskrz_x, ptswskrz_y, ptswskrz_dlPola;
+                double xSkrzynki, xPola, szerokoscPola;
 
                 // The letterbox field is chosen by its position name. Any position containing "SL"
                 // uses the left leaf's opening, and all others use the right leaf's.
                 if (PolozenieSkrzynki.ToString().Contains("SL"))
                 {
-                    ptswskrz_y = xWstaw + DRamy;
-                    ptswskrz_dlPola = SoL;
+                    xPola = xWstaw + DRamy;
+                    szerokoscPola = SoL;
                 }
                 else
                 {
-                    ptswskrz_y = xWstawP;
-                    ptswskrz_dlPola = SoP;
+                    xPola = xWstawP;
+                    szerokoscPola = SoP;
                 }
 
                 // The horizontal position is worked out within the chosen field's opening.
-                ptswskrz_x = WyznaczXPolozeniaSkrzynka(ptswskrz_y, skrzynka.GetSzerokoscSkrzynki, ptswskrz_dlPola, RodzajWzoru.poziomy, 0);
+                xSkrzynki = WyznaczXPolozeniaSkrzynka(xPola, skrzynka.GetSzerokoscSkrzynki, szerokoscPola, RodzajWzoru.poziomy, 0);
 
-                skrzynka.pktWstawienia = new Point(ptswskrz_x, ypos);
+                skrzynka.pktWstawienia = new Point(xSkrzynki, ySkrzynki);
                 skrzynka.TekstWarstwaJezykowa = StringSkrzynkaPocztowa;
                 elemBD.AddToList(skrzynka);
             }

@@ -613,29 +613,29 @@ namespace ObleTix.Wzory.MOF1F
 
 			if (SkrzynkaPocztowa != SkrzynkaListy.brak)
 			{
-				SkrzynkaNaListy s = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
-				double yWstaw;
+				SkrzynkaNaListy skrzynka = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
+				double ySkrzynki;
 
 				// Default letterbox height is just below the top rail. For taller gates it is
 				// pushed down toward the horizontal profile pP; Max keeps the lower of the two
 				// positions. pP is the profile from the last field.
-				yWstaw = ((PktWstaw.Y + odsunYGora + DRamy));
+				ySkrzynki = ((PktWstaw.Y + odsunYGora + DRamy));
 				if (H > 1500 && H <= 1700)
 				{
-					yWstaw = System.Math.Max(yWstaw, (pP.YDolnejKrawedzi - s.GetWysokoscSkrzynki - pP.SzerokoscProfil));
+					ySkrzynki = System.Math.Max(ySkrzynki, (pP.YDolnejKrawedzi - skrzynka.GetWysokoscSkrzynki - pP.SzerokoscProfil));
 				}
 				else if (H > 1700)
 				{
-					yWstaw = System.Math.Max(yWstaw, pP.YDolnejKrawedzi);
+					ySkrzynki = System.Math.Max(ySkrzynki, pP.YDolnejKrawedzi);
 				}
-				double xP = WyznaczXPolozeniaSkrzynka(PktStartBrama.X + wspKier * DRamy,
-				s.GetSzerokoscSkrzynki, //szerokość skrzynki
+				double xSkrzynki = WyznaczXPolozeniaSkrzynka(PktStartBrama.X + wspKier * DRamy,
+				skrzynka.GetSzerokoscSkrzynki, //szerokość skrzynki
 				So,
 				RodzajWzoru.poziomy,
 				0);
-				s.pktWstawienia = new Point(xP, yWstaw);
-				s.TekstWarstwaJezykowa = StringSkrzynkaPocztowa;
-				elemBP.AddToList(s);
+				skrzynka.pktWstawienia = new Point(xSkrzynki, ySkrzynki);
+				skrzynka.TekstWarstwaJezykowa = StringSkrzynkaPocztowa;
+				elemBP.AddToList(skrzynka);
 			}
 
 			return elemBP;

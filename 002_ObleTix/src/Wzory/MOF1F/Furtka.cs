@@ -413,19 +413,19 @@ namespace ObleTix.Wzory.MOF1F
             {
                 Pozostale.SkrzynkaNaListy skrzynka = new Pozostale.SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
 
-                double yskrzynka = PktWstaw.Y + odsunYGora + DRamy;
+                double ySkrzynki = PktWstaw.Y + odsunYGora + DRamy;
                 // On gates taller than 1500 the mailbox moves down: up to 1700 its bottom aligns
                 // with the middle rail's top edge, above 1700 it starts below that rail.
                 if (H > 1500 && H <= 1700)
                 {
-                    yskrzynka = Math.Max(yskrzynka, p6.YDolnejKrawedzi - skrzynka.GetWysokoscSkrzynki - p6.SzerokoscProfil);
+                    ySkrzynki = Math.Max(ySkrzynki, p6.YDolnejKrawedzi - skrzynka.GetWysokoscSkrzynki - p6.SzerokoscProfil);
                 }
                 else if (H > 1700)
                 {
-                    yskrzynka = Math.Max(yskrzynka, p6.YDolnejKrawedzi);
+                    ySkrzynki = Math.Max(ySkrzynki, p6.YDolnejKrawedzi);
                 }
-                double xskrzynka = WyznaczXPolozeniaSkrzynka(xRamy + DRamy, skrzynka.GetSzerokoscSkrzynki, So, RodzajWzoru.poziomy);
-                skrzynka.pktWstawienia = new Point(xskrzynka, yskrzynka);
+                double xSkrzynki = WyznaczXPolozeniaSkrzynka(xRamy + DRamy, skrzynka.GetSzerokoscSkrzynki, So, RodzajWzoru.poziomy);
+                skrzynka.pktWstawienia = new Point(xSkrzynki, ySkrzynki);
                 skrzynka.TekstWarstwaJezykowa = StringSkrzynkaPocztowa;
                 elemFurtka.AddToList(skrzynka);
             }

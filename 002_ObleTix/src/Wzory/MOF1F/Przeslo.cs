@@ -183,19 +183,19 @@ namespace ObleTix.Wzory.MOF1F
             {
                 Pozostale.SkrzynkaNaListy skrzynka = new Pozostale.SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
 
-                double yskrzynka = PktWstaw.Y + odsunYGora + szerProfilPoziomyRamyPrzesla;
+                double ySkrzynki = PktWstaw.Y + odsunYGora + szerProfilPoziomyRamyPrzesla;
                 // Same mailbox height rule as the gate, measured against the lower rail of the
                 // upper module.
                 if (H > 1500 && H <= 1700)
                 {
-                    yskrzynka = Math.Max(yskrzynka, ramaDolna.YDolnejKrawedzi - skrzynka.GetWysokoscSkrzynki - ramaDolna.SzerokoscProfil);
+                    ySkrzynki = Math.Max(ySkrzynki, ramaDolna.YDolnejKrawedzi - skrzynka.GetWysokoscSkrzynki - ramaDolna.SzerokoscProfil);
                 }
                 else if (H > 1700)
                 {
-                    yskrzynka = Math.Max(yskrzynka, ramaDolna.YDolnejKrawedzi);
+                    ySkrzynki = Math.Max(ySkrzynki, ramaDolna.YDolnejKrawedzi);
                 }
-                double xskrzynka = WyznaczXPolozeniaSkrzynka(PktWstaw.X, skrzynka.GetSzerokoscSkrzynki, L, RodzajWzoru.poziomy);
-                skrzynka.pktWstawienia = new Point(xskrzynka, yskrzynka);
+                double xSkrzynki = WyznaczXPolozeniaSkrzynka(PktWstaw.X, skrzynka.GetSzerokoscSkrzynki, L, RodzajWzoru.poziomy);
+                skrzynka.pktWstawienia = new Point(xSkrzynki, ySkrzynki);
                 skrzynka.TekstWarstwaJezykowa = StringSkrzynkaPocztowa;
                 elemPrzeslo.AddToList(skrzynka);
             }

@@ -685,41 +685,41 @@ namespace ObleTix.Wzory.MOF1G
             //Skrzynki pocztowe
             if (SkrzynkaPocztowa != SkrzynkaListy.brak)
             {
-                var sk = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
+                var skrzynka = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
                 // The default height is right under the top rail. Taller gates push the letterbox
                 // down so it rests on or below the upper module's horizontal profile, and never
                 // above the rail.
-                double y = PktWstaw.Y + odsunYGora + DRamy;
+                double ySkrzynki = PktWstaw.Y + odsunYGora + DRamy;
 
                 if (H > 1500 && H <= 1700)
                 {
-                    y = Math.Max(y, ph.YDolnejKrawedzi - sk.GetWysokoscSkrzynki - ph.SzerokoscProfil);
+                    ySkrzynki = Math.Max(ySkrzynki, ph.YDolnejKrawedzi - skrzynka.GetWysokoscSkrzynki - ph.SzerokoscProfil);
                 }
                 else if (H > 1700)
                 {
-                    y = Math.Max(y, ph.YDolnejKrawedzi);
+                    ySkrzynki = Math.Max(ySkrzynki, ph.YDolnejKrawedzi);
                 }
 
-                double x, szklo, przestrzen;
+                double xSkrzynki, xPola, szerokoscPola;
 
                 // Position names containing "SL" put the letterbox on the left leaf; all others
                 // put it on the right leaf, measured from the right outer stile.
                 if (PolozenieSkrzynki.ToString().Contains("SL"))
                 {
-                    szklo = X + DRamy;
-                    przestrzen = SoL;
+                    xPola = X + DRamy;
+                    szerokoscPola = SoL;
                 }
                 else
                 {
-                    szklo = XP;
-                    przestrzen = SoP;
+                    xPola = XP;
+                    szerokoscPola = SoP;
                 }
 
-                x = WyznaczXPolozeniaSkrzynka(szklo, sk.GetSzerokoscSkrzynki, przestrzen, RodzajWzoru.poziomy);
+                xSkrzynki = WyznaczXPolozeniaSkrzynka(xPola, skrzynka.GetSzerokoscSkrzynki, szerokoscPola, RodzajWzoru.poziomy);
 
-                sk.pktWstawienia = new Point(x, y);
-                sk.TekstWarstwaJezykowa = StringSkrzynkaPocztowa;
-                elemBD.AddToList(sk);
+                skrzynka.pktWstawienia = new Point(xSkrzynki, ySkrzynki);
+                skrzynka.TekstWarstwaJezykowa = StringSkrzynkaPocztowa;
+                elemBD.AddToList(skrzynka);
             }
 
             return elemBD;

@@ -515,7 +515,7 @@ namespace ObleTix.Wzory.MOF1G
             {
                 SkrzynkaNaListy skrzynka = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
 
-                double pktYGorny;
+                double ySkrzynki;
                 double poczatekRysowaniaRamyGornej = PktWstaw.Y + odsunYGora + DRamy;
 
                 // Between 1500 and 1700 the mailbox is pushed up so it ends above the upper band
@@ -524,20 +524,20 @@ namespace ObleTix.Wzory.MOF1G
                 // loop always runs at least once.
                 if (H > 1500 && H <= 1700)
                 {
-                    pktYGorny = Math.Max(poczatekRysowaniaRamyGornej,
+                    ySkrzynki = Math.Max(poczatekRysowaniaRamyGornej,
                                              (prGorny.YDolnejKrawedzi - skrzynka.GetWysokoscSkrzynki - prGorny.SzerokoscProfil));
                 }
                 else if (H > 1700)
                 {
-                    pktYGorny = Math.Max(poczatekRysowaniaRamyGornej, prGorny.YDolnejKrawedzi);
+                    ySkrzynki = Math.Max(poczatekRysowaniaRamyGornej, prGorny.YDolnejKrawedzi);
                 }
                 else
                 {
-                    pktYGorny = poczatekRysowaniaRamyGornej;
+                    ySkrzynki = poczatekRysowaniaRamyGornej;
                 }
 
-                double pktX = WyznaczXPolozeniaSkrzynka(PktStartBrama.X + wspKier * DRamy, skrzynka.GetSzerokoscSkrzynki, So, RodzajWzoru.poziomy, 0);
-                skrzynka.pktWstawienia = new Point(pktX, pktYGorny);
+                double xSkrzynki = WyznaczXPolozeniaSkrzynka(PktStartBrama.X + wspKier * DRamy, skrzynka.GetSzerokoscSkrzynki, So, RodzajWzoru.poziomy, 0);
+                skrzynka.pktWstawienia = new Point(xSkrzynki, ySkrzynki);
                 skrzynka.TekstWarstwaJezykowa = StringSkrzynkaPocztowa;
                 elemBP.AddToList(skrzynka);
             }

@@ -411,15 +411,15 @@ namespace ObleTix.Wzory.MOF1G
                 // The mailbox defaults to just under the top rail. For H from 1501 to 1700 it is
                 // raised to sit on the middle rail, and above 1700 it goes below that rail. It
                 // never goes above the default.
-                double yy = PktWstaw.Y + odsunYGora + DRamy;
+                double ySkrzynki = PktWstaw.Y + odsunYGora + DRamy;
                 if (H > 1500 && H <= 1700)
-                    yy = Math.Max(yy, profilPoziomyLewy.YDolnejKrawedzi - skrzynka.GetWysokoscSkrzynki - profilPoziomyLewy.SzerokoscProfil);
+                    ySkrzynki = Math.Max(ySkrzynki, profilPoziomyLewy.YDolnejKrawedzi - skrzynka.GetWysokoscSkrzynki - profilPoziomyLewy.SzerokoscProfil);
                 else if (H > 1700)
-                    yy = Math.Max(yy, profilPoziomyLewy.YDolnejKrawedzi);
+                    ySkrzynki = Math.Max(ySkrzynki, profilPoziomyLewy.YDolnejKrawedzi);
 
-                double xx = WyznaczXPolozeniaSkrzynka(xRamy + DRamy, skrzynka.GetSzerokoscSkrzynki, So, RodzajWzoru.poziomy);
+                double xSkrzynki = WyznaczXPolozeniaSkrzynka(xRamy + DRamy, skrzynka.GetSzerokoscSkrzynki, So, RodzajWzoru.poziomy);
 
-                skrzynka.pktWstawienia = new Point(xx, yy);
+                skrzynka.pktWstawienia = new Point(xSkrzynki, ySkrzynki);
 
                 skrzynka.TekstWarstwaJezykowa = StringSkrzynkaPocztowa;
                 elemFurtka.AddToList(skrzynka);

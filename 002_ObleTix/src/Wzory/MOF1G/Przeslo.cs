@@ -194,16 +194,16 @@ namespace ObleTix.Wzory.MOF1G
 
                 // Same height rule as the gate, keyed to the upper module's lower rail instead of
                 // a middle rail.
-                double yy = PktWstaw.Y + odsunYGora + szerProfilPoziomyRamyPrzesla;
+                double ySkrzynki = PktWstaw.Y + odsunYGora + szerProfilPoziomyRamyPrzesla;
                 if (H > 1500 && H <= 1700)
-                    yy = Math.Max(yy, dolnyProfilPrzesla.YDolnejKrawedzi - skrzynka.GetWysokoscSkrzynki - dolnyProfilPrzesla.SzerokoscProfil);
+                    ySkrzynki = Math.Max(ySkrzynki, dolnyProfilPrzesla.YDolnejKrawedzi - skrzynka.GetWysokoscSkrzynki - dolnyProfilPrzesla.SzerokoscProfil);
                 else if (H > 1700)
-                    yy = Math.Max(yy, dolnyProfilPrzesla.YDolnejKrawedzi);
+                    ySkrzynki = Math.Max(ySkrzynki, dolnyProfilPrzesla.YDolnejKrawedzi);
 
                 // Across the whole panel width, from the insertion X over L, not the inner span.
-                double xx = WyznaczXPolozeniaSkrzynka(PktWstaw.X, skrzynka.GetSzerokoscSkrzynki, L, RodzajWzoru.poziomy);
+                double xSkrzynki = WyznaczXPolozeniaSkrzynka(PktWstaw.X, skrzynka.GetSzerokoscSkrzynki, L, RodzajWzoru.poziomy);
 
-                skrzynka.pktWstawienia = new Point(xx, yy);
+                skrzynka.pktWstawienia = new Point(xSkrzynki, ySkrzynki);
 
                 skrzynka.TekstWarstwaJezykowa = StringSkrzynkaPocztowa;
                 elemPrzeslo.AddToList(skrzynka);

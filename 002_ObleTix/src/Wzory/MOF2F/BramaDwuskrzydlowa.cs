@@ -605,42 +605,42 @@ namespace ObleTix.Wzory.MOF2F
 
             if (SkrzynkaPocztowa != SkrzynkaListy.brak)
             {
-                SkrzynkaNaListy skrzynki = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
+                SkrzynkaNaListy skrzynka = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
                 // By default the mailbox hangs just below the top rail.
-                double yPolozenieSkrzynka = PktWstaw.Y + odsunYGora + DRamy;
+                double ySkrzynki = PktWstaw.Y + odsunYGora + DRamy;
                 if (H > 1500 && H <= 1700)
                 {
                     // profpoz is the middle rail of the last field drawn for the right leaf, and
                     // ilePol is at least 1, so it is set here. For H from 1501 to 1700 the box
                     // ends above that rail when there is room. Over 1700 it starts at the rail,
                     // but never higher than the top rail.
-                    yPolozenieSkrzynka = Math.Max(yPolozenieSkrzynka, profpoz.YDolnejKrawedzi - skrzynki.GetWysokoscSkrzynki - profpoz.SzerokoscProfil);
+                    ySkrzynki = Math.Max(ySkrzynki, profpoz.YDolnejKrawedzi - skrzynka.GetWysokoscSkrzynki - profpoz.SzerokoscProfil);
                 }
                 else if (H > 1700)
                 {
-                    yPolozenieSkrzynka = Math.Max(yPolozenieSkrzynka, profpoz.YDolnejKrawedzi);
+                    ySkrzynki = Math.Max(ySkrzynki, profpoz.YDolnejKrawedzi);
                 }
 
-                double xWstaw, odlegloscy;
+                double xPola, szerokoscPola;
                 // The leaf is chosen by whether the enum name contains "SL". Any other value goes
                 // to the right leaf, measured from right.
                 if (PolozenieSkrzynki.ToString().Contains("SL"))
                 {
-                    xWstaw = xSL + DRamy;
-                    odlegloscy = SoL;
+                    xPola = xSL + DRamy;
+                    szerokoscPola = SoL;
                 }
                 else
                 {
-                    xWstaw = right;
-                    odlegloscy = SoP;
+                    xPola = right;
+                    szerokoscPola = SoP;
                 }
 
-                double xPolozenieSkrzynka = WyznaczXPolozeniaSkrzynka(xWstaw, skrzynki.GetSzerokoscSkrzynki,
-                    odlegloscy, RodzajWzoru.poziomy, 0);
+                double xSkrzynki = WyznaczXPolozeniaSkrzynka(xPola, skrzynka.GetSzerokoscSkrzynki,
+                    szerokoscPola, RodzajWzoru.poziomy, 0);
 
-                skrzynki.pktWstawienia = new Point(xPolozenieSkrzynka, yPolozenieSkrzynka);
-                skrzynki.TekstWarstwaJezykowa = StringSkrzynkaPocztowa;
-                elemBD.AddToList(skrzynki);
+                skrzynka.pktWstawienia = new Point(xSkrzynki, ySkrzynki);
+                skrzynka.TekstWarstwaJezykowa = StringSkrzynkaPocztowa;
+                elemBD.AddToList(skrzynka);
             }
 
             return elemBD;

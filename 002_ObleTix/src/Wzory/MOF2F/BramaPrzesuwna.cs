@@ -544,27 +544,27 @@ namespace ObleTix.Wzory.MOF2F
 
             if (SkrzynkaPocztowa != SkrzynkaListy.brak)
             {
-                SkrzynkaNaListy skrzynkaPocztowa = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
+                SkrzynkaNaListy skrzynka = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
 
-                double ypom;
-                ypom = PktWstaw.Y + odsunYGora + DRamy;
+                double ySkrzynki;
+                ySkrzynki = PktWstaw.Y + odsunYGora + DRamy;
                 // For mid-height and tall gates the mailbox is pushed down to clear the separating
                 // rail. Math.Max keeps it from rising above the default position, which is given
                 // by odsunYGora.
                 if (H > 1500 && H <= 1700)
                 {
-                    ypom = Math.Max(ypom, rwyp.YDolnejKrawedzi - skrzynkaPocztowa.GetWysokoscSkrzynki - rwyp.SzerokoscProfil);
+                    ySkrzynki = Math.Max(ySkrzynki, rwyp.YDolnejKrawedzi - skrzynka.GetWysokoscSkrzynki - rwyp.SzerokoscProfil);
                 }
                 else if (H > 1700)
                 {
-                    ypom = Math.Max(ypom, rwyp.YDolnejKrawedzi);
+                    ySkrzynki = Math.Max(ySkrzynki, rwyp.YDolnejKrawedzi);
                 }
 
-                double xpom = WyznaczXPolozeniaSkrzynka(PktStartBrama.X + wspKier * DRamy, skrzynkaPocztowa.GetSzerokoscSkrzynki, So, RodzajWzoru.poziomy, 0);
-                skrzynkaPocztowa.pktWstawienia = new Point(xpom, ypom);
-                skrzynkaPocztowa.TekstWarstwaJezykowa = StringSkrzynkaPocztowa;
+                double xSkrzynki = WyznaczXPolozeniaSkrzynka(PktStartBrama.X + wspKier * DRamy, skrzynka.GetSzerokoscSkrzynki, So, RodzajWzoru.poziomy, 0);
+                skrzynka.pktWstawienia = new Point(xSkrzynki, ySkrzynki);
+                skrzynka.TekstWarstwaJezykowa = StringSkrzynkaPocztowa;
 
-                elemBP.AddToList(skrzynkaPocztowa);
+                elemBP.AddToList(skrzynka);
             }
 
             return elemBP;

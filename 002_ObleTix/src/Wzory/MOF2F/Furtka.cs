@@ -378,21 +378,21 @@ namespace ObleTix.Wzory.MOF2F
             if (SkrzynkaPocztowa != SkrzynkaListy.brak)
             {
                 SkrzynkaNaListy skrzynka = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
-                double yPolozeniaSkrzynki = PktWstaw.Y + odsunYGora + DRamy;
+                double ySkrzynki = PktWstaw.Y + odsunYGora + DRamy;
                 // For heights up to 1500 the box hangs under the top rail. From 1500 to 1700 it
                 // sits just above the middle rail. Above 1700 it sits below the middle rail. Max
                 // keeps it from rising above the top rail.
                 if (H > 1500 && H <= 1700)
                 {
-                    yPolozeniaSkrzynki = Math.Max(yPolozeniaSkrzynki, profL_2.YDolnejKrawedzi - skrzynka.GetWysokoscSkrzynki - profL_2.SzerokoscProfil);
+                    ySkrzynki = Math.Max(ySkrzynki, profL_2.YDolnejKrawedzi - skrzynka.GetWysokoscSkrzynki - profL_2.SzerokoscProfil);
                 }
                 else if (H > 1700)
                 {
-                    yPolozeniaSkrzynki = Math.Max(yPolozeniaSkrzynki, profL_2.YDolnejKrawedzi);
+                    ySkrzynki = Math.Max(ySkrzynki, profL_2.YDolnejKrawedzi);
                 }
-                double xPolozeniaSkrzynki = WyznaczXPolozeniaSkrzynka(xRamy + DRamy, skrzynka.GetSzerokoscSkrzynki, So, 
+                double xSkrzynki = WyznaczXPolozeniaSkrzynka(xRamy + DRamy, skrzynka.GetSzerokoscSkrzynki, So, 
                     RodzajWzoru.poziomy, 0);
-                skrzynka.pktWstawienia = new Point(xPolozeniaSkrzynki, yPolozeniaSkrzynki);
+                skrzynka.pktWstawienia = new Point(xSkrzynki, ySkrzynki);
                 skrzynka.TekstWarstwaJezykowa = StringSkrzynkaPocztowa;
                 elemFurtka.AddToList(skrzynka);
             }

@@ -173,18 +173,18 @@ namespace ObleTix.Wzory.MOF2F
                 SkrzynkaNaListy skrzynka = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
                 // The same height bands as the gate, but using the 25 rail of the panel and
                 // spanning the full width L.
-                double yPolozeniaSkrzynki = PktWstaw.Y + odsunYGora + szerProfilPoziomyRamyPrzesla;
+                double ySkrzynki = PktWstaw.Y + odsunYGora + szerProfilPoziomyRamyPrzesla;
                 if (H > 1500 && H <= 1700)
                 {
-                    yPolozeniaSkrzynki = Math.Max(yPolozeniaSkrzynki, profil_2.YDolnejKrawedzi - skrzynka.GetWysokoscSkrzynki - profil_2.SzerokoscProfil);
+                    ySkrzynki = Math.Max(ySkrzynki, profil_2.YDolnejKrawedzi - skrzynka.GetWysokoscSkrzynki - profil_2.SzerokoscProfil);
                 }
                 else if (H > 1700)
                 {
-                    yPolozeniaSkrzynki = Math.Max(yPolozeniaSkrzynki, profil_2.YDolnejKrawedzi);
+                    ySkrzynki = Math.Max(ySkrzynki, profil_2.YDolnejKrawedzi);
                 }
-                double xPolozeniaSkrzynki = WyznaczXPolozeniaSkrzynka(PktWstaw.X, skrzynka.GetSzerokoscSkrzynki, L,
+                double xSkrzynki = WyznaczXPolozeniaSkrzynka(PktWstaw.X, skrzynka.GetSzerokoscSkrzynki, L,
                     RodzajWzoru.poziomy, 0);
-                skrzynka.pktWstawienia = new Point(xPolozeniaSkrzynki, yPolozeniaSkrzynki);
+                skrzynka.pktWstawienia = new Point(xSkrzynki, ySkrzynki);
                 skrzynka.TekstWarstwaJezykowa = StringSkrzynkaPocztowa;
                 elemPrzeslo.AddToList(skrzynka);
             }

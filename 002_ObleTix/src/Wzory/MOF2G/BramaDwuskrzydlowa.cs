@@ -378,24 +378,24 @@ namespace ObleTix.Wzory.MOF2G
 
             if (SkrzynkaPocztowa != SkrzynkaListy.brak)
             {
-                SkrzynkaNaListy sp = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
+                SkrzynkaNaListy skrzynka = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
 
                 // The mailbox starts under the top bar. For taller gates it is pushed down so that
                 // it ends above or starts at the horizontal bar; prp then holds the bar of the
                 // last right-leaf-side field built on the left leaf.
-                double YpS = PktWstaw.Y + odsunYGora + DRamy;
+                double ySkrzynki = PktWstaw.Y + odsunYGora + DRamy;
 
-                if (H > 1500 && H <= 1700) { YpS = Math.Max(YpS, (prp.YDolnejKrawedzi - sp.GetWysokoscSkrzynki - prp.SzerokoscProfil)); }
-                else if (H > 1700) { YpS = Math.Max(YpS, prp.YDolnejKrawedzi); }
+                if (H > 1500 && H <= 1700) { ySkrzynki = Math.Max(ySkrzynki, (prp.YDolnejKrawedzi - skrzynka.GetWysokoscSkrzynki - prp.SzerokoscProfil)); }
+                else if (H > 1700) { ySkrzynki = Math.Max(ySkrzynki, prp.YDolnejKrawedzi); }
 
-                double Xp, Xpr, szerp;
+                double xSkrzynki, xPola, szerokoscPola;
                 // Placement names containing "SL" put the mailbox in the left leaf field, all
                 // others in the right one.
-                if (PolozenieSkrzynki.ToString().Contains("SL")) { Xpr = Xr + DRamy; szerp = SoL; }
-                else { Xpr = XW; szerp = SoP; }
-                Xp = WyznaczXPolozeniaSkrzynka(Xpr, sp.GetSzerokoscSkrzynki, szerp, RodzajWzoru.poziomy, 0);
+                if (PolozenieSkrzynki.ToString().Contains("SL")) { xPola = Xr + DRamy; szerokoscPola = SoL; }
+                else { xPola = XW; szerokoscPola = SoP; }
+                xSkrzynki = WyznaczXPolozeniaSkrzynka(xPola, skrzynka.GetSzerokoscSkrzynki, szerokoscPola, RodzajWzoru.poziomy, 0);
 
-                sp.pktWstawienia = new Point(Xp, YpS); sp.TekstWarstwaJezykowa = StringSkrzynkaPocztowa; elemBD.AddToList(sp);
+                skrzynka.pktWstawienia = new Point(xSkrzynki, ySkrzynki); skrzynka.TekstWarstwaJezykowa = StringSkrzynkaPocztowa; elemBD.AddToList(skrzynka);
             }
             return elemBD;
         }

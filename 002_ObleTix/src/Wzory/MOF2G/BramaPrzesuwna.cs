@@ -469,21 +469,21 @@ namespace ObleTix.Wzory.MOF2G {
 
 
             if (SkrzynkaPocztowa != SkrzynkaListy.brak) {
-                Konstrukcje.Pozostale.SkrzynkaNaListy sk = new Konstrukcje.Pozostale.SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
+                Konstrukcje.Pozostale.SkrzynkaNaListy skrzynka = new Konstrukcje.Pozostale.SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
 
-                double ys2Skrz = PktWstaw.Y + odsunYGora + DRamy;
+                double ySkrzynki = PktWstaw.Y + odsunYGora + DRamy;
                 // Between 1500 and 1700 the letterbox is pushed below the fixed band by its own
                 // height. Above 1700 its top starts at the band profile. The letterbox is never
                 // placed above the default offset under the top profile.
                 if (H > 1500 && H <= 1700) {
-                    ys2Skrz = Math.Max(ys2Skrz, ppion2.YDolnejKrawedzi - sk.GetWysokoscSkrzynki - ppion2.SzerokoscProfil);
+                    ySkrzynki = Math.Max(ySkrzynki, ppion2.YDolnejKrawedzi - skrzynka.GetWysokoscSkrzynki - ppion2.SzerokoscProfil);
                 } else if (H > 1700) {
-                    ys2Skrz = Math.Max(ys2Skrz, ppion2.YDolnejKrawedzi);
+                    ySkrzynki = Math.Max(ySkrzynki, ppion2.YDolnejKrawedzi);
                 }
-                double xSkrz = WyznaczXPolozeniaSkrzynka(PktStartBrama.X + wspKier*DRamy, sk.GetSzerokoscSkrzynki, So, RodzajWzoru.poziomy);
-                sk.pktWstawienia = new Point(xSkrz, ys2Skrz);
-                sk.TekstWarstwaJezykowa = StringSkrzynkaPocztowa;
-                elemBP.AddToList(sk);
+                double xSkrzynki = WyznaczXPolozeniaSkrzynka(PktStartBrama.X + wspKier*DRamy, skrzynka.GetSzerokoscSkrzynki, So, RodzajWzoru.poziomy);
+                skrzynka.pktWstawienia = new Point(xSkrzynki, ySkrzynki);
+                skrzynka.TekstWarstwaJezykowa = StringSkrzynkaPocztowa;
+                elemBP.AddToList(skrzynka);
             }
             return elemBP;
         }

@@ -448,20 +448,20 @@ namespace ObleTix.Wzory.MOF2G
             {
                 SkrzynkaNaListy skrzynka = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
 
-                double Y = PktWstaw.Y + odsunYGora + DRamy;
+                double ySkrzynki = PktWstaw.Y + odsunYGora + DRamy;
                 // For 1501 to 1700 mm gates the mailbox hangs so its bottom meets the top of the
                 // zone rail. Above 1700 it sits below that rail. Never higher than just under the
                 // top rail.
                 if (H > 1500 && H <= 1700)
                 {
-                    Y = Math.Max(Y, goryMiejsceSkrzynki.YDolnejKrawedzi - skrzynka.GetWysokoscSkrzynki - goryMiejsceSkrzynki.SzerokoscProfil);
+                    ySkrzynki = Math.Max(ySkrzynki, goryMiejsceSkrzynki.YDolnejKrawedzi - skrzynka.GetWysokoscSkrzynki - goryMiejsceSkrzynki.SzerokoscProfil);
                 }
                 else if (H > 1700)
                 {
-                    Y = Math.Max(Y, goryMiejsceSkrzynki.YDolnejKrawedzi);
+                    ySkrzynki = Math.Max(ySkrzynki, goryMiejsceSkrzynki.YDolnejKrawedzi);
                 }
-                double x_skrzynka = WyznaczXPolozeniaSkrzynka(xRamy + DRamy,skrzynka.GetSzerokoscSkrzynki,So, RodzajWzoru.poziomy);
-                skrzynka.pktWstawienia = new System.Windows.Point(x_skrzynka, Y);
+                double xSkrzynki = WyznaczXPolozeniaSkrzynka(xRamy + DRamy,skrzynka.GetSzerokoscSkrzynki,So, RodzajWzoru.poziomy);
+                skrzynka.pktWstawienia = new System.Windows.Point(xSkrzynki, ySkrzynki);
                 skrzynka.TekstWarstwaJezykowa = StringSkrzynkaPocztowa;
 
                 elemFurtka.AddToList(skrzynka);

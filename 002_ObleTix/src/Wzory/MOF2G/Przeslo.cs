@@ -189,18 +189,18 @@ namespace ObleTix.Wzory.MOF2G
                 SkrzynkaNaListy skrzynka = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
 
                 // Default mailbox position is just under the top rail (20 + 25 mm).
-                double Y = PktWstaw.Y + odsunYGora + szerProfilPoziomyRamyPrzesla;
+                double ySkrzynki = PktWstaw.Y + odsunYGora + szerProfilPoziomyRamyPrzesla;
                 //Czy warunki do wstawiania rozszerzonej skrzynki
                 if (H > 1500 && H <= 1700)
                 {
-                    Y = Math.Max(Y, prawaRama.YDolnejKrawedzi - skrzynka.GetWysokoscSkrzynki - prawaRama.SzerokoscProfil);
+                    ySkrzynki = Math.Max(ySkrzynki, prawaRama.YDolnejKrawedzi - skrzynka.GetWysokoscSkrzynki - prawaRama.SzerokoscProfil);
                 }
                 else if (H > 1700)
                 {
-                    Y = Math.Max(Y, prawaRama.YDolnejKrawedzi);
+                    ySkrzynki = Math.Max(ySkrzynki, prawaRama.YDolnejKrawedzi);
                 }
-                double x_skrzynka = WyznaczXPolozeniaSkrzynka(PktWstaw.X, skrzynka.GetSzerokoscSkrzynki, L, RodzajWzoru.poziomy);
-                skrzynka.pktWstawienia = new System.Windows.Point(x_skrzynka, Y);
+                double xSkrzynki = WyznaczXPolozeniaSkrzynka(PktWstaw.X, skrzynka.GetSzerokoscSkrzynki, L, RodzajWzoru.poziomy);
+                skrzynka.pktWstawienia = new System.Windows.Point(xSkrzynki, ySkrzynki);
                 skrzynka.TekstWarstwaJezykowa = StringSkrzynkaPocztowa;
                 elemPrzeslo.AddToList(skrzynka);
             }
