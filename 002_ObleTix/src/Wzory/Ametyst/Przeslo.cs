@@ -208,12 +208,10 @@ namespace ObleTix.Wzory.Ametyst
 				}
 				else
 				{
-					Point pktWstaw = this.PktWstaw;
-					ySkrzynki = pktWstaw.Y + (this.CzyLuk ? this.wysLuku : 0.0) + (double)this.wysPG + (double)this.DRamy;
+					ySkrzynki = this.PktWstaw.Y + (this.CzyLuk ? this.wysLuku : 0.0) + (double)this.wysPG + (double)this.DRamy;
 				}
-				double y2 = ySkrzynki;
 				double xSkrzynki = this.WyznaczXPolozeniaSkrzynka(this.PktWstaw.X, skrzynka.GetSzerokoscSkrzynki, (double)this.L, RodzajWzoru.pionowy, 0.0);
-				skrzynka.pktWstawienia = new Point(xSkrzynki, y2);
+				skrzynka.pktWstawienia = new Point(xSkrzynki, ySkrzynki);
 				skrzynka.TekstWarstwaJezykowa = this.StringSkrzynkaPocztowa;
 				this.elemPrzeslo.AddToList(skrzynka);
 			}

@@ -556,25 +556,19 @@ namespace ObleTix.Wzory.BerylAL
             if (this.SkrzynkaPocztowa != SkrzynkaListy.brak)
             {
                 ObleTix.Konstrukcje.Pozostale.SkrzynkaNaListy skrzynka = new ObleTix.Konstrukcje.Pozostale.SkrzynkaNaListy(this.SkrzynkaPocztowa, this.SkrzynkaPocztowaInnaWymiary);
-                double yDolSkrzynki;
-                double yGoraSkrzynki;
+                double ySkrzynki;
                 // On gates up to 1600 tall, the mailbox sits just below the top frame. On taller
                 // gates it sits above nine slats and eight spaces from the bottom, and its own
                 // height is taken off.
                 if (H <= 1600)
                 {
-                    var wys = y + odsunYGora + DRamy;
-                    yDolSkrzynki = wys;
-                    yGoraSkrzynki = wys;
+                    ySkrzynki = y + odsunYGora + DRamy;
                 }
                 else
                 {
                      //ostatnia sekcja wypelnienia
-                    var wys = y + h - this.odsunYDol - this.DRamy - this.o1 - 8 * this.rozstaw - 9 * szerProfilWyp - skrzynka.GetWysokoscSkrzynki;
-                    yDolSkrzynki = wys;
-                    yGoraSkrzynki = wys;
+                    ySkrzynki = y + h - this.odsunYDol - this.DRamy - this.o1 - 8 * this.rozstaw - 9 * szerProfilWyp - skrzynka.GetWysokoscSkrzynki;
                 }
-                yGoraSkrzynki = yDolSkrzynki;
                 var xSkrzynki = 0.0;
                 var xPola = 0.0;
                 var szerokoscPola = 0.0;
@@ -592,7 +586,7 @@ namespace ObleTix.Wzory.BerylAL
                 }
                 xSkrzynki = this.WyznaczXPolozeniaSkrzynka(xPola, skrzynka.GetSzerokoscSkrzynki, szerokoscPola, RodzajWzoru.poziomy);
 
-                skrzynka.pktWstawienia = new System.Windows.Point(xSkrzynki, yGoraSkrzynki);
+                skrzynka.pktWstawienia = new System.Windows.Point(xSkrzynki, ySkrzynki);
                 skrzynka.TekstWarstwaJezykowa = this.StringSkrzynkaPocztowa;
                 elemBD.AddToList(skrzynka);
             }

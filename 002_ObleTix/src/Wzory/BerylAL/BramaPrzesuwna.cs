@@ -506,10 +506,8 @@ namespace ObleTix.Wzory.BerylAL {
 				else {
 					ySkrzynki = (wspPocz - (o1) - (8 * rozstaw) - (9 * szerProfilWyp) - skrzynka.GetWysokoscSkrzynki);
 				}
-				// The Y value is carried through this variable into the insertion point.
-				double Xpotrzebny = ySkrzynki;
 				var xSkrzynki = WyznaczXPolozeniaSkrzynka(PktStartBrama.X + wspKier * DRamy, skrzynka.GetSzerokoscSkrzynki, So, RodzajWzoru.poziomy);
-				skrzynka.pktWstawienia = new Point(xSkrzynki, Xpotrzebny);
+				skrzynka.pktWstawienia = new Point(xSkrzynki, ySkrzynki);
 				skrzynka.TekstWarstwaJezykowa = StringSkrzynkaPocztowa;
 				elemBP.AddToList(skrzynka);
 			}

@@ -254,8 +254,6 @@ namespace ObleTix.Wzory.Jantar
             {
                 SkrzynkaNaListy skrzynka = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
                 double ySkrzynki;
-                int szerSkrzyniPocztowej;
-                szerSkrzyniPocztowej = skrzynka.GetSzerokoscSkrzynki;
 
 
                 // Panels up to 1700 high take the mailbox H1 above the bottom edge; taller ones
@@ -269,7 +267,7 @@ namespace ObleTix.Wzory.Jantar
                     ySkrzynki = CzyLuk ? PktWstaw.Y + wysLuku + wysPG + DRamy : PktWstaw.Y + wysPG + DRamy;
                 }
 
-                double xSkrzynki = WyznaczXPolozeniaSkrzynka(PktWstaw.X, szerSkrzyniPocztowej, L, RodzajWzoru.pionowy);
+                double xSkrzynki = WyznaczXPolozeniaSkrzynka(PktWstaw.X, skrzynka.GetSzerokoscSkrzynki, L, RodzajWzoru.pionowy);
 
                 skrzynka.pktWstawienia = new Point(xSkrzynki, ySkrzynki);
                 skrzynka.TekstWarstwaJezykowa = StringSkrzynkaPocztowa;

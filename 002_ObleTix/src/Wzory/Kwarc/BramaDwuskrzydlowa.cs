@@ -1386,21 +1386,18 @@ namespace ObleTix.Wzory.Kwarc
         {
             SkrzynkaNaListy skrzynka = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
 
-            double ySkrzynki, YRysowania;
+            double ySkrzynki;
             // On gates taller than 1500 the mailbox top is fixed 1450 above the bottom edge; lower
             // gates place it just under the top rail.
             if (this.H > 1500)
             {
                 ySkrzynki = PktWstaw.Y + H - 1450;
-                YRysowania = ySkrzynki;
             }
             else
             {
                 ySkrzynki = PktWstaw.Y + DRamy + 5;
                 //+ wysokosc z ramy + odstęp od górnej krawędzi
-                YRysowania = ySkrzynki;
             }
-            YRysowania = ySkrzynki;
 
             double xSkrzynki = 0, xPola = 0, szerokoscPola = 0;
 
@@ -1417,7 +1414,7 @@ namespace ObleTix.Wzory.Kwarc
                 szerokoscPola = SoP;
             }
             xSkrzynki = WyznaczXPolozeniaSkrzynka(xPola, skrzynka.GetSzerokoscSkrzynki, szerokoscPola, RodzajWzoru.pionowy);
-            skrzynka.pktWstawienia = new Point(xSkrzynki, YRysowania);
+            skrzynka.pktWstawienia = new Point(xSkrzynki, ySkrzynki);
             skrzynka.TekstWarstwaJezykowa = StringSkrzynkaPocztowa;
 
             elemBD.AddToList(skrzynka);

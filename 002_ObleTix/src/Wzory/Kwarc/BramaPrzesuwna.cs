@@ -785,20 +785,17 @@ namespace ObleTix.Wzory.Kwarc
             if (SkrzynkaPocztowa != SkrzynkaListy.brak)
             {
                 SkrzynkaNaListy skrzynka = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
-                double ySkrzynki, ye2;
+                double ySkrzynki;
                 // On gates taller than 1500, the mailbox sits 1450 above the bottom. Otherwise it
                 // sits just under the top frame.
                 if (H > 1500)
                 {
-                    ye2 = PktWstaw.Y + H - 1450;
-                    ySkrzynki = ye2;
+                    ySkrzynki = PktWstaw.Y + H - 1450;
                 }
                 else
                 {
-                    ye2 = PktWstaw.Y + DRamy + 5;
-                    ySkrzynki = ye2;
+                    ySkrzynki = PktWstaw.Y + DRamy + 5;
                 }
-                ySkrzynki = ye2;
                 // The mailbox X is chosen within So, starting after the frame depth.
                 double xSkrzynki = WyznaczXPolozeniaSkrzynka(PktStartBrama.X + wspKier * DRamy, skrzynka.GetSzerokoscSkrzynki, So, RodzajWzoru.pionowy);
                 skrzynka.pktWstawienia = new Point(xSkrzynki, ySkrzynki);

@@ -251,22 +251,16 @@ namespace ObleTix.Wzory.Kwarc
             {
                 Konstrukcje.Pozostale.SkrzynkaNaListy skrzynka = new Konstrukcje.Pozostale.SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
                 double ySkrzynki;
-                double yWybrane;
                 // On panels taller than 1500 the mailbox is placed 1450 above the bottom edge; on
                 // lower panels it goes right under the top frame.
                 if (H > 1500)
                 {
-                    double yOdDolu = PktWstaw.Y + H - 1450;
-                    ySkrzynki = yOdDolu;
-                    yWybrane = yOdDolu;
+                    ySkrzynki = PktWstaw.Y + H - 1450;
                 }
                 else
                 {
-                    double yOdGory = PktWstaw.Y + DRamy;
-                    ySkrzynki = yOdGory;
-                    yWybrane = yOdGory;
+                    ySkrzynki = PktWstaw.Y + DRamy;
                 }
-                ySkrzynki = yWybrane;
                 double xSkrzynki = WyznaczXPolozeniaSkrzynka(PktWstaw.X, skrzynka.GetSzerokoscSkrzynki, L, RodzajWzoru.pionowy);
                 skrzynka.pktWstawienia = new Point(xSkrzynki, ySkrzynki);
                 skrzynka.TekstWarstwaJezykowa = StringSkrzynkaPocztowa;
