@@ -616,7 +616,7 @@ namespace ObleTix.Wzory.Ametyst
                 }
 
                 //skrzynka
-                if ((int)SkrzynkaPocztowa != 0)
+                if (SkrzynkaPocztowa != SkrzynkaListy.brak)
                 {
                     SkrzynkaNaListy skrzynka = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
 

@@ -433,7 +433,7 @@ namespace ObleTix.Wzory.Ametyst
 			chwytakFurtki.zamekPoPrawej = zamekPoPrawej;
 			chwytakFurtki.pktWstawienia = pktWstawienia4;
 			elementKonstrukcji15.AddToList(chwytakFurtki);
-			if (this.SkrzynkaPocztowa != 0)
+			if (this.SkrzynkaPocztowa != SkrzynkaListy.brak)
 			{
 				SkrzynkaNaListy skrzynka = new SkrzynkaNaListy(this.SkrzynkaPocztowa, this.SkrzynkaPocztowaInnaWymiary);
 				// In the gate the mailbox always hangs under the top crossbar, and the bar offset

@@ -196,7 +196,7 @@ namespace ObleTix.Wzory.Ametyst
 			skrzynkaWyciecie.WyciecieSzerokosc = this.SzerWycieciaPodSkrzynke;
 			skrzynkaWyciecie.WyciecieWysokosc = this.WysWycieciaPodSkrzynke;
 			this.elemPrzeslo.AddToList(skrzynkaWyciecie);
-			if (this.SkrzynkaPocztowa != 0)
+			if (this.SkrzynkaPocztowa != SkrzynkaListy.brak)
 			{
 				SkrzynkaNaListy skrzynka = new SkrzynkaNaListy(this.SkrzynkaPocztowa, this.SkrzynkaPocztowaInnaWymiary);
 				double ySkrzynki;

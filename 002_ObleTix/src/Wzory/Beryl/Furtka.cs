@@ -94,7 +94,7 @@ namespace ObleTix.Wzory.Beryl
 
             // Opening direction value 0 is treated like L_UL: hinges on the left, so the frame
             // starts after the hinge space.
-            if ((int)kierunekOtwierania == 0 || kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL)
+            if (kierunekOtwierania == KierunekOtwieraniaFurtka.P_PO || kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL)
             {
                 odsxP = PktWstaw.X + DZawias;
             }
@@ -234,7 +234,7 @@ namespace ObleTix.Wzory.Beryl
             double odsuniecieZawiasPomocnicza = PktWstaw.X;
             // Hinges go on the hinge-side edge, 185 mm from the top and bottom; their X moves
             // inward by the strip or by the 180° hinge space.
-            if ((int)kierunekOtwierania == 0 || kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL)
+            if (kierunekOtwierania == KierunekOtwieraniaFurtka.P_PO || kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL)
             {
                 if (typMontazuFurtkaBrama == TypMontazuFurtkaBrama.listwyCeownikowe)
                 {
@@ -314,7 +314,7 @@ namespace ObleTix.Wzory.Beryl
 
             // The lock goes on the side opposite the hinges, 23 mm inside the frame edge, at
             // height Hk measured up from the bottom edge.
-            if ((int)kierunekOtwierania == 0 || kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL)
+            if (kierunekOtwierania == KierunekOtwieraniaFurtka.P_PO || kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL)
             {
                 czyZamekPrawy = true;
                 pktZamka = new System.Windows.Point(odsxP + (2 * DRamy) + So - 23, PktWstaw.Y + H - Hk);
@@ -341,7 +341,7 @@ namespace ObleTix.Wzory.Beryl
             // instead of 23.
             if (klamka == RodzajKlamki.Antaba)
             {
-                if ((int)kierunekOtwierania == 0 || kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL)
+                if (kierunekOtwierania == KierunekOtwieraniaFurtka.P_PO || kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL)
                 {
                     pktZamka = new System.Windows.Point(odsxP + (2 * DRamy) + So - 20, PktWstaw.Y + H - Hk);
                 }
@@ -369,7 +369,7 @@ namespace ObleTix.Wzory.Beryl
             {
                 var katownikMaskujacyFurtka = new Konstrukcje.PozostaleKonstrukcja.MaskownicaZawiasow
                 {
-                    XWstaw = (int)kierunekOtwierania == 0 ?
+                    XWstaw = kierunekOtwierania == KierunekOtwieraniaFurtka.P_PO ?
                     odsxP - DZawias : odsxP + (2 * DRamy) + So + DZawias - 70,
                     YDolnejKrawedzi = PktWstaw.Y + H,
                     DlugoscCeownik = H,

@@ -631,7 +631,7 @@ namespace ObleTix.Wzory.BerylAL
 			#region 17.Skrzynka na listy
 
 			//Wstawienie skrzynki na listy jeżeli użytkownik wybrał jakąś z palety istniejących
-			if ((int)SkrzynkaPocztowa != 0)
+			if (SkrzynkaPocztowa != SkrzynkaListy.brak)
 			{
 				SkrzynkaNaListy skrzynka = new SkrzynkaNaListy(this.SkrzynkaPocztowa, this.SkrzynkaPocztowaInnaWymiary);        //Wielkosć skrzynki na listy
 				// On gates taller than 1600, the box is placed above the ninth infill profile

@@ -695,7 +695,7 @@ namespace ObleTix.Wzory.Jaspis
             Point pktKatDom = new Point(0, 0);
             // With active leaf 0, the closing angle's right edge is at the right side of the
             // central gap. Otherwise its left edge is at the left side of the gap.
-            if (AktywneSkrzydloBD == 0)
+            if (AktywneSkrzydloBD == SkrzydloAktywne.L)
             {
                 pktKatDom = new Point(PktWstaw.X + L / 2 + SMiedzySkrzydl / 2d - LKatownikDomyk, PktWstaw.Y + H);
             }
@@ -721,7 +721,7 @@ namespace ObleTix.Wzory.Jaspis
 
                 // The lock sits on the active leaf's inner edge, just outside the central gap, Hk
                 // above the bottom. Leaf 0 puts the lock on the right.
-                if (AktywneSkrzydloBD == 0)
+                if (AktywneSkrzydloBD == SkrzydloAktywne.L)
                 {
                     startowePktPostawienia = new Point(PktWstaw.X + L / 2 - SMiedzySkrzydl / 2d - DRamy, PktWstaw.Y + H - Hk);
                     zamekPoPrawej = true;
