@@ -429,7 +429,7 @@ namespace ObleTix.Wzory.MOF2G
 
             if (CzyRysowacKatownikMaskujacyFurtka())
             {
-                MaskownicaZawiasow kniO = new MaskownicaZawiasow()
+                MaskownicaZawiasow maskownicaZawias = new MaskownicaZawiasow()
                 {
                     XWstaw = kierunekOtwierania == KierunekOtwieraniaFurtka.P_PO ? xRamy - DZawias : xRamy + (2 * DRamy) + So + DZawias - 70,
                     YDolnejKrawedzi = PktWstaw.Y + H,
@@ -440,7 +440,7 @@ namespace ObleTix.Wzory.MOF2G
 
                 };
 
-                elemFurtka.AddToList(kniO);
+                elemFurtka.AddToList(maskownicaZawias);
             }
 
 
