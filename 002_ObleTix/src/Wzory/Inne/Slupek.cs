@@ -162,7 +162,7 @@ namespace ObleTix.Wzory.Inne
 
             // The bar length is the post length minus the 380 top zone, a 10 gap and a 30 bottom
             // rail. For example, 1620 - 420 gives 1200.
-            double dlugoscTaghijahProfilu = dlugoscSlupa - 380 - 10 - 30;
+            double dlugoscPretow = dlugoscSlupa - 380 - 10 - 30;
 
             // The top 80x60 cap profile overhangs the left upright by 20. It is shortened to 100
             // when a post on the neighbouring side takes the rest of the span.
@@ -248,7 +248,7 @@ namespace ObleTix.Wzory.Inne
                 {
                     XWstaw = PktWstaw.X + 60,
                     SzerokoscProfil = 30,
-                    YDolnejKrawedzi = PktWstaw.Y + 380 + dlugoscTaghijahProfilu + 30,
+                    YDolnejKrawedzi = PktWstaw.Y + 380 + dlugoscPretow + 30,
                     PrzekrojProfil = "30x50",
                     DlugoscProfil = 180,
                     RysowacWypelnienie = true
@@ -280,7 +280,7 @@ namespace ObleTix.Wzory.Inne
                     {
                         XWstaw = PktWstaw.X + 60,
                         SzerokoscProfil = 30,
-                        YDolnejKrawedzi = PktWstaw.Y + 380 + dlugoscTaghijahProfilu - ge,
+                        YDolnejKrawedzi = PktWstaw.Y + 380 + dlugoscPretow - ge,
                         PrzekrojProfil = "30x50",
                         DlugoscProfil = 180,
                         RysowacWypelnienie = true
@@ -297,7 +297,7 @@ namespace ObleTix.Wzory.Inne
                         ,
                         Gp = 30
                         ,
-                        wysokoscMontazu = PktWstaw.Y + 380 + dlugoscTaghijahProfilu - ge - 30
+                        wysokoscMontazu = PktWstaw.Y + 380 + dlugoscPretow - ge - 30
                     };
 
                     listaPrzeszkodDlaTaghijahPrzeszkody.Add(pop);
@@ -310,9 +310,9 @@ namespace ObleTix.Wzory.Inne
                     KsztaltownikPionowy kp = new Konstrukcje.Wypelnienie.KsztaltownikPionowy()
                     {
                         XWstaw = PktWstaw.X + 60 + 40 + j * 50,
-                        YDolnejKrawedziKszt = PktWstaw.Y + 380 + dlugoscTaghijahProfilu,
-                        DlugoscKszt = dlugoscTaghijahProfilu,
-                        DlugoscRzeczywista = dlugoscTaghijahProfilu,
+                        YDolnejKrawedziKszt = PktWstaw.Y + 380 + dlugoscPretow,
+                        DlugoscKszt = dlugoscPretow,
+                        DlugoscRzeczywista = dlugoscPretow,
                         Przekroj = "20x20",
                         RysowacWypelnienie = true,
                         SzerokoscKszt = 20,                        

@@ -474,16 +474,16 @@ namespace ObleTix.Wzory.Jantar
             {
                 // podstawienie kolejnego pretu
                 double dlugoscPretu;
-                double przyleglaPrzekatneg2 = 0;
+                double odlOdSrodka = 0;
                 double x = 0;
-                double wierzcholekKoloZemi = XPocWstaw + this.DRamy + (this.So / 2);
+                double srodek = XPocWstaw + this.DRamy + (this.So / 2);
                 double xAktPretu = XPocWstaw + this.DRamy + o1Rysowanie + (i * this.rozstaw);
-                x = this.WyznaczDeltaDlaRysowaniaPretow(xAktPretu, wierzcholekKoloZemi, TypElementu.Furtka);
+                x = this.WyznaczDeltaDlaRysowaniaPretow(xAktPretu, srodek, TypElementu.Furtka);
                 // This is the horizontal distance from the bar to the middle of the opening,
                 // corrected by x. The arch uses it to give each bar its length.
-                przyleglaPrzekatneg2 = (powRysH / 2) - o1Rysowanie - (i * this.rozstaw) + x;
+                odlOdSrodka = (powRysH / 2) - o1Rysowanie - (i * this.rozstaw) + x;
 
-                dlugoscPretu = lukWzoru.LiczDlugoscProfiluWPozycji(przyleglaPrzekatneg2);
+                dlugoscPretu = lukWzoru.LiczDlugoscProfiluWPozycji(odlOdSrodka);
                 ZakonczeniePreta zak = new ObleTix.Konstrukcje.Pozostale.ZakonczeniePreta(new Point(XPocWstaw + this.DRamy + o1Rysowanie + (i * this.rozstaw), this.PktWstaw.Y + this.H - dlugoscPretu))
                 {
                     grot = this.ZakonczeniePretow,
