@@ -183,13 +183,13 @@ namespace ObleTix.Wzory.Agat
             }
 
             // The mailbox cut-out is always added, even when SkrzynkaPocztowa is brak.
-            SkrzynkaWyciecie sw = new SkrzynkaWyciecie
+            SkrzynkaWyciecie wycieciePodSkrzynke = new SkrzynkaWyciecie
             {
                 pktWstawienia = new Point(XWycieciaPodSkrzynke, PktWstaw.Y + H),
                 WyciecieSzerokosc = SzerWycieciaPodSkrzynke,
                 WyciecieWysokosc = WysWycieciaPodSkrzynke,
             };
-            elemPrzeslo.AddToList(sw);
+            elemPrzeslo.AddToList(wycieciePodSkrzynke);
 
             if (SkrzynkaPocztowa != SkrzynkaListy.brak)
             {

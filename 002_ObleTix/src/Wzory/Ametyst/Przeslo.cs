@@ -189,13 +189,13 @@ namespace ObleTix.Wzory.Ametyst
 				this.elemPrzeslo.AddToList(ksztaltownikPionowy);
 				this.elemPrzeslo.AddToList(zakonczeniePreta);
 			}
-			SkrzynkaWyciecie skrzynkaWyciecie = new SkrzynkaWyciecie();
+			SkrzynkaWyciecie wycieciePodSkrzynke = new SkrzynkaWyciecie();
 			// The installation-box cutout is always added here. Its size comes from the parsed
 			// parameters.
-			skrzynkaWyciecie.pktWstawienia = new Point(this.XWycieciaPodSkrzynke, this.PktWstaw.Y + (double)this.H);
-			skrzynkaWyciecie.WyciecieSzerokosc = this.SzerWycieciaPodSkrzynke;
-			skrzynkaWyciecie.WyciecieWysokosc = this.WysWycieciaPodSkrzynke;
-			this.elemPrzeslo.AddToList(skrzynkaWyciecie);
+			wycieciePodSkrzynke.pktWstawienia = new Point(this.XWycieciaPodSkrzynke, this.PktWstaw.Y + (double)this.H);
+			wycieciePodSkrzynke.WyciecieSzerokosc = this.SzerWycieciaPodSkrzynke;
+			wycieciePodSkrzynke.WyciecieWysokosc = this.WysWycieciaPodSkrzynke;
+			this.elemPrzeslo.AddToList(wycieciePodSkrzynke);
 			if (this.SkrzynkaPocztowa != SkrzynkaListy.brak)
 			{
 				SkrzynkaNaListy skrzynka = new SkrzynkaNaListy(this.SkrzynkaPocztowa, this.SkrzynkaPocztowaInnaWymiary);

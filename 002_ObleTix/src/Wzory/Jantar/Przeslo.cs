@@ -241,13 +241,13 @@ namespace ObleTix.Wzory.Jantar
                 };
                 elemPrzeslo.AddToList(eoX);
             }
-            SkrzynkaWyciecie sw = new SkrzynkaWyciecie()
+            SkrzynkaWyciecie wycieciePodSkrzynke = new SkrzynkaWyciecie()
             {
                 pktWstawienia = new Point(XWycieciaPodSkrzynke, PktWstaw.Y + H),
                 WyciecieSzerokosc = SzerWycieciaPodSkrzynke,
                 WyciecieWysokosc = WysWycieciaPodSkrzynke
             };
-            elemPrzeslo.AddToList(sw);
+            elemPrzeslo.AddToList(wycieciePodSkrzynke);
 
 
             if (SkrzynkaPocztowa != SkrzynkaListy.brak)

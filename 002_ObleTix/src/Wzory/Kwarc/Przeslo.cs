@@ -240,13 +240,13 @@ namespace ObleTix.Wzory.Kwarc
 
             // The cut-out is always added at the bottom edge; it is not tied to the mailbox
             // choice.
-            Konstrukcje.Pozostale.SkrzynkaWyciecie element6 = new Konstrukcje.Pozostale.SkrzynkaWyciecie
+            Konstrukcje.Pozostale.SkrzynkaWyciecie wycieciePodSkrzynke = new Konstrukcje.Pozostale.SkrzynkaWyciecie
             {
                 pktWstawienia = new Point(XWycieciaPodSkrzynke, PktWstaw.Y + H),
                 WyciecieSzerokosc = SzerWycieciaPodSkrzynke,
                 WyciecieWysokosc = WysWycieciaPodSkrzynke
             };
-            elemPrzeslo.AddToList(element6);
+            elemPrzeslo.AddToList(wycieciePodSkrzynke);
             if (SkrzynkaPocztowa != SkrzynkaListy.brak)
             {
                 Konstrukcje.Pozostale.SkrzynkaNaListy skrzynka = new Konstrukcje.Pozostale.SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
