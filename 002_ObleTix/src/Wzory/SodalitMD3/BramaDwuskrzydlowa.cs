@@ -611,20 +611,20 @@ namespace ObleTix.Wzory.SodalitMD3
                 SkrzynkaNaListy skrzynka = new SkrzynkaNaListy(this.SkrzynkaPocztowa, this.SkrzynkaPocztowaInnaWymiary);
                 double YPolSkrzynki = PktWstaw.Y + wysPG + DRamy;
                 double XPolSkrzynki = 0;
-                double XStartLewegoSkrzydla = 0;
-                double DlugoscSkrzydla = 0;
+                double xStartSkrzydla = 0;
+                double szerokoscSkrzydla = 0;
 
                 // The wing for the letterbox is chosen by whether the position name contains "SL".
                 // Any other value means the right wing.
                 if (PolozenieSkrzynki.ToString().Contains("SL"))
                 {
-                    XStartLewegoSkrzydla = XPozycjiZawiasaLewegoSkrzydla + DRamy;
-                    DlugoscSkrzydla = SoL;
+                    xStartSkrzydla = XPozycjiZawiasaLewegoSkrzydla + DRamy;
+                    szerokoscSkrzydla = SoL;
                 }
                 else
                 {
-                    XStartLewegoSkrzydla = XPozycjiZawiasaPrawegoSkrzydla;
-                    DlugoscSkrzydla = SoP;
+                    xStartSkrzydla = XPozycjiZawiasaPrawegoSkrzydla;
+                    szerokoscSkrzydla = SoP;
                 }
 
 
@@ -643,7 +643,7 @@ namespace ObleTix.Wzory.SodalitMD3
 
                 // The X position is centred within the chosen wing's inner width, according to the
                 // letterbox width.
-                XPolSkrzynki = WyznaczXPolozeniaSkrzynka(XStartLewegoSkrzydla, skrzynka.GetSzerokoscSkrzynki, DlugoscSkrzydla, RodzajWzoru.pionowy, 0);
+                XPolSkrzynki = WyznaczXPolozeniaSkrzynka(xStartSkrzydla, skrzynka.GetSzerokoscSkrzynki, szerokoscSkrzydla, RodzajWzoru.pionowy, 0);
 
 
                 skrzynka.pktWstawienia = new Point(XPolSkrzynki, YPolSkrzynki);

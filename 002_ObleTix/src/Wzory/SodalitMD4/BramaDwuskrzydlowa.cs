@@ -441,21 +441,21 @@ namespace ObleTix.Wzory.SodalitMD4
             if (this.SkrzynkaPocztowa != SkrzynkaListy.brak)
             {
                 ObleTix.Konstrukcje.Pozostale.SkrzynkaNaListy skrzynkaNaListy = new ObleTix.Konstrukcje.Pozostale.SkrzynkaNaListy(this.SkrzynkaPocztowa, this.SkrzynkaPocztowaInnaWymiary);
-                double temp99 = PktWstaw.Y + this.wysPG + this.DRamy;
-                double temp88 = 0;
-                double temp77 = 0;
-                double szerokosPrzeslonySLiSP = 0;
+                double ySkrzynki = PktWstaw.Y + this.wysPG + this.DRamy;
+                double xSkrzynki = 0;
+                double xStartSkrzydla = 0;
+                double szerokoscSkrzydla = 0;
                 // The leaf is read from the enum name, so any position containing "SL" puts the
                 // mailbox on the left leaf.
                 if (this.PolozenieSkrzynki.ToString().Contains("SL"))
                 {
-                    temp77 = x1 + DRamy;
-                    szerokosPrzeslonySLiSP = this.SoL;
+                    xStartSkrzydla = x1 + DRamy;
+                    szerokoscSkrzydla = this.SoL;
                 }
                 else
                 {
-                    temp77 = x2;
-                    szerokosPrzeslonySLiSP = this.SoP;
+                    xStartSkrzydla = x2;
+                    szerokoscSkrzydla = this.SoP;
                 }
                 // With closed ends the mailbox height depends on H. Heights of 1500 and below keep
                 // the default height.
@@ -463,19 +463,19 @@ namespace ObleTix.Wzory.SodalitMD4
                 {
                     if(H > 1500 && H <= 1600)
                     {
-                        temp99 = PktWstaw.Y + H - 1450;
+                        ySkrzynki = PktWstaw.Y + H - 1450;
                     }
                     else if(H > 1600 && H <= 1800)
                     {
-                        temp99 = PktWstaw.Y + DRamy + wysPG2 + 5;
+                        ySkrzynki = PktWstaw.Y + DRamy + wysPG2 + 5;
                     }
                     else if (H > 1800)
                     {
-                        temp99 = PktWstaw.Y + H - 1450;
+                        ySkrzynki = PktWstaw.Y + H - 1450;
                     }
                 }
-                temp88 = WyznaczXPolozeniaSkrzynka(temp77, skrzynkaNaListy.GetSzerokoscSkrzynki, szerokosPrzeslonySLiSP, RodzajWzoru.pionowy, 0);
-                skrzynkaNaListy.pktWstawienia = new Point(temp88, temp99);
+                xSkrzynki = WyznaczXPolozeniaSkrzynka(xStartSkrzydla, skrzynkaNaListy.GetSzerokoscSkrzynki, szerokoscSkrzydla, RodzajWzoru.pionowy, 0);
+                skrzynkaNaListy.pktWstawienia = new Point(xSkrzynki, ySkrzynki);
                 skrzynkaNaListy.TekstWarstwaJezykowa = StringSkrzynkaPocztowa;
                 elemBD.AddToList(skrzynkaNaListy);
             }                                                                            

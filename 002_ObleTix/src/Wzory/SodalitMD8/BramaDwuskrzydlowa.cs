@@ -509,19 +509,19 @@ namespace ObleTix.Wzory.SodalitMD8
             if (SkrzynkaPocztowa != SkrzynkaListy.brak)
             {
                 SkrzynkaNaListy skrz = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
-                double wysokoscSkrz = PktWstaw.Y + wysPG + DRamy;
-                double polozenieSkrzynki = 0, szerOdciecia = 0, szer2 = 0;
+                double ySkrzynki = PktWstaw.Y + wysPG + DRamy;
+                double xSkrzynki = 0, xStartSkrzydla = 0, szerokoscSkrzydla = 0;
                 // The mailbox goes on the left leaf when the position name contains "SL", and
                 // otherwise on the right leaf.
                 if (PolozenieSkrzynki.ToString().Contains("SL"))
                 {
-                    szerOdciecia = xLewe + DRamy;
-                    szer2 = SoL;
+                    xStartSkrzydla = xLewe + DRamy;
+                    szerokoscSkrzydla = SoL;
                 }
                 else
                 {
-                    szerOdciecia = PktWstaw.X + L - DRamy - (DZawias);
-                    szer2 = SoP;
+                    xStartSkrzydla = PktWstaw.X + L - DRamy - (DZawias);
+                    szerokoscSkrzydla = SoP;
                 }
 
                 // With a closed ending, some heights get their own mailbox height. Heights of 1500
@@ -530,19 +530,19 @@ namespace ObleTix.Wzory.SodalitMD8
                 {
                     if (H > 1500 && H <= 1600)
                     {
-                        wysokoscSkrz = PktWstaw.Y + H - 1450;
+                        ySkrzynki = PktWstaw.Y + H - 1450;
                     }
                     else if (H > 1600 && H <= 1800)
                     {
-                        wysokoscSkrz = PktWstaw.Y + DRamy + wysPG2 + 5;
+                        ySkrzynki = PktWstaw.Y + DRamy + wysPG2 + 5;
                     }
                     else if (H > 1800)
                     {
-                        wysokoscSkrz = PktWstaw.Y + H - 1450;
+                        ySkrzynki = PktWstaw.Y + H - 1450;
                     }
                 }
-                polozenieSkrzynki = WyznaczXPolozeniaSkrzynka(szerOdciecia, skrz.GetSzerokoscSkrzynki, szer2, RodzajWzoru.pionowy);
-                skrz.pktWstawienia = new Point(polozenieSkrzynki, wysokoscSkrz);
+                xSkrzynki = WyznaczXPolozeniaSkrzynka(xStartSkrzydla, skrz.GetSzerokoscSkrzynki, szerokoscSkrzydla, RodzajWzoru.pionowy);
+                skrz.pktWstawienia = new Point(xSkrzynki, ySkrzynki);
                 skrz.TekstWarstwaJezykowa = StringSkrzynkaPocztowa;
                 elemBD.AddToList(skrz);
             }

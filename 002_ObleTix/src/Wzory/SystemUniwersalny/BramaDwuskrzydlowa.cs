@@ -514,26 +514,25 @@ namespace ObleTix.Wzory.SystemUniwersalny
             if (SkrzynkaPocztowa != SkrzynkaListy.brak)
             {
                 SkrzynkaNaListy skrzynka = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
-                // Despite its name this is a y value: the box top sits just below the top
-                // crossbar.
-                double polX3 = PktWstaw.Y + DPoprzeczki + odsunYGora;
-                double polX4 = 0;
-                double polX5 = 0;
-                double polX6 = 0;
+                // The box top sits just below the top crossbar.
+                double ySkrzynki = PktWstaw.Y + DPoprzeczki + odsunYGora;
+                double xSkrzynki = 0;
+                double xStartSkrzydla = 0;
+                double szerokoscSkrzydla = 0;
                 // Matches on the enum name, so any position whose name contains "SL" places the
                 // box in the left leaf.
                 if (PolozenieSkrzynki.ToString().Contains("SL"))
                 {
-                    polX5 = x1 + DRamy;
-                    polX6 = SoL;
+                    xStartSkrzydla = x1 + DRamy;
+                    szerokoscSkrzydla = SoL;
                 }
                 else
                 {
-                    polX5 = x2;
-                    polX6 = SoP;
+                    xStartSkrzydla = x2;
+                    szerokoscSkrzydla = SoP;
                 }
-                polX4 = WyznaczXPolozeniaSkrzynka(polX5, skrzynka.GetSzerokoscSkrzynki, polX6, RodzajWzoru.pionowy);
-                skrzynka.pktWstawienia = new Point(polX4, polX3);
+                xSkrzynki = WyznaczXPolozeniaSkrzynka(xStartSkrzydla, skrzynka.GetSzerokoscSkrzynki, szerokoscSkrzydla, RodzajWzoru.pionowy);
+                skrzynka.pktWstawienia = new Point(xSkrzynki, ySkrzynki);
                 skrzynka.TekstWarstwaJezykowa = StringSkrzynkaPocztowa;
                 elemBD.AddToList(skrzynka);
             }

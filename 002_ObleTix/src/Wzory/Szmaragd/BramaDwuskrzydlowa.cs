@@ -856,26 +856,26 @@ namespace ObleTix.Wzory.Szmaragd
             {
                 SkrzynkaNaListy skp = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
                 // The letterbox hangs below the top crossbar.
-                double paslike = CzyLuk ? PktWstaw.Y + wysLuku + wysPG + (DRamy) : PktWstaw.Y + wysPG + (DRamy);
-                double yx = 0;
-                double pws = 0;
-                double sirma = 0;
+                double ySkrzynki = CzyLuk ? PktWstaw.Y + wysLuku + wysPG + (DRamy) : PktWstaw.Y + wysPG + (DRamy);
+                double xSkrzynki = 0;
+                double xStartSkrzydla = 0;
+                double szerokoscSkrzydla = 0;
                 // The side is chosen by checking the enum name for "SL". Any other value places
                 // the letterbox on the right leaf.
                 if (PolozenieSkrzynki.ToString().Contains("SL"))
                 {
-                    pws = kx + DRamy;
-                    sirma = SoL;
+                    xStartSkrzydla = kx + DRamy;
+                    szerokoscSkrzydla = SoL;
                 }
                 else
                 {
-                    pws = pkx;
-                    sirma = SoP;
+                    xStartSkrzydla = pkx;
+                    szerokoscSkrzydla = SoP;
                 }
 
-                yx = WyznaczXPolozeniaSkrzynka(pws, skp.GetSzerokoscSkrzynki, sirma, RodzajWzoru.pionowy, 0);
+                xSkrzynki = WyznaczXPolozeniaSkrzynka(xStartSkrzydla, skp.GetSzerokoscSkrzynki, szerokoscSkrzydla, RodzajWzoru.pionowy, 0);
 
-                skp.pktWstawienia = new Point(yx, paslike);
+                skp.pktWstawienia = new Point(xSkrzynki, ySkrzynki);
                 skp.TekstWarstwaJezykowa = StringSkrzynkaPocztowa;
                 elemBD.AddToList(skp);
 

@@ -834,23 +834,23 @@ namespace ObleTix.Wzory.Trawertyn
                 }
 
                 double pktX = 0;
-                double szerBramaDoXSkrzynki = 0;
-                double szerZabudPolaSkrzynki = 0;
+                double xStartSkrzydla = 0;
+                double szerokoscSkrzydla = 0;
                 // A position name containing "SL" places the box in the left wing. Any other value
                 // uses the right wing.
                 if (PolozenieSkrzynki.ToString().Contains("SL"))//jezeli skrzynka znajduje siê po lewej
                 {
-                    szerBramaDoXSkrzynki = XS + DRamy;
-                    szerZabudPolaSkrzynki = SoL;
+                    xStartSkrzydla = XS + DRamy;
+                    szerokoscSkrzydla = SoL;
                 }
                 else//jezeli skrzynka znajdzie siê po prawej
                 {
-                    szerBramaDoXSkrzynki = XS1;
-                    szerZabudPolaSkrzynki = SoP;
+                    xStartSkrzydla = XS1;
+                    szerokoscSkrzydla = SoP;
                 }
                 // The box X is found within the chosen wing's opening, passing that wing's start
                 // and clear width.
-                pktX = WyznaczXPolozeniaSkrzynka(szerBramaDoXSkrzynki, skrzynkaNaListy.GetSzerokoscSkrzynki, szerZabudPolaSkrzynki, RodzajWzoru.poziomy, 0);
+                pktX = WyznaczXPolozeniaSkrzynka(xStartSkrzydla, skrzynkaNaListy.GetSzerokoscSkrzynki, szerokoscSkrzydla, RodzajWzoru.poziomy, 0);
 
                 skrzynkaNaListy.pktWstawienia = new Point(pktX, pktY);
                 skrzynkaNaListy.TekstWarstwaJezykowa = StringSkrzynkaPocztowa;

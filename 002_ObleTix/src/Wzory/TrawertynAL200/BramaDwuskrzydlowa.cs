@@ -799,39 +799,39 @@ namespace ObleTix.Wzory.TrawertynAL200
             {
                 SkrzynkaNaListy skrzynka = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
 
-                double przedsSkrzynkaY;
+                double ySkrzynki;
                 // On frames up to 1600 high, the mailbox goes just under the top frame. On taller
                 // ones it sits above nine slats and eight gaps, counted up from the bottom
                 // profile, which matches the slat stacking above.
                 if (wysRama <= 1600)
                 {
-                    przedsSkrzynkaY = PktWstaw.Y + odsunYGora + DRamy;
+                    ySkrzynki = PktWstaw.Y + odsunYGora + DRamy;
                 }
                 else
                 {
-                    przedsSkrzynkaY = PktWstaw.Y + H - odsunYDol - DRamy - o1 - 8 * rozstaw - 9 * szerProfilWyp - skrzynka.GetWysokoscSkrzynki;
+                    ySkrzynki = PktWstaw.Y + H - odsunYDol - DRamy - o1 - 8 * rozstaw - 9 * szerProfilWyp - skrzynka.GetWysokoscSkrzynki;
                 }
 
-                double przedsSkrzynkaX = 0;
-                double start = 0;
-                double szerPotrzebna = 0;
+                double xSkrzynki = 0;
+                double xStartSkrzydla = 0;
+                double szerokoscSkrzydla = 0;
 
                 // The position is tested by its enum name: any name containing "SL" means the left
                 // leaf, and everything else uses the right leaf.
                 if(PolozenieSkrzynki.ToString().Contains("SL"))
                 {
-                    start = xgrzygrza + DRamy;
-                    szerPotrzebna = SoL;
+                    xStartSkrzydla = xgrzygrza + DRamy;
+                    szerokoscSkrzydla = SoL;
                 }
                 else //Dla SP i inne, zawsze domyslne to SP!
                 {
-                    start = xpr;
-                    szerPotrzebna = SoP;
+                    xStartSkrzydla = xpr;
+                    szerokoscSkrzydla = SoP;
                 }
 
-                przedsSkrzynkaX = WyznaczXPolozeniaSkrzynka(start, skrzynka.GetSzerokoscSkrzynki, szerPotrzebna, RodzajWzoru.poziomy);
+                xSkrzynki = WyznaczXPolozeniaSkrzynka(xStartSkrzydla, skrzynka.GetSzerokoscSkrzynki, szerokoscSkrzydla, RodzajWzoru.poziomy);
 
-                skrzynka.pktWstawienia = new Point(przedsSkrzynkaX, przedsSkrzynkaY);
+                skrzynka.pktWstawienia = new Point(xSkrzynki, ySkrzynki);
                 skrzynka.TekstWarstwaJezykowa = StringSkrzynkaPocztowa;
                 elemBD.AddToList(skrzynka);
             }

@@ -839,9 +839,9 @@ namespace ObleTix.Wzory.TrawertynAL400
             if (SkrzynkaPocztowa != SkrzynkaListy.brak)
             {
                 SkrzynkaNaListy skrzynka = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
-                double num5 = 0.0;
-                double num6 = 0.0;
-                double num7 = 0.0;
+                double ySkrzynki = 0.0;
+                double xStartSkrzydla = 0.0;
+                double szerokoscSkrzydla = 0.0;
                 double num8;
                 // Gates up to 1600 tall take the box just under the top frame. Taller gates
                 // position it upward from the bottom past nine slats and eight gaps, which is 5 +
@@ -849,32 +849,32 @@ namespace ObleTix.Wzory.TrawertynAL400
                 if (H <= 1600)
                 {
                     num8 = PktWstaw.Y + odsunYGora + DRamy;
-                    num5 = num8;
+                    ySkrzynki = num8;
                 }
                 else
                 {
                     num8 = PktWstaw.Y + H - odsunYDol - DRamy - o1 - 8 * rozstaw - 9 * szerProfilWyp -
                               skrzynka.GetWysokoscSkrzynki;
-                    num5 = num8;
+                    ySkrzynki = num8;
                 }
 
-                num5 = num8;
-                double num9 = 0.0;
+                ySkrzynki = num8;
+                double xSkrzynki = 0.0;
                 // The leaf is chosen by whether the position name contains "SL". Any other
                 // position uses the right leaf's opening.
                 if (PolozenieSkrzynki.ToString().Contains("SL"))
                 {
-                    num6 = XWstawRamyL + DRamy;
-                    num7 = SoL;
+                    xStartSkrzydla = XWstawRamyL + DRamy;
+                    szerokoscSkrzydla = SoL;
                 }
                 else
                 {
-                    num6 = x2;
-                    num7 = SoP;
+                    xStartSkrzydla = x2;
+                    szerokoscSkrzydla = SoP;
                 }
-                num9 = this.WyznaczXPolozeniaSkrzynka(num6, skrzynka.GetSzerokoscSkrzynki, num7,
+                xSkrzynki = this.WyznaczXPolozeniaSkrzynka(xStartSkrzydla, skrzynka.GetSzerokoscSkrzynki, szerokoscSkrzydla,
                     RodzajWzoru.poziomy, 0.0);
-                skrzynka.pktWstawienia = new Point(num9, num5);
+                skrzynka.pktWstawienia = new Point(xSkrzynki, ySkrzynki);
                 skrzynka.TekstWarstwaJezykowa = StringSkrzynkaPocztowa;
                 elemBD.AddToList(skrzynka);
             }

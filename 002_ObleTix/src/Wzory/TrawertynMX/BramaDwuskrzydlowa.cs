@@ -835,24 +835,24 @@ namespace ObleTix.Wzory.TrawertynMX
                     yPktSkrzynkiPocztowej = PktWstaw.Y + H - 1135 - SkrzynkaPocztowaNaListy.GetWysokoscSkrzynki;
                 }
                 double xPktSkrzynkiPocztowej = 0;
-                double szerOtworu = 0;
-                double szerOtworuWolnego = 0;
+                double xStartSkrzydla = 0;
+                double szerokoscSkrzydla = 0;
 
                 // The box goes into the left leaf's opening only when the position name contains
                 // "SL". Any other position means the right leaf.
                 if (PolozenieSkrzynki.ToString().Contains("SL"))
                 {
-                    szerOtworu = XpocSL + DRamy;
-                    szerOtworuWolnego = SoL;
+                    xStartSkrzydla = XpocSL + DRamy;
+                    szerokoscSkrzydla = SoL;
                 }
                 else
                 {
-                    szerOtworu = XpocSP;
-                    szerOtworuWolnego = SoP;
+                    xStartSkrzydla = XpocSP;
+                    szerokoscSkrzydla = SoP;
                 }
 
-                xPktSkrzynkiPocztowej = WyznaczXPolozeniaSkrzynka(szerOtworu, SkrzynkaPocztowaNaListy.GetSzerokoscSkrzynki,
-                                                            szerOtworuWolnego, RodzajWzoru.poziomy);
+                xPktSkrzynkiPocztowej = WyznaczXPolozeniaSkrzynka(xStartSkrzydla, SkrzynkaPocztowaNaListy.GetSzerokoscSkrzynki,
+                                                            szerokoscSkrzydla, RodzajWzoru.poziomy);
 
                 SkrzynkaPocztowaNaListy.pktWstawienia = new Point(xPktSkrzynkiPocztowej, yPktSkrzynkiPocztowej);
                 SkrzynkaPocztowaNaListy.TekstWarstwaJezykowa = StringSkrzynkaPocztowa;

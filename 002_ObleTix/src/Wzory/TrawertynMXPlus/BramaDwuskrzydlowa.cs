@@ -933,7 +933,7 @@ namespace ObleTix.Wzory.TrawertynMXPlus
                 double SzerPola = 0;
                 double XWstaw = 0;
                                 
-                double x3 = 0;
+                double xSkrzynki = 0;
 
                 // The leaf is chosen from the position name. Any position without "SL" goes to the
                 // right leaf.
@@ -950,8 +950,8 @@ namespace ObleTix.Wzory.TrawertynMXPlus
 
                 // For the right leaf, XWstaw is the outer stile and not the start of the clear
                 // span. The two leaves are passed different reference points here.
-                x3 = WyznaczXPolozeniaSkrzynka(XWstaw, sx.GetSzerokoscSkrzynki, SzerPola, RodzajWzoru.poziomy, 0);
-                sx.pktWstawienia = new Point(x3, PktY);
+                xSkrzynki = WyznaczXPolozeniaSkrzynka(XWstaw, sx.GetSzerokoscSkrzynki, SzerPola, RodzajWzoru.poziomy, 0);
+                sx.pktWstawienia = new Point(xSkrzynki, PktY);
                 sx.TekstWarstwaJezykowa = StringSkrzynkaPocztowa;
                 elemBD.AddToList(sx);
             }
