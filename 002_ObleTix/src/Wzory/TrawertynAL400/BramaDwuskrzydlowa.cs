@@ -364,24 +364,24 @@ namespace ObleTix.Wzory.TrawertynAL400
                 zakonczenieWypLDwa = zakonczenieWypLDwa.WybierzZakonczeniePreta();
                 elemBD.AddToList(profilWypLDwa);
                 elemBD.AddToList(zakonczenieWypLDwa);
-                double num5 = 0.0;
-                // Slats pair up. num6 is 1 on every other slat, and only those slats add a rozstaw
-                // gap of 20. With an odd count, j = 0 sits on the bottom frame and later slats
+                double yPret = 0.0;
+                // Slats pair up. mnoznikOdstepu is 1 on every other slat, and only those slats add
+                // a rozstaw gap of 20. With an odd count, j = 0 sits on the bottom frame and later slats
                 // step up by 220, then 200, then 220, and so on. With an even count, the gap falls
                 // on the even slats instead, so the first slat is lifted 20.
-                int val1 = ilPret % 2 == 0 ? 1 : 0;
+                int parzystoscStartowa = ilPret % 2 == 0 ? 1 : 0;
                 for (int j = 0; j < n; ++j)
                 {
-                    int num6 = j % 2 != val1 ? 1 : 0;
+                    int mnoznikOdstepu = j % 2 != parzystoscStartowa ? 1 : 0;
                     if (j == 0)
                     {
                         // The first slat is positioned from the bottom frame. Each later slat is
                         // positioned relative to the one before it, so the order of j matters.
-                        num5 = this.PktWstaw.Y + this.H - this.DRamyDol - this.rozstaw * num6;
+                        yPret = this.PktWstaw.Y + this.H - this.DRamyDol - this.rozstaw * mnoznikOdstepu;
                     }
                     else
                     {
-                        num5 -= this.rozstaw * num6 + this.szerProfilWyp;
+                        yPret -= this.rozstaw * mnoznikOdstepu + this.szerProfilWyp;
                     }
 
                     KsztaltownikPoziomy profilPoziom = new KsztaltownikPoziomy();
@@ -395,7 +395,7 @@ namespace ObleTix.Wzory.TrawertynAL400
                         profilPoziom = new KsztaltownikPoziomy
                         {
                             XWstaw = x1 + this.szerokoscProfilu,
-                            YDolnejKrawedzi = num5,
+                            YDolnejKrawedzi = yPret,
                             DlugoscKszt = this.szerPola - 2.0 * this.szerokoscProfilu,
                             DlugoscRzeczywista = this.szerPola - 2.0 * this.szerokoscProfilu + 2.0 * this.wsuniecieProfliWyp,
                             Przekroj = "200x20x1.9",
@@ -409,7 +409,7 @@ namespace ObleTix.Wzory.TrawertynAL400
                         profilPoziom = new KsztaltownikPoziomy
                         {
                             XWstaw = x1 + this.szerokoscProfilu,
-                            YDolnejKrawedzi = num5,
+                            YDolnejKrawedzi = yPret,
                             DlugoscKszt = this.szerPola - 2.0 * this.szerokoscProfilu,
                             DlugoscRzeczywista = this.szerPola - 2.0 * this.szerokoscProfilu + 2.0 * this.wsuniecieProfliWyp,
                             Przekroj = "200x20x1.9",
@@ -423,7 +423,7 @@ namespace ObleTix.Wzory.TrawertynAL400
                         profilPoziom = new KsztaltownikPoziomy
                         {
                             XWstaw = x1 + this.szerokoscProfilu,
-                            YDolnejKrawedzi = num5,
+                            YDolnejKrawedzi = yPret,
                             DlugoscKszt = this.szerPola - 2.0 * this.szerokoscProfilu,
                             DlugoscRzeczywista = this.szerPola - 2.0 * this.szerokoscProfilu + 2.0 * this.wsuniecieProfliWyp,
                             Przekroj = "200x20x1.9",
@@ -437,7 +437,7 @@ namespace ObleTix.Wzory.TrawertynAL400
                         profilPoziom = new KsztaltownikPoziomy
                         {
                             XWstaw = x1 + szerokoscProfilu,
-                            YDolnejKrawedzi = num5,
+                            YDolnejKrawedzi = yPret,
                             DlugoscKszt = this.szerPola - 2.0 * this.szerokoscProfilu,
                             DlugoscRzeczywista = this.szerPola - 2.0 * this.szerokoscProfilu + 2.0 * this.wsuniecieProfliWyp,
                             Przekroj = "200x20x1.9",
@@ -622,22 +622,22 @@ namespace ObleTix.Wzory.TrawertynAL400
                 zakonczenieProfilPraweDwa = zakonczenieProfilPraweDwa.WybierzZakonczeniePreta();
                 elemBD.AddToList(profilPraweDwa);
                 elemBD.AddToList(zakonczenieProfilPraweDwa);
-                double num5 = 0.0;
-                int val1 = ilPret % 2 == 0 ? 1 : 0;
+                double yPret = 0.0;
+                int parzystoscStartowa = ilPret % 2 == 0 ? 1 : 0;
                 // Right-side slats are drawn only when the count reports no non-standard slats,
                 // while the left side always draws them.
                 if (ilPretNiestandardowych == 0)
                 {
                     for (int j = 0; j < n; ++j)
                     {
-                        int num6 = j % 2 != val1 ? 1 : 0;
+                        int mnoznikOdstepu = j % 2 != parzystoscStartowa ? 1 : 0;
                         if (j == 0)
                         {
-                            num5 = this.PktWstaw.Y + this.H - this.DRamyDol - this.rozstaw * num6;
+                            yPret = this.PktWstaw.Y + this.H - this.DRamyDol - this.rozstaw * mnoznikOdstepu;
                         }
                         else
                         {
-                            num5 -= this.rozstaw * num6 + this.szerProfilWyp;
+                            yPret -= this.rozstaw * mnoznikOdstepu + this.szerProfilWyp;
                         }
 
                         KsztaltownikPoziomy profilPrawyPoziom = new KsztaltownikPoziomy();
@@ -648,7 +648,7 @@ namespace ObleTix.Wzory.TrawertynAL400
                             profilPrawyPoziom = new KsztaltownikPoziomy
                             {
                                 XWstaw = x3 - this.szerokoscProfilu,
-                                YDolnejKrawedzi = num5,
+                                YDolnejKrawedzi = yPret,
                                 DlugoscKszt = -szerPola + 2.0 * szerokoscProfilu,
                                 DlugoscRzeczywista = this.szerPola - 2.0 * this.szerokoscProfilu + 2.0 * this.wsuniecieProfliWyp,
                                 Przekroj = "200x20x1.9",
@@ -662,7 +662,7 @@ namespace ObleTix.Wzory.TrawertynAL400
                             profilPrawyPoziom = new KsztaltownikPoziomy
                             {
                                 XWstaw = x3 - this.szerokoscProfilu,
-                                YDolnejKrawedzi = num5,
+                                YDolnejKrawedzi = yPret,
                                 DlugoscKszt = -szerPola + 2.0 * szerokoscProfilu,
                                 DlugoscRzeczywista = this.szerPola - 2.0 * this.szerokoscProfilu + 2.0 * this.wsuniecieProfliWyp,
                                 Przekroj = "200x20x1.9",
@@ -676,7 +676,7 @@ namespace ObleTix.Wzory.TrawertynAL400
                             profilPrawyPoziom = new KsztaltownikPoziomy
                             {
                                 XWstaw = x3 - this.szerokoscProfilu,
-                                YDolnejKrawedzi = num5,
+                                YDolnejKrawedzi = yPret,
                                 DlugoscKszt = -szerPola + 2.0 * szerokoscProfilu,
                                 DlugoscRzeczywista = this.szerPola - 2.0 * this.szerokoscProfilu + 2.0 * this.wsuniecieProfliWyp,
                                 Przekroj = "200x20x1.9",
@@ -690,7 +690,7 @@ namespace ObleTix.Wzory.TrawertynAL400
                             profilPrawyPoziom = new KsztaltownikPoziomy
                             {
                                 XWstaw = x3 - this.szerokoscProfilu,
-                                YDolnejKrawedzi = num5,
+                                YDolnejKrawedzi = yPret,
                                 DlugoscKszt = -szerPola + 2.0 * szerokoscProfilu,
                                 DlugoscRzeczywista = this.szerPola - 2.0 * this.szerokoscProfilu + 2.0 * this.wsuniecieProfliWyp,
                                 Przekroj = "200x20x1.9",
@@ -842,23 +842,19 @@ namespace ObleTix.Wzory.TrawertynAL400
                 double ySkrzynki = 0.0;
                 double xStartSkrzydla = 0.0;
                 double szerokoscSkrzydla = 0.0;
-                double num8;
                 // Gates up to 1600 tall take the box just under the top frame. Taller gates
                 // position it upward from the bottom past nine slats and eight gaps, which is 5 +
                 // 180 + 30 + 160 + 1800 = 2175 plus the box height above the bottom edge.
                 if (H <= 1600)
                 {
-                    num8 = PktWstaw.Y + odsunYGora + DRamy;
-                    ySkrzynki = num8;
+                    ySkrzynki = PktWstaw.Y + odsunYGora + DRamy;
                 }
                 else
                 {
-                    num8 = PktWstaw.Y + H - odsunYDol - DRamy - o1 - 8 * rozstaw - 9 * szerProfilWyp -
+                    ySkrzynki = PktWstaw.Y + H - odsunYDol - DRamy - o1 - 8 * rozstaw - 9 * szerProfilWyp -
                               skrzynka.GetWysokoscSkrzynki;
-                    ySkrzynki = num8;
                 }
 
-                ySkrzynki = num8;
                 double xSkrzynki = 0.0;
                 // The leaf is chosen by whether the position name contains "SL". Any other
                 // position uses the right leaf's opening.

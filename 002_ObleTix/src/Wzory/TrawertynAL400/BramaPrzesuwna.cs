@@ -345,19 +345,19 @@ namespace ObleTix.Wzory.TrawertynAL400
             double przes = 0;
             double dlugoscRzeczywista = 0;
             // The start parity is picked from the plank count so that the top plank (i = ilPret -
-            // 1) always gets colorWsp 0. The 20 gap is therefore inserted below every other plank
-            // only, counting down from the top.
-            int startColorIndex = ilPret % 2 == 0 ? 1 : 0;
+            // 1) always gets mnoznikOdstepu 0. The 20 gap is therefore inserted below every other
+            // plank only, counting down from the top.
+            int parzystoscStartowa = ilPret % 2 == 0 ? 1 : 0;
             for (int i = 0; i < ilPret; i++)
             {
-                int colorWsp = i % 2 != startColorIndex ? 1 : 0;
+                int mnoznikOdstepu = i % 2 != parzystoscStartowa ? 1 : 0;
 
                 // Planks stack upward from the top of the bottom rail, with Y decreasing. Each
-                // step is 200 or 220 depending on colorWsp.
+                // step is 200 or 220 depending on mnoznikOdstepu.
                 if (i == 0)
-                    yPret = PktStartBrama.Y + H - Hn - Hd - rozstaw * colorWsp;
+                    yPret = PktStartBrama.Y + H - Hn - Hd - rozstaw * mnoznikOdstepu;
                 else
-                    yPret = yPret - (rozstaw * colorWsp) - szerProfilWyp;
+                    yPret = yPret - (rozstaw * mnoznikOdstepu) - szerProfilWyp;
                 // The visible length spans between the two channels. The real cut length adds the
                 // insertion depth into each channel on both ends.
                 pretDlugosc = szerPola - 2 * szerokoscProfilu;

@@ -325,17 +325,17 @@ namespace ObleTix.Wzory.TrawertynAL400
             // by 20 mm gaps.
             for (int i = 0; i < ilPret; i++)
             {
-                int bl2 = 0;
-                if (i % 2 == dzielnik) bl2 = 0;
-                else bl2 = 1;
+                int mnoznikOdstepu = 0;
+                if (i % 2 == dzielnik) mnoznikOdstepu = 0;
+                else mnoznikOdstepu = 1;
 
                 if (i == 0)
                 {
-                    yDol = PktWstaw.Y + H - DRamyDol - rozstaw * bl2;
+                    yDol = PktWstaw.Y + H - DRamyDol - rozstaw * mnoznikOdstepu;
                 }
                 else
                 {
-                    yDol = yDol - rozstaw * bl2 - szerProfilWyp;
+                    yDol = yDol - rozstaw * mnoznikOdstepu - szerProfilWyp;
                 }
 
                 var profil = new ObleTix.Konstrukcje.Wypelnienie.KsztaltownikPoziomy();

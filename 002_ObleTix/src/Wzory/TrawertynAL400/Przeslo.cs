@@ -114,14 +114,14 @@ namespace ObleTix.Wzory.TrawertynAL400
             double Ys = 0;
             // Dkt is the visible slat height, the 200 mm profile less its cut-off part.
             double Dkt = szerProfilWyp - wysokoscScietejCzesciProfila;
-            // parzystoscU flips with the parity of the slat count, so the pattern of which gaps
-            // get the extra rozstaw stays fixed relative to the bottom slat.
-            int parzystoscU = (ilPret % 2 == 0) ? 1 : 0;
+            // parzystoscStartowa flips with the parity of the slat count, so the pattern of which
+            // gaps get the extra rozstaw stays fixed relative to the bottom slat.
+            int parzystoscStartowa = (ilPret % 2 == 0) ? 1 : 0;
             for (int n = 0; n < ilPret; n++)
             {
                 // Gaps alternate: every other step down adds rozstaw on top of Dkt, and the others
                 // add only Dkt, so slats sit in touching pairs.
-                int parzystoscTrawertyn = ((n % 2 != parzystoscU) ? 1 : 0);
+                int mnoznikOdstepu = ((n % 2 != parzystoscStartowa) ? 1 : 0);
                 if (n == 0)
                 {
                     // The first slat starts at the top edge, lowered by the cut-off height; each
@@ -130,7 +130,7 @@ namespace ObleTix.Wzory.TrawertynAL400
                 }
                 else
                 {
-                    Ys -= rozstaw * parzystoscTrawertyn + Dkt;
+                    Ys -= rozstaw * mnoznikOdstepu + Dkt;
                 }
                 KsztaltownikPoziomy ks = new KsztaltownikPoziomy();
 
