@@ -459,18 +459,18 @@ namespace ObleTix.Wzory.SodalitMD3
             for (int i = 0; i < ilPret; i++)
             {
 
-                double hhh = H;
+                double dlPret = H;
                 double xPos = 0;
 
                 // odleglosc do srodka poczatkowej sztabki
                 xPos = Dlugosc / 2 - o1 - (i * rozstaw) - (szerProfilWyp / 2);
                 // obliczenia wysokosci sztabki w zalezności od położenia na osi X
-                hhh = lk.LiczDlugoscProfiluWPozycji(xPos);
+                dlPret = lk.LiczDlugoscProfiluWPozycji(xPos);
 
                 // The left bars run rightwards from the outer stile's inner face. The right bars
                 // at the same index run leftwards from the right outer stile, so each pair is
                 // symmetric.
-                ZakonczeniePreta zakonczenieL = new ZakonczeniePreta(new Point(XPozycjiZawiasaLewegoSkrzydla + DRamy + o1 + (i * rozstaw), PktWstaw.Y + H - hhh))
+                ZakonczeniePreta zakonczenieL = new ZakonczeniePreta(new Point(XPozycjiZawiasaLewegoSkrzydla + DRamy + o1 + (i * rozstaw), PktWstaw.Y + H - dlPret))
                 {
                     grot = Grot.AL,
                     szerokoscZaslepki = szerProfilWyp
@@ -479,7 +479,7 @@ namespace ObleTix.Wzory.SodalitMD3
 
                 KsztaltownikPionowy wypelnienieL = new KsztaltownikPionowy()
                 {
-                    DlugoscKszt = hhh - zakonczenieL.SkrocPretODlugosc(),
+                    DlugoscKszt = dlPret - zakonczenieL.SkrocPretODlugosc(),
                     RysowacWypelnienie = true,
                     SzerokoscKszt = szerProfilWyp,
                     XWstaw = XPozycjiZawiasaLewegoSkrzydla + DRamy + o1 + (i * rozstaw),
@@ -502,7 +502,7 @@ namespace ObleTix.Wzory.SodalitMD3
                     elemBD.AddToList(zakonczenieL);
 
 
-                ZakonczeniePreta zakonczenieP = new ZakonczeniePreta(new Point(XPozycjiZawiasaPrawegoSkrzydla - o1 - (i * rozstaw), PktWstaw.Y + H - hhh))
+                ZakonczeniePreta zakonczenieP = new ZakonczeniePreta(new Point(XPozycjiZawiasaPrawegoSkrzydla - o1 - (i * rozstaw), PktWstaw.Y + H - dlPret))
                 {
                     grot = Grot.AL,
                     szerokoscZaslepki = szerProfilWyp
@@ -511,7 +511,7 @@ namespace ObleTix.Wzory.SodalitMD3
 
                 KsztaltownikPionowy wypelnienieP = new KsztaltownikPionowy()
                 {
-                    DlugoscKszt = hhh - zakonczenieP.SkrocPretODlugosc(),
+                    DlugoscKszt = dlPret - zakonczenieP.SkrocPretODlugosc(),
                     RysowacWypelnienie = true,
                     SzerokoscKszt = szerProfilWyp,
                     XWstaw = XPozycjiZawiasaPrawegoSkrzydla - o1 - (i * rozstaw),

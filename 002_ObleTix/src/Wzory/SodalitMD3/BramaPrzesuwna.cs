@@ -156,23 +156,23 @@ namespace ObleTix.Wzory.SodalitMD3
                 // Three panels: two bars become frame posts, and the remaining bars are shared
                 // between the middle and the two side panels. A remainder of 1 goes to the middle,
                 // and a remainder of 2 adds one bar to each side panel.
-                int rrr = (ilPret - 2) % 3;
+                int reszta = (ilPret - 2) % 3;
 
-                if (rrr == 0)
+                if (reszta == 0)
                 {
                     ilePretowSrodek = (ilPret - 2) / 3;
                     ilePretowPolaBoczne = ilePretowSrodek;
                 }
                 else
-                if (rrr == 1)
+                if (reszta == 1)
                 {
                     ilePretowSrodek = ((ilPret - 2) / 3) + 1;
-                    // For rrr == 1 the middle gets one extra bar, so (ilPret - 2 - middle) is
+                    // For reszta == 1 the middle gets one extra bar, so (ilPret - 2 - middle) is
                     // always even here. For ilPret = 24: 22 bars, middle 8, sides 7 each.
                     ilePretowPolaBoczne = (ilPret - 2 - ilePretowSrodek) / 2;
                 }
                 else
-                if (rrr == 2)
+                if (reszta == 2)
                 {
                     ilePretowSrodek = (ilPret - 2) / 3;
                     ilePretowPolaBoczne = ilePretowSrodek + 1;
@@ -331,10 +331,10 @@ namespace ObleTix.Wzory.SodalitMD3
 
                 // The centre is truncated to whole units, matching the (int)So used for positions
                 // elsewhere.
-                double posPretaOdGranicy = (int)So / 2;
+                double srodekWypelnienia = (int)So / 2;
                 double od1 = o1bis + t * rozstaw;
 
-                deltaZeSrodka = WyznaczDeltaDlaRysowaniaPretow(od1, posPretaOdGranicy, TypElementu.BramaPrzesuwna);
+                deltaZeSrodka = WyznaczDeltaDlaRysowaniaPretow(od1, srodekWypelnienia, TypElementu.BramaPrzesuwna);
 
                 // This is the signed distance of the bar from the gate centre, which the arch uses
                 // to get the bar length. Without an arch the height is 0 and the length is

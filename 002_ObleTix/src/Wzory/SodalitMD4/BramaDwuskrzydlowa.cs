@@ -266,8 +266,8 @@ namespace ObleTix.Wzory.SodalitMD4
             
             // x2 is the left edge of the right leaf's outer frame, mirroring x1.
             double x2 = PktWstaw.X + L - this.DZawias - this.DRamy;
-            Point pezet = new Point(0, 0);
-            Point pezet1 = new Point(0, 0);
+            Point pktGornegoZawiasu = new Point(0, 0);
+            Point pktDolnegoZawiasu = new Point(0, 0);
             
             xTemp = PktWstaw.X + L;
             if (this.slupekMurkowy)
@@ -278,20 +278,20 @@ namespace ObleTix.Wzory.SodalitMD4
             {
                 xTemp = xTemp - this.DZawias;
             }
-            pezet = new Point(xTemp, PktWstaw.Y + H / 2 + 150 - 40);
-            pezet1 = new Point(xTemp, PktWstaw.Y + H - 120);
-            ObleTix.Konstrukcje.PozostaleKonstrukcja.Zawias element7 = new ObleTix.Konstrukcje.PozostaleKonstrukcja.Zawias() { pktWstawienia = pezet, typMontazu = this.typMontazuFurtkaBrama, rodzajZawiasu = this.rodzajZawiasow, ZawiasyPrawe = true, PrzestrzenNaZawias = GetPrzestrzenNaZawias(), KierunekOtwierania = this.GetKierunekOtwieraniaBramyDSFurtkiDlaZawiasu180(), ZawiasWspawany = CzyZawiasWspawany };
+            pktGornegoZawiasu = new Point(xTemp, PktWstaw.Y + H / 2 + 150 - 40);
+            pktDolnegoZawiasu = new Point(xTemp, PktWstaw.Y + H - 120);
+            ObleTix.Konstrukcje.PozostaleKonstrukcja.Zawias element7 = new ObleTix.Konstrukcje.PozostaleKonstrukcja.Zawias() { pktWstawienia = pktGornegoZawiasu, typMontazu = this.typMontazuFurtkaBrama, rodzajZawiasu = this.rodzajZawiasow, ZawiasyPrawe = true, PrzestrzenNaZawias = GetPrzestrzenNaZawias(), KierunekOtwierania = this.GetKierunekOtwieraniaBramyDSFurtkiDlaZawiasu180(), ZawiasWspawany = CzyZawiasWspawany };
             elemBD.AddToList(element7);
             if (this.typMontazuFurtkaBrama == TypMontazuFurtkaBrama.zawiasyWklejane)
             {                
-                ObleTix.Konstrukcje.PozostaleKonstrukcja.Kotwa element8 = new ObleTix.Konstrukcje.PozostaleKonstrukcja.Kotwa() { PktWstawienia = pezet, RodzajZawiasu = this.rodzajZawiasow, ZawiasyPrawe = true };                
+                ObleTix.Konstrukcje.PozostaleKonstrukcja.Kotwa element8 = new ObleTix.Konstrukcje.PozostaleKonstrukcja.Kotwa() { PktWstawienia = pktGornegoZawiasu, RodzajZawiasu = this.rodzajZawiasow, ZawiasyPrawe = true };                
                 elemBD.AddToList(element8);
             }
-            ObleTix.Konstrukcje.PozostaleKonstrukcja.Zawias element9 = new ObleTix.Konstrukcje.PozostaleKonstrukcja.Zawias() { pktWstawienia = pezet1, typMontazu = this.typMontazuFurtkaBrama, rodzajZawiasu = this.rodzajZawiasow, ZawiasyPrawe = true, PrzestrzenNaZawias = GetPrzestrzenNaZawias(), KierunekOtwierania = this.GetKierunekOtwieraniaBramyDSFurtkiDlaZawiasu180(), ZawiasWspawany = CzyZawiasWspawany };
+            ObleTix.Konstrukcje.PozostaleKonstrukcja.Zawias element9 = new ObleTix.Konstrukcje.PozostaleKonstrukcja.Zawias() { pktWstawienia = pktDolnegoZawiasu, typMontazu = this.typMontazuFurtkaBrama, rodzajZawiasu = this.rodzajZawiasow, ZawiasyPrawe = true, PrzestrzenNaZawias = GetPrzestrzenNaZawias(), KierunekOtwierania = this.GetKierunekOtwieraniaBramyDSFurtkiDlaZawiasu180(), ZawiasWspawany = CzyZawiasWspawany };
             elemBD.AddToList(element9);
             if (this.typMontazuFurtkaBrama == TypMontazuFurtkaBrama.zawiasyWklejane)
             {                
-                ObleTix.Konstrukcje.PozostaleKonstrukcja.Kotwa element10 = new ObleTix.Konstrukcje.PozostaleKonstrukcja.Kotwa() { PktWstawienia = pezet1, RodzajZawiasu = this.rodzajZawiasow, ZawiasyPrawe = true };                
+                ObleTix.Konstrukcje.PozostaleKonstrukcja.Kotwa element10 = new ObleTix.Konstrukcje.PozostaleKonstrukcja.Kotwa() { PktWstawienia = pktDolnegoZawiasu, RodzajZawiasu = this.rodzajZawiasow, ZawiasyPrawe = true };                
                 elemBD.AddToList(element10);
             }
             ProfilRamy element4 = new ProfilZewSP() { XWstaw = x2, DlugoscProfil = this.H1, PrzekrojProfil = this.PrzekrojKonstrukcji, RysowacWypelnienie = true, SzerokoscProfil = this.DRamy, YDolnejKrawedzi = PktWstaw.Y + H };
@@ -351,7 +351,7 @@ namespace ObleTix.Wzory.SodalitMD4
 
             for (int i = 0; i < this.ilPret; i++)
             {
-                double temp6 = this.H;
+                double dlPret = this.H;
                 double x = 0;                
                 // Bar x is measured from the opening centre, because the arch follows the whole
                 // opening between the two outer frames. Bar i's centre sits at x1 + DRamy + o1 +
@@ -361,10 +361,10 @@ namespace ObleTix.Wzory.SodalitMD4
                 x = (dlugoscDolegajacychPrzetlok) / 2 - o1 - (i * rozstaw) - this.szerProfilWyp / 2;                
                 // The same length serves the mirrored bar on the right leaf, so both leaves share
                 // one symmetric arch.
-                temp6 = lukWzoru.LiczDlugoscProfiluWPozycji(x);
-                ObleTix.Konstrukcje.Pozostale.ZakonczeniePreta element25 = new ObleTix.Konstrukcje.Pozostale.ZakonczeniePreta(new Point(x1 + this.DRamy + o1 + i *rozstaw, PktWstaw.Y + H - temp6)) {grot = Grot.AL, szerokoscZaslepki = this.szerProfilWyp};
+                dlPret = lukWzoru.LiczDlugoscProfiluWPozycji(x);
+                ObleTix.Konstrukcje.Pozostale.ZakonczeniePreta element25 = new ObleTix.Konstrukcje.Pozostale.ZakonczeniePreta(new Point(x1 + this.DRamy + o1 + i *rozstaw, PktWstaw.Y + H - dlPret)) {grot = Grot.AL, szerokoscZaslepki = this.szerProfilWyp};
                 element25 = element25.WybierzZakonczeniePreta();
-                KsztaltownikPionowy elem = new KsztaltownikPionowy() { DlugoscKszt = temp6 - element25.SkrocPretODlugosc(), RysowacWypelnienie = true, SzerokoscKszt = this.szerProfilWyp, XWstaw = x1 + this.DRamy + o1 + i * rozstaw, YDolnejKrawedziKszt = PktWstaw.Y + H, Przekroj = this.ProfilWypelnienia };
+                KsztaltownikPionowy elem = new KsztaltownikPionowy() { DlugoscKszt = dlPret - element25.SkrocPretODlugosc(), RysowacWypelnienie = true, SzerokoscKszt = this.szerProfilWyp, XWstaw = x1 + this.DRamy + o1 + i * rozstaw, YDolnejKrawedziKszt = PktWstaw.Y + H, Przekroj = this.ProfilWypelnienia };
                 // With closed ends the bar is shortened by 2*DRamy + 10 and its base raised by
                 // DRamy + 5, so it fits between the frame profiles. The end cap is then left out.
                 if (this.CzyZakonczenieZamkniete)
@@ -377,10 +377,10 @@ namespace ObleTix.Wzory.SodalitMD4
                 {
                     elemBD.AddToList(element25);
                 }
-                // The right-leaf bar mirrors the left one about x2, using the same length temp6.
-                ObleTix.Konstrukcje.Pozostale.ZakonczeniePreta element26 = new ObleTix.Konstrukcje.Pozostale.ZakonczeniePreta(new Point(x2 - (o1 + i * rozstaw), PktWstaw.Y + H - temp6)) {grot = Grot.AL, szerokoscZaslepki = this.szerProfilWyp};
+                // The right-leaf bar mirrors the left one about x2, using the same length dlPret.
+                ObleTix.Konstrukcje.Pozostale.ZakonczeniePreta element26 = new ObleTix.Konstrukcje.Pozostale.ZakonczeniePreta(new Point(x2 - (o1 + i * rozstaw), PktWstaw.Y + H - dlPret)) {grot = Grot.AL, szerokoscZaslepki = this.szerProfilWyp};
                 element26 = element26.WybierzZakonczeniePreta();
-                KsztaltownikPionowy elem1 = new KsztaltownikPionowy() { DlugoscKszt = temp6 - element26.SkrocPretODlugosc(), RysowacWypelnienie = true, SzerokoscKszt = this.szerProfilWyp, XWstaw = x2 - (o1 + i * rozstaw), YDolnejKrawedziKszt = PktWstaw.Y + H, Przekroj = this.ProfilWypelnienia };
+                KsztaltownikPionowy elem1 = new KsztaltownikPionowy() { DlugoscKszt = dlPret - element26.SkrocPretODlugosc(), RysowacWypelnienie = true, SzerokoscKszt = this.szerProfilWyp, XWstaw = x2 - (o1 + i * rozstaw), YDolnejKrawedziKszt = PktWstaw.Y + H, Przekroj = this.ProfilWypelnienia };
                 if (this.CzyZakonczenieZamkniete)
                 {
                     elem1.DlugoscKszt -= (2 * DRamy + 10);

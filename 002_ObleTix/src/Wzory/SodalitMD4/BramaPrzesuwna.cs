@@ -316,9 +316,9 @@ namespace ObleTix.Wzory.SodalitMD4
                 double wyrownanieListwyWypelnienia = 0;
 
                 // The cast to int drops any fraction of So before the halving.
-                double distw = (int)So / 2;
+                double srodekWypelnienia = (int)So / 2;
                 double odl = this.o1bis + (double)i * rozstaw;
-                wyrownanieListwyWypelnienia = WyznaczDeltaDlaRysowaniaPretow(odl, distw, TypElementu.BramaPrzesuwna, 0);
+                wyrownanieListwyWypelnienia = WyznaczDeltaDlaRysowaniaPretow(odl, srodekWypelnienia, TypElementu.BramaPrzesuwna, 0);
                 // xk is the bar's distance from the gate centre, used to read the arch height at
                 // that point.
                 xk = (double)len / 2.0 - this.o1bis - (double)i * rozstaw + wyrownanieListwyWypelnienia;

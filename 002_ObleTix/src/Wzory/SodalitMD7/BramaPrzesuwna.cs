@@ -369,9 +369,9 @@ namespace ObleTix.Wzory.SodalitMD7
                 double wyk = 0;
                 double roznica = 0;
                 po = 0;
-                double szerRamy = (int)So / 2;
+                double srodekWypelnienia = (int)So / 2;
                 double lewaKrawedz = o1bis + i * rozstaw;
-                roznica = WyznaczDeltaDlaRysowaniaPretow(lewaKrawedz, szerRamy, TypElementu.BramaPrzesuwna);
+                roznica = WyznaczDeltaDlaRysowaniaPretow(lewaKrawedz, srodekWypelnienia, TypElementu.BramaPrzesuwna);
                 // Horizontal offset of this bar from the gate centre, used to read its height on
                 // the arc.
                 wyk = (odleglosc / 2) - o1bis - (i * rozstaw) + roznica;

@@ -352,14 +352,14 @@ namespace ObleTix.Wzory.SodalitMD8
             this.elemBP.AddToList(naciag_5);
 
             //rysujemy ramki     
-            double DlugoscIlocz = So;
+            double szerLuku = So;
 
             // With no arc, the rise of 0 leaves every bar at the full height from the frame.
-            LukWzoru luk = CzyLuk ? new LukWzoru(150, DlugoscIlocz, H - Hn - Hd) : new LukWzoru(0, DlugoscIlocz, H - Hn - Hd);
+            LukWzoru luk = CzyLuk ? new LukWzoru(150, szerLuku, H - Hn - Hd) : new LukWzoru(0, szerLuku, H - Hn - Hd);
 
             for (int i = 0; i < this.ilPret; i++)
             {
-                double D_iloczyn = 0;//długość iloczynu, zależy od wzoru 
+                double dlPret = 0;//długość pręta, zależy od wzoru 
                 // LICZYMY DELTE
                 double dw = 0;
                 double wartoscDl = 0;
@@ -367,16 +367,16 @@ namespace ObleTix.Wzory.SodalitMD8
                 double wartosc = 0;
 
                 // Half of So rounded down is used as the reference point for the pattern delta.
-                double ilocztest = (int)So / 2;
+                double srodekWypelnienia = (int)So / 2;
                 double wartoscPreta = o1bis + i * rozstaw;//pozycja poczatkowa pretow
-                wartoscDl = WyznaczDeltaDlaRysowaniaPretow(wartoscPreta, ilocztest, TypElementu.BramaPrzesuwna);
+                wartoscDl = WyznaczDeltaDlaRysowaniaPretow(wartoscPreta, srodekWypelnienia, TypElementu.BramaPrzesuwna);
 
                 // The position is measured from the middle of the gate, so the arc length is the
                 // same for bars placed symmetrically.
-                wartosc = ((DlugoscIlocz / 2) - o1bis - i * rozstaw) + wartoscDl;
-                D_iloczyn = luk.LiczDlugoscProfiluWPozycji(wartosc);
+                wartosc = ((szerLuku / 2) - o1bis - i * rozstaw) + wartoscDl;
+                dlPret = luk.LiczDlugoscProfiluWPozycji(wartosc);
                 // koniec liczenia delty
-                ZakonczeniePreta zakonczPreta = new ZakonczeniePreta(new System.Windows.Point(PktStartBrama.X + wspKier * (this.DRamy + this.o1bis + i * rozstaw), PktWstaw.Y + this.H - this.Hn - this.Hd - D_iloczyn))
+                ZakonczeniePreta zakonczPreta = new ZakonczeniePreta(new System.Windows.Point(PktStartBrama.X + wspKier * (this.DRamy + this.o1bis + i * rozstaw), PktWstaw.Y + this.H - this.Hn - this.Hd - dlPret))
                 {
                     grot = Grot.AL,
                     szerokoscZaslepki = this.szerProfilWyp
@@ -405,7 +405,7 @@ namespace ObleTix.Wzory.SodalitMD8
                         pret.DlugoscKszt -= DRamy;
                     KsztaltownikPionowy pret2 = new KsztaltownikPionowy()
                     {
-                        DlugoscKszt = (D_iloczyn - ((H1 - this.wysPG) - this.Hn - this.Hd)) - zakonczPreta.SkrocPretODlugosc(),
+                        DlugoscKszt = (dlPret - ((H1 - this.wysPG) - this.Hn - this.Hd)) - zakonczPreta.SkrocPretODlugosc(),
                         RysowacWypelnienie = true,
                         SzerokoscKszt = szerProfilWyp * wspKier,
                         XWstaw = this.PktStartBrama.X + wspKier * (this.DRamy + this.o1bis + i * rozstaw),
@@ -421,7 +421,7 @@ namespace ObleTix.Wzory.SodalitMD8
                 {
                     pret = new KsztaltownikPionowy()
                     {
-                        DlugoscKszt = D_iloczyn - zakonczPreta.SkrocPretODlugosc(),
+                        DlugoscKszt = dlPret - zakonczPreta.SkrocPretODlugosc(),
                         PoprzeczkiKolizyjne = poprzeczkiLewa,
                         RysowacWypelnienie = true,
                         SzerokoscKszt = szerProfilWyp * wspKier,

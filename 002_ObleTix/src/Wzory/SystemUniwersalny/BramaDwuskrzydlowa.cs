@@ -126,9 +126,9 @@ namespace ObleTix.Wzory.SystemUniwersalny
                 // unchanged.
                 if (o1bis < zaDuzo )
                 {
-                    double poprwka = Math.Round(zaDuzo - o1,2);
-                    o1 = Math.Round(o1 - poprwka,2);
-                    o1bis = Math.Round(o1bis + poprwka,2);
+                    double poprawka = Math.Round(zaDuzo - o1,2);
+                    o1 = Math.Round(o1 - poprawka,2);
+                    o1bis = Math.Round(o1bis + poprawka,2);
                 }
             }
         }

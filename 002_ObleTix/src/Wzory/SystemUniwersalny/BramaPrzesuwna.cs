@@ -274,9 +274,9 @@ namespace ObleTix.Wzory.SystemUniwersalny
             for (int i = 0; i < ilPret; i++)
             {
                 double deltaX = 0;
-                double odn = L / 2;
+                double srodekWypelnienia = L / 2;
                 double odnK = (o1bis + i * rozstaw);
-                deltaX = WyznaczDeltaDlaRysowaniaPretow(odnK, odn, TypElementu.BramaPrzesuwna);
+                deltaX = WyznaczDeltaDlaRysowaniaPretow(odnK, srodekWypelnienia, TypElementu.BramaPrzesuwna);
 
                 // The bar height takes off two bottom-rail heights, one standing for the top rail,
                 // which uses the same frame width.

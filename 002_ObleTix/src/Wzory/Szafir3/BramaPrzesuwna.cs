@@ -348,19 +348,19 @@ namespace ObleTix.Wzory.Szafir3
             else
             if (L >= 4000 && L < 5000)
             {
-                int dzielnaAle48 = 0;
+                int ilePretow = 0;
                 if (ilPret % 2 == 0)
                 {
-                    dzielnaAle48 = ilPret / 2;
+                    ilePretow = ilPret / 2;
                 }
                 else
                 {
-                    dzielnaAle48 = (ilPret - 1) / 2;
+                    ilePretow = (ilPret - 1) / 2;
                 }
 
                 // From 4000 to 4999 only half of the bars (rounded down) is distributed. It is the
                 // same split as one half of the gate.
-                WyliczIloscPretowPrzyOzdobnym(dzielnaAle48, ref ilePretowZewnetrznych, ref ilePretowPomiedzy);
+                WyliczIloscPretowPrzyOzdobnym(ilePretow, ref ilePretowZewnetrznych, ref ilePretowPomiedzy);
             }
             else
             if (L >= 5000)
@@ -679,10 +679,10 @@ namespace ObleTix.Wzory.Szafir3
                 double sl = 0;
                 double skrocenie = 0;
 
-                double xWstawPreta = (int)So / 2;
+                double srodekWypelnienia = (int)So / 2;
 
                 double odlegloscOdSrodkaDoPreta = o1bis + odstepPomiedzy;
-                skrocenie = WyznaczDeltaDlaRysowaniaPretow(odlegloscOdSrodkaDoPreta, xWstawPreta, TypElementu.BramaPrzesuwna);
+                skrocenie = WyznaczDeltaDlaRysowaniaPretow(odlegloscOdSrodkaDoPreta, srodekWypelnienia, TypElementu.BramaPrzesuwna);
                 // Bar positions are measured from o1bis plus the running offset, corrected by the
                 // arch delta. They are then turned into the x at which the arch height is read.
                 double x1 = (double)szerRysowaniaOkladinia / 2 - o1bis - odstepPomiedzy + skrocenie;
@@ -698,7 +698,7 @@ namespace ObleTix.Wzory.Szafir3
                     for (int j = 0; j< 4;j++)
                     {
                         double odlegloscOdSrodkaDoPretaDlaKonca = o1bis + odstepPomiedzy + j * 112.2;
-                        double skroceniedlakonca = WyznaczDeltaDlaRysowaniaPretow(odlegloscOdSrodkaDoPretaDlaKonca, xWstawPreta, TypElementu.BramaPrzesuwna);
+                        double skroceniedlakonca = WyznaczDeltaDlaRysowaniaPretow(odlegloscOdSrodkaDoPretaDlaKonca, srodekWypelnienia, TypElementu.BramaPrzesuwna);
                         double x1dlakonca = (double)szerRysowaniaOkladinia / 2 - o1bis - odstepPomiedzy - j * 112.2 + skroceniedlakonca;
                         double dlugoscdlakonca = wzor.LiczDlugoscProfiluWPozycji(x1dlakonca);
                         var zakonczenieDlaPierwszego = new ZakonczeniePreta(new Point(PktStartBrama.X + wspKier * (DRamy + o1bis + odstepPomiedzy + j * 112.2),

@@ -266,12 +266,12 @@ namespace ObleTix.Wzory.Szafir3
             }
             else
             {
-               var zakonczenieBoidaka = new ZakonczeniePreta(new System.Windows.Point(PktWstaw.X + o1 + deltaOffset, PktWstaw.Y + H - wystajePretNaZewnatrz)) { grot = ZakonczeniePretow };
-               zakonczenieBoidaka = zakonczenieBoidaka.WybierzZakonczeniePreta();
+               var zakonczeniePreta = new ZakonczeniePreta(new System.Windows.Point(PktWstaw.X + o1 + deltaOffset, PktWstaw.Y + H - wystajePretNaZewnatrz)) { grot = ZakonczeniePretow };
+               zakonczeniePreta = zakonczeniePreta.WybierzZakonczeniePreta();
 
-               var boidak = new KsztaltownikPionowy
+               var pret = new KsztaltownikPionowy
                {
-                  DlugoscKszt = wystajePretNaZewnatrz - zakonczenieBoidaka.SkrocPretODlugosc(),
+                  DlugoscKszt = wystajePretNaZewnatrz - zakonczeniePreta.SkrocPretODlugosc(),
                   PoprzeczkiKolizyjne = poprzeczki,
                   RysowacWypelnienie = true,
                   SzerokoscKszt = szerProfilWyp,
@@ -281,8 +281,8 @@ namespace ObleTix.Wzory.Szafir3
                   WystajePozaPoprzeczkeDolna = false
                };
 
-               elemPrzeslo.AddToList(boidak);
-               elemPrzeslo.AddToList(zakonczenieBoidaka);
+               elemPrzeslo.AddToList(pret);
+               elemPrzeslo.AddToList(zakonczeniePreta);
 
                deltaOffset += rozstaw;
             }

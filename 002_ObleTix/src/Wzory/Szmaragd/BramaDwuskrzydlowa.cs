@@ -667,7 +667,7 @@ namespace ObleTix.Wzory.Szmaragd
             }
 
             int ilp = 0;
-            double xwwew = 0;
+            double xOdPierwszegoPreta = 0;
             for (int i = 0; i < ilPret; i++)
             {
                 double lp = H;
@@ -676,7 +676,7 @@ namespace ObleTix.Wzory.Szmaragd
                 // The distance from the leaf centre to the bar axis, used to look up its length on
                 // the arc. The first bar is at o1 from the inner frame edge and each later bar
                 // adds rozstaw.
-                xwew = (pL / 2) - (o1) - xwwew - (szerProfilWyp) / 2;
+                xwew = (pL / 2) - (o1) - xOdPierwszegoPreta - (szerProfilWyp) / 2;
 
                 //obliczenie dłogosci na pozycji
                 lp = lwl.LiczDlugoscProfiluWPozycji(xwew);
@@ -699,23 +699,23 @@ namespace ObleTix.Wzory.Szmaragd
                         // Each of the four group bars sits 112.2 further from the frame, and its
                         // length is read from the arc at that offset. The offset is measured from
                         // the leaf centre, so bars nearer the edge get a different arc height.
-                        double xwewOp = (pL / 2) - (o1) - xwwew - (y * 112.2) - (szerProfilWyp) / 2;
+                        double xwewOp = (pL / 2) - (o1) - xOdPierwszegoPreta - (y * 112.2) - (szerProfilWyp) / 2;
                         double lpOp = lwl.LiczDlugoscProfiluWPozycji(xwewOp);
-                        ZakonczeniePreta zakonczeniePretaOp = new ZakonczeniePreta(new Point(kx + DRamy + (o1) + xwwew + y * 112.2, PktWstaw.Y + H - lpOp)) { grot = ZakonczeniePretow };
+                        ZakonczeniePreta zakonczeniePretaOp = new ZakonczeniePreta(new Point(kx + DRamy + (o1) + xOdPierwszegoPreta + y * 112.2, PktWstaw.Y + H - lpOp)) { grot = ZakonczeniePretow };
                         zakonczeniePretaOp = zakonczeniePretaOp.WybierzZakonczeniePreta();
                         elemBD.AddToList(zakonczeniePretaOp);
-                        prety1.Add(new Tuple<double, double>((lpOp - zakonczeniePretaOp.SkrocPretODlugosc()), kx + DRamy + (o1) + xwwew + y * 112.2));
+                        prety1.Add(new Tuple<double, double>((lpOp - zakonczeniePretaOp.SkrocPretODlugosc()), kx + DRamy + (o1) + xOdPierwszegoPreta + y * 112.2));
 
-                        ZakonczeniePreta zakonczeniePretaOp2 = new ZakonczeniePreta(new Point(pkx - ((o1) + xwwew + y * 112.2), PktWstaw.Y + H - lpOp)) { grot = ZakonczeniePretow };
+                        ZakonczeniePreta zakonczeniePretaOp2 = new ZakonczeniePreta(new Point(pkx - ((o1) + xOdPierwszegoPreta + y * 112.2), PktWstaw.Y + H - lpOp)) { grot = ZakonczeniePretow };
                         zakonczeniePretaOp2 = zakonczeniePretaOp2.WybierzZakonczeniePreta();
                         elemBD.AddToList(zakonczeniePretaOp2);
-                        prety2.Add(new Tuple<double, double>((lpOp - zakonczeniePretaOp2.SkrocPretODlugosc()), pkx - ((o1) + xwwew + y * 112.2)));
+                        prety2.Add(new Tuple<double, double>((lpOp - zakonczeniePretaOp2.SkrocPretODlugosc()), pkx - ((o1) + xOdPierwszegoPreta + y * 112.2)));
                     }
                     ilp++;
                     SzmaragdPretyElOzd szmPrEl1 = new SzmaragdPretyElOzd()
                     {
                         PoprzeczkiKolizyjne = kolizyjneporzeczkilewa,
-                        XWstaw = kx + DRamy + (o1) + xwwew + 168.3,
+                        XWstaw = kx + DRamy + (o1) + xOdPierwszegoPreta + 168.3,
                         DlugoscKszt = prety1.OrderByDescending(c => c.Item1).ElementAt(0).Item1,
                         YDolnejKrawedziKszt = PktWstaw.Y + H,
                         SzerokoscKszt = szerProfilWyp,
@@ -731,7 +731,7 @@ namespace ObleTix.Wzory.Szmaragd
                     SzmaragdPretyElOzd szmPrEl2 = new SzmaragdPretyElOzd()
                     {
                         PoprzeczkiKolizyjne = kolizyjneporzeczkilewa,
-                        XWstaw = pkx - ((o1) + xwwew + 168.3),
+                        XWstaw = pkx - ((o1) + xOdPierwszegoPreta + 168.3),
                         DlugoscKszt = prety2.OrderByDescending(c => c.Item1).ElementAt(0).Item1,
                         YDolnejKrawedziKszt = PktWstaw.Y + H,
                         SzerokoscKszt = szerProfilWyp,
@@ -746,15 +746,15 @@ namespace ObleTix.Wzory.Szmaragd
                     // group, so the group must have been counted as four bars in ilPret.
                     i += 3;
                     // 336.6 is three gaps of 112.2 inside the group, and rozstaw then adds the gap
-                    // to the next ordinary bar. For example, with rozstaw 112.2, xwwew grows by
-                    // 448.8 per group.
-                    xwwew += 336.6;
-                    xwwew += rozstaw;
+                    // to the next ordinary bar. For example, with rozstaw 112.2, xOdPierwszegoPreta grows
+                    // by 448.8 per group.
+                    xOdPierwszegoPreta += 336.6;
+                    xOdPierwszegoPreta += rozstaw;
                 }
                 else
                 {
                     // stalowy lewy
-                    zakonczeniePreta = new ZakonczeniePreta(new Point(kx + DRamy + (o1) + xwwew, PktWstaw.Y + H - lp)) { grot = ZakonczeniePretow };
+                    zakonczeniePreta = new ZakonczeniePreta(new Point(kx + DRamy + (o1) + xOdPierwszegoPreta, PktWstaw.Y + H - lp)) { grot = ZakonczeniePretow };
                     zakonczeniePreta = zakonczeniePreta.WybierzZakonczeniePreta();
 
                     przrew = new KsztaltownikPionowy()
@@ -763,7 +763,7 @@ namespace ObleTix.Wzory.Szmaragd
                         PoprzeczkiKolizyjne = kolizyjneporzeczkilewa,
                         RysowacWypelnienie = true,
                         SzerokoscKszt = szerProfilWyp,
-                        XWstaw = kx + DRamy + (o1) + xwwew,
+                        XWstaw = kx + DRamy + (o1) + xOdPierwszegoPreta,
                         YDolnejKrawedziKszt = PktWstaw.Y + H,
                         Przekroj = ProfilWypelnienia,
 
@@ -772,7 +772,7 @@ namespace ObleTix.Wzory.Szmaragd
                     elemBD.AddToList(zakonczeniePreta);
 
                     // stalowy prawy
-                    zakonczeniePreta2 = new ZakonczeniePreta(new Point(pkx - ((o1) + xwwew), PktWstaw.Y + H - lp)) { grot = ZakonczeniePretow };
+                    zakonczeniePreta2 = new ZakonczeniePreta(new Point(pkx - ((o1) + xOdPierwszegoPreta), PktWstaw.Y + H - lp)) { grot = ZakonczeniePretow };
                     zakonczeniePreta2 = zakonczeniePreta2.WybierzZakonczeniePreta();
                     przrew2 = new KsztaltownikPionowy()
                     {
@@ -780,14 +780,14 @@ namespace ObleTix.Wzory.Szmaragd
                         PoprzeczkiKolizyjne = kolizyjneporzeczkiprawa,
                         RysowacWypelnienie = true,
                         SzerokoscKszt = szerProfilWyp,
-                        XWstaw = pkx - ((o1) + xwwew),
+                        XWstaw = pkx - ((o1) + xOdPierwszegoPreta),
                         YDolnejKrawedziKszt = PktWstaw.Y + H,
                         Przekroj = ProfilWypelnienia
                     };
                     elemBD.AddToList(przrew2);
                     elemBD.AddToList(zakonczeniePreta2);
 
-                    xwwew += rozstaw;
+                    xOdPierwszegoPreta += rozstaw;
                 }
             }
 

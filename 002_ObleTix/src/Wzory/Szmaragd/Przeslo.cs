@@ -261,21 +261,21 @@ namespace ObleTix.Wzory.Szmaragd
 
             //wypelnienie
             int doLiczeniaOzdobnika = 0;
-            // doping is the running X offset of the current bar from the first bar axis. It
-            // includes the fixed group widths already passed.
-            double doping = 0;
+            // xOdPierwszegoPreta is the running X offset of the current bar from the first bar
+            // axis. It includes the fixed group widths already passed.
+            double xOdPierwszegoPreta = 0;
             for (int i = 0; i < ilPret; i++)
             {
                 double dlPret;
                 double deltaLuku = 0;
                 double deltaKorekta = 0;
-                double rodekPrzesla = PktWstaw.X + L / 2;
+                double srodekPrzesla = PktWstaw.X + L / 2;
                 double XPretu = PktWstaw.X + o1 + i * rozstaw;
 
-                deltaKorekta = WyznaczDeltaDlaRysowaniaPretow(XPretu, rodekPrzesla, TypElementu.Przeslo);
+                deltaKorekta = WyznaczDeltaDlaRysowaniaPretow(XPretu, srodekPrzesla, TypElementu.Przeslo);
 
                 // The distance from the span centre sets each bar's length under the arch.
-                deltaLuku = HDoLiczeniaRamy / 2 - doping + deltaKorekta;
+                deltaLuku = HDoLiczeniaRamy / 2 - xOdPierwszegoPreta + deltaKorekta;
                 dlPret = lukDoLiczenia.LiczDlugoscProfiluWPozycji(deltaLuku);
 
                 // An ornamental group starts after the left run. A second group starts after the
@@ -286,27 +286,27 @@ namespace ObleTix.Wzory.Szmaragd
                     for (int j = 0; j < 4; j++)
                     {
                         // Bars inside a group use the fixed 112.2 pitch, not the computed spacing.
-                        double XPretu_elem = PktWstaw.X + o1 + doping + j * 112.2;
+                        double XPretu_elem = PktWstaw.X + o1 + xOdPierwszegoPreta + j * 112.2;
 
-                        double deltaKorekta_elem = WyznaczDeltaDlaRysowaniaPretow(XPretu_elem, rodekPrzesla, TypElementu.Przeslo);
+                        double deltaKorekta_elem = WyznaczDeltaDlaRysowaniaPretow(XPretu_elem, srodekPrzesla, TypElementu.Przeslo);
 
-                        double deltaLuku_elem = HDoLiczeniaRamy / 2 - doping - j * 112.2 + deltaKorekta_elem;
+                        double deltaLuku_elem = HDoLiczeniaRamy / 2 - xOdPierwszegoPreta - j * 112.2 + deltaKorekta_elem;
                         double dlPret_elem = lukDoLiczenia.LiczDlugoscProfiluWPozycji(deltaLuku_elem);
-                        var X = new ZakonczeniePreta(new Point(PktWstaw.X + o1 + doping + j * 112.2, PktWstaw.Y + H - dlPret_elem))
+                        var X = new ZakonczeniePreta(new Point(PktWstaw.X + o1 + xOdPierwszegoPreta + j * 112.2, PktWstaw.Y + H - dlPret_elem))
                         {
                             grot = ZakonczeniePretow
                         };
                         X = X.WybierzZakonczeniePreta();
                         elemPrzeslo.AddToList(X);
 
-                        DlugoscPretowWynikajacaZLuku.Add(new Tuple<double, double>((dlPret_elem - X.SkrocPretODlugosc()), PktWstaw.X + o1 + doping + j * 112.2));
+                        DlugoscPretowWynikajacaZLuku.Add(new Tuple<double, double>((dlPret_elem - X.SkrocPretODlugosc()), PktWstaw.X + o1 + xOdPierwszegoPreta + j * 112.2));
                     }
                     doLiczeniaOzdobnika++;
 
                     var ksztp = new SzmaragdPretyElOzd
                     {
                         PoprzeczkiKolizyjne = poprzeczki,
-                        XWstaw = PktWstaw.X + o1 + doping + 168.3,
+                        XWstaw = PktWstaw.X + o1 + xOdPierwszegoPreta + 168.3,
                         DlugoscKszt = DlugoscPretowWynikajacaZLuku.OrderByDescending(c => c.Item1).ElementAt(0).Item1,
                         YDolnejKrawedziKszt = PktWstaw.Y + H,
                         SzerokoscKszt = szerProfilWyp,
@@ -320,32 +320,32 @@ namespace ObleTix.Wzory.Szmaragd
                     // Together with the loop increment, this skips the group's 4 bars. The offset
                     // then moves past the group's width plus one spacing to the next bar.
                     i += 3;
-                    doping += 336.6;
-                    doping += rozstaw;
+                    xOdPierwszegoPreta += 336.6;
+                    xOdPierwszegoPreta += rozstaw;
                     continue;
                 }
 
-                var rar = new ZakonczeniePreta(new Point(PktWstaw.X + o1 + doping, PktWstaw.Y + H - dlPret))
+                var zakonczeniePreta = new ZakonczeniePreta(new Point(PktWstaw.X + o1 + xOdPierwszegoPreta, PktWstaw.Y + H - dlPret))
                 {
                     grot = ZakonczeniePretow
                 };
-                rar = rar.WybierzZakonczeniePreta();
+                zakonczeniePreta = zakonczeniePreta.WybierzZakonczeniePreta();
 
                 var ksztp2 = new KsztaltownikPionowy
                 {
-                    DlugoscKszt = dlPret - rar.SkrocPretODlugosc(),
+                    DlugoscKszt = dlPret - zakonczeniePreta.SkrocPretODlugosc(),
                     PoprzeczkiKolizyjne = poprzeczki,
                     RysowacWypelnienie = true,
                     SzerokoscKszt = szerProfilWyp,
-                    XWstaw = PktWstaw.X + o1 + doping,
+                    XWstaw = PktWstaw.X + o1 + xOdPierwszegoPreta,
                     YDolnejKrawedziKszt = PktWstaw.Y + H,
                     Przekroj = ProfilWypelnienia
                 };
 
                 elemPrzeslo.AddToList(ksztp2);
-                elemPrzeslo.AddToList(rar);
+                elemPrzeslo.AddToList(zakonczeniePreta);
 
-                doping += rozstaw;
+                xOdPierwszegoPreta += rozstaw;
             }
 
             // skrzynka instalacyjna

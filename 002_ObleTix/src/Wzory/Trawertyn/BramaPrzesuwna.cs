@@ -168,21 +168,21 @@ namespace ObleTix.Wzory.Trawertyn
             o1 = 5;
             o1bis = 15;
 
-            int temp = Hprofile;
+            int wysokoscNaTasmy = Hprofile;
 
             // The bottom strip (280 mm, or 140 mm with a ruffle) and its 10 mm gap are taken off
             // before the 200 mm strips are counted.
             if (!CzyFalbana)
-                temp = Hprofile - (szerTasmyH280 + 10);
+                wysokoscNaTasmy = Hprofile - (szerTasmyH280 + 10);
             else
-                temp = Hprofile - (szerTasmyH140 + 10);
+                wysokoscNaTasmy = Hprofile - (szerTasmyH140 + 10);
 
-            ilPret = (int)(((temp - o1 - o1bis) / (rozstaw + szerProfilWyp)));
+            ilPret = (int)(((wysokoscNaTasmy - o1 - o1bis) / (rozstaw + szerProfilWyp)));
 
             // Remainder in mm left after the whole strip pitches (strip width plus gap) fit in the
             // height above the bottom strip. Example: szerProfilWyp 200 and rozstaw 10 give a
             // pitch of 210. A usable height of 1000 gives 4 strips and a remainder of 160.
-            modulo = (temp - o1 - o1bis) % (rozstaw + szerProfilWyp);
+            modulo = (wysokoscNaTasmy - o1 - o1bis) % (rozstaw + szerProfilWyp);
 
             // A remainder of exactly 200 is one more strip without its gap, so the height counts
             // as standard. Any other remainder sets niestandardowaWysokosc, and
@@ -695,15 +695,15 @@ namespace ObleTix.Wzory.Trawertyn
                     if (i == 0)
                     {
 
-                        int taemp = 0;
+                        int szerPierwszejTasmy = 0;
                         if (!CzyFalbana)
-                            taemp = szerTasmyH280;
+                            szerPierwszejTasmy = szerTasmyH280;
                         else
-                            taemp = szerTasmyH140;
+                            szerPierwszejTasmy = szerTasmyH140;
 
                         // The first strip's offset is passed on to the bottom strip's height
-                        // (taemp + xwsTemp), so that strip absorbs the non-standard remainder. t
-                        // is then cleared, so the bottom strip sits directly on the frame.
+                        // (szerPierwszejTasmy + xwsTemp), so that strip absorbs the non-standard
+                        // remainder. t is then cleared, so the bottom strip sits directly on the frame.
                         xwsTemp = t;
                         t = 0;
 
@@ -714,12 +714,12 @@ namespace ObleTix.Wzory.Trawertyn
                         if (NapedBramy == RodzajNapeduBramy.Reczna && c == 0 && ilCeown == -1)
                         {
 
-                            var p1 = new Point(xws, wys + taemp + rozstaw);
+                            var p1 = new Point(xws, wys + szerPierwszejTasmy + rozstaw);
                             var p2 = new Point(xws, tasmaWypYWst);
                             var p3 = new Point(xws + wspKier * 155, tasmaWypYWst);
                             var p4 = new Point(xws + wspKier * 155, wys + rozstaw);
                             var p5 = new Point(xws + wspKier * szer, wys + rozstaw);
-                            var p6 = new Point(xws + wspKier * szer, wys + taemp + rozstaw);
+                            var p6 = new Point(xws + wspKier * szer, wys + szerPierwszejTasmy + rozstaw);
 
 
                             Linia l1 = new Linia(p1, p2);
@@ -746,12 +746,12 @@ namespace ObleTix.Wzory.Trawertyn
                             tasma = new Tasma(lin)
                             {
                                 XWstaw = xws,
-                                YDolnejKrawedzi = wys + taemp + rozstaw - t,
+                                YDolnejKrawedzi = wys + szerPierwszejTasmy + rozstaw - t,
                                 DlugoscKszt = wspKier * szer,
                                 DlugoscRzeczywista = wyd,
                                 Przekroj = "taśma h=280",
                                 RysowacWypelnienie = true,
-                                SzerokoscKszt = taemp + xwsTemp,
+                                SzerokoscKszt = szerPierwszejTasmy + xwsTemp,
                                 Kolor = Brushes.DarkGray
                             };
                         }
@@ -760,12 +760,12 @@ namespace ObleTix.Wzory.Trawertyn
                             tasma = new Tasma(lin)
                             {
                                 XWstaw = xws,
-                                YDolnejKrawedzi = wys + taemp + rozstaw - t,
+                                YDolnejKrawedzi = wys + szerPierwszejTasmy + rozstaw - t,
                                 DlugoscKszt = wspKier * szer,
                                 DlugoscRzeczywista = wyd,
                                 Przekroj = "taśma h=280",
                                 RysowacWypelnienie = true,
-                                SzerokoscKszt = taemp + xwsTemp
+                                SzerokoscKszt = szerPierwszejTasmy + xwsTemp
                             };
                         }
                         elemBP.AddToList(tasma);

@@ -166,7 +166,7 @@ namespace ObleTix.Wzory.TrawertynAL200
             double wysRama = H;
             double przedsK = 0;
 
-            double xgrzygrza = PktWstaw.X + DZawias;
+            double xWstawRamyL = PktWstaw.X + DZawias;
             Point PW = new Point(0, 0);
             Point PWd = new Point(0, 0);
             Point PWdd = new Point(0, 0);
@@ -266,14 +266,14 @@ namespace ObleTix.Wzory.TrawertynAL200
 
             ProfilZewSL profilRamySLewa = new ProfilZewSL
             {
-                XWstaw = xgrzygrza,
+                XWstaw = xWstawRamyL,
                 DlugoscProfil = wysRama,
                 PrzekrojProfil = PrzekrojKonstrukcji,
                 RysowacWypelnienie = true,
                 SzerokoscProfil = DRamy,
                 YDolnejKrawedzi = y + wysRama
             };
-            ZakonczeniePreta zakProfilRamySLewa = new ZakonczeniePreta(new Point(xgrzygrza + DRamy / 2, y))
+            ZakonczeniePreta zakProfilRamySLewa = new ZakonczeniePreta(new Point(xWstawRamyL + DRamy / 2, y))
             {
                 grot = Grot.ALParametryczne,
                 szerokoscZaslepki = DRamy,
@@ -285,14 +285,14 @@ namespace ObleTix.Wzory.TrawertynAL200
 
             ProfilWewSL profilRamySLewaProfilSrodkowy = new ProfilWewSL
             {
-                XWstaw = xgrzygrza + DRamy + SoL,
+                XWstaw = xWstawRamyL + DRamy + SoL,
                 DlugoscProfil = wysRama,
                 PrzekrojProfil = PrzekrojKonstrukcji,
                 RysowacWypelnienie = true,
                 SzerokoscProfil = DRamyProfilSrodkowy,
                 YDolnejKrawedzi = y + wysRama
             };
-            ZakonczeniePreta zakProfilRamySLewaProfilSrodkowy = new ZakonczeniePreta(new Point(xgrzygrza + DRamy + SoL + DRamyProfilSrodkowy / 2, y))
+            ZakonczeniePreta zakProfilRamySLewaProfilSrodkowy = new ZakonczeniePreta(new Point(xWstawRamyL + DRamy + SoL + DRamyProfilSrodkowy / 2, y))
             {
                 grot = Grot.ALParametryczne,
                 szerokoscZaslepki = DRamyProfilSrodkowy,
@@ -306,7 +306,7 @@ namespace ObleTix.Wzory.TrawertynAL200
             // from the bottom edge.
             ProfilDolnySL profilRamySLewaDolny = new ProfilDolnySL
             {
-                XWstaw = xgrzygrza + DRamy,
+                XWstaw = xWstawRamyL + DRamy,
                 DlugoscProfil = SoL,
                 PrzekrojProfil = "40x40x2.0",
                 RysowacWypelnienie = true,
@@ -320,7 +320,7 @@ namespace ObleTix.Wzory.TrawertynAL200
             {
                 ProfilRamyPionowy profilRamyPionowyWzmacniajacy = new ProfilRamyPionowyWzmacniajacySL
                 {
-                    XWstaw = xgrzygrza + (DRamy) + szerPola,
+                    XWstaw = xWstawRamyL + (DRamy) + szerPola,
                     DlugoscProfil = Hprofile,
                     PrzekrojProfil = PrzekrojKonstrukcji,
                     RysowacWypelnienie = true,
@@ -332,7 +332,7 @@ namespace ObleTix.Wzory.TrawertynAL200
 
 
 
-            double xzd = xgrzygrza + DRamy;
+            double xzd = xWstawRamyL + DRamy;
             // For each field, one vertical fill profile is placed at each edge, and the slats run
             // between them.
             for (int i = 0; i < ilePol; i++)
@@ -689,7 +689,7 @@ namespace ObleTix.Wzory.TrawertynAL200
             {
                 KatownikDomykajacyWyciety domyk = new KatownikDomykajacyWyciety
                 {
-                    XWstaw = (int)AktywneSkrzydloBD == 0 ? (xpr + DRamy - SsP) : (xgrzygrza + SsL),
+                    XWstaw = (int)AktywneSkrzydloBD == 0 ? (xpr + DRamy - SsP) : (xWstawRamyL + SsL),
                     YDolnejKrawedzi = y + wysRama,
                     HKlamki = Hk,
                     DlugoscProfil = wysRama,
@@ -771,7 +771,7 @@ namespace ObleTix.Wzory.TrawertynAL200
             {
                 MaskownicaZawiasow ceownik80x30x2 = new MaskownicaZawiasow
                 {
-                    XWstaw = xgrzygrza - DZawias,
+                    XWstaw = xWstawRamyL - DZawias,
                     YDolnejKrawedzi = PktWstaw.Y + H,
                     DlugoscCeownik = H,
                     PrzekrojCeownik = "80x30x2.0",
@@ -820,7 +820,7 @@ namespace ObleTix.Wzory.TrawertynAL200
                 // leaf, and everything else uses the right leaf.
                 if(PolozenieSkrzynki.ToString().Contains("SL"))
                 {
-                    xStartSkrzydla = xgrzygrza + DRamy;
+                    xStartSkrzydla = xWstawRamyL + DRamy;
                     szerokoscSkrzydla = SoL;
                 }
                 else //Dla SP i inne, zawsze domyslne to SP!

@@ -171,20 +171,20 @@ namespace ObleTix.Wzory.TrawertynMX
             #region Ustalam ile pret i rozstawy
             Hprofile = (int)Hko;
             o1 = 5; o1bis = 15;
-            int vvv = Hprofile;
+            int wysokoscNaTasmy = Hprofile;
             if (!CzyFalbana)
             {
-                vvv = Hprofile - (szerTasmyH280 + 10);
+                wysokoscNaTasmy = Hprofile - (szerTasmyH280 + 10);
             }
             else
             {
-                vvv = Hprofile - (szerTasmyH140 + 10);
+                wysokoscNaTasmy = Hprofile - (szerTasmyH140 + 10);
             }
             // Strips are counted from the fill height minus the wide first strip and its 10 gap,
             // minus the margins o1 and o1bis, in steps of rozstaw + szerProfilWyp. Example: Hko
-            // 1280 gives vvv 990, and 970 / 210 leaves 4 strips with a remainder of 130.
-            ilPret = (int)((vvv - o1 - o1bis) / (rozstaw + szerProfilWyp));
-            modulo = (vvv - o1 - o1bis) % (rozstaw + szerProfilWyp);
+            // 1280 gives wysokoscNaTasmy 990, and 970 / 210 leaves 4 strips with a remainder of 130.
+            ilPret = (int)((wysokoscNaTasmy - o1 - o1bis) / (rozstaw + szerProfilWyp));
+            modulo = (wysokoscNaTasmy - o1 - o1bis) % (rozstaw + szerProfilWyp);
             // modulo holds a boxed int, so it is compared through dynamic. A remainder of exactly
             // 200 fits one more full strip and keeps the standard layout. Any other remainder
             // marks the height as non-standard, and the strips are then shifted by wart in

@@ -254,8 +254,8 @@ namespace ObleTix.Wzory.TrawertynPlus
             // ends of L, outside the leaf.
             if (typMontazuFurtkaBrama == TypMontazuFurtkaBrama.listwyCeownikowe)
             {
-                var slupLiczniciel = new CeownikMontazowyZawias { XWstaw = PktWstaw.X, DlugoscCeownik = H, SzerokoscCeownik = 20, YDolnejKrawedzi = PktWstaw.Y + H, PrzekrojCeownik = "60x20", RysowacWypelnienie = true };
-                elemFurtka.AddToList(slupLiczniciel);
+                var ceownikMontazowy = new CeownikMontazowyZawias { XWstaw = PktWstaw.X, DlugoscCeownik = H, SzerokoscCeownik = 20, YDolnejKrawedzi = PktWstaw.Y + H, PrzekrojCeownik = "60x20", RysowacWypelnienie = true };
+                elemFurtka.AddToList(ceownikMontazowy);
                 var slupZawias = new CeownikMontazowyZawias { XWstaw = PktWstaw.X + L - 20, DlugoscCeownik = H, SzerokoscCeownik = 20, YDolnejKrawedzi = PktWstaw.Y + H, PrzekrojCeownik = "60x20", RysowacWypelnienie = true};
                 elemFurtka.AddToList(slupZawias);
             }
