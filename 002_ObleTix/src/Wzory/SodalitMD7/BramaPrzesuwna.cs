@@ -352,7 +352,7 @@ namespace ObleTix.Wzory.SodalitMD7
             #endregion
 
             /* ---------- Rysowanie pretow -------------- */
-            double wpIn = 0;
+            double dlPret = 0;
             double oprIn = 0;
             double po = 0;
 
@@ -375,10 +375,10 @@ namespace ObleTix.Wzory.SodalitMD7
                 // Horizontal offset of this bar from the gate centre, used to read its height on
                 // the arc.
                 wyk = (odleglosc / 2) - o1bis - (i * rozstaw) + roznica;
-                wpIn = lukWzoru.LiczDlugoscProfiluWPozycji(wyk);
+                dlPret = lukWzoru.LiczDlugoscProfiluWPozycji(wyk);
 
                 ZakonczeniePreta zakPretu = new ZakonczeniePreta(new Point(PktStartBrama.X + (double)wspKier * ((double)DRamy + o1bis + (i * rozstaw)),
-                    PktWstaw.Y + H - Hn - Hd - wpIn))
+                    PktWstaw.Y + H - Hn - Hd - dlPret))
                 {
                     grot = Grot.AL,
                     szerokoscZaslepki = (int)szerProfilWyp
@@ -406,7 +406,7 @@ namespace ObleTix.Wzory.SodalitMD7
                     }
                     KsztaltownikPionowy wyp2 = new KsztaltownikPionowy()
                     {
-                        DlugoscKszt = wpIn - (H1 - wysPG - Hn - Hd) - zakPretu.SkrocPretODlugosc(),
+                        DlugoscKszt = dlPret - (H1 - wysPG - Hn - Hd) - zakPretu.SkrocPretODlugosc(),
                         RysowacWypelnienie = true,
                         SzerokoscKszt = szerProfilWyp * wspKier,
                         XWstaw = PktStartBrama.X + (double)wspKier * ((double)DRamy + o1bis + (i * rozstaw)),
@@ -422,7 +422,7 @@ namespace ObleTix.Wzory.SodalitMD7
                     
                     wyp1 = new KsztaltownikPionowy()
                     {
-                        DlugoscKszt = (wpIn - zakPretu.SkrocPretODlugosc()),
+                        DlugoscKszt = (dlPret - zakPretu.SkrocPretODlugosc()),
                         PoprzeczkiKolizyjne = PoprzeczkiWBramie,
                         RysowacWypelnienie = true,
                         SzerokoscKszt = szerProfilWyp*wspKier,

@@ -127,7 +127,7 @@ namespace ObleTix.Wzory.Szmaragd
         /// </summary>
         public void PoliczRozstaw()
         {
-            int zakresKorProzo = 25;
+            int zakresKorekty = 25;
             // The decorative groups are taken out before fitting, at 336.6 width and three
             // spacings per group, so only the remaining bars are spread at rozstaw.
             double SoOdj = this.So - ileOzdobnych * 336.6;
@@ -148,7 +148,7 @@ namespace ObleTix.Wzory.Szmaragd
             }
 
             // chyba na boki za daleko
-            if (this.o1 > this.o1_ZakresMax + (ilePol == 2 ? zakresKorProzo : 0))
+            if (this.o1 > this.o1_ZakresMax + (ilePol == 2 ? zakresKorekty : 0))
             {
                 if (this.rozstaw >= 114.2)
                 {
@@ -194,7 +194,7 @@ namespace ObleTix.Wzory.Szmaragd
                 PoliczRozstaw();
             }
             // Odległość od brzegu ramy zbyt duża idąc do słupków w stosunku do grubości profila wypełnienia
-            if (this.o1 > this.o1_ZakresMax && this.o1 <= this.o1_ZakresMax + (ilePol == 2 ? zakresKorProzo : 0))
+            if (this.o1 > this.o1_ZakresMax && this.o1 <= this.o1_ZakresMax + (ilePol == 2 ? zakresKorekty : 0))
             {
                 // Half of the excess goes into each of the two gaps next to the centre bar, and
                 // the margins are clamped to the maximum.

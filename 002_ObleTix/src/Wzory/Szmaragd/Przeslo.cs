@@ -173,15 +173,15 @@ namespace ObleTix.Wzory.Szmaragd
                 // With two groups, the bars outside the 8 ornamental ones are split into three
                 // runs: left edge, between the groups, and right edge.
                 ilePretowPomiedzy = (ilPret - 8) / 3;
-                int ileCiWPomiedzy = (ilPret - 8) % 3;
-                if (ileCiWPomiedzy == 0)//rowny
+                int reszta = (ilPret - 8) % 3;
+                if (reszta == 0)//rowny
                     ilePretowZewnetrznych = ilePretowPomiedzy;
-                else if (ileCiWPomiedzy == 1)//nierowny zaczynamy z przodu
+                else if (reszta == 1)//nierowny zaczynamy z przodu
                 {
                     ilePretowZewnetrznych = ilePretowPomiedzy;
                     ilePretowPomiedzy += 1;
                 }
-                else if (ileCiWPomiedzy == 2)
+                else if (reszta == 2)
                     ilePretowZewnetrznych = ilePretowPomiedzy + 1;
 
                 // A middle run longer than the outer runs is moved outward. For 18 bars this gives

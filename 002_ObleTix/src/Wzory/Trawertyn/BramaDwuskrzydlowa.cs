@@ -718,25 +718,25 @@ namespace ObleTix.Wzory.Trawertyn
             }
             else
             {
-                Point PKK = new Point(0.0, 0.0);
+                Point pktKatownik = new Point(0.0, 0.0);
                 if (AktywneSkrzydloBD == SkrzydloAktywne.L)
                 {
                     // The plain closing angle sits on the inner edge of the active wing. On the
                     // left wing it is shifted back by its own width so it ends at the gap.
-                    PKK = new Point(PktWstaw.X + L / 2 + SMiedzySkrzydl / 2 - LKatownikDomyk, PktWstaw.Y + H);
+                    pktKatownik = new Point(PktWstaw.X + L / 2 + SMiedzySkrzydl / 2 - LKatownikDomyk, PktWstaw.Y + H);
                 }
                 else
                 {
-                    PKK = new Point(PktWstaw.X + L / 2 - SMiedzySkrzydl / 2, PktWstaw.Y + H);
+                    pktKatownik = new Point(PktWstaw.X + L / 2 - SMiedzySkrzydl / 2, PktWstaw.Y + H);
                 }
                 ProfilRamy katownik = new KatownikDomykajacy
                 {
-                    XWstaw = PKK.X,
+                    XWstaw = pktKatownik.X,
                     DlugoscProfil = H,
                     PrzekrojProfil = ProfilKatownikDomyk,
                     RysowacWypelnienie = true,
                     SzerokoscProfil = LKatownikDomyk,
-                    YDolnejKrawedzi = PKK.Y,
+                    YDolnejKrawedzi = pktKatownik.Y,
                 };
 
                 elemBD.AddToList(katownik);

@@ -164,7 +164,7 @@ namespace ObleTix.Wzory.TrawertynAL200
 
             double y = PktWstaw.Y;
             double wysRama = H;
-            double przedsK = 0;
+            double yPret = 0;
 
             double xWstawRamyL = PktWstaw.X + DZawias;
             Point PW = new Point(0, 0);
@@ -359,16 +359,16 @@ namespace ObleTix.Wzory.TrawertynAL200
                 elemBD.AddToList(profilWypelnieniaPionowy2);
                 elemBD.AddToList(zakProfilWypelnieniaPionowy2);
 
-                przedsK = 0;
+                yPret = 0;
 
                 // Slats are stacked upward from the bottom profile: the first is rozstaw above it,
                 // and each next one is rozstaw plus the slat width (200) higher.
                 for (int j = 0; j < ilePionowych; j++)
                 {
                     if (j == 0)
-                        przedsK = y + wysRama - DRamyDol - rozstaw;
+                        yPret = y + wysRama - DRamyDol - rozstaw;
                     else
-                        przedsK = przedsK - rozstaw - szerProfilWyp;
+                        yPret = yPret - rozstaw - szerProfilWyp;
 
                     KsztaltownikPoziomy prety;
                     
@@ -379,7 +379,7 @@ namespace ObleTix.Wzory.TrawertynAL200
                          prety = new KsztaltownikPoziomy
                         {
                             XWstaw = xzd + szerokoscProfilu,
-                            YDolnejKrawedzi = przedsK,
+                            YDolnejKrawedzi = yPret,
                             DlugoscKszt = szerPola - 2 * szerokoscProfilu,
                             DlugoscRzeczywista = szerPola - 2 * szerokoscProfilu + 2 * wsuniecieProfliWyp,
                             Przekroj = "104x20x1.5",
@@ -391,7 +391,7 @@ namespace ObleTix.Wzory.TrawertynAL200
                         prety = new KsztaltownikPoziomy
                         {
                             XWstaw = xzd + szerokoscProfilu,
-                            YDolnejKrawedzi = przedsK,
+                            YDolnejKrawedzi = yPret,
                             DlugoscKszt = szerPola - 2 * szerokoscProfilu,
                             DlugoscRzeczywista = szerPola - 2 * szerokoscProfilu + 2 * wsuniecieProfliWyp,
                             Przekroj = "104x20x1.5",
@@ -403,7 +403,7 @@ namespace ObleTix.Wzory.TrawertynAL200
                         prety = new KsztaltownikPoziomy
                         {
                             XWstaw = xzd + szerokoscProfilu,
-                            YDolnejKrawedzi = przedsK,
+                            YDolnejKrawedzi = yPret,
                             DlugoscKszt = szerPola - 2 * szerokoscProfilu,
                             DlugoscRzeczywista = szerPola - 2 * szerokoscProfilu + 2 * wsuniecieProfliWyp,
                             Przekroj = "104x20x1.5",
@@ -601,7 +601,7 @@ namespace ObleTix.Wzory.TrawertynAL200
                 elemBD.AddToList(profilWypelnieniaPionowy4);
                 elemBD.AddToList(zakProfilWypelnieniaPionowy4);
 
-                przedsK = 0;
+                yPret = 0;
 
                 // The right leaf's slats are drawn only when there are no non-standard slats; the
                 // left leaf has no such check.
@@ -610,16 +610,16 @@ namespace ObleTix.Wzory.TrawertynAL200
                     for (int j = 0; j < ilePionowych; j++)
                     {
                         if (j == 0)
-                            przedsK = y + wysRama - DRamyDol - rozstaw;
+                            yPret = y + wysRama - DRamyDol - rozstaw;
                         else
-                            przedsK = przedsK - rozstaw - szerProfilWyp;
+                            yPret = yPret - rozstaw - szerProfilWyp;
 
                         KsztaltownikPoziomy prety;
                         if (KolorCeownikow != "Brak" && KolorWyrobu != KolorCeownikow && ilePionowych == IloscCeownikow)
                             prety = new KsztaltownikPoziomy
                             {
                                 XWstaw = xzw - szerokoscProfilu,
-                                YDolnejKrawedzi = przedsK,
+                                YDolnejKrawedzi = yPret,
                                 DlugoscKszt = -szerPola + 2 * szerokoscProfilu,
                                 DlugoscRzeczywista = szerPola - 2 * szerokoscProfilu + 2 * wsuniecieProfliWyp,
                                 Przekroj = "104x20x1.5",
@@ -631,7 +631,7 @@ namespace ObleTix.Wzory.TrawertynAL200
                             prety = new KsztaltownikPoziomy
                             {
                                 XWstaw = xzw - szerokoscProfilu,
-                                YDolnejKrawedzi = przedsK,
+                                YDolnejKrawedzi = yPret,
                                 DlugoscKszt = -szerPola + 2 * szerokoscProfilu,
                                 DlugoscRzeczywista = szerPola - 2 * szerokoscProfilu + 2 * wsuniecieProfliWyp,
                                 Przekroj = "104x20x1.5",
@@ -643,7 +643,7 @@ namespace ObleTix.Wzory.TrawertynAL200
                             prety = new KsztaltownikPoziomy
                             {
                                 XWstaw = xzw - szerokoscProfilu,
-                                YDolnejKrawedzi = przedsK,
+                                YDolnejKrawedzi = yPret,
                                 DlugoscKszt = -szerPola + 2 * szerokoscProfilu,
                                 DlugoscRzeczywista = szerPola - 2 * szerokoscProfilu + 2 * wsuniecieProfliWyp,
                                 Przekroj = "104x20x1.5",

@@ -437,9 +437,9 @@ namespace ObleTix.Wzory.TrawertynMXPlus
             }
 
             // wyznaczenie polozenia zawiasow
-            Point zawPD = new Point(0, 0);   // zawias u góry (Y)
-            Point zawPG = new Point(0, 0);     // zawias u dołu (Y)
-            bool Flaga_LubP = false;
+            Point pktZawGorny = new Point(0, 0);   // zawias u góry (Y)
+            Point pktZawDolny = new Point(0, 0);     // zawias u dołu (Y)
+            bool zawiasyPrawe = false;
             double x_zaw = PktWstaw.X;
             if (kierunekOtwierania == KierunekOtwieraniaFurtka.P_PO || kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL)
             {
@@ -453,8 +453,8 @@ namespace ObleTix.Wzory.TrawertynMXPlus
                 {
                     x_zaw += DZawias;
                 }
-                zawPD = new Point(x_zaw, PktWstaw.Y + odsuniecieZawias);
-                zawPG = new Point(x_zaw, PktWstaw.Y + H - odsuniecieZawias);
+                pktZawGorny = new Point(x_zaw, PktWstaw.Y + odsuniecieZawias);
+                pktZawDolny = new Point(x_zaw, PktWstaw.Y + H - odsuniecieZawias);
             }
             else if (kierunekOtwierania == KierunekOtwieraniaFurtka.L_PO || kierunekOtwierania == KierunekOtwieraniaFurtka.P_UL)
             {
@@ -468,18 +468,18 @@ namespace ObleTix.Wzory.TrawertynMXPlus
                     x_zaw -= DZawias;
                 }
                 // This flag tells hinges and anchors that they sit on the right side of the gate.
-                Flaga_LubP = true;
-                zawPD = new Point(x_zaw, PktWstaw.Y + odsuniecieZawias);
-                zawPG = new Point(x_zaw, PktWstaw.Y + H - odsuniecieZawias);
+                zawiasyPrawe = true;
+                pktZawGorny = new Point(x_zaw, PktWstaw.Y + odsuniecieZawias);
+                pktZawDolny = new Point(x_zaw, PktWstaw.Y + H - odsuniecieZawias);
             }
 
             // zawiasy
             Zawias elemZawiasUl = new Zawias
             {
-                pktWstawienia = zawPD,
+                pktWstawienia = pktZawGorny,
                 typMontazu = typMontazuFurtkaBrama,
                 rodzajZawiasu = rodzajZawiasow,
-                ZawiasyPrawe = Flaga_LubP,
+                ZawiasyPrawe = zawiasyPrawe,
                 KierunekOtwierania = GetKierunekOtwieraniaBramyDSFurtkiDlaZawiasu180(),
                 PrzestrzenNaZawias = DZawias,
             };
@@ -487,10 +487,10 @@ namespace ObleTix.Wzory.TrawertynMXPlus
 
             Zawias elemZawiasLol = new Zawias
             {
-                pktWstawienia = zawPG,
+                pktWstawienia = pktZawDolny,
                 typMontazu = typMontazuFurtkaBrama,
                 rodzajZawiasu = rodzajZawiasow,
-                ZawiasyPrawe = Flaga_LubP,
+                ZawiasyPrawe = zawiasyPrawe,
                 KierunekOtwierania = GetKierunekOtwieraniaBramyDSFurtkiDlaZawiasu180(),
                 PrzestrzenNaZawias = DZawias,
             };
@@ -501,17 +501,17 @@ namespace ObleTix.Wzory.TrawertynMXPlus
             {
                 Kotwa k1 = new Kotwa
                 {
-                    PktWstawienia = zawPD,
+                    PktWstawienia = pktZawGorny,
                     RodzajZawiasu = rodzajZawiasow,
-                    ZawiasyPrawe = Flaga_LubP,
+                    ZawiasyPrawe = zawiasyPrawe,
                 };
                 elemFurtka.AddToList(k1);
 
                 Kotwa k2 = new Kotwa
                 {
-                    PktWstawienia = zawPG,
+                    PktWstawienia = pktZawDolny,
                     RodzajZawiasu = rodzajZawiasow,
-                    ZawiasyPrawe = Flaga_LubP,
+                    ZawiasyPrawe = zawiasyPrawe,
                 };
                 elemFurtka.AddToList(k2);
 
