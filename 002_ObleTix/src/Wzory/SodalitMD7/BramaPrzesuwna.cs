@@ -353,7 +353,6 @@ namespace ObleTix.Wzory.SodalitMD7
 
             /* ---------- Rysowanie pretow -------------- */
             double dlPret = 0;
-            double oprIn = 0;
             double po = 0;
 
             double odleglosc = So;

@@ -808,21 +808,17 @@ namespace ObleTix.Wzory.TrawertynMX
             {
                 ObleTix.Konstrukcje.Pozostale.SkrzynkaNaListy skrzynkaNaListy = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
 
-                double realnyPoczWysIDrogaDoTyluNalezy = 0;
-                double poczWysCalegoPolaPSIDrogaDoPrzoduNalezy = 0;
+                double ySkrzynki = 0;
 
                 // Up to H 1570 the mailbox sits at the top edge of the frame profile. Above that
                 // it is placed 1125 plus its own height below the gate height.
                 if (H <= 1570)
                 {
-                    poczWysCalegoPolaPSIDrogaDoPrzoduNalezy = PktWstaw.Y + DRamy;
-                    realnyPoczWysIDrogaDoTyluNalezy = poczWysCalegoPolaPSIDrogaDoPrzoduNalezy; 
+                    ySkrzynki = PktWstaw.Y + DRamy;
                 }
                 else
                 {
-                    double maciezRzadab = (PktWstaw.Y + H - 1125 - skrzynkaNaListy.GetWysokoscSkrzynki);
-                    poczWysCalegoPolaPSIDrogaDoPrzoduNalezy = maciezRzadab;
-                    realnyPoczWysIDrogaDoTyluNalezy = poczWysCalegoPolaPSIDrogaDoPrzoduNalezy;
+                    ySkrzynki = PktWstaw.Y + H - 1125 - skrzynkaNaListy.GetWysokoscSkrzynki;
                 }
 
                 int szerSkrzynki = skrzynkaNaListy.GetSzerokoscSkrzynki;
@@ -832,7 +828,7 @@ namespace ObleTix.Wzory.TrawertynMX
                 //bo wymagane podanie jeszcze wysokości w metodzie WyznaczX...P, dlatego 0.0
                 double wsp = WyznaczXPolozeniaSkrzynka(PktStartBrama.X + wspKier * DRamy, szerSkrzynki, szerPola, RodzajWzoru.poziomy, 0.0);
 
-                skrzynkaNaListy.pktWstawienia = new System.Windows.Point(wsp, realnyPoczWysIDrogaDoTyluNalezy);
+                skrzynkaNaListy.pktWstawienia = new System.Windows.Point(wsp, ySkrzynki);
                 skrzynkaNaListy.TekstWarstwaJezykowa = StringSkrzynkaPocztowa;
 
                 elemBP.AddToList(skrzynkaNaListy);

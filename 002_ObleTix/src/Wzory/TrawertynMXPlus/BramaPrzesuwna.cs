@@ -694,13 +694,12 @@ namespace ObleTix.Wzory.TrawertynMXPlus
                         YPoRy -= rozstaw + szerProfilWyp;
                     }
 
-                    int corr = 1;
                     int korekta = 0;
 
                     if (NapedBramy == default(RodzajNapeduBramy) && i == polKorektaWyskosc && k == 0 && i != ilPret - 1)
                         korekta = wspKier * 155;
 
-                    if (i < ilPret - corr)
+                    if (i < ilPret - 1)
                     {
                         // This colour also gets a dark grey fill. Otherwise the default colour is
                         // used.
