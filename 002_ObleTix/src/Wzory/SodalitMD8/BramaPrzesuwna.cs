@@ -81,7 +81,7 @@ namespace ObleTix.Wzory.SodalitMD8
             Lz = 200; //szerokosc zakonczenia ostatniego pręta
             wysPG = 150; //od góry do uchwytu zaczepowego
             wysPD = 100 + DRamy; //wysokość od dołu do uchwytu
-            wysPG2 = (int)WariantAgat == 0 ? 235 : 250; //odleglosc uchwytu zaczepowego od dolu (pierwszy zaczep dla bramy z listwami) 
+            wysPG2 = WariantAgat == WariantWypelnieniaAgat.v15_15 ? 235 : 250; //odleglosc uchwytu zaczepowego od dolu (pierwszy zaczep dla bramy z listwami) 
             // For gates lower than 1380 the handle is moved down by the height difference.
             // Example: H1 = 1200 gives a handle height of 850.
             if (H < 1380) Hk = 1030 - (1380 - H1); else Hk = 1030; //liczymy wysokosc klamki

@@ -206,7 +206,7 @@ namespace ObleTix.Wzory.Szafir3
                 {
                     // When the count is odd and the opening is L_UL or the default value 0, the
                     // extra bar goes before the group. Otherwise it goes after.
-                    if (kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL || (int)kierunekOtwierania==0)
+                    if (kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL || kierunekOtwierania == KierunekOtwieraniaFurtka.P_PO)
                         ilePretowZewnetrznych += 1;
                 }
                 ilePretowPomiedzy = 0;

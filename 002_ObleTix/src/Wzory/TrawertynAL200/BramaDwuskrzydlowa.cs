@@ -689,7 +689,7 @@ namespace ObleTix.Wzory.TrawertynAL200
             {
                 KatownikDomykajacyWyciety domyk = new KatownikDomykajacyWyciety
                 {
-                    XWstaw = (int)AktywneSkrzydloBD == 0 ? (xpr + DRamy - SsP) : (xWstawRamyL + SsL),
+                    XWstaw = AktywneSkrzydloBD == SkrzydloAktywne.L ? (xpr + DRamy - SsP) : (xWstawRamyL + SsL),
                     YDolnejKrawedzi = y + wysRama,
                     HKlamki = Hk,
                     DlugoscProfil = wysRama,
@@ -703,7 +703,7 @@ namespace ObleTix.Wzory.TrawertynAL200
             else
             {
                 Point PunktLewy = new Point(0, 0);
-                if ((int)AktywneSkrzydloBD == 0)
+                if (AktywneSkrzydloBD == SkrzydloAktywne.L)
                 {
                     // The plain angle sits on the centre gap edge of whichever leaf is active,
                     // measured from the bottom edge (Y + H).
@@ -733,7 +733,7 @@ namespace ObleTix.Wzory.TrawertynAL200
                 
                 Point ptZnakCenPoz = new Point(0, 0);
                 bool zamekPoPrawej = false;
-                if ((int)AktywneSkrzydloBD == 0)
+                if (AktywneSkrzydloBD == SkrzydloAktywne.L)
                 {
                     // The lock mark is offset 24.54 from the centre gap toward the active leaf, at
                     // handle height Hk measured up from the bottom.

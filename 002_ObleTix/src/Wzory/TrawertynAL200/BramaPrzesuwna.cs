@@ -71,7 +71,7 @@ namespace ObleTix.Wzory.TrawertynAL200
 
             // Handle height depends on gate height only when a lock is chosen. For H = 1000 it
             // gives 940 - 210 = 730; between 1210 and 1690 it is fixed at 1020, above that 1110.
-            if ((int)zamek != 0)
+            if (zamek != RodzajZamka.brak)
             {
                 if (H <= 1210)
                     Hk = 940 - (1210 - H);
@@ -511,7 +511,7 @@ namespace ObleTix.Wzory.TrawertynAL200
                 elemBP.AddToList(zamek1);
             }
 
-            if ((int)SkrzynkaPocztowa != 0)
+            if (SkrzynkaPocztowa != SkrzynkaListy.brak)
             {
                 SkrzynkaNaListy skrzynkaNaListy = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
                 double yPocProfilu = !CzyFalbana ? PktStartBrama.Y + H - Hn - Hd : PktStartBrama.Y + H - Hn - HDolZFalbana;

@@ -120,7 +120,7 @@ namespace ObleTix.Wzory.TrawertynAL400
 
             // An opening direction with value 0 is handled like L_UL, with hinges on the left.
             // Here the wide 180 profile sits on the left and the 80 profile on the right.
-            if ((int)kierunekOtwierania == 0 || kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL)
+            if (kierunekOtwierania == KierunekOtwieraniaFurtka.P_PO || kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL)
             {
                 sb_wstaw_x = PktWstaw.X + DZawias;
                 d_ramy_lewy = DRamy;
@@ -178,7 +178,7 @@ namespace ObleTix.Wzory.TrawertynAL400
             double x_loc_zaw = PktWstaw.X;
             // The hinge X sits on the hinge-side outer edge. It is moved inward by 40 for a wall
             // post, and by DZawias for zawiasy180.
-            if ((int)kierunekOtwierania == 0 || kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL)
+            if (kierunekOtwierania == KierunekOtwieraniaFurtka.P_PO || kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL)
             {
                 if (slupekMurkowy) x_loc_zaw += 40;
                 if (typMontazuFurtkaBrama == TypMontazuFurtkaBrama.zawiasy180) x_loc_zaw += DZawias;
@@ -412,7 +412,7 @@ namespace ObleTix.Wzory.TrawertynAL400
             // of the leaf. On the left it is placed just past the stop cover plate, any wall post,
             // and the 20 mm offset.
             double przes_zd = GetPrzestrzenNaZderzakFurtka();
-            if ((int)kierunekOtwierania == 0 || kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL)
+            if (kierunekOtwierania == KierunekOtwieraniaFurtka.P_PO || kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL)
             {
                 czyZamekPrawe = true;
                 pktZamGorny = new Point(PktWstaw.X + DZawias + d_ramy_lewy + d_ramy_prawy + So - przesuniecieZamkaX, PktWstaw.Y + H - Hk);
@@ -438,7 +438,7 @@ namespace ObleTix.Wzory.TrawertynAL400
                 double y_antaba = PktWstaw.Y;
                 if (H > 1600)
                     y_antaba = PktWstaw.Y + H - 1600;
-                if ((int)kierunekOtwierania == 0 || kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL)
+                if (kierunekOtwierania == KierunekOtwieraniaFurtka.P_PO || kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL)
                 {
                     pktZamGorny = new Point(PktWstaw.X + DZawias + d_ramy_lewy + d_ramy_prawy + So, y_antaba);
                 }

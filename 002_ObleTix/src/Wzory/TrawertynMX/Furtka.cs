@@ -177,7 +177,7 @@ namespace ObleTix.Wzory.TrawertynMX
             double Xwst = PktWstaw.X;
 
             //jeżeli pracujemy na zawiasach z prawej to stosujemy inny odstęp niż na zawiasach lewych
-            if ((int)kierunekOtwierania == 0 || kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL)
+            if (kierunekOtwierania == KierunekOtwieraniaFurtka.P_PO || kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL)
             {
                 // Hinges on the left (direction 0 or L_UL): the leaf starts after the hinge space.
                 // Otherwise it starts after the lock space.
@@ -444,7 +444,7 @@ namespace ObleTix.Wzory.TrawertynMX
 
             // Hinges sit at the gate edge, moved in by the channel strip or by the 180 degree
             // hinge space. They are always 185 mm from the top and bottom.
-            if ((int)kierunekOtwierania == 0 || kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL)
+            if (kierunekOtwierania == KierunekOtwieraniaFurtka.P_PO || kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL)
             {
                 if (typMontazuFurtkaBrama == TypMontazuFurtkaBrama.listwyCeownikowe)
                 {
@@ -527,7 +527,7 @@ namespace ObleTix.Wzory.TrawertynMX
             Point pktChwytak = new Point(0, 0);
             bool zamekPoPrawej = false;
             double przestrzenNaZamekChwytak = GetPrzestrzenNaZderzakFurtka();
-            if ((int)kierunekOtwierania == 0 || kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL)
+            if (kierunekOtwierania == KierunekOtwieraniaFurtka.P_PO || kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL)
             {
                 zamekPoPrawej = true;
                 // The lock sits 23 mm inside the closing-side frame post. The strike is placed
@@ -554,7 +554,7 @@ namespace ObleTix.Wzory.TrawertynMX
 
             if (klamka == RodzajKlamki.Antaba)
             {
-                if ((int)kierunekOtwierania == 0 || kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL)
+                if (kierunekOtwierania == KierunekOtwieraniaFurtka.P_PO || kierunekOtwierania == KierunekOtwieraniaFurtka.L_UL)
                 {
 
                     // The pull handle is placed 20 mm from the frame edge, which differs from the
@@ -590,7 +590,7 @@ namespace ObleTix.Wzory.TrawertynMX
             {
                 MaskownicaZawiasow maskownica = new MaskownicaZawiasow()
                 {
-                    XWstaw = (int)kierunekOtwierania == 0 ? Xwst - DZawias : Xwst + 2 * DRamy + So + DZawias - 70,
+                    XWstaw = kierunekOtwierania == KierunekOtwieraniaFurtka.P_PO ? Xwst - DZawias : Xwst + 2 * DRamy + So + DZawias - 70,
                     YDolnejKrawedzi = PktWstaw.Y + H,
                     DlugoscCeownik = H,
                     PrzekrojCeownik = "70x30x2.0",
@@ -601,7 +601,7 @@ namespace ObleTix.Wzory.TrawertynMX
                 elemFurtka.AddToList(maskownica);
             }
 
-            if ((int)SkrzynkaPocztowa != 0)
+            if (SkrzynkaPocztowa != SkrzynkaListy.brak)
             {
                 SkrzynkaNaListy skrzynkaNaListy = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
                 double yWstaw, yKoncowe;
