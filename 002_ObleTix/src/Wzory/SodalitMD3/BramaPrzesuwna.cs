@@ -233,7 +233,7 @@ namespace ObleTix.Wzory.SodalitMD3
 
             // This is the brace slope, rise over run. Dividing a vertical distance by it converts
             // that distance to the horizontal run along the brace.
-            var dlugoscPochylaPrzec = (double)(H - Hd - Hn) / (double)Lprzeciwwaga;
+            var dlugoscPochylaPrzec = (double)(H - Hd - Hn) / Lprzeciwwaga;
 
             // The horizontal rail stops where it meets the brace. The brace run from the support
             // top up to the rail height is taken off the gate length.

@@ -317,11 +317,11 @@ namespace ObleTix.Wzory.SodalitMD4
 
                 // The cast to int drops any fraction of So before the halving.
                 double srodekWypelnienia = (int)So / 2;
-                double odl = this.o1bis + (double)i * rozstaw;
+                double odl = this.o1bis + i * rozstaw;
                 wyrownanieListwyWypelnienia = WyznaczDeltaDlaRysowaniaPretow(odl, srodekWypelnienia, TypElementu.BramaPrzesuwna, 0);
                 // xk is the bar's distance from the gate centre, used to read the arch height at
                 // that point.
-                xk = (double)len / 2.0 - this.o1bis - (double)i * rozstaw + wyrownanieListwyWypelnienia;
+                xk = len / 2.0 - this.o1bis - i * rozstaw + wyrownanieListwyWypelnienia;
                 double lpret = luk.LiczDlugoscProfiluWPozycji(xk);
                 ZakonczeniePreta zakonczeniePreta = new ZakonczeniePreta(new Point(PktStartBrama.X + wspKier * (DRamy + o1bis + i * rozstaw), PktWstaw.Y + H - Hn - Hd - lpret))
                 {

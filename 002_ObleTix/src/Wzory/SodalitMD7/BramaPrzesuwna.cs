@@ -376,7 +376,7 @@ namespace ObleTix.Wzory.SodalitMD7
                 wyk = (odleglosc / 2) - o1bis - (i * rozstaw) + roznica;
                 dlPret = lukWzoru.LiczDlugoscProfiluWPozycji(wyk);
 
-                ZakonczeniePreta zakPretu = new ZakonczeniePreta(new Point(PktStartBrama.X + (double)wspKier * ((double)DRamy + o1bis + (i * rozstaw)),
+                ZakonczeniePreta zakPretu = new ZakonczeniePreta(new Point(PktStartBrama.X + wspKier * (DRamy + o1bis + (i * rozstaw)),
                     PktWstaw.Y + H - Hn - Hd - dlPret))
                 {
                     grot = Grot.AL,
@@ -394,8 +394,8 @@ namespace ObleTix.Wzory.SodalitMD7
                         DlugoscKszt = (H1 - wysPG - Hn - Hd),
                         PoprzeczkiKolizyjne = PoprzeczkiWBramie,
                         RysowacWypelnienie = true,
-                        SzerokoscKszt = (double)DRamy * wspKier,
-                        XWstaw = PktStartBrama.X + (double)wspKier * ((double)DRamy + o1bis + (i * rozstaw)),
+                        SzerokoscKszt = DRamy * wspKier,
+                        XWstaw = PktStartBrama.X + wspKier * (DRamy + o1bis + (i * rozstaw)),
                         YDolnejKrawedziKszt = PktWstaw.Y + H - Hn - Hd,
                         Przekroj = PrzekrojKonstrukcji
                     };
@@ -408,7 +408,7 @@ namespace ObleTix.Wzory.SodalitMD7
                         DlugoscKszt = dlPret - (H1 - wysPG - Hn - Hd) - zakPretu.SkrocPretODlugosc(),
                         RysowacWypelnienie = true,
                         SzerokoscKszt = szerProfilWyp * wspKier,
-                        XWstaw = PktStartBrama.X + (double)wspKier * ((double)DRamy + o1bis + (i * rozstaw)),
+                        XWstaw = PktStartBrama.X + wspKier * (DRamy + o1bis + (i * rozstaw)),
                         YDolnejKrawedziKszt = PktWstaw.Y + H - H1 + wysPG,
                         Przekroj = ProfilWypelnienia
                     };
@@ -425,7 +425,7 @@ namespace ObleTix.Wzory.SodalitMD7
                         PoprzeczkiKolizyjne = PoprzeczkiWBramie,
                         RysowacWypelnienie = true,
                         SzerokoscKszt = szerProfilWyp*wspKier,
-                        XWstaw = PktStartBrama.X + (double)wspKier * ((double)DRamy + o1bis + (i * rozstaw)),
+                        XWstaw = PktStartBrama.X + wspKier * (DRamy + o1bis + (i * rozstaw)),
                         YDolnejKrawedziKszt = PktWstaw.Y + H - Hn - Hd,
                         Przekroj = ProfilWypelnienia
                     };
@@ -451,7 +451,7 @@ namespace ObleTix.Wzory.SodalitMD7
                     rodzajKlamki = klamka,
                     rodzajZamka = zamek,
                     zamekPoPrawej = wspKier == 1 ? false : true,
-                    pktWstawienia = new Point(PktStartBrama.X + (double)DRamy * wspKier, PktWstaw.Y + H - Hk),
+                    pktWstawienia = new Point(PktStartBrama.X + DRamy * wspKier, PktWstaw.Y + H - Hk),
                     ZamekBramyPrzesuwnej = true
                 };
                 elemBP.AddToList(zamki);

@@ -60,7 +60,7 @@ namespace ObleTix.Wzory.SodalitMD8
             BramaZKlamka = CzyRysowacZamekKlamkaBramyPrzesuwnej();
 
             //parametry pośrednie
-            this.Lc = (int)this.DRamy;
+            this.Lc = this.DRamy;
 
             // The drawing width depends on the handle and on the type of runner, so it has to be
             // known before the counterweight and start point are worked out.
@@ -113,7 +113,7 @@ namespace ObleTix.Wzory.SodalitMD8
             // Only the height between the bottom of the top beam and the frame is used for the
             // brace slope, and it is measured across the counterweight length.
             double c = H - Hd - Hn;
-            KatNaciagRadiany = System.Math.Atan(c / (double)Lprzeciwwaga);
+            KatNaciagRadiany = System.Math.Atan(c / Lprzeciwwaga);
             KatNaciagStopnie = MathUtils.RadianyNaStopnie(KatNaciagRadiany);
         }
 
@@ -261,7 +261,7 @@ namespace ObleTix.Wzory.SodalitMD8
             };
             this.elemBP.AddToList(slup_prowadzacy);
 
-            double dx1 = (double)(this.H - this.Hd - this.Hn) / (double)this.Lprzeciwwaga;
+            double dx1 = (double)(this.H - this.Hd - this.Hn) / this.Lprzeciwwaga;
             // The guide beam is cut short where the slanted brace meets the height of the profile
             // above the catch. dx1 is the rise per unit of run, so the vertical gap divided by dx1
             // gives the run to remove.

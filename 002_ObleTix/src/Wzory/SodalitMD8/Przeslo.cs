@@ -97,18 +97,18 @@ namespace ObleTix.Wzory.SodalitMD8
 
                 // Records the right edge of the last bar before the cut-out as the start of the
                 // rail under the box.
-                if ((PktWstaw.X + o1 + (i * rozstaw) + ((double)szerProfilWyp / 2) <= XWycieciaPodSkrzynke) &&
-                    (PktWstaw.X + o1 + ((i + 1) * rozstaw) + ((double)szerProfilWyp / 2) >= XWycieciaPodSkrzynke))
+                if ((PktWstaw.X + o1 + (i * rozstaw) + (szerProfilWyp / 2) <= XWycieciaPodSkrzynke) &&
+                    (PktWstaw.X + o1 + ((i + 1) * rozstaw) + (szerProfilWyp / 2) >= XWycieciaPodSkrzynke))
                 {
-                    roznXWycieciaPoczatek = PktWstaw.X + o1 + (i * rozstaw) + ((double)szerProfilWyp / 2);
+                    roznXWycieciaPoczatek = PktWstaw.X + o1 + (i * rozstaw) + (szerProfilWyp / 2);
                 }
 
                 // Records the left edge of the next bar past the cut-out end as the end of the
                 // rail; if no bar matches, the rail runs to the panel edge.
-                if ((PktWstaw.X + o1 + (i * rozstaw) - ((double)szerProfilWyp / 2) < XWycieciaPodSkrzynke + (double)SzerWycieciaPodSkrzynke) &&
-                    (PktWstaw.X + o1 + ((i + 1) * rozstaw) + ((double)szerProfilWyp / 2) >= XWycieciaPodSkrzynke + SzerWycieciaPodSkrzynke))
+                if ((PktWstaw.X + o1 + (i * rozstaw) - (szerProfilWyp / 2) < XWycieciaPodSkrzynke + SzerWycieciaPodSkrzynke) &&
+                    (PktWstaw.X + o1 + ((i + 1) * rozstaw) + (szerProfilWyp / 2) >= XWycieciaPodSkrzynke + SzerWycieciaPodSkrzynke))
                 {
-                    roznXWycieciaKoniec = PktWstaw.X + o1 + ((i + 1) * rozstaw) - ((double)szerProfilWyp / 2);
+                    roznXWycieciaKoniec = PktWstaw.X + o1 + ((i + 1) * rozstaw) - (szerProfilWyp / 2);
                 }
 
                 ZakonczeniePreta z = new ZakonczeniePreta(new Point(PktWstaw.X + o1 + i * rozstaw, PktWstaw.Y))

@@ -107,7 +107,7 @@ namespace ObleTix.Wzory.SystemUniwersalny
         private void PoliczRozstaw()
         {
             // Spreads the space left after the bar pitches equally on both sides of the leaf.
-            o1 = Math.Round((double)(SoL - (ilPret - 1) * rozstaw) / 2, 2);
+            o1 = Math.Round((SoL - (ilPret - 1) * rozstaw) / 2, 2);
             o1bis = o1;
             // jeżeli zamek z przodu i delikatna korekta co do rozstawu 
             if (RysujZamekBramaDwuskrzydlowa())

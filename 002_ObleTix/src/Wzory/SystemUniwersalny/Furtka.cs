@@ -30,7 +30,7 @@ namespace ObleTix.Wzory.SystemUniwersalny
         {
             // The bar count follows the opening width at the set spacing, and the remaining space
             // is split evenly between both edges.
-            ilPret = (int)Math.Floor((So - szerProfilWyp) / (double)rozstaw);
+            ilPret = (int)Math.Floor((So - szerProfilWyp) / rozstaw);
             o1 = (So - (ilPret - 1) * rozstaw) / 2.0;
             o1bis = o1;
         }

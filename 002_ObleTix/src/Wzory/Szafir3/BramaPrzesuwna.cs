@@ -685,7 +685,7 @@ namespace ObleTix.Wzory.Szafir3
                 skrocenie = WyznaczDeltaDlaRysowaniaPretow(odlegloscOdSrodkaDoPreta, srodekWypelnienia, TypElementu.BramaPrzesuwna);
                 // Bar positions are measured from o1bis plus the running offset, corrected by the
                 // arch delta. They are then turned into the x at which the arch height is read.
-                double x1 = (double)szerRysowaniaOkladinia / 2 - o1bis - odstepPomiedzy + skrocenie;
+                double x1 = szerRysowaniaOkladinia / 2 - o1bis - odstepPomiedzy + skrocenie;
 
                 sl = wzor.LiczDlugoscProfiluWPozycji(x1);
 
@@ -699,7 +699,7 @@ namespace ObleTix.Wzory.Szafir3
                     {
                         double odlegloscOdSrodkaDoPretaDlaKonca = o1bis + odstepPomiedzy + j * 112.2;
                         double skroceniedlakonca = WyznaczDeltaDlaRysowaniaPretow(odlegloscOdSrodkaDoPretaDlaKonca, srodekWypelnienia, TypElementu.BramaPrzesuwna);
-                        double x1dlakonca = (double)szerRysowaniaOkladinia / 2 - o1bis - odstepPomiedzy - j * 112.2 + skroceniedlakonca;
+                        double x1dlakonca = szerRysowaniaOkladinia / 2 - o1bis - odstepPomiedzy - j * 112.2 + skroceniedlakonca;
                         double dlugoscdlakonca = wzor.LiczDlugoscProfiluWPozycji(x1dlakonca);
                         var zakonczenieDlaPierwszego = new ZakonczeniePreta(new Point(PktStartBrama.X + wspKier * (DRamy + o1bis + odstepPomiedzy + j * 112.2),
                                                        PktWstaw.Y + H - Hn - Hd - dlugoscdlakonca))

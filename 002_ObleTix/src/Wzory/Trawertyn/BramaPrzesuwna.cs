@@ -238,7 +238,7 @@ namespace ObleTix.Wzory.Trawertyn
                 PrzekrojProfil = "60x40x3.0",
                 DlugoscProfil = Hc,
                 RysowacWypelnienie = true,
-                SzerokoscProfil = (int)Lc * wspKier,
+                SzerokoscProfil = Lc * wspKier,
                 YDolnejKrawedzi = PktStartBrama.Y + H - Hn
             };
             elemBP.AddToList(profilCzolowy);
@@ -251,7 +251,7 @@ namespace ObleTix.Wzory.Trawertyn
                 {
                     XWstaw = PktStartBrama.X + Lc * wspKier,
                     PrzekrojProfil = "60x60x3.0",
-                    DlugoscProfil = (Ln - (int)Lc) * wspKier,
+                    DlugoscProfil = (Ln - Lc) * wspKier,
                     RysowacWypelnienie = true,
                     SzerokoscProfil = DRamy,
                     YDolnejKrawedzi = PktStartBrama.Y + H - Hn,
@@ -265,7 +265,7 @@ namespace ObleTix.Wzory.Trawertyn
                 {
                     XWstaw = PktStartBrama.X + Lc * wspKier,
                     PrzekrojProfil = "60x60x3.0",
-                    DlugoscProfil = (Ln - (int)Lc) * wspKier,
+                    DlugoscProfil = (Ln - Lc) * wspKier,
                     RysowacWypelnienie = true,
                     SzerokoscProfil = DRamy,
                     YDolnejKrawedzi = PktStartBrama.Y + H - Hn - DRamy - Hfalbana,
@@ -297,7 +297,7 @@ namespace ObleTix.Wzory.Trawertyn
                 {
                     XWstaw = PktStartBrama.X + Lc * wspKier,
                     PrzekrojProfil = "60x60x3.0",
-                    DlugoscProfil = (Ln - (int)Lc) * wspKier,
+                    DlugoscProfil = (Ln - Lc) * wspKier,
                     RysowacWypelnienie = true,
                     SzerokoscProfil = Hd,
                     YDolnejKrawedzi = PktStartBrama.Y + H - Hn
@@ -380,7 +380,7 @@ namespace ObleTix.Wzory.Trawertyn
                         YDolnejKrawedzi = !CzyFalbana ? PktStartBrama.Y + H - Hn - Hd : PktStartBrama.Y + H - Hn - HDolZFalbana,
                         PrzekrojProfil = "60x20x3.0",
                         SzerokoscProfil = wspKier * DRamy,
-                        DlugoscProfil = (int)Hprofile,
+                        DlugoscProfil = Hprofile,
                         RysowacWypelnienie = true,
                         RysujPrzerywana = true
 

@@ -665,7 +665,7 @@ namespace ObleTix.Wzory.TrawertynAL200
                 {
                     XWstaw = PktWstaw.X,
                     DlugoscCeownik = H,
-                    SzerokoscCeownik = (int)20,
+                    SzerokoscCeownik = 20,
                     YDolnejKrawedzi = PktWstaw.Y + H,
                     PrzekrojCeownik = "60x20",
                     RysowacWypelnienie = true
@@ -675,7 +675,7 @@ namespace ObleTix.Wzory.TrawertynAL200
                 {
                     XWstaw = PktWstaw.X + L - 20,
                     DlugoscCeownik = H,
-                    SzerokoscCeownik = (int)20,
+                    SzerokoscCeownik = 20,
                     YDolnejKrawedzi = PktWstaw.Y + H,
                     PrzekrojCeownik = "60x20",
                     RysowacWypelnienie = true

@@ -36,7 +36,7 @@ namespace ObleTix.Wzory.TrawertynAL200
             szerProfilWyp = 200;
             rozstaw = 20;
             // Clear opening between the two 40 mm posts, e.g. L = 2000 gives So = 1920.
-            So = (double)L - 2 * szerokoscProfilu;
+            So = L - 2 * szerokoscProfilu;
             DRamy = 40;
             DRamyDol = DRamy;
             wsuniecieProfliWyp = 30;
@@ -84,8 +84,8 @@ namespace ObleTix.Wzory.TrawertynAL200
             elemPrzeslo.AddToList(lewySlupek);
             elemPrzeslo.AddToList(gotowyElementLewyGora);
             CeownikWypelnieniaPionowy prawySlupek = new CeownikWypelnieniaPionowy()
-                { XWstaw = PktWstaw.X + (double)L - szerokoscProfilu, YDolnejKrawedzi = PktWstaw.Y + H, Przekroj = "Profil 40x40", SzerokoscRys = szerokoscProfilu, DlugoscRys = H, DlugoscRzeczywista = H, RysowacWypelnienie = true};
-            ZakonczeniePreta gotowyElementPrawaGora = new ZakonczeniePreta(new Point(PktWstaw.X + (double)L - szerokoscProfilu / 2, PktWstaw.Y) ) { grot = Grot.ALParametryczne, szerokoscZaslepki = szerokoscProfilu, wysokoscParametryczna = wysZaslepProfilWypel };
+                { XWstaw = PktWstaw.X + L - szerokoscProfilu, YDolnejKrawedzi = PktWstaw.Y + H, Przekroj = "Profil 40x40", SzerokoscRys = szerokoscProfilu, DlugoscRys = H, DlugoscRzeczywista = H, RysowacWypelnienie = true};
+            ZakonczeniePreta gotowyElementPrawaGora = new ZakonczeniePreta(new Point(PktWstaw.X + L - szerokoscProfilu / 2, PktWstaw.Y) ) { grot = Grot.ALParametryczne, szerokoscZaslepki = szerokoscProfilu, wysokoscParametryczna = wysZaslepProfilWypel };
 
             gotowyElementPrawaGora = gotowyElementPrawaGora.WybierzZakonczeniePreta();
 
