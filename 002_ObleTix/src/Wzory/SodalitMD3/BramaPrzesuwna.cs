@@ -342,7 +342,7 @@ namespace ObleTix.Wzory.SodalitMD3
                 bokKonstrukcji = szKonstrukcji / 2 - o1bis - t * rozstaw + deltaZeSrodka;
                 dlF = luk.LiczDlugoscProfiluWPozycji(bokKonstrukcji);
 
-                var zakonczeniePreta = new ZakonczeniePreta(new Point(PktStartBrama.X + wspKier * ((DRamy) + o1bis + (t * rozstaw)), PktWstaw.Y + H - Hn - Hd - dlF))
+                var zakonczeniePreta = new ZakonczeniePreta(new Point(PktStartBrama.X + wspKier * (DRamy + o1bis + (t * rozstaw)), PktWstaw.Y + H - Hn - Hd - dlF))
                 {
                     grot = Grot.AL,
                     szerokoscZaslepki = szerProfilWyp
@@ -363,7 +363,7 @@ namespace ObleTix.Wzory.SodalitMD3
                         PoprzeczkiKolizyjne = poprzeczkiKolizyjne,
                         RysowacWypelnienie = true,
                         SzerokoscKszt = DRamy * wspKier,
-                        XWstaw = PktStartBrama.X + wspKier * ((DRamy) + o1bis + (t * rozstaw)),
+                        XWstaw = PktStartBrama.X + wspKier * (DRamy + o1bis + (t * rozstaw)),
                         YDolnejKrawedziKszt = PktWstaw.Y + H - Hn - Hd,
                         Przekroj = PrzekrojKonstrukcji
                     };
@@ -375,7 +375,7 @@ namespace ObleTix.Wzory.SodalitMD3
                         DlugoscKszt = dlF - (H1 - wysPG - Hn - Hd) - zakonczeniePreta.SkrocPretODlugosc(),
                         RysowacWypelnienie = true,
                         SzerokoscKszt = szerProfilWyp * wspKier,
-                        XWstaw = PktStartBrama.X + wspKier * ((DRamy) + o1bis + (t * rozstaw)),
+                        XWstaw = PktStartBrama.X + wspKier * (DRamy + o1bis + (t * rozstaw)),
                         YDolnejKrawedziKszt = PktWstaw.Y + H - H1 + wysPG,
                         Przekroj = ProfilWypelnienia
                     };
@@ -392,7 +392,7 @@ namespace ObleTix.Wzory.SodalitMD3
                         PoprzeczkiKolizyjne = poprzeczkiKolizyjne,
                         RysowacWypelnienie = true,
                         SzerokoscKszt = szerProfilWyp * wspKier,
-                        XWstaw = PktStartBrama.X + wspKier * ((DRamy) + o1bis + (t * rozstaw)),
+                        XWstaw = PktStartBrama.X + wspKier * (DRamy + o1bis + (t * rozstaw)),
                         YDolnejKrawedziKszt = PktWstaw.Y + H - Hn - Hd,
                         Przekroj = ProfilWypelnienia
                     };

@@ -358,7 +358,7 @@ namespace ObleTix.Wzory.SodalitMD4
                 // i*rozstaw + szerProfilWyp/2 and the centre is at x1 + DRamy + SoL +
                 // SMiedzySkrzydl/2, so this is the bar centre's offset from the middle, not
                 // counting half the gap.
-                x = (dlugoscDolegajacychPrzetlok) / 2 - o1 - (i * rozstaw) - this.szerProfilWyp / 2;                
+                x = dlugoscDolegajacychPrzetlok / 2 - o1 - (i * rozstaw) - this.szerProfilWyp / 2;                
                 // The same length serves the mirrored bar on the right leaf, so both leaves share
                 // one symmetric arch.
                 dlPret = lukWzoru.LiczDlugoscProfiluWPozycji(x);

@@ -309,7 +309,7 @@ namespace ObleTix.Wzory.SodalitMD4
             elemBP.AddToList(profilNaciag);
 
             double len = So;
-            LukWzoru luk = (CzyLuk) ? new LukWzoru(150, len, H - Hn - Hd) : new LukWzoru(0, len, H - Hn - Hd);
+            LukWzoru luk = CzyLuk ? new LukWzoru(150, len, H - Hn - Hd) : new LukWzoru(0, len, H - Hn - Hd);
             for (int i = 0; i < this.ilPret; i++)
             {
                 double xk = 0;

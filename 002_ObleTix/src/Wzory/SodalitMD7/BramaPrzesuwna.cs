@@ -191,7 +191,7 @@ namespace ObleTix.Wzory.SodalitMD7
                     ilePretowSrodek = (ilPret - 2) / 3;
                     ilePretowPolaBoczne = ilePretowSrodek + 1;
                 }
-                szerPola = o1bis + (ilePretowPolaBoczne) * rozstaw - DRamy / 2;
+                szerPola = o1bis + ilePretowPolaBoczne * rozstaw - DRamy / 2;
                 // The middle panel spans one more gap than it has bars, less one frame width for
                 // the post. Example: 5 middle bars at spacing 100 and DRamy 60 gives 540.
                 szerPola2 = (ilePretowSrodek+1) * rozstaw - DRamy; // ponieważ srodkowych pretow moze byc od 1 do ..

@@ -484,7 +484,7 @@ namespace ObleTix.Wzory.SodalitMD8
             {
                 MaskownicaZawiasow ceownik = new MaskownicaZawiasow
                 {
-                    XWstaw = xLewe - (DZawias),
+                    XWstaw = xLewe - DZawias,
                     YDolnejKrawedzi = PktWstaw.Y + H,
                     DlugoscCeownik = H1,
                     PrzekrojCeownik = "80x30x2.0",
@@ -496,7 +496,7 @@ namespace ObleTix.Wzory.SodalitMD8
                 elemBD.AddToList(ceownik);
                 MaskownicaZawiasow ceownik1 = new MaskownicaZawiasow
                 {
-                    XWstaw = x + DRamy + (DZawias) - 80,
+                    XWstaw = x + DRamy + DZawias - 80,
                     YDolnejKrawedzi = PktWstaw.Y + H,
                     DlugoscCeownik = H1,
                     PrzekrojCeownik = "80x30x2.0",
@@ -520,7 +520,7 @@ namespace ObleTix.Wzory.SodalitMD8
                 }
                 else
                 {
-                    xStartSkrzydla = PktWstaw.X + L - DRamy - (DZawias);
+                    xStartSkrzydla = PktWstaw.X + L - DRamy - DZawias;
                     szerokoscSkrzydla = SoP;
                 }
 

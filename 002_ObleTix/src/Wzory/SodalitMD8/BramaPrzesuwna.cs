@@ -277,7 +277,7 @@ namespace ObleTix.Wzory.SodalitMD8
                 DlugoscProfil = dlProfilu,
                 SzerokoscProfil = 80,
                 CieciePrawo = SposobCieciaProfiliPoziomych.Gora,
-                CieciePrawoWartosc = (80) * wspKier / dx1
+                CieciePrawoWartosc = 80 * wspKier / dx1
             };
             this.elemBP.AddToList(pionowy_ponad_zaczep);
 

@@ -280,7 +280,7 @@ namespace ObleTix.Wzory.SystemUniwersalny
 
                 // The bar height takes off two bottom-rail heights, one standing for the top rail,
                 // which uses the same frame width.
-                double wysK = H - (Hn) - 2 * Hd - odsunYGora;
+                double wysK = H - Hn - 2 * Hd - odsunYGora;
 
                 KsztaltownikPionowy ksz = new KsztaltownikPionowy
                 {

@@ -300,7 +300,7 @@ namespace ObleTix.Wzory.Szmaragd
                     Dp = SoL,
                     Gp = DRamy,
                     X = kx + DRamy,
-                    wysokoscMontazu = PktWstaw.Y + H - wysPD - (100) - (DRamy),
+                    wysokoscMontazu = PktWstaw.Y + H - wysPD - 100 - DRamy,
                     RysowacWypelnienie = true,
                     PrzekrojProfilPoprzeczki = PrzekrojKonstrukcji
                 };
@@ -320,9 +320,9 @@ namespace ObleTix.Wzory.Szmaragd
                 zx += 20;
             if (typMontazuFurtkaBrama == TypMontazuFurtkaBrama.zawiasy180)
                 zx += DZawias;
-            zl1 = new Point(zx, CzyLuk ? PktWstaw.Y + (wysLuku) + wysPG + (DRamy) / 2 : PktWstaw.Y + wysPG + (DRamy) / 2);
-            zd1 = new Point(zx, PktWstaw.Y + H - (wysPD) + (DRamy) / 2);
-            zd2 = new Point(zx, CzyLuk ? PktWstaw.Y + (wysLuku) + wysPG + (wysPG2) + (DRamy) / 2 : PktWstaw.Y + wysPG + (wysPG2) + (DRamy) / 2);
+            zl1 = new Point(zx, CzyLuk ? PktWstaw.Y + wysLuku + wysPG + DRamy / 2 : PktWstaw.Y + wysPG + DRamy / 2);
+            zd1 = new Point(zx, PktWstaw.Y + H - wysPD + DRamy / 2);
+            zd2 = new Point(zx, CzyLuk ? PktWstaw.Y + wysLuku + wysPG + wysPG2 + DRamy / 2 : PktWstaw.Y + wysPG + wysPG2 + DRamy / 2);
 
             // zawias poprzeczki górnej
             Zawias zawg1 = new Zawias()
@@ -494,7 +494,7 @@ namespace ObleTix.Wzory.Szmaragd
                     Dp = SoP,
                     Gp = DRamy,
                     X = pkx - SoP,
-                    wysokoscMontazu = PktWstaw.Y + H - wysPD - (100) - (DRamy),
+                    wysokoscMontazu = PktWstaw.Y + H - wysPD - 100 - DRamy,
                     RysowacWypelnienie = true,
                     PrzekrojProfilPoprzeczki = PrzekrojKonstrukcji
                 };
@@ -512,9 +512,9 @@ namespace ObleTix.Wzory.Szmaragd
             if (typMontazuFurtkaBrama == TypMontazuFurtkaBrama.zawiasy180)
                 zpx -= DZawias;
 
-            zpl1 = new Point(zpx, CzyLuk ? PktWstaw.Y + (wysLuku) + wysPG + (DRamy) / 2 : PktWstaw.Y + wysPG + (DRamy) / 2);
-            zpd1 = new Point(zpx, PktWstaw.Y + H - (wysPD) + (DRamy) / 2);
-            zpd2 = new Point(zpx, CzyLuk ? PktWstaw.Y + (wysLuku) + wysPG + (wysPG2) + (DRamy) / 2 : PktWstaw.Y + wysPG + (wysPG2) + (DRamy) / 2);
+            zpl1 = new Point(zpx, CzyLuk ? PktWstaw.Y + wysLuku + wysPG + DRamy / 2 : PktWstaw.Y + wysPG + DRamy / 2);
+            zpd1 = new Point(zpx, PktWstaw.Y + H - wysPD + DRamy / 2);
+            zpd2 = new Point(zpx, CzyLuk ? PktWstaw.Y + wysLuku + wysPG + wysPG2 + DRamy / 2 : PktWstaw.Y + wysPG + wysPG2 + DRamy / 2);
             // zawias poprzeczki górnej
             Zawias zawgp1 = new Zawias()
             {
@@ -626,7 +626,7 @@ namespace ObleTix.Wzory.Szmaragd
             // centre gap, so it covers that gap.
             if (AktywneSkrzydloBD == SkrzydloAktywne.L)
             {
-                pktKatownik = new Point(PktWstaw.X + L / 2 + SMiedzySkrzydl / 2 - (LKatownikDomyk), PktWstaw.Y + H);
+                pktKatownik = new Point(PktWstaw.X + L / 2 + SMiedzySkrzydl / 2 - LKatownikDomyk, PktWstaw.Y + H);
             }
             else
             {
@@ -646,7 +646,7 @@ namespace ObleTix.Wzory.Szmaragd
 
 
             // blok wypelnien
-            double pL = L - (DZawias) * 2 - (DRamy * 2);
+            double pL = L - DZawias * 2 - (DRamy * 2);
             
 
 
@@ -676,7 +676,7 @@ namespace ObleTix.Wzory.Szmaragd
                 // The distance from the leaf centre to the bar axis, used to look up its length on
                 // the arc. The first bar is at o1 from the inner frame edge and each later bar
                 // adds rozstaw.
-                xwew = (pL / 2) - (o1) - xOdPierwszegoPreta - (szerProfilWyp) / 2;
+                xwew = (pL / 2) - o1 - xOdPierwszegoPreta - szerProfilWyp / 2;
 
                 //obliczenie dłogosci na pozycji
                 lp = lwl.LiczDlugoscProfiluWPozycji(xwew);
@@ -699,23 +699,23 @@ namespace ObleTix.Wzory.Szmaragd
                         // Each of the four group bars sits 112.2 further from the frame, and its
                         // length is read from the arc at that offset. The offset is measured from
                         // the leaf centre, so bars nearer the edge get a different arc height.
-                        double xwewOp = (pL / 2) - (o1) - xOdPierwszegoPreta - (y * 112.2) - (szerProfilWyp) / 2;
+                        double xwewOp = (pL / 2) - o1 - xOdPierwszegoPreta - (y * 112.2) - szerProfilWyp / 2;
                         double lpOp = lwl.LiczDlugoscProfiluWPozycji(xwewOp);
-                        ZakonczeniePreta zakonczeniePretaOp = new ZakonczeniePreta(new Point(kx + DRamy + (o1) + xOdPierwszegoPreta + y * 112.2, PktWstaw.Y + H - lpOp)) { grot = ZakonczeniePretow };
+                        ZakonczeniePreta zakonczeniePretaOp = new ZakonczeniePreta(new Point(kx + DRamy + o1 + xOdPierwszegoPreta + y * 112.2, PktWstaw.Y + H - lpOp)) { grot = ZakonczeniePretow };
                         zakonczeniePretaOp = zakonczeniePretaOp.WybierzZakonczeniePreta();
                         elemBD.AddToList(zakonczeniePretaOp);
-                        prety1.Add(new Tuple<double, double>((lpOp - zakonczeniePretaOp.SkrocPretODlugosc()), kx + DRamy + (o1) + xOdPierwszegoPreta + y * 112.2));
+                        prety1.Add(new Tuple<double, double>((lpOp - zakonczeniePretaOp.SkrocPretODlugosc()), kx + DRamy + o1 + xOdPierwszegoPreta + y * 112.2));
 
-                        ZakonczeniePreta zakonczeniePretaOp2 = new ZakonczeniePreta(new Point(pkx - ((o1) + xOdPierwszegoPreta + y * 112.2), PktWstaw.Y + H - lpOp)) { grot = ZakonczeniePretow };
+                        ZakonczeniePreta zakonczeniePretaOp2 = new ZakonczeniePreta(new Point(pkx - (o1 + xOdPierwszegoPreta + y * 112.2), PktWstaw.Y + H - lpOp)) { grot = ZakonczeniePretow };
                         zakonczeniePretaOp2 = zakonczeniePretaOp2.WybierzZakonczeniePreta();
                         elemBD.AddToList(zakonczeniePretaOp2);
-                        prety2.Add(new Tuple<double, double>((lpOp - zakonczeniePretaOp2.SkrocPretODlugosc()), pkx - ((o1) + xOdPierwszegoPreta + y * 112.2)));
+                        prety2.Add(new Tuple<double, double>((lpOp - zakonczeniePretaOp2.SkrocPretODlugosc()), pkx - (o1 + xOdPierwszegoPreta + y * 112.2)));
                     }
                     ilp++;
                     SzmaragdPretyElOzd szmPrEl1 = new SzmaragdPretyElOzd()
                     {
                         PoprzeczkiKolizyjne = kolizyjneporzeczkilewa,
-                        XWstaw = kx + DRamy + (o1) + xOdPierwszegoPreta + 168.3,
+                        XWstaw = kx + DRamy + o1 + xOdPierwszegoPreta + 168.3,
                         DlugoscKszt = prety1.OrderByDescending(c => c.Item1).ElementAt(0).Item1,
                         YDolnejKrawedziKszt = PktWstaw.Y + H,
                         SzerokoscKszt = szerProfilWyp,
@@ -731,7 +731,7 @@ namespace ObleTix.Wzory.Szmaragd
                     SzmaragdPretyElOzd szmPrEl2 = new SzmaragdPretyElOzd()
                     {
                         PoprzeczkiKolizyjne = kolizyjneporzeczkilewa,
-                        XWstaw = pkx - ((o1) + xOdPierwszegoPreta + 168.3),
+                        XWstaw = pkx - (o1 + xOdPierwszegoPreta + 168.3),
                         DlugoscKszt = prety2.OrderByDescending(c => c.Item1).ElementAt(0).Item1,
                         YDolnejKrawedziKszt = PktWstaw.Y + H,
                         SzerokoscKszt = szerProfilWyp,
@@ -754,7 +754,7 @@ namespace ObleTix.Wzory.Szmaragd
                 else
                 {
                     // stalowy lewy
-                    zakonczeniePreta = new ZakonczeniePreta(new Point(kx + DRamy + (o1) + xOdPierwszegoPreta, PktWstaw.Y + H - lp)) { grot = ZakonczeniePretow };
+                    zakonczeniePreta = new ZakonczeniePreta(new Point(kx + DRamy + o1 + xOdPierwszegoPreta, PktWstaw.Y + H - lp)) { grot = ZakonczeniePretow };
                     zakonczeniePreta = zakonczeniePreta.WybierzZakonczeniePreta();
 
                     przrew = new KsztaltownikPionowy()
@@ -763,7 +763,7 @@ namespace ObleTix.Wzory.Szmaragd
                         PoprzeczkiKolizyjne = kolizyjneporzeczkilewa,
                         RysowacWypelnienie = true,
                         SzerokoscKszt = szerProfilWyp,
-                        XWstaw = kx + DRamy + (o1) + xOdPierwszegoPreta,
+                        XWstaw = kx + DRamy + o1 + xOdPierwszegoPreta,
                         YDolnejKrawedziKszt = PktWstaw.Y + H,
                         Przekroj = ProfilWypelnienia,
 
@@ -772,7 +772,7 @@ namespace ObleTix.Wzory.Szmaragd
                     elemBD.AddToList(zakonczeniePreta);
 
                     // stalowy prawy
-                    zakonczeniePreta2 = new ZakonczeniePreta(new Point(pkx - ((o1) + xOdPierwszegoPreta), PktWstaw.Y + H - lp)) { grot = ZakonczeniePretow };
+                    zakonczeniePreta2 = new ZakonczeniePreta(new Point(pkx - (o1 + xOdPierwszegoPreta), PktWstaw.Y + H - lp)) { grot = ZakonczeniePretow };
                     zakonczeniePreta2 = zakonczeniePreta2.WybierzZakonczeniePreta();
                     przrew2 = new KsztaltownikPionowy()
                     {
@@ -780,7 +780,7 @@ namespace ObleTix.Wzory.Szmaragd
                         PoprzeczkiKolizyjne = kolizyjneporzeczkiprawa,
                         RysowacWypelnienie = true,
                         SzerokoscKszt = szerProfilWyp,
-                        XWstaw = pkx - ((o1) + xOdPierwszegoPreta),
+                        XWstaw = pkx - (o1 + xOdPierwszegoPreta),
                         YDolnejKrawedziKszt = PktWstaw.Y + H,
                         Przekroj = ProfilWypelnienia
                     };
@@ -856,7 +856,7 @@ namespace ObleTix.Wzory.Szmaragd
             {
                 SkrzynkaNaListy skp = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);
                 // The letterbox hangs below the top crossbar.
-                double ySkrzynki = CzyLuk ? PktWstaw.Y + wysLuku + wysPG + (DRamy) : PktWstaw.Y + wysPG + (DRamy);
+                double ySkrzynki = CzyLuk ? PktWstaw.Y + wysLuku + wysPG + DRamy : PktWstaw.Y + wysPG + DRamy;
                 double xSkrzynki = 0;
                 double xStartSkrzydla = 0;
                 double szerokoscSkrzydla = 0;

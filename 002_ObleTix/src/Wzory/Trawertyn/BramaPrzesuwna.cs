@@ -319,9 +319,9 @@ namespace ObleTix.Wzory.Trawertyn
 
             ProfilRamy profilGorny = new ProfilGorny
             {
-                XWstaw = PktStartBrama.X + (Lc) * wspKier,
+                XWstaw = PktStartBrama.X + Lc * wspKier,
                 PrzekrojProfil = "60x60x3.0",
-                DlugoscProfil = (LGornyProfilRamy) * wspKier,
+                DlugoscProfil = LGornyProfilRamy * wspKier,
                 RysowacWypelnienie = true,
                 SzerokoscProfil = DRamy,
                 YDolnejKrawedzi = PktStartBrama.Y + DRamy
@@ -500,7 +500,7 @@ namespace ObleTix.Wzory.Trawertyn
             // The channel's insertion point is its left edge. On the mirrored side it is moved by
             // szerCeownik so the channel still lies inside the field.
             if (wspKier == 1)
-                cww = PktStartBrama.X + wspKier * (Lc);
+                cww = PktStartBrama.X + wspKier * Lc;
             else
                 cww = PktStartBrama.X + wspKier * (Lc + szerCeownik);
 

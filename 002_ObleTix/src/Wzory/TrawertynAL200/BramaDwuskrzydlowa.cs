@@ -320,7 +320,7 @@ namespace ObleTix.Wzory.TrawertynAL200
             {
                 ProfilRamyPionowy profilRamyPionowyWzmacniajacy = new ProfilRamyPionowyWzmacniajacySL
                 {
-                    XWstaw = xWstawRamyL + (DRamy) + szerPola,
+                    XWstaw = xWstawRamyL + DRamy + szerPola,
                     DlugoscProfil = Hprofile,
                     PrzekrojProfil = PrzekrojKonstrukcji,
                     RysowacWypelnienie = true,

@@ -298,7 +298,7 @@ namespace ObleTix.Wzory.TrawertynMX
                     {
                         yTasm_obciecie = 10 + modulo;
                         obc_taseml = 0;
-                        if ((modulo) > 90)
+                        if (modulo > 90)
                         {
                             yTasm_obciecie = -(szerProfilWyp - modulo);
                         }
@@ -551,7 +551,7 @@ namespace ObleTix.Wzory.TrawertynMX
                     {
                         yTasm_obciecie = 10 + modulo;
                         obc_taseml = 0;
-                        if ((modulo) > 90)
+                        if (modulo > 90)
                         {
                             yTasm_obciecie = -(szerProfilWyp - modulo);
                         }

@@ -410,7 +410,7 @@ namespace ObleTix.Wzory.TrawertynMX
 
                     Falbana falbana = new ObleTix.Konstrukcje.Wypelnienie.Falbana
                     {
-                        XWstaw = wspX_czeownik - wspKier * (szerPolaMalego),
+                        XWstaw = wspX_czeownik - wspKier * szerPolaMalego,
                         YDolnejKrawedzi = PktStartBrama.Y + H - Hn - DRamy,
                         DostepnaPrzestrzenNaFalbane = szerPolaMalego,
                         WysokoscFalbany = Hfalbana,
@@ -517,7 +517,7 @@ namespace ObleTix.Wzory.TrawertynMX
             }
             // With wspKier -1 the channel is inserted from its far edge, so it is offset by its
             // own width.
-            double wspX_pas = wspKier == 1 ? PktStartBrama.X + wspKier * (Lc) : PktStartBrama.X + wspKier * (Lc + szerCeownik);
+            double wspX_pas = wspKier == 1 ? PktStartBrama.X + wspKier * Lc : PktStartBrama.X + wspKier * (Lc + szerCeownik);
             for (int o = 0; o < ilePol; o++)
             {
                 // In the first field of a gate with a handle, the front channel is split into

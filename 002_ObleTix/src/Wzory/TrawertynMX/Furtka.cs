@@ -363,7 +363,7 @@ namespace ObleTix.Wzory.TrawertynMX
             if (H >= MinimalnaWysokoscFurtkiZProfilamiWeWzorze && ilPret != 0)
             {
                 //wyzannaczamy punkt wstawienia profili wzoru
-                double poczatkowyPktWstaw = PktWstaw.Y + H - odsunYDol - DRamy - o1 - ((ilPret - 1) * (szerProfilWyp)) - ((ilPret - 2) * rozstaw) - rozstawProfilWzor - setSzerokoscTasmyPlus;
+                double poczatkowyPktWstaw = PktWstaw.Y + H - odsunYDol - DRamy - o1 - ((ilPret - 1) * szerProfilWyp) - ((ilPret - 2) * rozstaw) - rozstawProfilWzor - setSzerokoscTasmyPlus;
 
                 // Always exactly three pattern profiles, matching ilProfili = 3 from 630 mm up.
                 // Each next one is placed rozstawProfilWzor + szerProfilWzor higher.

@@ -152,8 +152,8 @@ namespace ObleTix.Wzory.Turkus
                     {
                         XWstaw = XstartProfileRamyPionowe + DRamy,
                         YDolnejKrawedzi = PktWstaw.Y + H - odsunYDol - DRamy - (o1 - (szerProfilWyp / 2)) - (p * rozstaw),
-                        DlugoscKszt = (So),
-                        DlugoscRzeczywista = (So),
+                        DlugoscKszt = So,
+                        DlugoscRzeczywista = So,
                         RysowacWypelnienie = true,
                         Przekroj = ProfilWypelnienia,
                         SzerokoscKszt = szerProfilWyp
