@@ -183,13 +183,13 @@ namespace ObleTix.Wzory.Agat
             }
 
             // The mailbox cut-out is always added, even when SkrzynkaPocztowa is brak.
-            SkrzynkaWyciecie wycieciePodSkrzynke = new SkrzynkaWyciecie
+            SkrzynkaWyciecie wyciecie = new SkrzynkaWyciecie
             {
                 pktWstawienia = new Point(XWycieciaPodSkrzynke, PktWstaw.Y + H),
                 WyciecieSzerokosc = SzerWycieciaPodSkrzynke,
                 WyciecieWysokosc = WysWycieciaPodSkrzynke,
             };
-            elemPrzeslo.AddToList(wycieciePodSkrzynke);
+            elemPrzeslo.AddToList(wyciecie);
 
             if (SkrzynkaPocztowa != SkrzynkaListy.brak)
             {

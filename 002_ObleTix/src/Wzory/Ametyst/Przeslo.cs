@@ -189,13 +189,13 @@ namespace ObleTix.Wzory.Ametyst
 				this.elemPrzeslo.AddToList(ksztaltownikPionowy);
 				this.elemPrzeslo.AddToList(zakonczeniePreta);
 			}
-			SkrzynkaWyciecie wycieciePodSkrzynke = new SkrzynkaWyciecie();
+			SkrzynkaWyciecie wyciecie = new SkrzynkaWyciecie();
 			// The installation-box cutout is always added here. Its size comes from the parsed
 			// parameters.
-			wycieciePodSkrzynke.pktWstawienia = new Point(this.XWycieciaPodSkrzynke, this.PktWstaw.Y + (double)this.H);
-			wycieciePodSkrzynke.WyciecieSzerokosc = this.SzerWycieciaPodSkrzynke;
-			wycieciePodSkrzynke.WyciecieWysokosc = this.WysWycieciaPodSkrzynke;
-			this.elemPrzeslo.AddToList(wycieciePodSkrzynke);
+			wyciecie.pktWstawienia = new Point(this.XWycieciaPodSkrzynke, this.PktWstaw.Y + (double)this.H);
+			wyciecie.WyciecieSzerokosc = this.SzerWycieciaPodSkrzynke;
+			wyciecie.WyciecieWysokosc = this.WysWycieciaPodSkrzynke;
+			this.elemPrzeslo.AddToList(wyciecie);
 			if (this.SkrzynkaPocztowa != SkrzynkaListy.brak)
 			{
 				SkrzynkaNaListy skrzynka = new SkrzynkaNaListy(this.SkrzynkaPocztowa, this.SkrzynkaPocztowaInnaWymiary);

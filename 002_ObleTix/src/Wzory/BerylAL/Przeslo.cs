@@ -202,14 +202,14 @@ namespace ObleTix.Wzory.BerylAL
             }
 
             //Dodaj wycięcie na skrzynke
-            SkrzynkaWyciecie wycieciePodSkrzynke = new SkrzynkaWyciecie
+            SkrzynkaWyciecie wyciecie = new SkrzynkaWyciecie
             {
                 pktWstawienia = new Point(XWycieciaPodSkrzynke, PktWstaw.Y + H),
                 WyciecieSzerokosc = SzerWycieciaPodSkrzynke,
                 WyciecieWysokosc = WysWycieciaPodSkrzynke
             };
             // The letterbox cut-out is added whether or not a letterbox is chosen.
-            elemPrzeslo.AddToList(wycieciePodSkrzynke);
+            elemPrzeslo.AddToList(wyciecie);
 
             if (SkrzynkaPocztowa != SkrzynkaListy.brak)
             {

@@ -241,13 +241,13 @@ namespace ObleTix.Wzory.Jantar
                 };
                 elemPrzeslo.AddToList(eoX);
             }
-            SkrzynkaWyciecie wycieciePodSkrzynke = new SkrzynkaWyciecie()
+            SkrzynkaWyciecie wyciecie = new SkrzynkaWyciecie()
             {
                 pktWstawienia = new Point(XWycieciaPodSkrzynke, PktWstaw.Y + H),
                 WyciecieSzerokosc = SzerWycieciaPodSkrzynke,
                 WyciecieWysokosc = WysWycieciaPodSkrzynke
             };
-            elemPrzeslo.AddToList(wycieciePodSkrzynke);
+            elemPrzeslo.AddToList(wyciecie);
 
 
             if (SkrzynkaPocztowa != SkrzynkaListy.brak)

@@ -190,14 +190,14 @@ namespace ObleTix.Wzory.Jaspis
                 jakZmiana = jakZmiana + rozstaw;
             }
 
-            SkrzynkaWyciecie wycieciePodSkrzynke = new SkrzynkaWyciecie
+            SkrzynkaWyciecie wyciecie = new SkrzynkaWyciecie
             {
                 pktWstawienia = new Point(XWycieciaPodSkrzynke, PktWstaw.Y + H),
                 WyciecieSzerokosc = SzerWycieciaPodSkrzynke,
                 WyciecieWysokosc = WysWycieciaPodSkrzynke,
 
             };
-            elemPrzeslo.AddToList(wycieciePodSkrzynke);
+            elemPrzeslo.AddToList(wyciecie);
 
             if (SkrzynkaPocztowa != SkrzynkaListy.brak)
             {

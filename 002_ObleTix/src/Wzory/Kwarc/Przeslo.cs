@@ -240,13 +240,13 @@ namespace ObleTix.Wzory.Kwarc
 
             // The cut-out is always added at the bottom edge; it is not tied to the mailbox
             // choice.
-            Konstrukcje.Pozostale.SkrzynkaWyciecie wycieciePodSkrzynke = new Konstrukcje.Pozostale.SkrzynkaWyciecie
+            Konstrukcje.Pozostale.SkrzynkaWyciecie wyciecie = new Konstrukcje.Pozostale.SkrzynkaWyciecie
             {
                 pktWstawienia = new Point(XWycieciaPodSkrzynke, PktWstaw.Y + H),
                 WyciecieSzerokosc = SzerWycieciaPodSkrzynke,
                 WyciecieWysokosc = WysWycieciaPodSkrzynke
             };
-            elemPrzeslo.AddToList(wycieciePodSkrzynke);
+            elemPrzeslo.AddToList(wyciecie);
             if (SkrzynkaPocztowa != SkrzynkaListy.brak)
             {
                 Konstrukcje.Pozostale.SkrzynkaNaListy skrzynka = new Konstrukcje.Pozostale.SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary);

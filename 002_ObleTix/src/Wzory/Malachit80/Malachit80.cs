@@ -715,13 +715,13 @@ namespace ObleTix.Wzory.Malachit80
             }
             // The installation-box cutout is always added, with its position and size taken from
             // the input.
-            SkrzynkaWyciecie skrzynkaWyc = new SkrzynkaWyciecie()
+            SkrzynkaWyciecie wyciecie = new SkrzynkaWyciecie()
             {
                 pktWstawienia = new Point(XWycieciaPodSkrzynke, PktWstaw.Y + H),
                 WyciecieSzerokosc = SzerWycieciaPodSkrzynke,
                 WyciecieWysokosc = WysWycieciaPodSkrzynke
             };
-            elemPrzeslo.AddToList(skrzynkaWyc);
+            elemPrzeslo.AddToList(wyciecie);
             if (SkrzynkaPocztowa != SkrzynkaListy.brak)
             {
 

@@ -104,13 +104,13 @@ namespace ObleTix.Wzory.SodalitMD3
                 elemPrzeslo.AddToList(zp);
             }
 
-            SkrzynkaWyciecie sw = new SkrzynkaWyciecie
+            SkrzynkaWyciecie wyciecie = new SkrzynkaWyciecie
             {
                 pktWstawienia = new Point(XWycieciaPodSkrzynke, PktWstaw.Y + H),
                 WyciecieSzerokosc = SzerWycieciaPodSkrzynke,
                 WyciecieWysokosc = WysWycieciaPodSkrzynke
             };
-            elemPrzeslo.AddToList(sw);
+            elemPrzeslo.AddToList(wyciecie);
 
             // If no bar brackets the cut-out, x1 or x2 stays at the panel edge and the cross bar width
             // is computed from that.

@@ -121,14 +121,14 @@ namespace ObleTix.Wzory.SodalitMD4
 
             // The cut-out and its rail are always drawn, even when no installation box was
             // ordered.
-            Konstrukcje.Pozostale.SkrzynkaWyciecie wycieciePD = new Konstrukcje.Pozostale.SkrzynkaWyciecie
+            Konstrukcje.Pozostale.SkrzynkaWyciecie wyciecie = new Konstrukcje.Pozostale.SkrzynkaWyciecie
             {
                 pktWstawienia = new Point(XWycieciaPodSkrzynke, PktWstaw.Y+H ),
                 WyciecieSzerokosc = SzerWycieciaPodSkrzynke,
                 WyciecieWysokosc = WysWycieciaPodSkrzynke
             };
 
-            elemPrzeslo.AddToList(wycieciePD);
+            elemPrzeslo.AddToList(wyciecie);
 
             Konstrukcje.Poprzeczki.Poprzeczka poprz = new Konstrukcje.Poprzeczki.PoprzeczkaDolna
             {

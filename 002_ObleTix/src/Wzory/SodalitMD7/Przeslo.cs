@@ -110,13 +110,13 @@ namespace ObleTix.Wzory.SodalitMD7
                 elemPrzeslo.AddToList(profilWypelnienia);
                 elemPrzeslo.AddToList(zakonczeniePreta);
             }
-            SkrzynkaWyciecie wyciecieZSkrzynki = new SkrzynkaWyciecie()
+            SkrzynkaWyciecie wyciecie = new SkrzynkaWyciecie()
             {
                 pktWstawienia = new Point(XWycieciaPodSkrzynke, PktWstaw.Y + H),
                 WyciecieSzerokosc = SzerWycieciaPodSkrzynke,
                 WyciecieWysokosc = WysWycieciaPodSkrzynke
             };
-            elemPrzeslo.AddToList(wyciecieZSkrzynki);
+            elemPrzeslo.AddToList(wyciecie);
 
             // The rail under the mailbox spans between the bars on either side of the notch and
             // sits level with the ends of the shortened bars.

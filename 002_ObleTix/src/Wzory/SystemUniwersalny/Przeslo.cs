@@ -111,13 +111,13 @@ namespace ObleTix.Wzory.SystemUniwersalny
             }
             #endregion
 
-            SkrzynkaWyciecie skrzynka = new SkrzynkaWyciecie
+            SkrzynkaWyciecie wyciecie = new SkrzynkaWyciecie
             {
                 pktWstawienia = new Point(XWycieciaPodSkrzynke, PktWstaw.Y + DRamy),
                 WyciecieSzerokosc = SzerWycieciaPodSkrzynke,
                 WyciecieWysokosc = WysWycieciaPodSkrzynke,
             };
-            elemPrzeslo.AddToList(skrzynka);
+            elemPrzeslo.AddToList(wyciecie);
 
             // The mailbox is drawn only when one is selected, aligned below the top rail and
             // positioned horizontally within span L.

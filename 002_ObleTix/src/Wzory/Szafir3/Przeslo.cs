@@ -288,13 +288,13 @@ namespace ObleTix.Wzory.Szafir3
             }
          }
 
-         var wyciecieSkrzynki = new SkrzynkaWyciecie()
+         var wyciecie = new SkrzynkaWyciecie()
          {
             pktWstawienia = new System.Windows.Point(XWycieciaPodSkrzynke, PktWstaw.Y + H),
             WyciecieSzerokosc = SzerWycieciaPodSkrzynke,
             WyciecieWysokosc = WysWycieciaPodSkrzynke
          };
-         elemPrzeslo.AddToList(wyciecieSkrzynki);
+         elemPrzeslo.AddToList(wyciecie);
 
 
          if (SkrzynkaPocztowa != SkrzynkaListy.brak)

@@ -349,13 +349,13 @@ namespace ObleTix.Wzory.Szmaragd
             }
 
             // skrzynka instalacyjna
-            var wyc = new SkrzynkaWyciecie()
+            var wyciecie = new SkrzynkaWyciecie()
             {
                 pktWstawienia = new Point(XWycieciaPodSkrzynke, PktWstaw.Y + H),
                 WyciecieSzerokosc = SzerWycieciaPodSkrzynke,
                 WyciecieWysokosc = WysWycieciaPodSkrzynke
             };
-            elemPrzeslo.AddToList(wyc);
+            elemPrzeslo.AddToList(wyciecie);
 
             if (SkrzynkaPocztowa != SkrzynkaListy.brak)
             {

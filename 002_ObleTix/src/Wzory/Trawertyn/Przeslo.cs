@@ -235,13 +235,13 @@ namespace ObleTix.Wzory.Trawertyn
             }
 
             //---------------------SKRZYNKA POD SCIANKE---------------------
-            var skrzynka = new SkrzynkaWyciecie();
+            var wyciecie = new SkrzynkaWyciecie();
 
-            skrzynka.pktWstawienia = new System.Windows.Point(XWycieciaPodSkrzynke, PktWstaw.Y + H);
-            skrzynka.WyciecieSzerokosc = SzerWycieciaPodSkrzynke;
-            skrzynka.WyciecieWysokosc = WysWycieciaPodSkrzynke;
+            wyciecie.pktWstawienia = new System.Windows.Point(XWycieciaPodSkrzynke, PktWstaw.Y + H);
+            wyciecie.WyciecieSzerokosc = SzerWycieciaPodSkrzynke;
+            wyciecie.WyciecieWysokosc = WysWycieciaPodSkrzynke;
 
-            elemPrzeslo.AddToList(skrzynka);
+            elemPrzeslo.AddToList(wyciecie);
 
             // The mailbox is placed 1130 up from the panel bottom only on panels taller than 1570;
             // on lower panels it sits under the top frame.

@@ -133,13 +133,13 @@ namespace ObleTix.Wzory.TrawertynAL200
             }
 
             // The letterbox cutout is always added, even when no letterbox is chosen.
-            SkrzynkaWyciecie skrzynkaPodWycina = new SkrzynkaWyciecie()
+            SkrzynkaWyciecie wyciecie = new SkrzynkaWyciecie()
             {
                 pktWstawienia = new Point(XWycieciaPodSkrzynke, PktWstaw.Y + H),
                 WyciecieSzerokosc = SzerWycieciaPodSkrzynke,
                 WyciecieWysokosc = WysWycieciaPodSkrzynke
             };
-            elemPrzeslo.AddToList(skrzynkaPodWycina);
+            elemPrzeslo.AddToList(wyciecie);
 
             if (SkrzynkaPocztowa != SkrzynkaListy.brak)
             {

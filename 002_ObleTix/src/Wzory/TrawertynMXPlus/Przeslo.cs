@@ -320,13 +320,13 @@ namespace ObleTix.Wzory.TrawertynMXPlus
             }
 
             // wyciecia pod skrzynki
-            SkrzynkaWyciecie wycieciaPodSkrzynki = new SkrzynkaWyciecie
+            SkrzynkaWyciecie wyciecie = new SkrzynkaWyciecie
             {
                 pktWstawienia = new Point(XWycieciaPodSkrzynke, PktWstaw.Y + H),
                 WyciecieSzerokosc = SzerWycieciaPodSkrzynke,
                 WyciecieWysokosc = WysWycieciaPodSkrzynke
             };
-            elemPrzeslo.AddToList(wycieciaPodSkrzynki);
+            elemPrzeslo.AddToList(wyciecie);
 
             // skrzynki na listy
             if (SkrzynkaPocztowa != SkrzynkaListy.brak)

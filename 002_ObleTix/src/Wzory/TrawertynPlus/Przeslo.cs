@@ -166,13 +166,13 @@ namespace ObleTix.Wzory.TrawertynPlus
 
             // The cut-out for a letterbox is always added; its size and X come from the inherited
             // fields.
-            var skrzynkaWyciecie = new SkrzynkaWyciecie
+            var wyciecie = new SkrzynkaWyciecie
             {
                 pktWstawienia = new Point(XWycieciaPodSkrzynke, PktWstaw.Y + H),
                 WyciecieSzerokosc = SzerWycieciaPodSkrzynke,
                 WyciecieWysokosc = WysWycieciaPodSkrzynke,
             };
-            elemPrzeslo.AddToList(skrzynkaWyciecie);
+            elemPrzeslo.AddToList(wyciecie);
 
             if(SkrzynkaPocztowa != SkrzynkaListy.brak)
             {

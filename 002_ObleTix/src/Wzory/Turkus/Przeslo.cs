@@ -162,14 +162,14 @@ namespace ObleTix.Wzory.Turkus
 
             }
             //SKRYTKA
-            SkrzynkaWyciecie skrzynkaWyciecie = new SkrzynkaWyciecie()
+            SkrzynkaWyciecie wyciecie = new SkrzynkaWyciecie()
             {
                 pktWstawienia = new Point(XWycieciaPodSkrzynke, PktWstaw.Y + H),
                 WyciecieSzerokosc = SzerWycieciaPodSkrzynke,
                 WyciecieWysokosc = WysWycieciaPodSkrzynke
             };
 
-            elemPrzeslo.AddToList(skrzynkaWyciecie);
+            elemPrzeslo.AddToList(wyciecie);
             if (SkrzynkaPocztowa != SkrzynkaListy.brak)
             {
                 SkrzynkaNaListy SkrzynkaNaListy = new SkrzynkaNaListy(SkrzynkaPocztowa, SkrzynkaPocztowaInnaWymiary)
