@@ -39,7 +39,7 @@ namespace ObleTix.Tests
                 // VelvoVo.exe finds its StartupUri (the login window) among its own resources; here
                 // the entry assembly is the test runner, so the window is named with its assembly.
                 // The App stays up whatever windows close.
-                App.StartupUri = new Uri("pack://application:,,,/VelvoVo;component" + App.StartupUri.OriginalString);
+                App.StartupUri = new Uri("pack://application:,,,/VelvoVo;component/" + App.StartupUri.OriginalString);
                 App.ShutdownMode = ShutdownMode.OnExplicitShutdown;
                 App.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new Action(() =>
                 {

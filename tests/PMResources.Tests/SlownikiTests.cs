@@ -43,7 +43,7 @@ namespace PMResources.Tests
         private static SortedSet<string> KluczeZKodu()
         {
             var klucze = new SortedSet<string>(StringComparer.Ordinal);
-            foreach (var czesc in new[] { "001_Logowanie", "002_ObleTix", "003_TelmeRo", "004_VelvoVo" })
+            foreach (var czesc in new[] { "Logowanie", "ObleTix", "TelmeRo", "VelvoVo" })
             {
                 foreach (var plik in Directory.EnumerateFiles(Path.Combine(Katalog, czesc), "*.*", SearchOption.AllDirectories)
                     .Where(p => (p.EndsWith(".cs") || p.EndsWith(".xaml")) && !p.Contains($"{Path.DirectorySeparatorChar}obj{Path.DirectorySeparatorChar}") && !p.Contains($"{Path.DirectorySeparatorChar}bin{Path.DirectorySeparatorChar}")))
@@ -54,7 +54,7 @@ namespace PMResources.Tests
                             klucze.Add(m.Groups[1].Value);
                 }
             }
-            foreach (var plik in Directory.EnumerateFiles(Path.Combine(Katalog, "003_TelmeRo", "src", "DBService"), "*.sql"))
+            foreach (var plik in Directory.EnumerateFiles(Path.Combine(Katalog, "TelmeRo", "DBService"), "*.sql"))
                 foreach (Match m in Regex.Matches(File.ReadAllText(plik), WzorzecBazy))
                     klucze.Add(m.Groups[1].Value);
             return klucze;

@@ -19,7 +19,7 @@ namespace VelvoVo.Tests
         {
             aplikacja.Wykonaj(() =>
             {
-                Assert.NotNull(Application.GetResourceStream(new Uri("/VelvoVo;component" + aplikacja.StartupUri.OriginalString, UriKind.Relative)));
+                Assert.NotNull(Application.GetResourceStream(new Uri("/VelvoVo;component/" + aplikacja.StartupUri.OriginalString, UriKind.Relative)));
                 Assert.True(Sprawdz("CheckCennikVersion", "Cennik.s3db"));
                 Assert.True(Sprawdz("CheckDaneAppVersion", "DaneApp.s3db"));
             });
