@@ -440,7 +440,7 @@ namespace VelvoVo.Controls
                 bool czyZmianaSzerokosciBramyPrzesuwnej = false;
                 bool czyElementMozeMiecZawias180 = false;
 
-                odcinekAktywny.ZaktualizujSzczegolyElementu(ref blad, ref parametryBledu, slupZPrzeciwnejStrony.UID, listaWlasciwosciCopy, txbUwagii.Text, ref czyZmianaSzerokosciBramyPrzesuwnej, ref czyElementMozeMiecZawias180);
+                odcinekAktywny.ZaktualizujSzczegolyElementu(ref blad, ref parametryBledu, slupZPrzeciwnejStrony.UID, listaWlasciwosciCopy, slupZPrzeciwnejStrony.Uwagi, ref czyZmianaSzerokosciBramyPrzesuwnej, ref czyElementMozeMiecZawias180);
                 // The first description returned by the update is shown as a message key, and the
                 // method stops there.
                 if (blad != "") { ErrorService.WyswietlKomunikat(LanguageService.GetString(blad)); return; }

@@ -222,5 +222,25 @@ namespace VelvoVo.Tests
                 Assert.Equal(0, pierwsze.ElevationDelta);
             });
         }
+
+        [Fact]
+        public async Task FillingBesideASlidingGateRaisesItsClosedEndPostsSectionWithoutGivingItTheGatesRemarks()
+        {
+            ProjektZOdcinkami(20);
+            PokazZakladke("tabSzczegoly");
+            var brama = WstawPrzezOkno(new BramaPrzesuwna(true), WRzednej(8000));
+            Wykonaj(() =>
+            {
+                Element<TextBox>(Szczegoly, "txbUwagii").Text = "brama od ulicy";
+                Kliknij(Element<Button>(Szczegoly, "btnSzczegolyWprowadzZmiany"));
+                Kliknij(Element<ButtonBase>(Szczegoly, "btnWypelnijPozostale"));
+
+                // The gate opens left and runs into the post after it.
+                var slup = Assert.IsType<SlupStalowy>(AktywnyOdcinek.GetElementNastepnyRzedna(brama));
+                Assert.NotEqual(TelmeRo.WlasciwosciClasses.WartosciWlasciwosciEnum._80x80x2, slup.GetWartoscWybrana(TelmeRo.WlasciwosciClasses.NazwaWlasciwosciEnum.Przekroj));
+                Assert.Equal("brama od ulicy", brama.Uwagi);
+                Assert.True(string.IsNullOrEmpty(slup.Uwagi), slup.Uwagi);
+            });
+        }
     }
 }
