@@ -86,6 +86,11 @@ namespace TelmeRo.Drawing
                 szerokoscStosowana = 2; //10 = moze byc 1 lub 10 - szer aktywnych elementów
             }
 
+            // A right-opening sliding gate shifts the line below by its clearance, which
+            // GetBramaPrzesuwna works out from the gate's neighbours: it is worked out first here.
+            if (el is BramaPrzesuwna)
+                GetBramaPrzesuwna(el as BramaPrzesuwna, pozycjaX, ratioForDrawing, wymiarBMaxSlupaSasiada, true);
+
             // Without fence-line alignment, a sliding gate with the "from post face" run-in moves
             // the shared centre line by the gate clearance plus half the post depth. The matching
             // branch below moves it back. Because the shift persists into later calls, the two

@@ -8,6 +8,7 @@ using ObleTix;
 using TelmeRo.Drawing;
 using TelmeRo.ProjectClasses.Elementy;
 using TelmeRo.ProjectClasses.Podstawowe;
+using TelmeRo.WlasciwosciClasses;
 using Xunit;
 
 namespace TelmeRo.Tests
@@ -70,6 +71,30 @@ namespace TelmeRo.Tests
                     Assert.InRange(obrys.Bottom, gornaKrawedz + el.GetWysokoscElementuForDrawing() * skala - 2, gornaKrawedz + el.GetWysokoscElementuForDrawing() * skala + 2);
                 }
                 Assert.Equal(nazwy.Count, nazwy.Distinct().Count());
+            });
+        }
+
+        [Fact]
+        public void ARightOpeningSlidingGateMovesTheTopViewsCentreLineOnTheFirstDrawAsOnARedraw()
+        {
+            program.Wykonaj(() =>
+            {
+                Odcinek odcinek = Budowa.NowyOdcinek(15);
+                BramaPrzesuwna brama = Budowa.Nowy(new BramaPrzesuwna(true));
+                brama.GetWlasciwosc(NazwaWlasciwosciEnum.KierunekOtwierania).WartoscWybrana = WartosciWlasciwosciEnum.P;
+                Budowa.Wstaw(brama, MiejsceWstawienia.RzednaPoPrawej, 6000);
+                Budowa.Wypelnij(odcinek);
+
+                // A pass of SzczegolyCtrl.WyrysujCalosc over the run: the centre line where it ends.
+                double Rysuj()
+                {
+                    WidokZGory widok = WidokZGory.CreateWidokZGoryInstance(WidokMainSetting.CreateWidokMainSettingInstance());
+                    widok.PozycjaYSrodekWidokuZGory = 500;
+                    foreach (Element el in odcinek.elementy)
+                        widok.GetElement(el, 20 + el.Rzedna1 * 0.1, 0.1, odcinek.GetWymiarBMaxSlupaMaskujacego(el as BramaPrzesuwna), false);
+                    return widok.PozycjaYSrodekWidokuZGory;
+                }
+                Assert.Equal(Rysuj(), Rysuj(), 6);
             });
         }
     }
