@@ -701,8 +701,8 @@ namespace TelmeRo.Specyfikacja
             if (el is Furtka && el.GetWartoscWybrana(NazwaWlasciwosciEnum.RodzajOgrodzenia) == WartosciWlasciwosciEnum.SystemUniwersalny && el.GetWartoscWybrana(NazwaWlasciwosciEnum.SposobOtwierania) == WartosciWlasciwosciEnum.Elektrozaczep)
             {
                 // For several identical wickets, one stopper is added per matching wicket on the
-                // same segment, with quantity 1 each. The direction test here uses LPO/LUL for
-                // left, while the single case below uses LPO/PUL.
+                // same segment, with quantity 1 each. LPO and LUL take the left stopper, as in the
+                // single case below.
                 if (ilosc > 1)
                 {
                     foreach (var ele in zwrocPodobne(el.ZwrocListFurtekZtegoSamegoOdcinka(), el))
@@ -722,7 +722,7 @@ namespace TelmeRo.Specyfikacja
                 }
                 else
                 {
-                    if (el.GetWartoscWybrana(NazwaWlasciwosciEnum.KierunekOtwierania) == WartosciWlasciwosciEnum.LPO || el.GetWartoscWybrana(NazwaWlasciwosciEnum.KierunekOtwierania) == WartosciWlasciwosciEnum.PUL)
+                    if (el.GetWartoscWybrana(NazwaWlasciwosciEnum.KierunekOtwierania) == WartosciWlasciwosciEnum.LPO || el.GetWartoscWybrana(NazwaWlasciwosciEnum.KierunekOtwierania) == WartosciWlasciwosciEnum.LUL)
                     {
                         nazwa = "Zderzak z elektrozaczepem | Opcje: Zamek:[GNS][Pochwyty nieruchome] Kierunek:[Lewy]" + el.GetKolorOpis();
                     }

@@ -8,6 +8,7 @@ using TelmeRo.ProjectClasses;
 using TelmeRo.ProjectClasses.Elementy;
 using TelmeRo.ProjectClasses.Podstawowe;
 using TelmeRo.Specyfikacja;
+using TelmeRo.WlasciwosciClasses;
 using TelmeRo.Zamowienie;
 using Xunit;
 
@@ -167,6 +168,30 @@ namespace TelmeRo.Tests
                 Assert.True(ElementyDoZamowienia(obrys).OfType<SlupStalowy>().Count() == wiersze.Where(w => w.nazwa.StartsWith("Słup")).Sum(w => w.ilosc), opis);
                 int slupyPrzeslowe = new Elementy2CSV(obrys).GetPrzeslaSlupyForZamowienie().Values.Sum();
                 Assert.True(slupyPrzeslowe == wiersze.SkipWhile(w => w.nazwa != "Słupy").Sum(w => w.ilosc), opis);
+            });
+        }
+
+        [Fact]
+        public void TheSpecificationListsAUniversalWicketsElectricStrikeStopperOnTheWicketsSide()
+        {
+            program.Wykonaj(() =>
+            {
+                Odcinek odcinek = Budowa.NowyOdcinek(10);
+                Element furtka = Budowa.Wstaw(Budowa.Nowy(new Furtka(true)), MiejsceWstawienia.RzednaPoPrawej, 1000);
+                furtka.GetWlasciwosc(NazwaWlasciwosciEnum.RodzajOgrodzenia).WartoscWybrana = WartosciWlasciwosciEnum.SystemUniwersalny;
+                furtka.GetWlasciwosc(NazwaWlasciwosciEnum.SposobOtwierania).WartoscWybrana = WartosciWlasciwosciEnum.Elektrozaczep;
+                // Right, toward the street: a right-hand stopper, as in the order CSV.
+                furtka.GetWlasciwosc(NazwaWlasciwosciEnum.KierunekOtwierania).WartoscWybrana = WartosciWlasciwosciEnum.PUL;
+                Budowa.Wypelnij(odcinek);
+                string plik = Path.Combine(Path.GetTempPath(), "teltest-zderzak.xlsm");
+                using (var specyfikacja = new SpecyfikacjaService())
+                    specyfikacja.MakeXLSMFile(plik);
+
+                ISheet arkusz;
+                using (var strumien = File.OpenRead(plik))
+                    arkusz = WorkbookFactory.Create(strumien).GetSheetAt(0);
+                var nazwy = Enumerable.Range(11, arkusz.LastRowNum - 10).Select(i => arkusz.GetRow(i)?.Cells.ElementAtOrDefault(1)?.ToString() ?? "");
+                Assert.Contains("Kierunek:[Prawy]", Assert.Single(nazwy, n => n.StartsWith("Zderzak")));
             });
         }
     }
