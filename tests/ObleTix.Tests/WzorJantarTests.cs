@@ -312,5 +312,27 @@ namespace ObleTix.Tests
                 }
             });
         }
+
+        [Fact]
+        public void WicketsCrossesSitMidwayBetweenItsBarsWhicheverSideTheHingesAre()
+        {
+            program.Wykonaj(() =>
+            {
+                program.NowyProjektZOdcinkiem();
+                // LPO: the leaf starts after the catch space; PPO: after the hinge space.
+                foreach (var kierunek in new[] { WartosciWlasciwosciEnum.LPO, WartosciWlasciwosciEnum.PPO })
+                {
+                    var furtka = program.NowyElement(new Furtka(true));
+                    Ustaw(furtka, NazwaWlasciwosciEnum.KierunekOtwierania, kierunek);
+
+                    var ek = Konstrukcja(furtka);
+
+                    var prety = Czesci<KsztaltownikPionowy>(ek).Select(r => r.XWstaw).OrderBy(x => x).ToList();
+                    var krzyze = Czesci<ElementOzdobnyX>(ek);
+                    Assert.NotEmpty(krzyze);
+                    Assert.All(krzyze, k => Assert.Equal((prety[1] - prety[0]) / 2, prety.Min(x => System.Math.Abs(k.pktWstawienia.X - x)), 6));
+                }
+            });
+        }
     }
 }

@@ -523,7 +523,7 @@ namespace ObleTix.Wzory.Jantar
                     {
                         ElementOzdobnyX eoz = new ObleTix.Konstrukcje.Wypelnienie.ElementOzdobnyX
                         {
-                            pktWstawienia = new Point(this.PktWstaw.X + this.DRamy + o1Rysowanie + (szerProfilWyp / 2) + (szerokosc_elementu / 2) - this.rozstaw,
+                            pktWstawienia = new Point(XPocWstaw + this.DRamy + o1Rysowanie + (szerProfilWyp / 2) + (szerokosc_elementu / 2) - this.rozstaw,
                             this.CzyLuk ? this.PktWstaw.Y + this.wysLuku + this.wysPG + this.DRamy + 48 : this.PktWstaw.Y + this.wysPG + this.DRamy + 48),
                             szerX = szerokosc_elementu,
                             wysX = 97,
@@ -542,7 +542,7 @@ namespace ObleTix.Wzory.Jantar
                     {
                         ElementOzdobnyX eoz = new ObleTix.Konstrukcje.Wypelnienie.ElementOzdobnyX
                         {
-                            pktWstawienia = new Point(this.PktWstaw.X + this.DRamy + o1Rysowanie + (szerProfilWyp / 2) + (szerokosc_elementu / 2) + (i * this.rozstaw),
+                            pktWstawienia = new Point(XPocWstaw + this.DRamy + o1Rysowanie + (szerProfilWyp / 2) + (szerokosc_elementu / 2) + (i * this.rozstaw),
                             this.CzyLuk ? this.PktWstaw.Y + this.wysLuku + this.wysPG + this.DRamy + 48 : this.PktWstaw.Y + this.wysPG + this.DRamy + 48),
                             szerX = szerokosc_elementu,
                             wysX = 97,
@@ -560,7 +560,7 @@ namespace ObleTix.Wzory.Jantar
                 {
                     ElementOzdobnyX eoz = new ObleTix.Konstrukcje.Wypelnienie.ElementOzdobnyX
                     {
-                        pktWstawienia = new Point(this.PktWstaw.X + this.DRamy + o1Rysowanie + (szerProfilWyp / 2) + (szerokosc_elementu / 2) + (i * this.rozstaw),
+                        pktWstawienia = new Point(XPocWstaw + this.DRamy + o1Rysowanie + (szerProfilWyp / 2) + (szerokosc_elementu / 2) + (i * this.rozstaw),
                         this.CzyLuk ? this.PktWstaw.Y + this.wysLuku + this.wysPG + this.DRamy + 48 : this.PktWstaw.Y + this.wysPG + this.DRamy + 48),
                         szerX = szerokosc_elementu,
                         wysX = 97,
