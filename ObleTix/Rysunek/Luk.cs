@@ -24,11 +24,11 @@ namespace ObleTix.Rysunek
         private double _Ystart;
         private double _Xkoniec;
         private double _Ykoniec;
-        private readonly double _r;
+        private double _r;
         private readonly double _KatStart;
         private readonly double _KatKoniec;
         private readonly double _katCalkowity;
-        private readonly double _wysLuku;
+        private double _wysLuku;
         public bool CzyOkrag { get; set; }
 
         public Point PktSr
@@ -200,10 +200,12 @@ namespace ObleTix.Rysunek
         }
 
         /// <summary>
-        /// Scales coordinates about the origin. _r is readonly and keeps its constructed value.
+        /// Scales coordinates about the origin, and the radius and arc height with them.
         /// </summary>
         public override void TranslacjaOSkale(double skala)
         {
+            _r = _r * skala;
+            _wysLuku = _wysLuku * skala;
             _Xsr = _Xsr * skala;
             _Ysr = _Ysr * skala;
             _Xstart = _Xstart * skala;

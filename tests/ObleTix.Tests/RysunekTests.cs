@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
@@ -54,6 +55,31 @@ namespace ObleTix.Tests
                 Assert.Equal(2, sciezka.Figures.Count);
                 Assert.Equal(new Rect(1000, 450, 100, 50), sciezka.Bounds);
                 Assert.Equal(new Rect(1010, 480, 10, 10), new PathGeometry(new[] { sciezka.Figures[1].Clone() }).Bounds);
+            });
+        }
+
+        /// <summary>
+        /// An arc as the parts give it (angles counter-clockwise, in radians), mirrored and scaled
+        /// as they place it: its radius and its DXF angles follow its points.
+        /// </summary>
+        [Fact]
+        public void AMirroredOrScaledArcDrawsThroughItsPoints()
+        {
+            program.Wykonaj(() =>
+            {
+                // A quarter arc about the origin from (10, 0) to (0, 10), 0 to 90 degrees.
+                var luk = new Luk(new Point(0, 0), new Point(10, 0), new Point(0, 10), 10, 0, Math.PI / 2, Math.PI / 2);
+                luk.OdbicieLustrzaneWzdluzOsiX();
+                luk.TranslacjaOSkale(2);
+                var segment = (ArcSegment)((PathGeometry)((Path)luk.RysujWPF()).Data).Figures.Single().Segments.Single();
+                Assert.Equal(new Size(20, 20), segment.Size);
+                var arc = (netDxf.Entities.Arc)luk.RysujDXF(new netDxf.DxfDocument()).Single();
+                Assert.Equal(20, arc.Radius);
+
+                // An arch's DXF centre is raised by its height, which scales too.
+                var luk2 = new Luk(new Point(0, 0), new Point(-10, 0), new Point(10, 0), 10, 5);
+                luk2.TranslacjaOSkale(2);
+                Assert.Equal(10, ((netDxf.Entities.Arc)luk2.RysujDXF(new netDxf.DxfDocument()).Single()).Center.Y);
             });
         }
 
