@@ -25,8 +25,8 @@ namespace ObleTix.Rysunek
         private double _Xkoniec;
         private double _Ykoniec;
         private double _r;
-        private readonly double _KatStart;
-        private readonly double _KatKoniec;
+        private double _KatStart;
+        private double _KatKoniec;
         private readonly double _katCalkowity;
         private double _wysLuku;
         public bool CzyOkrag { get; set; }
@@ -215,25 +215,30 @@ namespace ObleTix.Rysunek
         }
 
         /// <summary>
-        /// The sweep direction is assigned, not toggled, so after this mirror it is always
-        /// Counterclockwise.
+        /// The DXF angles follow the points: θ becomes -θ, and start and end swap, as DXF arcs run
+        /// counter-clockwise. The sweep direction is assigned, not toggled, so after this mirror
+        /// it is always Counterclockwise.
         /// </summary>
         public override void OdbicieLustrzaneWzdluzOsiX()
         {
             _Ysr = -1 * _Ysr;
             _Ystart = -1 * _Ystart;
             _Ykoniec = -1 * _Ykoniec;
+            _wysLuku = -1 * _wysLuku;
+            (_KatStart, _KatKoniec) = (-_KatKoniec, -_KatStart);
             this.kierunekLuku = SweepDirection.Counterclockwise;
         }
 
         /// <summary>
-        /// Always resets the sweep to Clockwise, whatever came before.
+        /// The DXF angles become 180° - θ, start and end swapped. Always resets the sweep to
+        /// Clockwise, whatever came before.
         /// </summary>
         public override void OdbicieLustrzaneWzdluzOsiY()
         {
             _Xsr = -1 * _Xsr;
             _Xstart = -1 * _Xstart;
             _Xkoniec = -1 * _Xkoniec;
+            (_KatStart, _KatKoniec) = (180 - _KatKoniec, 180 - _KatStart);
             this.kierunekLuku = SweepDirection.Clockwise;
         }
 

@@ -74,12 +74,20 @@ namespace ObleTix.Tests
                 var segment = (ArcSegment)((PathGeometry)((Path)luk.RysujWPF()).Data).Figures.Single().Segments.Single();
                 Assert.Equal(new Size(20, 20), segment.Size);
                 var arc = (netDxf.Entities.Arc)luk.RysujDXF(new netDxf.DxfDocument()).Single();
-                Assert.Equal(20, arc.Radius);
+                // Now from (20, 0) to (0, -20): counter-clockwise from -90 to 0 degrees.
+                Assert.Equal((20d, -90d, 0d), (arc.Radius, arc.StartAngle, arc.EndAngle));
+                luk.OdbicieLustrzaneWzdluzOsiY();
+                arc = (netDxf.Entities.Arc)luk.RysujDXF(new netDxf.DxfDocument()).Single();
+                // From (-20, 0) to (0, -20): 180 to 270 degrees.
+                Assert.Equal((180d, 270d), (arc.StartAngle, arc.EndAngle));
 
                 // An arch's DXF centre is raised by its height, which scales too.
                 var luk2 = new Luk(new Point(0, 0), new Point(-10, 0), new Point(10, 0), 10, 5);
                 luk2.TranslacjaOSkale(2);
                 Assert.Equal(10, ((netDxf.Entities.Arc)luk2.RysujDXF(new netDxf.DxfDocument()).Single()).Center.Y);
+                // Mirrored along X, it is lowered as much.
+                luk2.OdbicieLustrzaneWzdluzOsiX();
+                Assert.Equal(-10, ((netDxf.Entities.Arc)luk2.RysujDXF(new netDxf.DxfDocument()).Single()).Center.Y);
             });
         }
 
