@@ -216,8 +216,7 @@ namespace ObleTix.Rysunek
 
         /// <summary>
         /// The DXF angles follow the points: θ becomes -θ, and start and end swap, as DXF arcs run
-        /// counter-clockwise. The sweep direction is assigned, not toggled, so after this mirror
-        /// it is always Counterclockwise.
+        /// counter-clockwise. The sweep direction turns, as a mirror reverses the arc's way round.
         /// </summary>
         public override void OdbicieLustrzaneWzdluzOsiX()
         {
@@ -226,12 +225,11 @@ namespace ObleTix.Rysunek
             _Ykoniec = -1 * _Ykoniec;
             _wysLuku = -1 * _wysLuku;
             (_KatStart, _KatKoniec) = (-_KatKoniec, -_KatStart);
-            this.kierunekLuku = SweepDirection.Counterclockwise;
+            this.kierunekLuku = kierunekLuku == SweepDirection.Clockwise ? SweepDirection.Counterclockwise : SweepDirection.Clockwise;
         }
 
         /// <summary>
-        /// The DXF angles become 180° - θ, start and end swapped. Always resets the sweep to
-        /// Clockwise, whatever came before.
+        /// The DXF angles become 180° - θ, start and end swapped, and the sweep direction turns.
         /// </summary>
         public override void OdbicieLustrzaneWzdluzOsiY()
         {
@@ -239,7 +237,7 @@ namespace ObleTix.Rysunek
             _Xstart = -1 * _Xstart;
             _Xkoniec = -1 * _Xkoniec;
             (_KatStart, _KatKoniec) = (180 - _KatKoniec, 180 - _KatStart);
-            this.kierunekLuku = SweepDirection.Clockwise;
+            this.kierunekLuku = kierunekLuku == SweepDirection.Clockwise ? SweepDirection.Counterclockwise : SweepDirection.Clockwise;
         }
 
         /// <summary>

@@ -81,6 +81,12 @@ namespace ObleTix.Tests
                 // From (-20, 0) to (0, -20): 180 to 270 degrees.
                 Assert.Equal((180d, 270d), (arc.StartAngle, arc.EndAngle));
 
+                // Mirrored along Y alone, the arc turns counter-clockwise on screen.
+                luk = new Luk(new Point(0, 0), new Point(10, 0), new Point(0, 10), 10, 0, Math.PI / 2, Math.PI / 2);
+                luk.OdbicieLustrzaneWzdluzOsiY();
+                segment = (ArcSegment)((PathGeometry)((Path)luk.RysujWPF()).Data).Figures.Single().Segments.Single();
+                Assert.Equal(SweepDirection.Counterclockwise, segment.SweepDirection);
+
                 // An arch's DXF centre is raised by its height, which scales too.
                 var luk2 = new Luk(new Point(0, 0), new Point(-10, 0), new Point(10, 0), 10, 5);
                 luk2.TranslacjaOSkale(2);
