@@ -23,6 +23,12 @@ namespace ObleTix.RysunekWymiarowanie
 			Odsuniecie = odsuniecieLiniiWymiarowej;
 		}
 
+		public override void TranslacjaOWektor(double xt, double yt)
+		{
+			P1.Offset(xt, yt);
+			P2.Offset(xt, yt);
+		}
+
 		public override List<EntityObject> RysujDXF(DxfDocument DxfDoc)
 		{
 			// Rotation 0 means only the X distance between P1 and P2 is measured, whatever their Y

@@ -98,6 +98,18 @@ namespace ObleTix.Tests
         }
 
         /// <summary>
+        /// A dimension moved with the drawing measures the moved points.
+        /// </summary>
+        [Fact]
+        public void AMovedDimensionExportsItsMovedPoints()
+        {
+            var wymiar = new ObleTix.RysunekWymiarowanie.WymiarLiniowy(new Point(0, 0), new Point(100, 20), 50);
+            wymiar.TranslacjaOWektor(10, 5);
+            var dxf = (netDxf.Entities.LinearDimension)wymiar.RysujDXF(new netDxf.DxfDocument()).Single();
+            Assert.Equal((10d, 5d, 110d, 25d), (dxf.FirstReferencePoint.X, dxf.FirstReferencePoint.Y, dxf.SecondReferencePoint.X, dxf.SecondReferencePoint.Y));
+        }
+
+        /// <summary>
         /// The front view and the DXF export each read a pattern's primitives; a second read
         /// draws the end caps and connectors once, as the first.
         /// </summary>
