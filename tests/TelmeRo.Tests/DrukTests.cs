@@ -7,6 +7,7 @@ using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
 using System.Windows.Documents;
 using TelmeRo.Printing;
+using TelmeRo.Printing.ObjectsForPrint;
 using TelmeRo.ProjectClasses.Elementy;
 using TelmeRo.ProjectClasses.Podstawowe;
 using VelvoVo.Classes;
@@ -67,6 +68,24 @@ namespace TelmeRo.Tests
                 var naStronach = strony.Where(s => s.ElementDo >= 0).SelectMany(s => Enumerable.Range(s.ElementOd, s.ElementDo - s.ElementOd + 1)).ToList();
                 Assert.Equal(Enumerable.Range(0, odcinek.elementy.Count), naStronach.Distinct().OrderBy(i => i));
                 Assert.Equal(odcinek.Dlugosc * 1000, strony.Last().SzerokoscCalkowita, 6);
+            });
+        }
+
+        [Fact]
+        public void ALongAccessoryNameWrapsInItsCellAndMakesTheRowTaller()
+        {
+            program.Wykonaj(() =>
+            {
+                // PrintingService.GetKosztorys: one row per accessory, the width of a portrait page.
+                WierszAkcesorium Wiersz(string nazwa)
+                {
+                    var wiersz = new WierszAkcesorium { lp = 1, width = 700, trescTytulu = nazwa, cenaJednostkowa = 10, Ilosc = 1, cenaWartosc = 10 };
+                    wiersz.Fill();
+                    return wiersz;
+                }
+                WierszAkcesorium krotki = Wiersz("Skrzynka na listy");
+                WierszAkcesorium dlugi = Wiersz(string.Join(" ", Enumerable.Repeat("Skrzynka na listy duża typ 8 z uchwytami długimi", 3)));
+                Assert.True(dlugi.height >= 2 * krotki.height - 10, dlugi.height + " / " + krotki.height);
             });
         }
     }

@@ -35,7 +35,8 @@ namespace TelmeRo.Printing.ObjectsForPrint
 				width = this.width * 55 / 100,
 				tekst = this.trescTytulu,
 				obramowanieGorne = true,
-				obramowanieLewe = true
+				obramowanieLewe = true,
+				textWrapping = TextWrapping.Wrap
 			};
 			nazwaObj.FillTextBlock();
 			nazwaObj.SkorygujWysokoscOLinieTekstu();
