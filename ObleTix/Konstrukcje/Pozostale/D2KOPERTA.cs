@@ -357,7 +357,7 @@ namespace ObleTix.Konstrukcje.Pozostale
                     elewacja = 30;
                     break;
                 case PrzekrojSlupa.x100:
-                    elewacja = 35;
+                    elewacja = 5;
                     break;
                 case PrzekrojSlupa.x120:
                     elewacja = 6.5;
