@@ -73,9 +73,12 @@ namespace ObleTix.Wzory
         public string Policz()
         {
             // Copying here resets any widening left in o2_ZakresMin/o2_ZakresMax by a previous
-            // call with a handle distance.
+            // call with a handle distance; the validity and middle-bar spread of a previous call
+            // are cleared too.
             o2_ZakresMin = o1_ZakresMin;
             o2_ZakresMax = o1_ZakresMax;
+            wynikPoprawny = false;
+            dodatkoweRozsuniecieNaSrodkowymPrecie = 0;
             return PoliczPrety();
         }
 
@@ -83,6 +86,7 @@ namespace ObleTix.Wzory
         {
             o2_ZakresMin = o1_ZakresMin;
             o2_ZakresMax = o1_ZakresMax;
+            wynikPoprawny = false;
             return PoliczPretyOnyks();
         }
 

@@ -1,0 +1,49 @@
+using ObleTix.Wzory;
+using Xunit;
+
+namespace ObleTix.Tests
+{
+    /// <summary>
+    /// The bar layout as the patterns compute it: the inputs set, then Policz or PoliczOnyks, then
+    /// the results read. A call on an instance already used gives what a new instance gives.
+    /// </summary>
+    public class RozmieszczeniePretowTests
+    {
+        /// <summary>Szmaragd's sliding gate (BramaPrzesuwna.PoliczPrety).</summary>
+        private static RozmieszczeniePretow BramaSzmaragd(double So, int ilePol) => new RozmieszczeniePretow()
+        {
+            So = So,
+            szerokoscPreta = 15,
+            szerokoscPretaWzmocnieniowego = 40,
+            o1_ZakresMin = 50,
+            o1_ZakresMax = 106,
+            rozstawKsiazkowy = 112.2,
+            ileSzywnoRazyRozstawKsiazkowy = 3,
+            rozstawKsiazkowyMax = 114.2,
+            rozstawKsiazkowyMin = 110.2,
+            dopuszczamySzerszyRozstawNaSrodkowymPrecie = true,
+            ilePol = ilePol,
+            ileElementowOzdobnych = 2,
+            typElementu = RozmieszczeniePretow.TypElementu.bramaP
+        };
+
+        [Fact]
+        public void ACallDoesNotKeepTheValidityOrMiddleSpreadOfTheCallBefore()
+        {
+            var brama = BramaSzmaragd(2500, 2);
+            brama.Policz();
+            Assert.True(brama.wynikPoprawny);
+            Assert.Equal(8, brama.dodatkoweRozsuniecieNaSrodkowymPrecie, 6);
+
+            brama.So = 2400;
+            brama.Policz();
+            Assert.True(brama.wynikPoprawny);
+            Assert.Equal(0, brama.dodatkoweRozsuniecieNaSrodkowymPrecie);
+
+            // Nothing fits 50 mm.
+            brama.So = 50;
+            brama.Policz();
+            Assert.False(brama.wynikPoprawny);
+        }
+    }
+}
