@@ -87,6 +87,7 @@ namespace ObleTix.Wzory
             o2_ZakresMin = o1_ZakresMin;
             o2_ZakresMax = o1_ZakresMax;
             wynikPoprawny = false;
+            rozstaw = 0;
             return PoliczPretyOnyks();
         }
 
@@ -736,8 +737,8 @@ namespace ObleTix.Wzory
 
                 if (wynikC == "+")
                 {
-                    // rozstaw is overwritten only when C fits; otherwise it keeps its value
-                    // from the previous pass or call and B and A are compared against it.
+                    // rozstaw is overwritten only when C fits; otherwise it is still 0 from
+                    // the start of the call and B and A are compared against it.
                     rozstaw = ZnajdzNajblizszyWlasciowyRozstaw(przedzialC_KoniecOpozniony, przedzialC_Koniec, ZwezamyMarginesy);
                     iloscPretow = iloscPretowD;
                     wynikPoprawny = true;

@@ -27,6 +27,23 @@ namespace ObleTix.Tests
             typElementu = RozmieszczeniePretow.TypElementu.bramaP
         };
 
+        /// <summary>Onyks's wicket (Furtka.PoliczPrety), with the handle of the usual lock.</summary>
+        private static RozmieszczeniePretow FurtkaOnyks(double So) => new RozmieszczeniePretow()
+        {
+            So = So,
+            szerokoscPreta = 15,
+            szerokoscPretaWzmocnieniowego = 40,
+            o1_ZakresMin = 42.5,
+            o1_ZakresMax = 112,
+            rozstawKsiazkowy = 62,
+            rozstawKsiazkowyMax = 65,
+            rozstawKsiazkowyMin = 59,
+            rozstawKsiazkowy2 = 108,
+            ilePol = 1,
+            odlegloscDoOsiPretaOdKlamki = 97.5,
+            typElementu = RozmieszczeniePretow.TypElementu.furtka
+        };
+
         [Fact]
         public void ACallDoesNotKeepTheValidityOrMiddleSpreadOfTheCallBefore()
         {
@@ -44,6 +61,22 @@ namespace ObleTix.Tests
             brama.So = 50;
             brama.Policz();
             Assert.False(brama.wynikPoprawny);
+        }
+
+        [Fact]
+        public void APairedBarCallFindsTheLayoutANewCalculationFinds()
+        {
+            var furtka = FurtkaOnyks(1000);
+            furtka.PoliczOnyks();
+            Assert.True(furtka.wynikPoprawny);
+            Assert.Equal(62, furtka.rozstaw);
+
+            // In 800 mm the most bars tried don't fit; 8 bars at 63 do.
+            furtka.So = 800;
+            furtka.PoliczOnyks();
+            Assert.True(furtka.wynikPoprawny);
+            Assert.Equal(8, furtka.iloscPretow);
+            Assert.Equal(63, furtka.rozstaw);
         }
     }
 }
