@@ -79,7 +79,12 @@ namespace ObleTix.Wzory
             o2_ZakresMax = o1_ZakresMax;
             wynikPoprawny = false;
             dodatkoweRozsuniecieNaSrodkowymPrecie = 0;
-            return PoliczPrety();
+            // A handle distance widens o1_ZakresMax for this call only, so the given value is put
+            // back.
+            double o1_ZakresMaxPodany = o1_ZakresMax;
+            string wynik = PoliczPrety();
+            o1_ZakresMax = o1_ZakresMaxPodany;
+            return wynik;
         }
 
         public string PoliczOnyks()
@@ -88,7 +93,10 @@ namespace ObleTix.Wzory
             o2_ZakresMax = o1_ZakresMax;
             wynikPoprawny = false;
             rozstaw = 0;
-            return PoliczPretyOnyks();
+            double o1_ZakresMaxPodany = o1_ZakresMax;
+            string wynik = PoliczPretyOnyks();
+            o1_ZakresMax = o1_ZakresMaxPodany;
+            return wynik;
         }
 
         private string PoliczPrety()

@@ -78,5 +78,22 @@ namespace ObleTix.Tests
             Assert.Equal(8, furtka.iloscPretow);
             Assert.Equal(63, furtka.rozstaw);
         }
+
+        [Fact]
+        public void AGateWithoutAHandleAfterOneWithItGetsTheMarginsANewCalculationGives()
+        {
+            // A LAKQ lock's handle: 115 plus half the 15 mm bar, more than the 106 margin maximum.
+            var brama = BramaSzmaragd(1400, 2);
+            brama.odlegloscDoOsiPretaOdKlamki = 122.5;
+            brama.Policz();
+            Assert.Equal(122.5, brama.odlegloscDoOsiOstatniegoPreta, 6);
+
+            brama.odlegloscDoOsiPretaOdKlamki = 0;
+            brama.Policz();
+            Assert.Equal(12, brama.iloscPretow);
+            Assert.Equal(112.2, brama.rozstaw, 6);
+            Assert.Equal(82.9, brama.odlegloscDoOsiPierszegoPreta, 6);
+            Assert.Equal(82.9, brama.odlegloscDoOsiOstatniegoPreta, 6);
+        }
     }
 }
