@@ -5,6 +5,8 @@ using System.Windows;
 using System.Windows.Media;
 using System.Windows.Shapes;
 using System.Xml.Linq;
+using ObleTix.Konstrukcje;
+using ObleTix.Konstrukcje.PozostaleKonstrukcja;
 using ObleTix.Rysunek;
 using TelmeRo.Drawing;
 using TelmeRo.ProjectClasses.Elementy;
@@ -170,6 +172,45 @@ namespace ObleTix.Tests
                     Assert.Single(czesci, r => r.GetType().Name == "ProfilLewy");
                     Assert.Single(czesci, r => r.GetType().Name == "ProfilPrawy");
                     Assert.Equal(czesci.Count, czesci.Distinct().Count());
+                }
+            });
+        }
+
+        /// <summary>
+        /// A pull handle is drawn from the wicket's insertion point: the sodalit handle's outline
+        /// spans the wicket's height, and an aluminium 1400 handle on a tall wicket moves with the
+        /// insertion point's Y.
+        /// </summary>
+        [Fact]
+        public void AWicketsPullHandleFollowsItsHeightAndInsertionPoint()
+        {
+            program.Wykonaj(() =>
+            {
+                program.NowyProjektZOdcinkiem();
+                var xml = (XElement)program.NowyElement(new Furtka(true)).ZwrocKonstruktorRysowaniaXML();
+                xml.Element("RodzajOgrodzenia").Value = "NOFpionowe";
+                xml.Element("Wzor").Value = "SodalitMD1";
+                xml.Element("Wysokosc").Value = "1200";
+                xml.Element("RodzajKlamki").Value = "antaba";
+                var ek = new SerwisOgrodzen().GetElementKonstrukcji(xml, "SodalitMD1");
+                Assert.Equal(BladRysowaniaWzoru.Brak, ek.BladWzoru);
+                var obrys = ek.ListaElementowKonstrukcji.OfType<Antaba>().Single().GetListaPrymitywow()
+                    .SelectMany(p => ((ObiektRysunkuZlozony)p).RysujWPF())
+                    .Select(k => k is Line l ? new Rect(new Point(l.X1, l.Y1), new Point(l.X2, l.Y2)) : ((Path)k).Data.Bounds)
+                    .Aggregate(Rect.Union);
+                Assert.InRange(obrys.Height, 1199, 1201);
+
+                xml.Element("Wysokosc").Value = "1800";
+                xml.Element("RodzajKlamki").Value = "antaba1400";
+                foreach (string wzor in new[] { "BerylAL", "TrawertynAL200" })
+                {
+                    xml.Element("Wzor").Value = wzor;
+                    double[] y = new[] { "0;0", "0;100" }.Select(pkt =>
+                    {
+                        xml.SetElementValue("PktWstawienia", pkt);
+                        return new SerwisOgrodzen().GetElementKonstrukcji(xml, wzor).ListaElementowKonstrukcji.OfType<Antaba>().Single().pktWstawienia.Y;
+                    }).ToArray();
+                    Assert.Equal(y[0] + 100, y[1], 6);
                 }
             });
         }

@@ -314,12 +314,10 @@ namespace ObleTix.Konstrukcje.PozostaleKonstrukcja
             fragment.Add(k1);
             fragment.Add(new Linia(new Point(-5.82076609134674E-11, 0), new Point(-49.7291462908033, 0), false));
             fragment.Add(new Luk(new Point(-47.9499751222902, -4.67699201639698), new Point(-49.7291462909723, -1.14256160088644E-10), new Point(-52.9430843392039, -5.006483618435), 5.00396886159797, 1.9343009259167, 3.20748638178388, 1.27318545586718));
-            // The arc and the side line below use fixed -1495 coordinates while their ends use
-            // wysokoscAntabySodalit. They only join cleanly when the height is close to that
-            // value.
-            fragment.Add(new Luk(new Point(-47.5388086052844, -1495.16185178624), new Point(-52.9430843391461, -wysokoscAntabySodalit), new Point(-49.98341972561, -wysokoscAntabySodalit), 5.40669882687507, 3.11165276552902, 4.24322039425717, 1.13156762872815));
+            // The lower arc and the side line end at the bottom edge, wysokoscAntabySodalit down.
+            fragment.Add(new Luk(new Point(-47.5388086052844, -wysokoscAntabySodalit - 0.16185178624), new Point(-52.9430843391461, -wysokoscAntabySodalit), new Point(-49.98341972561, -wysokoscAntabySodalit), 5.40669882687507, 3.11165276552902, 4.24322039425717, 1.13156762872815));
             fragment.Add(new Linia(new Point(-49.9834197256132, -wysokoscAntabySodalit), new Point(-3.84170562028885E-9, -wysokoscAntabySodalit), false));
-            fragment.Add(new Linia(new Point(-52.943084339262, -1495), new Point(-52.9430843392038, -5.00648361843832), false));
+            fragment.Add(new Linia(new Point(-52.943084339262, -wysokoscAntabySodalit), new Point(-52.9430843392038, -5.00648361843832), false));
             fragment.Add(new Linia(new Point(0, 0), new Point(-3.84170562028885E-9, -wysokoscAntabySodalit), false));
 
             foreach (var s in fragment)

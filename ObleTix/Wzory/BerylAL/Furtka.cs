@@ -570,11 +570,11 @@ namespace ObleTix.Wzory.BerylAL
 
 				if (klamka == RodzajKlamki.Antaba800)
 				{
-					if (H > 1400) AntWstawY = H - 1400;
+					if (H > 1400) AntWstawY = this.PktWstaw.Y + H - 1400;
 				}
 				else if (klamka == RodzajKlamki.Antaba1400)
 				{
-					if(H>1600) AntWstawY = H - 1600;
+					if(H>1600) AntWstawY = this.PktWstaw.Y + H - 1600;
 				}
 
 				// wstawienie wzdłużne antaby
