@@ -147,13 +147,13 @@ namespace ObleTix.Wzory
                 // Narrowest span: largest margins plus the reinforcement allowance o1.
                 double maxWysokoscRozstawuC = So - o1_ZakresMax - o2_ZakresMax - ileElementowOzdobnych * ileSzywnoRazyRozstawKsiazkowy * rozstawKsiazkowy - o1;
 
-                // Candidate bar counts: fewest (A), one more (B) and two more (C); when both spans
-                // give the same count B is bumped so B and C never equal A.
+                // Candidate bar counts: fewest (A), one more (B) and two more (C); when the spans
+                // give counts other than one apart, B is set one above A, so C keeps A's parity.
                 iloscB = (int)(maxWysokoscRozstawuA / rozstawKsiazkowy) + 1;
                 iloscA = (int)(maxWysokoscRozstawuC / rozstawKsiazkowy) + 1;
-                if (iloscA == iloscB)
+                if (iloscB != iloscA + 1)
                 {
-                    iloscB++;
+                    iloscB = iloscA + 1;
                 }
                 iloscC = iloscB + 1;
 
@@ -193,8 +193,8 @@ namespace ObleTix.Wzory
                     wynikC = "+";
                 }
 
-                // Parity check uses count A; C has the same parity as A whenever B was not bumped,
-                // B the opposite, so B is tried only when parity is free (0).
+                // Parity check uses count A; C has the same parity as A and B the opposite, so B
+                // is tried only when parity is free (0).
                 if ((iloscPretowA % 2 == JakaPozadanaIloscPretow()%2) || (JakaPozadanaIloscPretow() == 0))
                 {
                     double wynikRozstawDZIALA = 0;

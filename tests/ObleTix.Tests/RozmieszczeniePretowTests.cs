@@ -95,5 +95,31 @@ namespace ObleTix.Tests
             Assert.Equal(82.9, brama.odlegloscDoOsiPierszegoPreta, 6);
             Assert.Equal(82.9, brama.odlegloscDoOsiOstatniegoPreta, 6);
         }
+
+        [Fact]
+        public void AForcedOddCountStaysOddWhenTheMarginRangeSpansTwoBars()
+        {
+            // Margins 50 to 130 leave spans 160 apart: in 1100 the fewest bars (9) are odd, in
+            // 1000 they are even (8).
+            foreach (var (So, ilosc) in new[] { (1100d, 11), (1000d, 9) })
+            {
+                var przeslo = new RozmieszczeniePretow()
+                {
+                    So = So,
+                    szerokoscPreta = 15,
+                    o1_ZakresMin = 50,
+                    o1_ZakresMax = 130,
+                    rozstawKsiazkowy = 100,
+                    rozstawKsiazkowyMax = 102,
+                    rozstawKsiazkowyMin = 90,
+                    ilePol = 1,
+                    wymuszonaLiczbaPretow = RozmieszczeniePretow.WymuszonaLiczbaPretow.nieparzysta,
+                    typElementu = RozmieszczeniePretow.TypElementu.przeslo
+                };
+                przeslo.Policz();
+                Assert.True(przeslo.wynikPoprawny);
+                Assert.Equal(ilosc, przeslo.iloscPretow);
+            }
+        }
     }
 }
